@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// デバッグ入力切り替え
+/// </summary>
+public class DebugInputMan : MonoBehaviour {
+}

@@ -1,0 +1,584 @@
+using UnityEngine;
+
+public class ItemWindowParts : ItemWindowBase
+{
+	public class CreateParam
+	{
+		public GameSpriteMan.SpriteInit m_SpriteInitBase;
+
+		public GameSpriteMan.SpriteInit m_SpriteInitDisableFrame;
+
+		public GameSpriteMan.SpriteInit[] m_SpriteInitParts;
+
+		public GameSpriteMan.SpriteInit[] m_SpriteInitIconNew;
+
+		public GameSpriteMan.SpriteInit[] m_SpriteInitIconSale;
+
+		public GameSpriteMan.SpriteInit[] m_SpriteInitIconNewRelease;
+
+		public GameSpriteMan.SpriteInit[] m_SpriteInitIconNewAppear;
+
+		public GameSpriteMan.SpriteInit[] m_SpriteInitIconSpecialParts;
+
+		public Transform m_Parent;
+
+		public CsvToArray m_CsvToArray;
+
+		public InitParam m_InitParam;
+
+		public int[] m_IDList;
+
+		public int m_IDNum;
+
+		public bool m_TagFlag;
+
+		public CreateParam(GameSpriteMan.SpriteInit spriteInitBase, GameSpriteMan.SpriteInit spriteInitDisableFrame, GameSpriteMan.SpriteInit[] spriteInitParts, GameSpriteMan.SpriteInit[] spriteInitIconNew, GameSpriteMan.SpriteInit[] spriteInitIconSale, GameSpriteMan.SpriteInit[] spriteInitIconNewRelease, GameSpriteMan.SpriteInit[] spriteInitIconNewAppear, GameSpriteMan.SpriteInit[] spriteInitIconScpecialParts, Transform parent, CsvToArray csvToArray, InitParam initParam, int[] idList, int idNum, bool tag = false)
+		{
+			m_SpriteInitBase = spriteInitBase;
+			m_SpriteInitDisableFrame = spriteInitDisableFrame;
+			m_SpriteInitParts = spriteInitParts;
+			m_SpriteInitIconNew = spriteInitIconNew;
+			m_SpriteInitIconSale = spriteInitIconSale;
+			m_SpriteInitIconNewRelease = spriteInitIconNewRelease;
+			m_SpriteInitIconNewAppear = spriteInitIconNewAppear;
+			m_SpriteInitIconSpecialParts = spriteInitIconScpecialParts;
+			m_Parent = parent;
+			m_CsvToArray = csvToArray;
+			m_InitParam = initParam;
+			m_IDList = idList;
+			m_IDNum = idNum;
+			m_TagFlag = tag;
+		}
+	}
+
+	/// <summary>
+	/// MARK_REGULATION_USE shares value 2 with COIN_MAX. Kinds 0, 1 and 2 all index
+	/// m_SpriteInitParts, so that array needs at least three entries.
+	/// </summary>
+	private enum eIcon
+	{
+		COIN_A,
+		COIN_B,
+		COIN_MAX,
+		MARK_REGULATION_USE = 2,
+		MAX
+	}
+
+	protected GameSpriteMan.SpriteInit m_SpriteInitDisableFrame;
+
+	protected GameSpriteMan.SpriteInit[] m_SpriteInitParts;
+
+	protected GameSpriteMan.SpriteInit[] m_SpriteInitIconNew;
+
+	protected GameSpriteMan.SpriteInit[] m_SpriteInitIconSale;
+
+	protected GameSpriteMan.SpriteInit[] m_SpriteInitIconNewRelease;
+
+	protected GameSpriteMan.SpriteInit[] m_SpriteInitIconNewAppear;
+
+	protected GameSpriteMan.SpriteInit[] m_SpriteInitIconSpecialParts;
+
+	protected GameSprite2D[] m_ItemParamPartsPriceKindSpriteA;
+
+	protected GameSprite2D[] m_ItemParamPartsPriceKindSpriteB;
+
+	protected GameSprite2D[] m_ItemParamPartsDisableSprite;
+
+	protected IconBase[] m_ItemParamPartsNew;
+
+	protected IconBase[] m_ItemParamPartsSale;
+
+	protected IconBase[] m_ItemParamPartsNewRelease;
+
+	protected IconBase[] m_ItemParamPartsNewAppear;
+
+	protected IconBase[] m_ItemParamPartsSpecial;
+
+	protected GameSprite2D[] m_ItemParamPartsRegulationSprite;
+
+	protected bool m_TagFlag;
+
+	protected bool[] m_ItemParamPartsNewFlag;
+
+	protected bool[] m_ItemParamPartsSaleFlag;
+
+	protected bool[] m_ItemParamPartsNewReleaseFlag;
+
+	protected bool[] m_ItemParamPartsNewAppearFlag;
+
+	protected bool[] m_ItemParamPartsSpecialFlag;
+
+	protected bool[] m_ItemParamPartsRegulationFlag;
+
+	private void Awake()
+	{
+		Clear();
+		m_SpriteLayer = GameSpriteMan.eLayer.WINDOW_1;
+		m_TagFlag = false;
+	}
+
+	private void Update()
+	{
+		// Input and recycling are skipped entirely while the game is paused.
+		if (!MonoSingleton<GlobalScriptMan>.instance.IsPause())
+		{
+			UpdateInput();
+			UpdateRecycle();
+		}
+	}
+
+	public static ItemWindowParts Initialize(CreateParam createParam)
+	{
+		GameObject gameObject = null;
+		ItemWindowParts itemWindowParts = null;
+		gameObject = new GameObject(createParam.m_SpriteInitBase.m_Name);
+		if (createParam.m_Parent != null)
+		{
+			gameObject.transform.parent = createParam.m_Parent;
+		}
+		itemWindowParts = gameObject.AddComponent<ItemWindowParts>();
+		// This runs after AddComponent, so it overrides the m_TagFlag = false that Awake sets.
+		// InitSprite reads m_TagFlag, so this call must come first.
+		itemWindowParts.SetItemWindowParam(createParam.m_TagFlag);
+		itemWindowParts.InitCsv(createParam.m_CsvToArray);
+		itemWindowParts.InitDispParam(createParam.m_InitParam);
+		// This must run before InitSprite, because GetSpriteInitIcon reads m_SpriteInitParts and
+		// GetSpriteInitDisablePlate reads m_SpriteInitDisableFrame.
+		itemWindowParts.InitSpriteFix(createParam.m_SpriteInitDisableFrame, createParam.m_SpriteInitParts, createParam.m_SpriteInitIconNew, createParam.m_SpriteInitIconSale, createParam.m_SpriteInitIconNewRelease, createParam.m_SpriteInitIconNewAppear, createParam.m_SpriteInitIconSpecialParts);
+		itemWindowParts.InitItem(createParam.m_IDList, createParam.m_IDNum);
+		itemWindowParts.InitSprite(createParam.m_SpriteInitBase);
+		// Converts the rect's centre to its lower-left corner. For example, x = 200 and width =
+		// 400 give 0.
+		itemWindowParts.SetPosition(createParam.m_SpriteInitBase.m_Rect.x - createParam.m_SpriteInitBase.m_Rect.width * 0.5f, createParam.m_SpriteInitBase.m_Rect.y - createParam.m_SpriteInitBase.m_Rect.height * 0.5f, createParam.m_SpriteInitBase.m_Depth);
+		return itemWindowParts;
+	}
+
+	public override void InitSprite(GameSpriteMan.SpriteInit spriteInitBase)
+	{
+		// The base init is copied so later edits to the caller's object do not affect this window.
+		m_SpriteInitBase = new GameSpriteMan.SpriteInit(spriteInitBase);
+		m_SpriteParent = new GameObject("SpriteParent");
+		m_SpriteParent.transform.parent = base.transform;
+		// One sprite slot is created per visible grid cell, not per element. Slots are recycled as
+		// the list scrolls.
+		m_SpriteItemNum = m_ItemMax.num;
+		m_SpriteItem = new GameSprite2D[m_SpriteItemNum];
+		m_ElementDataIndexX = new int[MenuCommon.ArraySize(m_ElementNum.num)];
+		m_ElementDataIndexY = new int[MenuCommon.ArraySize(m_ElementNum.num)];
+		m_DisableItem = new bool[m_SpriteItemNum];
+		m_ItemParamPartsPriceKindSpriteA = new GameSprite2D[m_SpriteItemNum];
+		m_ItemParamPartsPriceKindSpriteB = new GameSprite2D[m_SpriteItemNum];
+		m_ItemParamPartsDisableSprite = new GameSprite2D[m_SpriteItemNum];
+		m_ItemParamPartsNew = new IconBase[m_SpriteItemNum];
+		m_ItemParamPartsSale = new IconBase[m_SpriteItemNum];
+		m_ItemParamPartsNewRelease = new IconBase[m_SpriteItemNum];
+		m_ItemParamPartsNewAppear = new IconBase[m_SpriteItemNum];
+		m_ItemParamPartsSpecial = new IconBase[m_SpriteItemNum];
+		m_ItemParamPartsRegulationSprite = new GameSprite2D[m_SpriteItemNum];
+		m_ItemParamPartsNewFlag = new bool[m_SpriteItemNum];
+		m_ItemParamPartsSaleFlag = new bool[m_SpriteItemNum];
+		m_ItemParamPartsNewReleaseFlag = new bool[m_SpriteItemNum];
+		m_ItemParamPartsNewAppearFlag = new bool[m_SpriteItemNum];
+		m_ItemParamPartsSpecialFlag = new bool[m_SpriteItemNum];
+		m_ItemParamPartsRegulationFlag = new bool[m_SpriteItemNum];
+		int num = 0;
+		for (int i = 0; i < m_ItemMax.y; i++)
+		{
+			for (int j = 0; j < m_ItemMax.x; j++)
+			{
+				// With LEFT scrolling, cells map column-major, otherwise row-major. For example,
+				// with m_ItemLineMax = 4, i = 1 and j = 2 gives index 9 for LEFT and 6 otherwise.
+				int num2 = ((m_ScrollDir == eScrollDir.LEFT) ? (j * m_ItemLineMax + i) : (i * m_ItemLineMax + j));
+				// Cells past the end of the element list get element 0 and are treated as empty.
+				int num3 = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
+				int num4 = num3;
+				EditPartsData editPartsData = ((num4 >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(num4) : null);
+				bool haveFlag = ((num4 >= 1) ? editPartsData.HaveFlag : false);
+				MenuServerDataMan.ShopItemParam shopItemParam = ((num4 >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(num4) : null);
+				// In tag mode, a part with no stage or level condition counts as owned. This hides
+				// its sale and price marks and keeps it from being disabled.
+				if (m_TagFlag && editPartsData != null && editPartsData.TagCondStage <= 0 && editPartsData.TagCondLevel <= 0)
+				{
+					haveFlag = true;
+				}
+				// A cell is disabled only when the part is not owned, has shop data, and neither
+				// price is above zero. A part without shop data is never disabled.
+				m_DisableItem[num] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
+				GameSprite2D gameSprite2D = CreateSprite(num, num3, j, i);
+				m_ItemIndexList[num] = num2;
+				// Sprite slots beyond m_ItemNum are built but start hidden.
+				bool visible = ((num + 1 <= m_ItemNum) ? true : false);
+				gameSprite2D.transform.GetComponent<Renderer>().enabled = visible;
+				Transform transform = m_SpriteItem[num].transform;
+				int kind = 0;
+				GameSpriteMan.SpriteInit spriteInitIcon = GetSpriteInitIcon(kind);
+				// The z offsets set the stacking: price A at -1.2, price B at -1.1, the disable
+				// plate at -1.5, the flag icons at -2.5 and the regulation mark at -2.7.
+				m_ItemParamPartsPriceKindSpriteA[num] = CreateSprite(spriteInitIcon, transform, 32f, 32f, -1.2f, 1f, (int)m_SpriteLayer, visible);
+				int kind2 = 1;
+				GameSpriteMan.SpriteInit spriteInitIcon2 = GetSpriteInitIcon(kind2);
+				m_ItemParamPartsPriceKindSpriteB[num] = CreateSprite(spriteInitIcon2, transform, 32f, 32f, -1.1f, 1f, (int)m_SpriteLayer, visible);
+				GameSpriteMan.SpriteInit spriteInitDisablePlate = GetSpriteInitDisablePlate(j, i);
+				m_ItemParamPartsDisableSprite[num] = MonoSingleton<GameSpriteMan>.instance.Create(spriteInitDisablePlate, GameSpriteMan.eOriginMode.CENTER, m_SpriteParent.transform);
+				m_ItemParamPartsDisableSprite[num].SetLayer(m_SpriteLayer);
+				m_ItemParamPartsDisableSprite[num].transform.parent = transform;
+				m_ItemParamPartsDisableSprite[num].SetVisible(m_DisableItem[num] ? true : false);
+				int kind3 = 2;
+				bool flag = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(num4);
+				m_ItemParamPartsRegulationFlag[num] = flag;
+				GameSpriteMan.SpriteInit spriteInitIcon3 = GetSpriteInitIcon(kind3);
+				m_ItemParamPartsRegulationSprite[num] = CreateSprite(spriteInitIcon3, transform, 0f, -1f, -2.7f, 1f, (int)m_SpriteLayer, visible);
+				m_ItemParamPartsRegulationSprite[num].transform.parent = transform;
+				m_ItemParamPartsRegulationSprite[num].SetVisible(m_ItemParamPartsRegulationFlag[num] ? true : false);
+				bool flag2 = ((editPartsData != null) ? editPartsData.NewFlag : false);
+				m_ItemParamPartsNewFlag[num] = flag2;
+				m_ItemParamPartsNew[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNew, 0);
+				bool visible2 = visible && flag2;
+				m_ItemParamPartsNew[num].SetVisible(visible2);
+				Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-24f, -36f, -2.5f);
+				m_ItemParamPartsNew[num].transform.localPosition = distance2D;
+				m_ItemParamPartsNew[num].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsNew[num].StartAnime(0.125f);
+				m_ItemParamPartsNew[num].transform.name = "IconNew_" + i + "_" + j;
+				// m_Sale holds a single value, so sale (1), new release (2) and new appear (3)
+				// exclude each other. This is why release and appear can share one position.
+				bool flag3 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
+				m_ItemParamPartsSaleFlag[num] = flag3;
+				m_ItemParamPartsSale[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconSale, 0);
+				bool visible3 = visible && flag3;
+				m_ItemParamPartsSale[num].SetVisible(visible3);
+				Vector3 distance2D2 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-1f, -38f, -2.5f);
+				m_ItemParamPartsSale[num].transform.localPosition = distance2D2;
+				m_ItemParamPartsSale[num].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsSale[num].StartAnime(0.125f);
+				m_ItemParamPartsSale[num].transform.name = "IconSale_" + i + "_" + j;
+				bool flag4 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
+				m_ItemParamPartsNewReleaseFlag[num] = flag4;
+				m_ItemParamPartsNewRelease[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNewRelease, 0);
+				bool visible4 = visible && flag4;
+				m_ItemParamPartsNewRelease[num].SetVisible(visible4);
+				Vector3 distance2D3 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(20f, -38f, -2.5f);
+				m_ItemParamPartsNewRelease[num].transform.localPosition = distance2D3;
+				m_ItemParamPartsNewRelease[num].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsNewRelease[num].StartAnime(0.125f);
+				m_ItemParamPartsNewRelease[num].transform.name = "IconNewRelease_" + i + "_" + j;
+				bool flag5 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
+				m_ItemParamPartsNewAppearFlag[num] = flag5;
+				m_ItemParamPartsNewAppear[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNewAppear, 0);
+				bool visible5 = visible && flag5;
+				m_ItemParamPartsNewAppear[num].SetVisible(visible5);
+				// This is the same offset as the new-release icon. Only one of the two can be
+				// visible at once.
+				Vector3 distance2D4 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(20f, -38f, -2.5f);
+				m_ItemParamPartsNewAppear[num].transform.localPosition = distance2D4;
+				m_ItemParamPartsNewAppear[num].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsNewAppear[num].StartAnime(0.1f);
+				m_ItemParamPartsNewAppear[num].transform.name = "IconNewAppear_" + i + "_" + j;
+				SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, num4);
+				bool flag6 = specialPartsData != null;
+				// Special marks are never shown in tag mode.
+				if (m_TagFlag)
+				{
+					flag6 = false;
+				}
+				m_ItemParamPartsSpecialFlag[num] = flag6;
+				m_ItemParamPartsSpecial[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconSpecialParts, 0);
+				bool visible6 = visible && flag6;
+				m_ItemParamPartsSpecial[num].SetVisible(visible6);
+				Vector3 distance2D5 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-3f, 26f, -2.5f);
+				m_ItemParamPartsSpecial[num].transform.localPosition = distance2D5;
+				m_ItemParamPartsSpecial[num].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsSpecial[num].StartAnime(0.125f);
+				m_ItemParamPartsSpecial[num].transform.name = "IconSpecial_" + i + "_" + j;
+				bool flag7 = !haveFlag;
+				// A price icon shows when that price is zero or more and the part is not owned. A
+				// zero price still shows its icon.
+				bool visible7 = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? flag7 : false);
+				m_ItemParamPartsPriceKindSpriteA[num].SetVisible(visible7);
+				bool visible8 = ((shopItemParam != null && shopItemParam.m_Gold >= 0) ? flag7 : false);
+				m_ItemParamPartsPriceKindSpriteB[num].SetVisible(visible8);
+				num++;
+				// Setting both counters to their limits before breaking also ends the outer loop.
+				// This stops filling once every sprite slot is used.
+				if (num >= m_ItemMax.num)
+				{
+					j = m_ItemMax.x;
+					i = m_ItemMax.y;
+					break;
+				}
+			}
+		}
+		// This is called after the loop so that the index arrays reflect the final cell contents.
+		InitElementIndex();
+	}
+
+	public void InitSpriteFix(GameSpriteMan.SpriteInit spriteInitDisableFrame, GameSpriteMan.SpriteInit[] spriteInitParts, GameSpriteMan.SpriteInit[] spriteInitIconNew, GameSpriteMan.SpriteInit[] spriteInitIconSale, GameSpriteMan.SpriteInit[] spriteInitIconNewRelease, GameSpriteMan.SpriteInit[] spriteInitIconNewAppear, GameSpriteMan.SpriteInit[] spriteInitIconSpecialParts)
+	{
+		m_SpriteInitDisableFrame = spriteInitDisableFrame;
+		m_SpriteInitParts = spriteInitParts;
+		m_SpriteInitIconNew = spriteInitIconNew;
+		m_SpriteInitIconSale = spriteInitIconSale;
+		m_SpriteInitIconNewRelease = spriteInitIconNewRelease;
+		m_SpriteInitIconNewAppear = spriteInitIconNewAppear;
+		m_SpriteInitIconSpecialParts = spriteInitIconSpecialParts;
+	}
+
+	public void SetItemWindowParam(bool tag)
+	{
+		m_TagFlag = tag;
+	}
+
+	protected override GameSpriteMan.SpriteInit GetSpriteInit(int element, int iItemH, int iItemV)
+	{
+		GameSpriteMan.SpriteInit spriteInit = new GameSpriteMan.SpriteInit();
+		int num = element;
+		// An element of 0 or less is an empty cell. It gets a zero UV rect and no texture or
+		// position.
+		if (num <= 0)
+		{
+			spriteInit.m_TexUv = new Rect(0f, 0f, 0f, 0f);
+			return spriteInit;
+		}
+		Vector3 spritePos = GetSpritePos(iItemH, iItemV);
+		spriteInit.m_Rect = m_SpriteInitBase.m_Rect;
+		spriteInit.m_Rect.x = spritePos.x;
+		spriteInit.m_Rect.y = spritePos.y;
+		spriteInit.m_Depth = 0f;
+		spriteInit.m_Tex = MonoSingleton<EditPartsInfo>.instance.GetDataIconTexture(num, true);
+		// The UV rect covers the whole texture in pixels. It is left unset when no icon texture is
+		// found.
+		if (spriteInit.m_Tex != null)
+		{
+			spriteInit.m_TexUv = new Rect(0f, 0f, spriteInit.m_Tex.width, spriteInit.m_Tex.height);
+		}
+		spriteInit.m_Rot = false;
+		spriteInit.m_Name = "SpriteItem_" + iItemV + "_" + iItemH;
+		return spriteInit;
+	}
+
+	protected virtual GameSpriteMan.SpriteInit GetSpriteInitDisablePlate(int iItemH, int iItemV)
+	{
+		GameSpriteMan.SpriteInit spriteInit = new GameSpriteMan.SpriteInit();
+		Vector3 spritePos = GetSpritePos(iItemH, iItemV);
+		spriteInit.m_Rect = m_SpriteInitDisableFrame.m_Rect;
+		spriteInit.m_Rect.x = spritePos.x;
+		spriteInit.m_Rect.y = spritePos.y;
+		spriteInit.m_Depth = -1.5f;
+		spriteInit.m_Tex = m_SpriteInitDisableFrame.m_Tex;
+		spriteInit.m_TexUv = m_SpriteInitDisableFrame.m_TexUv;
+		spriteInit.m_Rot = m_SpriteInitDisableFrame.m_Rot;
+		spriteInit.m_Name = "SpriteDisablePlate";
+		return spriteInit;
+	}
+
+	protected virtual GameSpriteMan.SpriteInit GetSpriteInitIcon(int kind)
+	{
+		GameSpriteMan.SpriteInit spriteInit = new GameSpriteMan.SpriteInit();
+		// The icon is placed at cell (0, 0). After creation it is re-parented under the cell's
+		// sprite, which offsets it from there.
+		Vector3 spritePos = GetSpritePos(0, 0);
+		spriteInit.m_Rect = m_SpriteInitParts[kind].m_Rect;
+		spriteInit.m_Rect.x = spritePos.x;
+		spriteInit.m_Rect.y = spritePos.y;
+		spriteInit.m_Depth = 0f;
+		spriteInit.m_Tex = m_SpriteInitParts[kind].m_Tex;
+		spriteInit.m_TexUv = m_SpriteInitParts[kind].m_TexUv;
+		spriteInit.m_Rot = m_SpriteInitParts[kind].m_Rot;
+		spriteInit.m_Name = "SpriteItem_PriceKind_" + kind;
+		return spriteInit;
+	}
+
+	/// <summary>
+	/// This refills an existing cell with a new element while scrolling, without creating sprites.
+	/// Each stored flag is rewritten so that SetVisible can reapply it later.
+	/// </summary>
+	protected override GameSprite2D RecycleItem(int elementIndex, int iIndex, int element, int iItemH, int iItemV)
+	{
+		int num = element;
+		EditPartsData editPartsData = ((num >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(num) : null);
+		bool haveFlag = ((num >= 1) ? editPartsData.HaveFlag : false);
+		MenuServerDataMan.ShopItemParam shopItemParam = ((num >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(num) : null);
+		// Same tag-mode ownership rule as in InitSprite; keep the two in step.
+		if (m_TagFlag && editPartsData != null && editPartsData.TagCondStage <= 0 && editPartsData.TagCondLevel <= 0)
+		{
+			haveFlag = true;
+		}
+		m_DisableItem[iIndex] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
+		GameSprite2D result = ChangeSprite(iIndex, num, iItemH, iItemV);
+		m_ItemParamPartsDisableSprite[iIndex].SetVisible(m_DisableItem[iIndex] ? true : false);
+		bool flag = ((editPartsData != null) ? editPartsData.NewFlag : false);
+		m_ItemParamPartsNewFlag[iIndex] = flag;
+		// Unlike InitSprite, these are not combined with the slot's range visibility. SetVisible
+		// applies that later.
+		m_ItemParamPartsNew[iIndex].SetVisible(flag ? true : false);
+		bool flag2 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
+		m_ItemParamPartsSaleFlag[iIndex] = flag2;
+		m_ItemParamPartsSale[iIndex].SetVisible(flag2 ? true : false);
+		bool flag3 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
+		m_ItemParamPartsNewReleaseFlag[iIndex] = flag3;
+		m_ItemParamPartsNewRelease[iIndex].SetVisible(flag3 ? true : false);
+		bool flag4 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
+		m_ItemParamPartsNewAppearFlag[iIndex] = flag4;
+		m_ItemParamPartsNewAppear[iIndex].SetVisible(flag4 ? true : false);
+		SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, num);
+		bool flag5 = specialPartsData != null;
+		if (m_TagFlag)
+		{
+			flag5 = false;
+		}
+		m_ItemParamPartsSpecialFlag[iIndex] = flag5;
+		m_ItemParamPartsSpecial[iIndex].SetVisible(flag5 ? true : false);
+		bool flag6 = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(num);
+		m_ItemParamPartsRegulationFlag[iIndex] = flag6;
+		m_ItemParamPartsRegulationSprite[iIndex].SetVisible(flag6 ? true : false);
+		bool flag7 = !haveFlag;
+		bool visible = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? flag7 : false);
+		m_ItemParamPartsPriceKindSpriteA[iIndex].SetVisible(visible);
+		bool visible2 = ((shopItemParam != null && shopItemParam.m_Gold >= 0) ? flag7 : false);
+		m_ItemParamPartsPriceKindSpriteB[iIndex].SetVisible(visible2);
+		return result;
+	}
+
+	public override void SetVisible(bool visible)
+	{
+		// Both branches hide slots at or past m_ItemNum and show the rest according to visible.
+		if (m_SpriteItemNum > m_ItemNum)
+		{
+			for (int i = 0; i < m_SpriteItemNum; i++)
+			{
+				bool flag = ((i < m_ItemNum) ? visible : false);
+				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = flag;
+				// Every child that has a Renderer follows the cell's visibility. IconBase children
+				// are then narrowed by their own stored flag.
+				foreach (Transform item in m_SpriteItem[i].transform)
+				{
+					if ((bool)item.GetComponent<Renderer>())
+					{
+						item.GetComponent<Renderer>().enabled = flag;
+					}
+					IconBase iconBase = item.gameObject.GetComponent<IconBase>();
+					if (!(iconBase != null))
+					{
+						continue;
+					}
+					// "NewRelease" and "NewAppear" also contain "New", so they must be tested
+					// before the plain "New" check. Otherwise they would take the New flag. This
+					// matching depends on the names given in InitSprite.
+					if (item.transform.name.Contains("NewRelease"))
+					{
+						bool visible2 = flag && m_ItemParamPartsNewReleaseFlag[i];
+						iconBase.SetVisible(visible2);
+					}
+					else if (item.transform.name.Contains("NewAppear"))
+					{
+						bool visible3 = flag && m_ItemParamPartsNewAppearFlag[i];
+						iconBase.SetVisible(visible3);
+					}
+					else if (item.transform.name.Contains("New"))
+					{
+						bool visible4 = flag && m_ItemParamPartsNewFlag[i];
+						iconBase.SetVisible(visible4);
+					}
+					else if (item.transform.name.Contains("Sale"))
+					{
+						bool visible5 = flag && m_ItemParamPartsSaleFlag[i];
+						iconBase.SetVisible(visible5);
+					}
+					else if (item.transform.name.Contains("Special"))
+					{
+						bool visible6 = flag && m_ItemParamPartsSpecialFlag[i];
+						iconBase.SetVisible(visible6);
+					}
+				}
+			}
+		}
+		else
+		{
+			for (int j = 0; j < m_SpriteItemNum; j++)
+			{
+				bool flag2 = ((j < m_ItemNum) ? visible : false);
+				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = flag2;
+				foreach (Transform item2 in m_SpriteItem[j].transform)
+				{
+					if ((bool)item2.GetComponent<Renderer>())
+					{
+						item2.GetComponent<Renderer>().enabled = flag2;
+					}
+					IconBase iconBase2 = item2.gameObject.GetComponent<IconBase>();
+					if (!(iconBase2 != null))
+					{
+						continue;
+					}
+					if (item2.transform.name.Contains("NewRelease"))
+					{
+						bool visible7 = flag2 && m_ItemParamPartsNewReleaseFlag[j];
+						iconBase2.SetVisible(visible7);
+					}
+					else if (item2.transform.name.Contains("NewAppear"))
+					{
+						bool visible8 = flag2 && m_ItemParamPartsNewAppearFlag[j];
+						iconBase2.SetVisible(visible8);
+					}
+					else if (item2.transform.name.Contains("New"))
+					{
+						bool visible9 = flag2 && m_ItemParamPartsNewFlag[j];
+						iconBase2.SetVisible(visible9);
+					}
+					else if (item2.transform.name.Contains("Sale"))
+					{
+						bool visible10 = flag2 && m_ItemParamPartsSaleFlag[j];
+						iconBase2.SetVisible(visible10);
+					}
+					else if (item2.transform.name.Contains("Special"))
+					{
+						bool visible11 = flag2 && m_ItemParamPartsSpecialFlag[j];
+						iconBase2.SetVisible(visible11);
+					}
+				}
+			}
+		}
+		// The cursor is redrawn only when shown. When hiding, only its renderer is turned off, and
+		// only if the cursor exists.
+		if (visible)
+		{
+			SetCursor(m_SelectCursor);
+		}
+		else if ((bool)m_SpriteCursor)
+		{
+			m_SpriteCursor.transform.GetComponent<Renderer>().enabled = false;
+		}
+		m_Visible = visible;
+	}
+
+	/// <summary>
+	/// This rebuilds every cell from the current element list, for example after the list changes.
+	/// </summary>
+	public override void ChangeSprite()
+	{
+		m_ElementDataIndexX = new int[MenuCommon.ArraySize(m_ElementNum.num)];
+		m_ElementDataIndexY = new int[MenuCommon.ArraySize(m_ElementNum.num)];
+		int num = 0;
+		for (int i = 0; i < m_ItemMax.x; i++)
+		{
+			for (int j = 0; j < m_ItemMax.y; j++)
+			{
+				// Always uses the i * m_ItemLineMax + j mapping, with i passed as the horizontal
+				// cell position.
+				int num2 = i * m_ItemLineMax + j;
+				int element = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
+				GameSprite2D gameSprite2D = RecycleItem(num2, num, element, i, j);
+				m_ItemIndexList[num] = num2;
+				// num is incremented before the comparison, so slot k is visible when k + 1 <=
+				// m_ItemNum.
+				gameSprite2D.transform.GetComponent<Renderer>().enabled = ++num > m_ItemNum ? false : true;
+				if (num >= m_ItemMax.num)
+				{
+					i = m_ItemMax.x;
+					j = m_ItemMax.y;
+					break;
+				}
+			}
+		}
+		InitElementIndex();
+	}
+}

@@ -1,0 +1,720 @@
+public class TabStatusView : UnityEngine.MonoBehaviour {
+    [UnityEngine.SerializeField]
+    private UnityEngine.TextAsset m_SpriteLayout;
+    [UnityEngine.SerializeField]
+    private UnityEngine.TextAsset m_BtnSpriteLayout;
+    [UnityEngine.SerializeField]
+    private UnityEngine.GameObject m_WindowCommonPrefab;
+    [UnityEngine.SerializeField]
+    private UnityEngine.GameObject m_WindowCamera4Prefab;
+    private UnityEngine.GameObject m_Gui;
+    private UnityEngine.GameObject m_Btn;
+    private GameSpriteMan.SpriteInit[] m_SpriteInit;
+    private GameSprite2D[] m_Sprite;
+    private GameSpriteMan.SpriteInit[] m_BtnSpriteInit;
+    private GameButton[] m_Button;
+    private GameFont[] m_Text;
+    private NumberBase[] m_Number;
+    private ItemWindowBase[] m_ItemWindow;
+    private ScrollButtonBase[] m_ScrollButton;
+    private WindowCommon m_WindowMessage;
+    private int m_RecordMax;
+    private int m_GetPrize;
+    private int m_TotalPrize;
+    private int m_PrizeMax;
+    private int m_PrizeID;
+    private bool m_InputEnable;
+    private UnityEngine.Rect[] m_ClipRect;
+    private bool m_DisableInput;
+    private TabStatusView.eProcess m_Process;
+    private TabStatusView.eProcess m_NextProcess;
+    private bool[] m_CancelProcessFlag;
+    private bool m_InitProcess;
+    private float m_ProcessTimer;
+    private bool m_ProcessPlayAnimeStart;
+    private bool m_ProcessPlayAnimeEnd;
+    private bool m_ProcessClearDraw;
+    private InputSwipe[] m_InputSwipe;
+    private float[] m_Scroll;
+    private TabStatusView.ConnectData m_Connect;
+    [UnityEngine.SerializeField]
+    private UnityEngine.TextAsset[] m_NumberSpriteLayout = new UnityEngine.TextAsset[2];
+    [UnityEngine.SerializeField]
+    private UnityEngine.TextAsset[] m_ScrollButtonSpriteLayout = new UnityEngine.TextAsset[2];
+    public TabStatusView() {
+    }
+    private void Awake() {
+    }
+    private void Update() {
+    }
+    public void Init() {
+        m_RecordMax = 0;
+        m_GetPrize = 0;
+        m_TotalPrize = 0;
+        m_PrizeMax = 0;
+        m_PrizeID = 0;
+        m_InputEnable = false;
+        m_ClipRect = new UnityEngine.Rect[2];
+        for (int i = 0; i < 2; i++) {
+            m_ClipRect[i] = new UnityEngine.Rect(0f, 0f, 960f, 640f);
+        }
+        m_DisableInput = false;
+        m_Process = TabStatusView.eProcess.NULL;
+        m_NextProcess = TabStatusView.eProcess.NULL;
+        m_CancelProcessFlag = new bool[3];
+        for (int i = 0; i < 3; i++) {
+            m_CancelProcessFlag[i] = false;
+        }
+        m_InitProcess = false;
+        m_ProcessTimer = 0f;
+        m_ProcessPlayAnimeStart = true;
+        m_ProcessPlayAnimeEnd = true;
+        m_ProcessClearDraw = true;
+        m_Scroll = new float[2];
+        for (int i = 0; i < 2; i++) {
+            m_Scroll[i] = 0f;
+        }
+        m_Connect = new TabStatusView.ConnectData();
+        m_Gui = new UnityEngine.GameObject("GUI");
+        m_Gui.transform.parent = base.transform;
+        m_Btn = new UnityEngine.GameObject("BTN");
+        m_Btn.transform.parent = base.transform;
+        // The layout is read as 13 entries, indexed by eLayout: 0-1 sprites, 2-3 number anchors,
+        // 4-7 result window parts, 8-10 prize window parts, 11-12 scroll button anchors.
+        m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_SpriteLayout, 13);
+        m_Sprite = new GameSprite2D[2];
+        for (int i = 0; i < 2; i++) {
+            int num = i;
+            m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
+            m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
+        }
+        m_Text = new GameFont[3];
+        UnityEngine.TextAnchor[] array = new UnityEngine.TextAnchor[] {
+            UnityEngine.TextAnchor.MiddleLeft,
+            UnityEngine.TextAnchor.MiddleRight,
+            UnityEngine.TextAnchor.MiddleCenter
+        };
+        for (int i = 0; i < 3; i++) {
+            m_Text[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE);
+            m_Text[i].SetSize(0.7f);
+            m_Text[i].SetLineSpacing(0.6f);
+            m_Text[i].SetVisible(true);
+            // Layer 28 is set by hand because these texts are built by the font manager rather
+            // than through GameSpriteMan layers.
+            m_Text[i].gameObject.layer = 28;
+            m_Text[i].SetAnchor(array[i]);
+            m_Text[i].transform.parent = m_Gui.transform;
+            m_Text[i].transform.localScale = UnityEngine.Vector3.one;
+        }
+        NumberBase.InitParam[] array2 = new NumberBase.InitParam[2];
+        // m_GetPrize and m_TotalPrize are still 0 here; InitDisp pushes the real counts through
+        // ChangeDisp.
+        array2[0] = new NumberBase.InitParam(m_GetPrize, 3, NumberBase.ePivot.RIGHT, false, false, true, 18f, 18f, false, 0f);
+        array2[1] = new NumberBase.InitParam(m_TotalPrize, 3, NumberBase.ePivot.LEFT_DISP, false, false, true, 16f, 16f, false, 0f);
+        m_Number = new NumberBase[2];
+        for (int i = 0; i < 2; i++) {
+            GameSpriteMan.SpriteInit[] array3 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_NumberSpriteLayout[i]);
+            int num2 = 2 + i;
+            m_Number[i] = NumberBase.Initialize(m_SpriteInit[num2], m_Gui.transform, array3, array2[i]);
+            m_Number[i].SetLayer(GameSpriteMan.eLayer.BUTTON);
+        }
+        UnityEngine.Rect[] array4 = new UnityEngine.Rect[2];
+        UnityEngine.Vector2[] array5 = new UnityEngine.Vector2[2];
+        UnityEngine.Vector2[] array6 = new UnityEngine.Vector2[2];
+        m_ItemWindow = new ItemWindowBase[2];
+        CsvToArray csvToArray = null;
+        int num3 = 0;
+        int num4 = 4;
+        array4[num3] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
+        array5[num3] = new UnityEngine.Vector2(350f, 175f);
+        array6[num3] = new UnityEngine.Vector2(m_SpriteInit[num4].m_Rect.width, m_SpriteInit[num4].m_Rect.height);
+        ItemWindowBase.InitParam initParam = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, array5[num3].x, array5[num3].y, array6[num3].x, array6[num3].y, 1, GameSpriteMan.eLayer.WINDOW_1);
+        // One champion ID per record slot; if the server reports zero, the result window gets an
+        // empty list.
+        m_RecordMax = MenuServerDataMan.GetComponent().GetChampionMax();
+        int[] array7 = new int[m_RecordMax];
+        for (int i = 0; i < m_RecordMax; i++) {
+            array7[i] = MenuServerDataMan.GetComponent().GetChampionDataForIndex(i).m_ID;
+        }
+        int missionMax = MenuServerDataMan.GetComponent().GetMissionMax();
+        ItemWindowResult.MissionParam[] missionParam = null;
+        // missionParam stays null when there are no missions, and ItemWindowResult receives that
+        // null as is.
+        if (missionMax >= 1) {
+            missionParam = new ItemWindowResult.MissionParam[missionMax];
+            for (int j = 0; j < missionMax; j++) {
+                MenuServerDataMan.MissionParam missionDataForIndex = MenuServerDataMan.GetComponent().GetMissionDataForIndex(j);
+                missionParam[j] = new ItemWindowResult.MissionParam(missionDataForIndex.m_Title, missionDataForIndex.m_NowCount, missionDataForIndex.m_TargetNum);
+            }
+        }
+        int num5 = MonoSingleton<UserData>.instance.WinCount;
+        int num6 = MonoSingleton<UserData>.instance.LoseCount;
+        int wrestlerPointTotal = MonoSingleton<UserData>.instance.WrestlerPointTotal;
+        int popularCount = MonoSingleton<UserData>.instance.PopularCount;
+        // In tag mode every stat is replaced by its tag counterpart, so the four values always
+        // come from one mode.
+        if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.TAG) {
+            num5 = MonoSingleton<UserData>.instance.TagWin;
+            num6 = MonoSingleton<UserData>.instance.TagLose;
+            wrestlerPointTotal = MonoSingleton<UserData>.instance.TagWrestlerPoint;
+            popularCount = MonoSingleton<UserData>.instance.TagPopularPoint;
+        }
+        ItemWindowResult.CreateParam param = new ItemWindowResult.CreateParam(m_SpriteInit[num4], m_SpriteInit[5], m_SpriteInit[6], m_SpriteInit[7], m_Gui.transform, csvToArray, initParam, array7, array7.Length, num5, num6, wrestlerPointTotal, popularCount, missionParam);
+        m_ItemWindow[num3] = ItemWindowResult.Initialize(param);
+        int num7 = 1;
+        int num8 = 8;
+        array4[num7] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
+        array5[num7] = new UnityEngine.Vector2(360f, 255f);
+        array6[num7] = new UnityEngine.Vector2(m_SpriteInit[num8].m_Rect.width, m_SpriteInit[num8].m_Rect.height);
+        ItemWindowBase.InitParam initParam2 = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, array5[num7].x, array5[num7].y, array6[num7].x, array6[num7].y, 1, GameSpriteMan.eLayer.WINDOW_2);
+        int[] array8 = null;
+        // The prize list follows the match mode: single uses the main achievement list, tag uses
+        // the tag list.
+        if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.SINGLE) {
+            m_PrizeMax = MonoSingleton<AchievementInfo>.instance.GetListDataMax();
+            array8 = new int[m_PrizeMax];
+            for (int k = 0; k < m_PrizeMax; k++) {
+                AchievementInfoData listData = MonoSingleton<AchievementInfo>.instance.GetListData(k);
+                array8[k] = listData.Id;
+            }
+        } else if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.TAG) {
+            m_PrizeMax = MonoSingleton<AchievementInfo>.instance.GetTagListDataMax();
+            array8 = new int[m_PrizeMax];
+            for (int l = 0; l < m_PrizeMax; l++) {
+                AchievementInfoData tagListData = MonoSingleton<AchievementInfo>.instance.GetTagListData(l);
+                array8[l] = tagListData.Id;
+            }
+        }
+        ItemWindowPrize.CreateParam param2 = new ItemWindowPrize.CreateParam(m_SpriteInit[num8], m_SpriteInit[9], m_Gui.transform, csvToArray, initParam2, array8, array8.Length);
+        m_ItemWindow[num7] = ItemWindowPrize.Initialize(param2);
+        // Only the prize window gets a touch cursor, since it is the only window whose items can
+        // be chosen.
+        m_ItemWindow[num7].InitTouchCursor(m_SpriteInit[10]);
+        m_ScrollButton = new ScrollButtonBase[2];
+        int num9 = 0;
+        float windowHeight = m_ItemWindow[num9].GetWindowHeight();
+        float maxSizeY = m_ItemWindow[num9].GetMaxSizeY();
+        // The scroll button is sized from the window's visible height against its full content
+        // height.
+        ScrollButtonBase.InitParam param3 = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, maxSizeY, windowHeight, 0f, true);
+        int num10 = 0;
+        int num11 = 11;
+        GameSpriteMan.SpriteInit[] spriteInitArray = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[num10], 6);
+        m_ScrollButton[num10] = ScrollButtonBase.Initialize(m_SpriteInit[num11], m_Gui.transform, spriteInitArray, param3);
+        m_ScrollButton[num10].SetLayer(GameSpriteMan.eLayer.BUTTON);
+        int num12 = 1;
+        float windowHeight2 = m_ItemWindow[num12].GetWindowHeight();
+        float maxSizeY2 = m_ItemWindow[num12].GetMaxSizeY();
+        ScrollButtonBase.InitParam param4 = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, maxSizeY2, windowHeight2, 0f, true);
+        int num13 = 1;
+        int num14 = 12;
+        GameSpriteMan.SpriteInit[] spriteInitArray2 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[num13], 6);
+        m_ScrollButton[num13] = ScrollButtonBase.Initialize(m_SpriteInit[num14], m_Gui.transform, spriteInitArray2, param4);
+        m_ScrollButton[num13].SetLayer(GameSpriteMan.eLayer.BUTTON);
+        int num15 = 0;
+        UnityEngine.Vector2 centerPos = m_ItemWindow[num15].GetCenterPos();
+        // The window centre is moved to the top-left corner by half the window size. Example:
+        // centre (480, 300) and size 350x175 give (305, 212.5).
+        UnityEngine.Vector2 vector = new UnityEngine.Vector2(centerPos.x - (array5[num15].x * 0.5f), centerPos.y - (array5[num15].y * 0.5f));
+        array4[num15] = new UnityEngine.Rect(vector.x, vector.y, array5[num15].x, array5[num15].y);
+        // The left edge moves 15 further left and the width grows by 15, so the right edge stays
+        // put. Example: x 305, width 350 becomes x 290, width 365.
+        array4[num15].x -= 15f;
+        array4[num15].width += 15f;
+        // The clip rects are kept so SetWindowCameraRect can put them back after the shared
+        // cameras are reset or changed elsewhere.
+        m_ClipRect[0] = array4[num15];
+        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(array4[num15], GameCameraMan.eCamera.WINDOW_1);
+        int num16 = 1;
+        UnityEngine.Vector2 centerPos2 = m_ItemWindow[num16].GetCenterPos();
+        UnityEngine.Vector2 vector2 = new UnityEngine.Vector2(centerPos2.x - (array5[num16].x * 0.5f), centerPos2.y - (array5[num16].y * 0.5f));
+        array4[num16] = new UnityEngine.Rect(vector2.x, vector2.y, array5[num16].x, array5[num16].y);
+        m_ClipRect[1] = array4[num16];
+        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(array4[num16], GameCameraMan.eCamera.WINDOW_2);
+        UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCamera4Prefab);
+        gameObject.transform.parent = base.transform;
+        m_InputSwipe = new InputSwipe[2];
+        int num17 = 0;
+        int num18 = 0;
+        // Scrolling runs from 0 (top) down to minus the maximum scroll, so scroll values are zero
+        // or negative. Example: max scroll 200 gives a range of -200 to 0.
+        float minScrollV = m_ItemWindow[num18].GetMaxScrollY() * -1f;
+        float maxScrollV = 0f;
+        m_InputSwipe[num17] = new InputSwipe();
+        m_InputSwipe[num17].SetSwipeParam(10f, 0.78f, 0.88f, 0.03f);
+        // The swipe area is the window's clip rect, so a drag only counts inside that window. The
+        // result window's area includes the 15-unit widening.
+        m_InputSwipe[num17].SetEnableArea(array4[num18]);
+        m_InputSwipe[num17].Initialize(minScrollV, maxScrollV, m_Scroll[num17]);
+        int num19 = 1;
+        int num20 = 1;
+        float minScrollV2 = m_ItemWindow[num20].GetMaxScrollY() * -1f;
+        float maxScrollV2 = 0f;
+        m_InputSwipe[num19] = new InputSwipe();
+        m_InputSwipe[num19].SetSwipeParam(10f, 0.78f, 0.88f, 0.03f);
+        m_InputSwipe[num19].SetEnableArea(array4[num20]);
+        m_InputSwipe[num19].Initialize(minScrollV2, maxScrollV2, m_Scroll[num19]);
+        UnityEngine.AnimationClip clip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
+        UnityEngine.AnimationClip clipOut = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
+        UnityEngine.GameObject gameObject2 = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCommonPrefab);
+        m_WindowMessage = gameObject2.GetComponent<WindowCommon>();
+        m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_4, false, clip, clipOut);
+        UnityEngine.Transform transform = m_WindowMessage.GetRootTransform();
+        // The three texts are moved under the message window root so they move and animate with
+        // the popup instead of staying on the GUI root.
+        m_Text[0].transform.parent = transform;
+        m_Text[1].transform.parent = transform;
+        m_Text[2].transform.parent = transform;
+    }
+    public void InitDisp() {
+        m_GetPrize = MenuServerDataMan.GetComponent().GetHaveSingleAchievementNum();
+        // The total is the length of the list chosen in Init for the current mode.
+        m_TotalPrize = m_PrizeMax;
+        // The earned count is read again in tag mode, so it matches the list whose length is shown
+        // as the total.
+        if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.TAG) {
+            m_GetPrize = MenuServerDataMan.GetComponent().GetHaveTagAchievementNum();
+        }
+        m_Number[0].ChangeDisp(m_GetPrize);
+        m_Number[1].ChangeDisp(m_TotalPrize);
+        m_Process = TabStatusView.eProcess.VIEW_DATA;
+        // A first pass runs with input off, so the windows and scroll bars are laid out before the
+        // first real input frame.
+        UpdateInput(false);
+    }
+    /// <summary>
+    /// Returns true only when input was allowed on entry and this tab used it during the frame. A
+    /// caller can treat that as input taken.
+    /// </summary>
+    public bool UpdateInput(bool enable = true) {
+        // Nothing runs and no connect data is refreshed until InitDisp has set a process.
+        if (m_Process == TabStatusView.eProcess.NULL) {
+            return false;
+        }
+        // Connect data is rebuilt every frame. Flags such as m_EnableControl3D hold only for the
+        // frame that set them.
+        m_Connect.Clear();
+        // SetDisableInput overrides whatever the caller passes in.
+        enable &= !m_DisableInput;
+        m_InputEnable = enable;
+        switch (m_Process) {
+            case TabStatusView.eProcess.WAIT_EFFECT:
+                this.UpdateWaitEffect();
+                break;
+            case TabStatusView.eProcess.VIEW_DATA:
+                this.UpdateViewData();
+                break;
+            case TabStatusView.eProcess.MESSAGE:
+                this.UpdateMessage();
+                break;
+        }
+        m_Connect.Set(m_InputEnable, m_Process);
+        return enable && !m_InputEnable;
+    }
+    public TabStatusView.ConnectData GetConnectData() {
+        return m_Connect;
+    }
+    /// <summary>
+    /// Both window cameras are set back to the full 960x640 screen, because they are shared and
+    /// would otherwise keep this tab's clipping.
+    /// </summary>
+    public void Finish() {
+        UnityEngine.Rect argWindow = new UnityEngine.Rect(0f, 0f, 960f, 640f);
+        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(argWindow, GameCameraMan.eCamera.WINDOW_1);
+        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(argWindow, GameCameraMan.eCamera.WINDOW_2);
+    }
+    public void SetActiveObject(bool active) {
+        base.gameObject.SetActive(active);
+        // Cameras are only re-clipped when the tab is shown. Hiding it leaves them as they are.
+        if (active) {
+            this.SetWindowCameraRect(true, true);
+        }
+    }
+    public void SetWindowCameraRect(bool window1, bool window2) {
+        if (window1) {
+            MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(m_ClipRect[0], GameCameraMan.eCamera.WINDOW_1);
+        }
+        if (window2) {
+            MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(m_ClipRect[1], GameCameraMan.eCamera.WINDOW_2);
+        }
+    }
+    public void SetDisableInput(bool disable) {
+        m_DisableInput = disable;
+        m_ItemWindow[0].SetDisableSelect2(disable);
+        m_ItemWindow[1].SetDisableSelect2(disable);
+    }
+    public void ChangeDispViewData() {
+        m_ItemWindow[1].Reload();
+    }
+    /// <summary>
+    /// Moves to m_NextProcess when its wait ends. The wait for both VIEW_DATA and MESSAGE is 0
+    /// seconds, so the switch comes on the next update after the wait starts.
+    /// </summary>
+    private void UpdateWaitEffect() {
+        bool flag = false;
+        if (!m_InitProcess) {
+            m_InitProcess = true;
+        }
+        m_ProcessTimer += UnityEngine.Time.deltaTime;
+        switch (m_NextProcess) {
+            case TabStatusView.eProcess.VIEW_DATA:
+                flag = (m_ProcessTimer >= 0f);
+                break;
+            case TabStatusView.eProcess.MESSAGE:
+                flag = (m_ProcessTimer >= 0f);
+                break;
+        }
+        if (flag) {
+            // Only processes flagged by SetDrawWaitEffect are cleared. The loop index is cast
+            // straight to eProcess, so the flag array must follow the enum order.
+            if (m_ProcessClearDraw) {
+                for (int i = 0; i < 3; i++) {
+                    if (m_CancelProcessFlag[i]) {
+                        switch ((TabStatusView.eProcess)i) {
+                            case TabStatusView.eProcess.VIEW_DATA:
+                                this.ClearDrawViewData();
+                                break;
+                            case TabStatusView.eProcess.MESSAGE:
+                                this.ClearDrawMessage();
+                                break;
+                        }
+                    }
+                }
+            }
+            m_Process = m_NextProcess;
+            m_NextProcess = TabStatusView.eProcess.NULL;
+            for (int j = 0; j < 3; j++) {
+                m_CancelProcessFlag[j] = false;
+            }
+            m_InitProcess = false;
+            m_ProcessTimer = 0f;
+            m_ProcessPlayAnimeStart = true;
+            m_ProcessPlayAnimeEnd = true;
+            m_ProcessClearDraw = true;
+            // This signals the switch to the caller for this frame only, because Clear resets it
+            // on the next UpdateInput.
+            m_Connect.m_Condition = TabStatusView.eCondition.CHANGE_PROCESS;
+        }
+    }
+    private void UpdateViewData() {
+        int num = 1;
+        int chosenElement = m_ItemWindow[num].GetChosenElement();
+        // A chosen prize takes priority over scrolling on that frame. The early return skips all
+        // swipe and scroll-button updates.
+        if (chosenElement != -1 && m_ItemWindow[num].IsChosenItem()) {
+            m_PrizeID = chosenElement;
+            // These flags are set before SetDrawWaitEffect: clearing draw is off so the list stays
+            // visible behind the popup.
+            m_ProcessPlayAnimeStart = true;
+            m_ProcessPlayAnimeEnd = false;
+            m_ProcessClearDraw = false;
+            this.SetDrawWaitEffect(TabStatusView.eProcess.MESSAGE, true);
+            // Selection is locked while the popup is open. UpdateMessage unlocks it once the
+            // window has closed.
+            m_ItemWindow[1].SetDisableSelect(true);
+            MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
+            return;
+        }
+        m_InputEnable &= !m_ItemWindow[num].IsInput();
+        for (int i = 0; i < 2; i++) {
+            int idx = i;
+            int num2 = i;
+            int num3 = i;
+            bool flag = false;
+            // Swipe updates every frame even when input is off, so inertia keeps running. Its
+            // input then blocks the scroll button for the rest of this frame.
+            m_InputSwipe[num2].Update(true);
+            m_Scroll[num2] = m_InputSwipe[num2].GetScrollV();
+            m_ItemWindow[idx].SetScrollV(m_Scroll[num2]);
+            m_InputEnable &= !m_InputSwipe[num2].IsInput();
+            flag = m_InputSwipe[num2].IsInput();
+            bool flag2 = false;
+            flag2 = m_ScrollButton[num3].UpdateInput(m_InputEnable);
+            m_InputEnable &= !flag2;
+            if (flag) {
+                float minScrollV = m_InputSwipe[num2].GetMinScrollV();
+                // Scroll position is turned into a 0..1 bar rate. Example: scroll -50 and min -200
+                // give 0.25.
+                float num4 = MenuCommon.Division(m_Scroll[num2], minScrollV, 0f);
+                m_ScrollButton[num3].ChangeDispRate(num4);
+            } else if (flag2) {
+                float moveRate = m_ScrollButton[num3].GetMoveRate();
+                // Inertia is stopped first so the swipe does not move the list away from where the
+                // bar was dragged.
+                m_InputSwipe[num2].StopScroll();
+                float minScrollV2 = m_InputSwipe[num2].GetMinScrollV();
+                float maxScrollV = m_InputSwipe[num2].GetMaxScrollV();
+                // This is the reverse of the rate mapping. Example: max 0, min -200, rate 0.25
+                // give -50.
+                float num5 = maxScrollV + (minScrollV2 - maxScrollV) * moveRate;
+                m_InputSwipe[num2].SetScrollV(num5);
+                m_ItemWindow[idx].SetScrollV(num5);
+            } else {
+                float minScrollV3 = m_InputSwipe[num2].GetMinScrollV();
+                float num6 = MenuCommon.Division(m_Scroll[num2], minScrollV3, 0f);
+                m_ScrollButton[num3].ChangeDispRate(num6);
+            }
+        }
+        m_Connect.m_EnableControl3D = true;
+    }
+    private void UpdateMessage() {
+        // While the popup is up, the parent menu is told to ignore input on every frame.
+        m_Connect.m_DisableParentInput = true;
+        if (m_WindowMessage.IsOpen()) {
+            // Any press of the primary mouse button or a touch closes the popup. The press is not
+            // checked against where it lands.
+            if (UnityEngine.Input.GetMouseButtonDown(0)) {
+                m_WindowMessage.Close(true);
+                MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_001);
+            }
+        } else if (m_WindowMessage.IsClose()) {
+            for (int i = 0; i < 3; i++) {
+                m_Text[i].SetVisible(false);
+            }
+            m_ItemWindow[1].SetDisableSelect(false);
+            m_ProcessPlayAnimeStart = false;
+            m_ProcessPlayAnimeEnd = true;
+            m_ProcessClearDraw = true;
+            this.SetDrawWaitEffect(TabStatusView.eProcess.VIEW_DATA, true);
+        }
+    }
+    /// <summary>
+    /// The current process is marked for clearing, and the target's draw setup runs now.
+    /// WAIT_EFFECT is then forced, which overrides the m_Process set inside SetDrawViewData or
+    /// SetDrawMessage.
+    /// </summary>
+    private void SetDrawWaitEffect(TabStatusView.eProcess nextProcess, bool changeProcess = false) {
+        if (m_Process != TabStatusView.eProcess.NULL) {
+            // Indexed by the eProcess value; the array has 3 slots, matching eProcess.MAX.
+            m_CancelProcessFlag[(int)m_Process] = true;
+        }
+        switch (nextProcess) {
+            case TabStatusView.eProcess.NULL:
+            case TabStatusView.eProcess.WAIT_EFFECT:
+                break;
+            case TabStatusView.eProcess.VIEW_DATA:
+                this.SetDrawViewData(changeProcess);
+                break;
+            case TabStatusView.eProcess.MESSAGE:
+                this.SetDrawMessage(changeProcess);
+                break;
+        }
+        m_Process = TabStatusView.eProcess.WAIT_EFFECT;
+        m_NextProcess = nextProcess;
+        m_ProcessTimer = 0f;
+    }
+    private void SetDrawViewData(bool changeProcess = false) {
+        m_Process = TabStatusView.eProcess.VIEW_DATA;
+    }
+    private void SetDrawMessage(bool changeProcess = false) {
+        m_WindowMessage.SetPosition(480f, 320f);
+        m_WindowMessage.SetSize(460f, 300f);
+        // The popup is built from the chosen element's value used as an achievement ID. Static
+        // data and the player's earned state are both looked up by that ID.
+        AchievementInfoData data = MonoSingleton<AchievementInfo>.instance.GetData(m_PrizeID);
+        MenuServerDataMan.HaveAchievementParam haveAchievementData = MenuServerDataMan.GetComponent().GetHaveAchievementData(m_PrizeID);
+        string text = string.Empty;
+        string text2 = string.Empty;
+        string text3 = string.Empty;
+        switch (data.Category) {
+            // Single-mode one-time-win conditions use the stage clear template. Tag ones show the
+            // title directly.
+            case AchievementInfoData.eCategory.ONCE_WIN:
+                if (data.TagFlag) {
+                    text += data.Title;
+                } else {
+                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_STAGE_CLEAR, data.Value);
+                }
+                break;
+            default:
+                // A few titles are matched literally to pick their own templates, so renaming
+                // those titles in data changes which text is shown.
+                if (data.Title == "人気ポイント") {
+                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_POPULAR_POINT, data.Value);
+                } else if (data.Title == "対戦回数") {
+                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_ONLINE_BATTLE, data.Value);
+                } else {
+                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value, data.Title);
+                }
+                break;
+        }
+        // Streak categories replace whatever the switch built and use Value2 instead of Value.
+        if (data.Category == AchievementInfoData.eCategory.CONTINUE_WIN || data.Category == AchievementInfoData.eCategory.CONTINUE_WIN_ALL_TIME) {
+            text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value2, data.Title);
+        }
+        text2 = ((!haveAchievementData.m_Achieve) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_NOT_COMPLETE) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_COMPLETED));
+        // One reward per line, each ending in a newline, including the last. A kind not listed
+        // adds an empty line.
+        for (int i = 0; i < data.BonusNum; i++) {
+            string text4 = string.Empty;
+            switch (data.Bonus[i].ItemKind) {
+                case AchievementInfoData.eItemKind.MONEY:
+                    text4 = data.Bonus[i].Value + "NJS";
+                    break;
+                case AchievementInfoData.eItemKind.GOLD:
+                    text4 = data.Bonus[i].Value + "NJG";
+                    break;
+                case AchievementInfoData.eItemKind.CONSUME_ITEM: {
+                        ConsumeItemData data2 = MonoSingleton<ConsumeItemInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        text4 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, data.Bonus[i].Value, data2.Name);
+                        break;
+                    }
+                case AchievementInfoData.eItemKind.EDIT_PARTS: {
+                        EditPartsData data3 = MonoSingleton<EditPartsInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        text4 = data3.Name;
+                        break;
+                    }
+                case AchievementInfoData.eItemKind.TECHNIC: {
+                        SkillInfoData data4 = MonoSingleton<SkillInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        text4 = data4.SkillName;
+                        break;
+                    }
+                case AchievementInfoData.eItemKind.PERFORMANCE: {
+                        PerformanceInfoData data5 = MonoSingleton<PerformanceInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        text4 = data5.m_Name;
+                        break;
+                    }
+                case AchievementInfoData.eItemKind.VOICE: {
+                        VoiceInfoData data6 = MonoSingleton<VoiceInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        text4 = data6.m_Name;
+                        break;
+                    }
+                case AchievementInfoData.eItemKind.TRIVIA:
+                    text4 = "格闘トリヴィア " + data.Bonus[i].ItemId;
+                    break;
+            }
+            text3 = text3 + text4 + "\n";
+        }
+        // Fixed positions for title, status and rewards in the 960x640 layout, placed around the
+        // popup set at (480, 320).
+        UnityEngine.Vector3[] array = new UnityEngine.Vector3[] {
+            new UnityEngine.Vector3(290f, 220f, 0f),
+            new UnityEngine.Vector3(650f, 290f, 0f),
+            new UnityEngine.Vector3(480f, 360f, 0f)
+        };
+        for (int j = 0; j < 3; j++) {
+            m_Text[j].SetVisible(true);
+            m_Text[j].SetPosition(new UnityEngine.Vector2(array[j].x, array[j].y));
+        }
+        m_Text[0].SetText(text);
+        m_Text[1].SetText(text2);
+        m_Text[2].SetText(text3);
+        // SetDrawMessage sets MESSAGE here, but SetDrawWaitEffect then replaces it with
+        // WAIT_EFFECT until the wait ends.
+        m_WindowMessage.Open(string.Empty);
+        m_Process = TabStatusView.eProcess.MESSAGE;
+    }
+    private void ClearDrawViewData() {
+    }
+    private void ClearDrawMessage() {
+    }
+    /// <summary>
+    /// Indices into m_SpriteInit. MAX must match the 13 passed to CreateSpriteInitArray.
+    /// </summary>
+    private enum eLayout {
+        START,
+        WindowBase = 0,
+        TextSlash,
+        Number_GetRecord,
+        Number_MaxRecord,
+        ItemWindow_SelectResult,
+        PlateMission,
+        PlateTitle,
+        Line,
+        ItemWindow_SelectPrize,
+        PlateOnAchievePrize,
+        ItemWindow_SelectPrizeCursor,
+        ScrollButton_SelectResult,
+        ScrollButton_SelectPrize,
+        MAX = 13,
+        NULL = -1
+    }
+    private enum eNumber {
+        GET_PRIZE,
+        TOTAL_PRIZE,
+        MAX,
+        NULL = -1
+    }
+    private enum eSwipe {
+        SCROLL_ITEM_WINDOW_RESULT,
+        SCROLL_ITEM_WINDOW_PRIZE,
+        MAX,
+        NULL = -1
+    }
+    private enum eWindow {
+        SELECT_RESULT,
+        SELECT_PRIZE,
+        MAX,
+        NULL = -1
+    }
+    private enum eClip {
+        WINDOW_CAMERA_1,
+        WINDOW_CAMERA_2,
+        MAX,
+        NULL = -1
+    }
+    /// <summary>
+    /// The values double as indices into m_CancelProcessFlag, so WAIT_EFFECT through MESSAGE must
+    /// stay 0 to 2.
+    /// </summary>
+    public enum eProcess {
+        WAIT_EFFECT,
+        VIEW_DATA,
+        MESSAGE,
+        MAX,
+        NULL = -1
+    }
+    private enum eScrollButton {
+        SELECT_RESULT_SCROLL,
+        SELECT_PRIZE_SCROLL,
+        MAX,
+        NULL = -1
+    }
+    private enum eSprite {
+        WindowBase,
+        TextSlash,
+        MAX,
+        NULL = -1
+    }
+    private enum eText {
+        TITLE,
+        SUB_TITLE,
+        MESSAGE,
+        MAX
+    }
+    /// <summary>
+    /// State this tab reports to its owner each frame, refreshed by UpdateInput.
+    /// </summary>
+    public class ConnectData {
+        public bool m_InputEnable;
+        public TabStatusView.eProcess m_Process;
+        public TabStatusView.eCondition m_Condition;
+        public bool m_EnableControl3D;
+        public bool m_DisableParentInput;
+        public int m_GetAchievementID;
+        public ConnectData() {
+            this.Clear();
+        }
+        /// <summary>
+        /// m_GetAchievementID is left unchanged here.
+        /// </summary>
+        public void Clear() {
+            m_InputEnable = false;
+            m_Process = TabStatusView.eProcess.NULL;
+            m_Condition = TabStatusView.eCondition.NULL;
+            m_EnableControl3D = false;
+            m_DisableParentInput = false;
+        }
+        public void Set(bool input, TabStatusView.eProcess proc) {
+            m_InputEnable = input;
+            m_Process = proc;
+        }
+    }
+    public enum eCondition {
+        BACK_SCENE,
+        CHANGE_PROCESS,
+        GET_ACHIEVEMENT,
+        MAX,
+        NULL = -1
+    }
+}
