@@ -78,7 +78,7 @@ public static class BattleConst {
 	/// suffix. For example, SKILL 12, ATTACK, loop and path on gives
 	/// "Animations/wrestler/skill/s_0012_L_ATK", or "s_0012_R_L_ATK" when rope is also set.
 	/// </summary>
-	public static string GetWrestlerAnimName(int index, eAction act, eAnimationType type, bool loop, bool path, bool rope = false) {
+	public static string GetWrestlerAnimName(int index, eAction act, eAnimationType type, bool loop = false, bool path = false, bool rope = false) {
 		string prefix = string.Empty;
 		string number = string.Empty;
 		string common = string.Empty;
@@ -2433,6 +2433,15 @@ public static class BattleConst {
 		
 		MAX,
 		NULL = -1,
+
+		// アニメーションの無いガチャシーン(ループ対象外なので MAX の後ろ)
+		GET_RB10 = MAX + 1,			// 10連獲得
+		CHANGE_RB10,				// 10連入れ替え
+		REPEAT_GACHA_CLICK,			// リピートガチャ クリック
+		REPEAT_GACHA_START,			// リピートガチャ 開始
+		REPEAT_GACHA_FADEOUT,		// リピートガチャ フェードアウト
+		REPEAT_GACHA_END,			// リピートガチャ 終了
+		COMPLETE_GACHA_TITLE,		// コンプリートタイトル
 	};
 	
 	// トレーニングスクリプトテーブル
@@ -2770,6 +2779,11 @@ public static class BattleConst {
 		
 		MAX,
 		NULL = -1,
+
+		// 別名(先発・後発 / 控え)
+		FIRST	= MAIN,
+		SECOND	= PARTNER,
+		SUB		= PARTNER,
 	}
 
 	public enum eCharaType{
@@ -2801,6 +2815,9 @@ public static class BattleConst {
 		
 		MAX,
 		NON = -1,
+
+		NORMAL = DAILY,					// 通常(デイリー)試合の別名
+		STORY = REGULAR,				// ストーリー(ステージ)試合の別名
 	}
 	
 	// 負傷カテゴリ
@@ -2855,6 +2872,8 @@ public static class BattleConst {
 		
 		MAX,
 		NULL = -1,
+
+		YOUNG = MAX + 1,										//ガチャ演出用　若手(アニメ名の接尾辞テーブル外、試合中は使わない)
 	}
 	
 	//負け
@@ -2862,6 +2881,12 @@ public static class BattleConst {
 		CLUTCH = 0,													//クラッチ(技の耐久力)負け		デフォルト
 		PINFALL,													//ピンフォール負け
 		GIVEUP,														//ギブアップ負け
+
+		// 別名: クラッチ技はループ・脱出アニメを持たず、共通のダウン(ピンフォール)演出を使う
+		COMMON	= CLUTCH,											//共通技でのフォール
+		DOWN	= CLUTCH,											//ダウンのみ
+		NONE	= CLUTCH,											//技固有のフォールなし
+		NULL	= CLUTCH,
 	}
 	
 	//ステージ演出種類
@@ -2919,6 +2944,9 @@ public static class BattleConst {
 		ACCE_ARM,
 		
 		MAX,
+
+		NUM = MAX,						// カテゴリ数(添字 0 は未使用)
+		CIRCUS_HAT = HAIR,				// アイコンを並べ直す最初のカテゴリ
 	}
 	
 	// エディットパーツ種別
@@ -2942,6 +2970,9 @@ public static class BattleConst {
 		DRARIREN,
 		
 		MAX,
+
+		TIGHTS = MAX,					// タイツ(セット衣装): ボーナスは他の部位の代わりにこれだけ
+		NUM,							// タイツを含めた部位数
 	}
 	
 	// エフェクトデータ番号
@@ -3123,6 +3154,154 @@ public static class BattleConst {
 		NON = 0,
 		PARTNER_WRESTLER_POINT,
 		
+		MAX,
+	}
+
+	//-----------------------------------------------------<試合中のスロット・対戦種別>----------------------------------------------------
+
+	// 試合中の技選択スロット番号(SkillIcon / WrestlerController / Battle が共通で使う)
+	public enum eSelectSkillIndex {
+		SLOT_1 = 0,					// 技スロット１
+		SLOT_2,						// 技スロット２
+		SLOT_3,						// 技スロット３
+		NO_SKILL,					// 技無し(掴み)
+		REVERSE,					// 返し技
+
+		ESCAPE = 10,				// タッチ(逃げる)
+		TWO_PLATOONS = 11,			// ２人掛け
+		GIVEUP = 12,				// カット
+
+		MAX,
+	}
+
+	// 攻撃スロット種別(eSelectSkillIndex と同じ番号)
+	public enum eBattleAttackSkillSlotType {
+		SLOT_1 = 0,
+		SLOT_2,
+		SLOT_3,
+		NO_SKILL,
+		REVERSE,
+
+		TOUCH = 10,					// タッチ
+		PINCH_CHANGE = 11,			// ２人掛け(ピンチチェンジ)
+		CUT = 12,					// カット
+	}
+
+	// 技アイコンのスロット(通常技３つ)
+	public enum ePlayerSkillSlot {
+		START_SLOT = 0,
+		MAX_SLOT = 3,
+	}
+
+	// リング上の位置(Battle の m_Wrestler 添字)
+	public enum ePosition {
+		HERO = 0,					// プレイヤー(先発)
+		SUB_HERO,					// プレイヤー(控え)
+		ENEMY,						// 相手(先発)
+		SUB_ENEMY,					// 相手(控え)
+
+		MAX,
+	}
+
+	// 試合形式(UserData.NetworkMatch_Mode の値)
+	public enum eNetworkMatchMode {
+		SOLO = 0,					// シングル
+		PAIR_MIX = 1,				// タッグ
+
+		MAX,
+	}
+
+	// 大会形式(UserData.NetworkRegulation_Mode の値)
+	public enum eNetworkRegulationMode {
+		NORMAL = 0,					// 通常
+		REGULATION = 1,				// 大会
+		SERIES = 2,					// シリーズ
+		SPECIAL = 3,				// スペシャルマッチ
+		RAID = 4,					// レイド(トライアルバトル)
+		G1 = 5,						// G1
+		STAR = 6,					// スター
+
+		MAX,
+	}
+
+	// オンラインの脱出結果(EscapeRequest の値)
+	public enum eNetworkEscape {
+		WIN = 0,					// 脱出成功
+		LOSE = 1,					// 脱出失敗
+		GIVEUP = 2,					// タッグカット
+
+		MAX,
+	}
+
+	// アイテムボーナス種別(UserData.ItemBonusType の値)
+	public enum eItemBonusType {
+		NONE = 0,
+		EXP,						// 獲得得点アップ
+		MONEY,						// 獲得ゲームマネーアップ
+
+		MAX,
+	}
+
+	// 技の範囲(レベル)
+	public enum eSkillRange {
+		LV0 = 0,
+		LV1,
+		LV2,
+		LV3,
+		LV4,
+		LV5,
+
+		MAX,
+	}
+
+	// 部位(ePartsDamage と同じ並び)
+	public enum ePartsId {
+		NECK = 0,
+		ARM,
+		LEG,
+		WAIST,
+
+		MAX,
+	}
+
+	// 叫びボイス(１レスラー３本)
+	public enum eCryVoice {
+		VOICE_1 = 0,
+		VOICE_2,
+		VOICE_3,
+
+		MAX,
+	}
+
+	// エフェクトの付与先(m_EffectDataName の並びと同じ数)
+	public enum eEffectAttachPoint {
+		MAX = 22,
+	}
+
+	// レスラーのアニメーションノード(ePartsNode と同じ添字)
+	public enum eNodeListNum {
+		NODE_LIST_ALBACOAT = 0,		// 髪・コート(無いこともある)
+		NODE_LIST_FACE,				// 頭
+		NODE_LIST_BODY,				// 胴
+		NODE_LIST_WAIST,			// 腰・脚
+		NODE_LIST_BOOT,				// ブーツ(無いこともある)
+
+		MAX,
+	}
+
+	// 技で使う小道具(演出データ ITEM_ON / ITEM_OFF の番号)
+	public enum eUseItemType {
+		TYPE_REDPIPEISU = 0,		// 赤パイプ椅子
+		TYPE_HAND,					// 手
+		TYPE_CHAIR,					// 椅子
+		TYPE_FIGHT,					// 乱闘
+		TYPE_GUITAR,				// ギター
+		TYPE_GUITAR2,				// ギター２
+		TYPE_HUMMER,				// ハンマー
+		TYPE_SILVERPIPEISU,			// 銀パイプ椅子
+		TYPE_KNEEPAD,				// ニーパッド
+		TYPE_OPENPIPEISU,			// 開いたパイプ椅子
+
 		MAX,
 	}
 	

@@ -76,6 +76,14 @@ public class BattleHpBar : MonoBehaviour
 		MAX,
 	};
 
+	// 試合形式(UserData.NetworkMatch_Mode の値)
+	private enum eMatchMode{
+		SINGLE = 0,		// シングル
+		VOLTA,			// タッグ(バディゲージあり)
+
+		MAX,
+	};
+
 	private enum eBarDir{
 		LEFT,
 		RIGHT,

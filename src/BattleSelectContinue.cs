@@ -328,7 +328,7 @@ public class BattleSelectContinue : MonoBehaviour {
 	/// <summary>
 	/// コンティニュー価格取得.
 	/// </summary>
-	private int GetContinuePrice( int count ) {
+	public int GetContinuePrice( int count ) {
 		int price = 0;
 		int[] priceTable = new int[] { 0, 1000, 5000, 10000, 30000, 50000 };
 		if( count <= 5 ) {

@@ -286,8 +286,8 @@ public class BattleSendData {
 		m_TagSkillCount[slot]++;
 	}
 
-	public void SetTechnicWin( bool tec ) { m_TechnicWin = tec; }
-	public void SetComebackWin( bool come ) { m_ComebackWin = come; }
+	public void SetTechnicWin( bool flag ) { m_TechnicWin = flag; }
+	public void SetComebackWin( bool flag ) { m_ComebackWin = flag; }
 
 
 

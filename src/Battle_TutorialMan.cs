@@ -235,6 +235,16 @@ public class Battle_TutorialMan : MonoBehaviour
 				m_SceneExitDelay = 0;
 				m_FinishFlag = true;
 				break;
+			case MessageDataMan.eProperty.NONE:
+				// 台本の終わり(SCENE が無いまま尽きた): このシーンの説明を閉じて終える
+				if( !m_MessageDataMan.IsPause() ) {
+					MonoSingleton<TutorialDialog>.instance.SetCursor_Disable();
+					MonoSingleton<TutorialDialog>.instance.CloseDialog( true );
+					m_flg_SceneExit = true;
+					m_SceneExitDelay = 0;
+					m_FinishFlag = true;
+				}
+				break;
 			case MessageDataMan.eProperty.CHANGE_CHARACTER:
 				// The parameter picks a pose within a block of three per character, so character 1
 				// with parameter 2 gives 5.

@@ -830,11 +830,11 @@ public class BodyMake : MonoBehaviour
 				// 履歴をたどる
 				if( connectData.m_OldPartsID == 0 )
 				{
-					if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.BELT )
+					if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.ACCE_HEAD )
 					{
 						partsId = 243;
 					}
-					else if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.PACK )
+					else if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.ACCE_ARM )
 					{
 						partsId = 506;
 					}

@@ -185,6 +185,23 @@ public class ConsumeItemData
         /// MAX works out to 42, below the explicitly numbered values such as PLAY_GACHA at 100, so
         /// it is not an upper bound on effects.
         /// </summary>
+        /// <summary>
+        /// パーツ解放 (髪型 .. トップスのジッパー). The project holds no effect numbers for these
+        /// parts-unlock items; they take the numbers after UP_GET_WRESTLER_POINT.
+        /// </summary>
+        OPEN_HAIR = 300,
+        OPEN_TOPS_ZIPPLE = 301,
+
+        // Range names the item screens use for the groups above.
+        SKILL_COUNT_UP_BEGIN = COUNT_UP_USE_SKILL_LV2,
+        SKILL_COUNT_UP_END = COUNT_UP_USE_SKILL_ALL,
+        SKILLCUTIN_CLIMAX = COUNT_UP_USE_SKILL_LV2,
+        SPSKILLCUTIN_CRITICAL = COUNT_UP_USE_SKILL_ALL,
+        SKILL_DISCIPLINE_START = DISCIPLINE_USE_SKILL_ALL,
+        SKILL_DISCIPLINE_END = DISCIPLINE_USE_SKILL_LV5,
+        DISCIPLINE_1 = DISCIPLINE_USE_SKILL_ALL,
+        DISCIPLINE_10 = DISCIPLINE_USE_SKILL_LV5,
+
         MAX = CHANGE_STYLE_STRIKE + 15,
         /// <summary>
         /// NULL is -1 and is not the default; a new item with no effects keeps NON.

@@ -227,7 +227,7 @@ public class ConsumeItemInfo : MonoSingleton<ConsumeItemInfo> {
     /// <returns>The data icon texture.</returns>
     /// <param name="id">Identifier.</param>
     /// <param name="size">If set to <c>true</c> large icon.</param>
-    public Texture GetDataIconTexture( int id, bool size ) {
+    public Texture GetDataIconTexture( int id, bool size = true ) {
         Texture texture;
         // Always asks for the large icon; the size argument is not used.
         texture =  GameDataMan.instance.LoadTexture ( GetConsumeItemIconTexturePath( id, true ) );

@@ -281,7 +281,7 @@ public class DataDownload : MonoBehaviour
 	{
 		if( ! m_InitPhase )
 		{
-			string URL = "http://203.0.113.10:10080/resources/Text/url_list.txt";
+			string URL = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/url_list.txt";
 			MonoSingleton<NetworkUtility>.instance.FileRead(URL);
 
 			// フェースを初期化済みにセット.
@@ -335,7 +335,7 @@ public class DataDownload : MonoBehaviour
 	{
 		if( ! m_InitPhase )
 		{
-			string URL = "http://203.0.113.10:10080/resources/Text/android_service_end.txt";
+			string URL = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/android_service_end.txt";
 			MonoSingleton<NetworkUtility>.instance.FileRead(URL);
 
 			// フェースを初期化済みにセット.
@@ -403,7 +403,7 @@ public class DataDownload : MonoBehaviour
 	{
 		if (!m_InitPhase)
 		{
-			string URL = "http://203.0.113.10:10080/resources/Text/android_server_maintenance.txt";
+			string URL = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/android_server_maintenance.txt";
 			MonoSingleton<NetworkUtility>.instance.FileRead(URL);
 
 			// フェースを初期化済みにセット.
@@ -610,7 +610,7 @@ public class DataDownload : MonoBehaviour
 	{
 		if( ! m_InitPhase )
 		{
-			string URL = "http://203.0.113.10:10080/resources/Text/android_client_ver.txt";
+			string URL = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/android_client_ver.txt";
 			MonoSingleton<NetworkUtility>.instance.FileRead(URL);
 
 			// フェースを初期化済みにセット.
@@ -745,7 +745,7 @@ public class DataDownload : MonoBehaviour
 	{
 		if( ! m_InitPhase )
 		{
-			string URL = "http://203.0.113.10:10080/resources/Text/twitter_message.txt";
+			string URL = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/twitter_message.txt";
 			MonoSingleton<NetworkUtility>.instance.FileRead(URL);
 
 			// フェースを初期化済みにセット.
@@ -786,7 +786,7 @@ public class DataDownload : MonoBehaviour
 	{
 		if (!m_InitPhase)
 		{
-			string URL = "http://203.0.113.10:10080/resources/Text/battle_param.txt";
+			string URL = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/battle_param.txt";
 			URL = URL + "?" + System.DateTime.Now.ToString("yyyyMMddHHmm");
 			MonoSingleton<NetworkUtility>.instance.FileRead(URL);
 

@@ -547,7 +547,7 @@ public partial class Gacha : MonoBehaviour
                 {
                     if (connectData.m_Input == WindowGachaBonus.eInput.DETAIL)
                     {
-                        string url = "http://203.0.113.10:10080/resources/html/gacha/gacha_bonus_detail.html";
+                        string url = NetworkUtility.SP_PROW_RESOURCE_URL + NetworkUtility.URL_HTML_GACHA_BONUS_DETAIL;
                         string title = "詳細";
 
                         // A timestamp down to the minute is added as a query string, so a cached
@@ -574,7 +574,7 @@ public partial class Gacha : MonoBehaviour
             WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
             switch (connectData.m_Condition)
             {
-            case WindowWebView.eCondition.CLOSE:
+            case WindowWebView.eCondition.CLOSE_WINDOW:
                 {
                     m_Sprite[(int)eSprite.WINDOW_BOUNS].gameObject.SetActive(false);
                     m_OpenBonusHtml = false;
@@ -655,7 +655,7 @@ public partial class Gacha : MonoBehaviour
             if ( MenuServerDataMan.GetComponent().IsContinueFlag() ) { return; }
 
             // The group number is padded to two digits, so group 3 gives gacha_detail_03.html.
-            string url = "http://203.0.113.10:10080/resources/html/gacha/gacha_detail_" + m_SelectDetailGachaGroup.ToString("00") + ".html";
+            string url = NetworkUtility.SP_PROW_RESOURCE_URL + NetworkUtility.URL_HTML_GACHA_DETAIL + m_SelectDetailGachaGroup.ToString("00") + ".html";
             string title = "詳細";
 
             url = url + "?" + System.DateTime.Now.ToString("yyyyMMddHHmm");
@@ -674,7 +674,7 @@ public partial class Gacha : MonoBehaviour
         WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
         switch (connectData.m_Condition)
         {
-        case WindowWebView.eCondition.CLOSE:
+        case WindowWebView.eCondition.CLOSE_WINDOW:
             {
                 m_Sprite[(int)eSprite.WINDOW_OTHER].gameObject.SetActive(false);
                 ChangePhase( ePhase.SELECT_GACHA, ePhase.NULL );

@@ -317,7 +317,7 @@ public partial class Gacha : MonoBehaviour
 	void SetDrawSelectGachaGroup(bool changeProcess = false)
 	{
 		// ガチャ選択描画
-		for (int i = eSprite.TOP_LINE; i <= eSprite.BOTTOM_LINE; ++i)
+		for (int i = (int)eSprite.TOP_LINE; i <= (int)eSprite.BOTTOM_LINE; ++i)
 		{
 			m_Sprite[i].SetVisible(true);
 		}
@@ -383,21 +383,21 @@ public partial class Gacha : MonoBehaviour
 		}
 
 		// プレイやめるボタンは共用.
-		m_Button[eButton.YES_PLAY		].SetVisible(true);
-		m_Button[eButton.NO_PLAY		].SetVisible(true);
+		m_Button[(int)eButton.YES_PLAY		].SetVisible(true);
+		m_Button[(int)eButton.NO_PLAY		].SetVisible(true);
 
-		MenuCommon.SetGameObjectPosXY(m_Button[eButton.YES_PLAY		].transform, 0, 0);
-		MenuCommon.SetGameObjectPosXY(m_Button[eButton.NO_PLAY		].transform, 0, 0);
+		MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.YES_PLAY		].transform, 0, 0);
+		MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.NO_PLAY		].transform, 0, 0);
 
-		m_Button[eButton.YES_PLAY		].SetPosOffset(0, buttonPos);
-		m_Button[eButton.NO_PLAY		].SetPosOffset(0, buttonPos);
+		m_Button[(int)eButton.YES_PLAY		].SetPosOffset(0, buttonPos);
+		m_Button[(int)eButton.NO_PLAY		].SetPosOffset(0, buttonPos);
 
 		// 警告の有無でテキストの位置と間隔が変わる
 		float textPosY = (m_WarningMessage == string.Empty) ? 240 : 223;
 		float textSpace = (m_WarningMessage == string.Empty) ? 30 : 25;
 
 		// テキストの表示と位置設定
-		for (int i = eText.NAME; i <= eText.WARNING; ++i)
+		for (int i = (int)eText.NAME; i <= (int)eText.WARNING; ++i)
 		{
 			m_Text[i].SetVisible(true);
 			m_Text[i].SetPosition(new Vector2(480, textPosY + i * textSpace + buttonPos));
@@ -411,7 +411,7 @@ public partial class Gacha : MonoBehaviour
 
 		// 警告テキストは警告エリアに表示
 		{
-			int i=eText.WARNING;
+			int i=(int)eText.WARNING;
 			// The warning line is moved again after the loop, so it sits at a fixed 310 (plus the
 			// button shift) instead of following the line spacing.
 			m_Text[i].SetPosition(new Vector2(480, 310 + buttonPos) );
@@ -425,9 +425,9 @@ public partial class Gacha : MonoBehaviour
 			// There is one position per bonus text, from BONUS_CAMPAING to BONUS_TEXT, so that
 			// enum range must stay 4 entries long.
 			Vector2[] bonusPosTbl = new Vector2[]{ new Vector2(380, 370), new Vector2(380, 395), new Vector2(380, 415), new Vector2(380, 440) };
-			for (int i = eText.BONUS_CAMPAING; i <= eText.BONUS_TEXT; ++i)
+			for (int i = (int)eText.BONUS_CAMPAING; i <= (int)eText.BONUS_TEXT; ++i)
 			{
-				int index = i - eText.BONUS_CAMPAING;
+				int index = i - (int)eText.BONUS_CAMPAING;
 				m_Text[i].SetVisible(true);
 				m_Text[i].SetPosition(bonusPosTbl[index]);
 				MenuCommon.SetGameObjectPosZ(m_Text[i].transform, -2.0f);		// "Windowとかぶって見えない"
@@ -461,13 +461,13 @@ public partial class Gacha : MonoBehaviour
 					bonusMsg = "<color=#ff2222ff>ボーナスは獲得済みです</color>";
 				}
 
-				m_Text[eText.BONUS_CAMPAING].SetText("<color=#edde00ff>ガチャキャンペーン中</color>");
-				m_Text[eText.BONUS_START].SetText(startDate);
-				m_Text[eText.BONUS_END].SetText( "～" + endDate);
-				m_Text[eText.BONUS_TEXT].SetText(bonusMsg);
+				m_Text[(int)eText.BONUS_CAMPAING].SetText("<color=#edde00ff>ガチャキャンペーン中</color>");
+				m_Text[(int)eText.BONUS_START].SetText(startDate);
+				m_Text[(int)eText.BONUS_END].SetText( "～" + endDate);
+				m_Text[(int)eText.BONUS_TEXT].SetText(bonusMsg);
 			}
-			m_Button[eButton.ICON].SetVisible(true);
-			MenuCommon.SetGameObjectPosXY(m_Button[eButton.ICON].transform, 0, 0);
+			m_Button[(int)eButton.ICON].SetVisible(true);
+			MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.ICON].transform, 0, 0);
 		}
 
 		// プレイヤーのNJGを取得.
@@ -488,9 +488,9 @@ public partial class Gacha : MonoBehaviour
 				//10 NJG → 0 NJG
 				string gold = playerGold + "NJG → " + "<color=#ff2222ff>" + setGold + "</color>"+ "NJG";
 
-				m_Text[eText.NAME].SetText(name);
-				m_Text[eText.START].SetText("\nNJGを使用してガチャを回しますか？\n");
-				m_Text[eText.PRICE].SetText(gold);
+				m_Text[(int)eText.NAME].SetText(name);
+				m_Text[(int)eText.START].SetText("\nNJGを使用してガチャを回しますか？\n");
+				m_Text[(int)eText.PRICE].SetText(gold);
 			}
 			else if (param.m_PriceCategory == 2)
 			{
@@ -501,17 +501,17 @@ public partial class Gacha : MonoBehaviour
 				//10 NJS → 0 NJS
 				string money = playerMoney + "NJS → " + "<color=#ff2222ff>" + setMoney + "</color>"+ "NJS";
 
-				m_Text[eText.NAME].SetText(name);
-				m_Text[eText.START].SetText("\nNJSを使用してガチャを回しますか？\n");
-				m_Text[eText.PRICE].SetText(money);
+				m_Text[(int)eText.NAME].SetText(name);
+				m_Text[(int)eText.START].SetText("\nNJSを使用してガチャを回しますか？\n");
+				m_Text[(int)eText.PRICE].SetText(money);
 			}
 		}
 		else
 		{
 			// NJG問わず引く場合
-			m_Text[eText.NAME].SetText(string.Empty);
-			m_Text[eText.START].SetText(name + "を回しますか？");
-			m_Text[eText.PRICE].SetText(string.Empty);
+			m_Text[(int)eText.NAME].SetText(string.Empty);
+			m_Text[(int)eText.START].SetText(name + "を回しますか？");
+			m_Text[(int)eText.PRICE].SetText(string.Empty);
 		}
 
 		m_WindowCommon.Open(string.Empty, true);
@@ -545,13 +545,13 @@ public partial class Gacha : MonoBehaviour
 		float messagePosY = (m_WarningMessage == string.Empty) ? 340 : 300;
 
 		// アイテム画像を変更
-		int i = eSprite.TICKET_TEXTURE;
+		int i = (int)eSprite.TICKET_TEXTURE;
 		m_Sprite[i].SetVisible(true);
 
 		Vector2 pos = new Vector2(320, messagePosY);
 		m_Sprite[i].SetPosition(pos);
 		{
-			Texture texture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_TicketID);
+			Texture texture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_TicketID, false);
 			m_Sprite[i].SetTexture(texture);
 			// The UV rect covers the whole icon texture in pixels, so the full icon is shown. The
 			// same pattern is used for the result icons.
@@ -561,11 +561,11 @@ public partial class Gacha : MonoBehaviour
 		}
 
 		// プレイやめるボタンは共用.
-		m_Button[eButton.YES_PLAY_TICKET].SetVisible(true);
-		m_Button[eButton.NO_PLAY_TICKET	].SetVisible(true);
+		m_Button[(int)eButton.YES_PLAY_TICKET].SetVisible(true);
+		m_Button[(int)eButton.NO_PLAY_TICKET	].SetVisible(true);
 
-		MenuCommon.SetGameObjectPosXY(m_Button[eButton.YES_PLAY_TICKET	].transform, 0, 0);
-		MenuCommon.SetGameObjectPosXY(m_Button[eButton.NO_PLAY_TICKET	].transform, 0, 0);
+		MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.YES_PLAY_TICKET	].transform, 0, 0);
+		MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.NO_PLAY_TICKET	].transform, 0, 0);
 
 		//警告の有無で表示位置を変える
 		//確認テキストは変動する、警告テキストは常に同じ位置.
@@ -586,9 +586,9 @@ public partial class Gacha : MonoBehaviour
 			};
 
 			// テキストの表示と位置設定
-			for (int j = eText.TOTAL_TICKET; j <= eText.WARNING_TICKET; ++j)
+			for (int j = (int)eText.TOTAL_TICKET; j <= (int)eText.WARNING_TICKET; ++j)
 			{
-				int index = j-eText.TOTAL_TICKET;
+				int index = j-(int)eText.TOTAL_TICKET;
 				m_Text[j].SetVisible(true);
 				m_Text[j].SetPosition(posTbl[index]);
 				m_Text[j].SetAnchor(anchorTbl[index]);
@@ -609,10 +609,10 @@ public partial class Gacha : MonoBehaviour
 			int breakCount = itemMessage.IndexOf("ガチャチケット");
 			itemMessage = itemMessage.Insert(breakCount, "\n");
 			
-			m_Text[eText.TOTAL_TICKET].SetText(name);	// ガチャ名がタイトル
-			m_Text[eText.START_TICKET].SetText("チケットを１枚消費してガチャを回しますか？");	// 確認テキストは変動.
-			m_Text[eText.PRICE_TICKET].SetText(itemMessage);	// チケットの数.
-			m_Text[eText.WARNING_TICKET].SetText(m_WarningMessage);
+			m_Text[(int)eText.TOTAL_TICKET].SetText(name);	// ガチャ名がタイトル
+			m_Text[(int)eText.START_TICKET].SetText("チケットを１枚消費してガチャを回しますか？");	// 確認テキストは変動.
+			m_Text[(int)eText.PRICE_TICKET].SetText(itemMessage);	// チケットの数.
+			m_Text[(int)eText.WARNING_TICKET].SetText(m_WarningMessage);
 		}
 
 		m_WindowTicket.Open(string.Empty, true);
@@ -633,12 +633,12 @@ public partial class Gacha : MonoBehaviour
 		int category = param.m_Category;
 
 		// ウィンドウ表示
-		for (int i = 15; i <= eSprite.WINDOW_SPRITE; ++i)
+		for (int i = 15; i <= (int)eSprite.WINDOW_SPRITE; ++i)
 		{
 			m_Sprite[i].SetVisible(true);
 		}
 
-		int textureNo = eSprite.WINDOW_SPRITE;
+		int textureNo = (int)eSprite.WINDOW_SPRITE;
 		string dir      = "Ui/Textures/Gacha/gacha_03";
 
 		// The texture table is indexed with category-1, so the server category is 1-based; a
@@ -652,7 +652,7 @@ public partial class Gacha : MonoBehaviour
 		{
 			// The ticket button sprite is reset to frame 0 and sampled, so it stops at its first
 			// pose while the purchase prompt is up.
-			for (int i = eSprite.TICKET_BUTTON; i <= eSprite.TICKET_BUTTON; ++i)
+			for (int i = (int)eSprite.TICKET_BUTTON; i <= (int)eSprite.TICKET_BUTTON; ++i)
 			{ 
 				m_Sprite[i].AnimPlay(0);
 				m_Sprite[i].AnimSample();
@@ -660,13 +660,13 @@ public partial class Gacha : MonoBehaviour
 		}
 
 		// ボタン表示
-		for (int i = eButton.YES_BUY; i <= eButton.NO_BUY; ++i)
+		for (int i = (int)eButton.NO_BUY; i <= (int)eButton.YES_BUY; ++i)
 		{
 			m_Button[i].SetVisible(true);
 		}
 
 		// テキスト表示
-		for (int i = eText.BUY; i <= eText.BUY; ++i)
+		for (int i = (int)eText.BUY; i <= (int)eText.BUY; ++i)
 		{
 			m_Text[i].SetVisible(true);
 		}
@@ -674,11 +674,11 @@ public partial class Gacha : MonoBehaviour
 		// Only price categories 1 and 2 set a message. Any other value leaves the last text shown.
 		if (param.m_PriceCategory == 1)
 		{
-			m_Text[eText.BUY].SetText("NJGが不足しています。\nNJGを購入しますか？");
+			m_Text[(int)eText.BUY].SetText("NJGが不足しています。\nNJGを購入しますか？");
 		}
 		else if (param.m_PriceCategory == 2)
 		{
-			m_Text[eText.BUY].SetText("NJSが不足しています。\nNJSを購入しますか？");
+			m_Text[(int)eText.BUY].SetText("NJSが不足しています。\nNJSを購入しますか？");
 		}
 	}
 
@@ -694,13 +694,13 @@ public partial class Gacha : MonoBehaviour
 	//
 	void SetDrawGetItem(bool changeProcess = false)
 	{
-		for (int i = eSprite.GET_BACK; i <= eSprite.GET_ITEM_IMAGE; ++i)
+		for (int i = (int)eSprite.GET_BACK; i <= (int)eSprite.GET_ITEM_IMAGE; ++i)
 		{
 			m_Sprite[i].GetComponent<Renderer>().enabled = true;
 		}
 
 		// ガチャボタンのアニメーションを終了させる
-		for (int i = eSprite.GET_BACK; i <= eSprite.GET_ITEM_IMAGE; ++ i)
+		for (int i = (int)eSprite.GET_BACK; i <= (int)eSprite.GET_ITEM_IMAGE; ++ i)
 		{ 
 			// AnimPlay(0) followed by AnimSample applies frame 0 right away, so the effects do not
 			// show a stale pose for a frame.
@@ -715,32 +715,32 @@ public partial class Gacha : MonoBehaviour
 			{
 				string dir      = "Ui/Textures/Gacha/gacha_03";
 				string gachaGetTexture = "gacha_button_coin2.png";
-				m_Sprite[eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
+				m_Sprite[(int)eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
 
 				// テキスト情報更新
-				m_Text[eText.GET_ITEM].SetText(m_ItemValue+"NJS獲得した");
+				m_Text[(int)eText.GET_ITEM].SetText(m_ItemValue+"NJS獲得した");
 			}
 			break;
 		case MenuServerDataMan.eItemKind.GOLD:
 			{
 				string dir      = "Ui/Textures/Gacha/gacha_03";
 				string gachaGetTexture = "gacha_button_coin.png";
-				m_Sprite[eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
+				m_Sprite[(int)eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
 
 				// テキスト情報更新
-				m_Text[eText.GET_ITEM].SetText(m_ItemValue+"NJG獲得した");
+				m_Text[(int)eText.GET_ITEM].SetText(m_ItemValue+"NJG獲得した");
 			}
 			break;
 		case MenuServerDataMan.eItemKind.CONSUME_ITEM:
 			{
 				ConsumeItemData itemData = MonoSingleton<ConsumeItemInfo>.instance.GetData(m_ItemID);
 
-				for (int i = eSprite.GET_BACK_ITEM; i <= eSprite.GET_NEW_ITEM; ++i)
+				for (int i = (int)eSprite.GET_BACK_ITEM; i <= (int)eSprite.GET_NEW_ITEM; ++i)
 				{
 					m_Sprite[i].GetComponent<Renderer>().enabled = true;
 				}
 				// ガチャボタンのアニメーションを終了させる
-				for (int i = eSprite.GET_BACK_ITEM; i <= eSprite.GET_NEW_ITEM; ++ i)
+				for (int i = (int)eSprite.GET_BACK_ITEM; i <= (int)eSprite.GET_NEW_ITEM; ++ i)
 				{ 
 					m_Sprite[i].AnimPlay(0);
 					m_Sprite[i].AnimSample();
@@ -748,25 +748,25 @@ public partial class Gacha : MonoBehaviour
 
 				{
 					Texture texture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_ItemID, true);
-					m_Sprite[eSprite.GET_ITEM_IMAGE].SetTexture(texture);
+					m_Sprite[(int)eSprite.GET_ITEM_IMAGE].SetTexture(texture);
 					Rect uv = new Rect(0, 0, texture.width, texture.height);
-					m_Sprite[eSprite.GET_ITEM_IMAGE].SetUv(uv);
+					m_Sprite[(int)eSprite.GET_ITEM_IMAGE].SetUv(uv);
 				}
 
 				// テキスト情報更新
-				m_Text[eText.GET_ITEM].SetText("消費アイテム\n" + "「" +itemData.Name + "」" + "を" + m_ItemValue + "個 獲得した");
+				m_Text[(int)eText.GET_ITEM].SetText("消費アイテム\n" + "「" +itemData.Name + "」" + "を" + m_ItemValue + "個 獲得した");
 			}
 			break;
 		case MenuServerDataMan.eItemKind.EDIT_PARTS:
 			{
 				EditPartsData itemData = MonoSingleton<EditPartsInfo>.instance.GetData(m_ItemID);
 
-				for (int i = eSprite.EDIT_BACK_ITEM; i <= eSprite.EDIT_NEW_ITEM; ++i)
+				for (int i = (int)eSprite.EDIT_BACK_ITEM; i <= (int)eSprite.EDIT_NEW_ITEM; ++i)
 				{
 					m_Sprite[i].GetComponent<Renderer>().enabled = true;
 				}
 				// ガチャボタンのアニメーションを終了させる
-				for (int i = eSprite.EDIT_BACK_ITEM; i <= eSprite.EDIT_NEW_ITEM; ++ i)
+				for (int i = (int)eSprite.EDIT_BACK_ITEM; i <= (int)eSprite.EDIT_NEW_ITEM; ++ i)
 				{ 
 					m_Sprite[i].AnimPlay(0);
 					m_Sprite[i].AnimSample();
@@ -774,25 +774,25 @@ public partial class Gacha : MonoBehaviour
 
 				{
 					Texture texture = MonoSingleton<EditPartsInfo>.instance.GetDataIconTexture(m_ItemID, true);
-					m_Sprite[eSprite.GET_ITEM_IMAGE].SetTexture(texture);
+					m_Sprite[(int)eSprite.GET_ITEM_IMAGE].SetTexture(texture);
 					Rect uv = new Rect(0, 0, texture.width, texture.height);
-					m_Sprite[eSprite.GET_ITEM_IMAGE].SetUv(uv);
+					m_Sprite[(int)eSprite.GET_ITEM_IMAGE].SetUv(uv);
 				}
 
 				// テキスト情報更新
-				m_Text[eText.GET_ITEM].SetText("エディットパーツ\n" + "「" +itemData.Name + "」" + "を" + "獲得した");
+				m_Text[(int)eText.GET_ITEM].SetText("エディットパーツ\n" + "「" +itemData.Name + "」" + "を" + "獲得した");
 			}
 			break;
 		case MenuServerDataMan.eItemKind.TECHNIC:
 			{
 				SkillInfoData skillData = MonoSingleton<SkillInfo>.instance.GetData(m_ItemID);
 
-				for (int i = eSprite.SKILL_BACK_ITEM; i <= eSprite.SKILL_NEW_ITEM; ++i)
+				for (int i = (int)eSprite.SKILL_BACK_ITEM; i <= (int)eSprite.SKILL_NEW_ITEM; ++i)
 				{
 					m_Sprite[i].GetComponent<Renderer>().enabled = true;
 				}
 				// ガチャボタンのアニメーションを終了させる
-				for (int i = eSprite.SKILL_BACK_ITEM; i <= eSprite.SKILL_NEW_ITEM; ++ i)
+				for (int i = (int)eSprite.SKILL_BACK_ITEM; i <= (int)eSprite.SKILL_NEW_ITEM; ++ i)
 				{ 
 					m_Sprite[i].AnimPlay(0);
 					m_Sprite[i].AnimSample();
@@ -814,7 +814,7 @@ public partial class Gacha : MonoBehaviour
 				// value must stay within 0 to 3, and the table order follows the attribute order,
 				// not the file numbering.
 				string filename = tec_icon[tec_icon_index];
-				m_Sprite[eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, filename, true);
+				m_Sprite[(int)eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, filename, true);
 					
 				{
 					string techStr = skillData.SkillName;
@@ -838,19 +838,19 @@ public partial class Gacha : MonoBehaviour
 				}
 
 				// テキスト情報更新
-				m_Text[eText.GET_ITEM].SetText(resultMessage);
+				m_Text[(int)eText.GET_ITEM].SetText(resultMessage);
 			}
 			break;
 		case MenuServerDataMan.eItemKind.PERFORMANCE:
 			{
 				PerformanceInfoData itemData = MonoSingleton<PerformanceInfo>.instance.GetData(m_ItemID);
 
-				for (int i = eSprite.PERFORMANCE_BACK_ITEM; i <= eSprite.PERFORMANCE_ITEM_DARK; ++i)
+				for (int i = (int)eSprite.PERFORMANCE_BACK_ITEM; i <= (int)eSprite.PERFORMANCE_ITEM_DARK; ++i)
 				{
 					m_Sprite[i].GetComponent<Renderer>().enabled = true;
 				}
 				// ガチャボタンのアニメーションを終了させる
-				for (int i = eSprite.PERFORMANCE_BACK_ITEM; i <= eSprite.PERFORMANCE_ITEM_DARK; ++ i)
+				for (int i = (int)eSprite.PERFORMANCE_BACK_ITEM; i <= (int)eSprite.PERFORMANCE_ITEM_DARK; ++ i)
 				{ 
 					m_Sprite[i].AnimPlay(0);
 					m_Sprite[i].AnimSample();
@@ -859,12 +859,12 @@ public partial class Gacha : MonoBehaviour
 				{
 					string dir      = "Ui/Textures/Gacha/gacha_get_01";
 					string gachaGetTexture = "GachaGet_Performance_icon.png";
-					m_Sprite[eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
+					m_Sprite[(int)eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
 				}
 
 				// テキスト情報を更新
 				{
-					m_Text[eText.GET_ITEM].SetText("パフォーマンス\n" + "「" + itemData.m_Name + "」" + "を獲得した");
+					m_Text[(int)eText.GET_ITEM].SetText("パフォーマンス\n" + "「" + itemData.m_Name + "」" + "を獲得した");
 				}
 			}
 			break;
@@ -872,12 +872,12 @@ public partial class Gacha : MonoBehaviour
 			{
 				VoiceInfoData itemData = MonoSingleton<VoiceInfo>.instance.GetData(m_ItemID);
 
-				for (int i = eSprite.VOICE_BACK_ITEM; i <= eSprite.VOICE_ITEM_DARK; ++i)
+				for (int i = (int)eSprite.VOICE_BACK_ITEM; i <= (int)eSprite.VOICE_ITEM_DARK; ++i)
 				{
 					m_Sprite[i].GetComponent<Renderer>().enabled = true;
 				}
 				// ガチャボタンのアニメーションを終了させる
-				for (int i = eSprite.VOICE_BACK_ITEM; i <= eSprite.VOICE_ITEM_DARK; ++ i)
+				for (int i = (int)eSprite.VOICE_BACK_ITEM; i <= (int)eSprite.VOICE_ITEM_DARK; ++ i)
 				{ 
 					m_Sprite[i].AnimPlay(0);
 					m_Sprite[i].AnimSample();
@@ -886,12 +886,12 @@ public partial class Gacha : MonoBehaviour
 				{
 					string dir      = "Ui/Textures/Gacha/gacha_get_01";
 					string gachaGetTexture = "GachaGet_Voice_icon.png";
-					m_Sprite[eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
+					m_Sprite[(int)eSprite.GET_ITEM_IMAGE].ChangeSpriteTexture(dir, gachaGetTexture, true);
 				}
 
 				// テキスト情報を更新
 				{
-					m_Text[eText.GET_ITEM].SetText("ボイス\n" + "「" + itemData.m_Name + "」" + "を獲得した");
+					m_Text[(int)eText.GET_ITEM].SetText("ボイス\n" + "「" + itemData.m_Name + "」" + "を獲得した");
 				}
 			}
 			break;
@@ -903,27 +903,27 @@ public partial class Gacha : MonoBehaviour
 	//
 	void SetDrawGetItemResult(bool changeProcess = false)
 	{
-		for (int i = eSprite.GET_BACK; i <= eSprite.SKIP_ITEM; ++i)
+		for (int i = (int)eSprite.GET_BACK; i <= (int)eSprite.SKIP_ITEM; ++i)
 		{
 			m_Sprite[i].GetComponent<Renderer>().enabled = true;
 		}
 
 		// 抽選ボタンのアニメーションを終了させる
-		for (int i = eSprite.GET_BACK; i <= eSprite.SKIP_ITEM - 1; ++ i)
+		for (int i = (int)eSprite.GET_BACK; i <= (int)eSprite.SKIP_ITEM - 1; ++ i)
 		{ 
 			m_Sprite[i].AnimPlay(0);
 			m_Sprite[i].AnimSample();
 		}
 
 		// タップできるアニメを最終フレームで表示し続けたいので特別処理
-		for (int i = eSprite.SKIP_ITEM; i <= eSprite.SKIP_ITEM; ++ i)
+		for (int i = (int)eSprite.SKIP_ITEM; i <= (int)eSprite.SKIP_ITEM; ++ i)
 		{ 
 			m_Sprite[i].AnimStop(0);
 			m_Sprite[i].transform.localScale = Vector3.one;
 		}
 
 		// 個別用
-		for (int i = eSprite.GET_ITEM_IMAGE; i <= eSprite.GET_ITEM_IMAGE; ++i)
+		for (int i = (int)eSprite.GET_ITEM_IMAGE; i <= (int)eSprite.GET_ITEM_IMAGE; ++i)
 		{
 			// The single-result image is hidden because the multi-draw view shows the
 			// m_SpriteResult grid.
@@ -931,13 +931,13 @@ public partial class Gacha : MonoBehaviour
 		}
 
 		// タップボタンを表示
-		for (int i = eButton.GET_ITEM_BACK; i <= eButton.GET_ITEM_BACK; ++i)
+		for (int i = (int)eButton.GET_ITEM_BACK; i <= (int)eButton.GET_ITEM_BACK; ++i)
 		{
 			m_Button[i].SetVisible(true);
 		}
 
 		// スキップボタンを非表示
-		for (int i = eButton.GET_ITEM_SKIP; i <= eButton.GET_ITEM_SKIP; ++i)
+		for (int i = (int)eButton.GET_ITEM_SKIP; i <= (int)eButton.GET_ITEM_SKIP; ++i)
 		{
 			m_Button[i].SetVisible(false);
 		}
@@ -1052,10 +1052,10 @@ public partial class Gacha : MonoBehaviour
 		}
 		
 		// 説明テキストを表示
-		m_Text[eText.GET_ITEM].SetVisible(true);
+		m_Text[(int)eText.GET_ITEM].SetVisible(true);
 		// -1 selects no icon, so no item description shows until an icon is tapped.
 		SetDrawGetItemResultIcon(-1);	// 初期化で見えなくする
 		string messageTemp = "アイコンをタッチすると\nゲットしたアイテムの説明が見れます。";
-		m_Text[eText.GET_ITEM].SetText(messageTemp);
+		m_Text[(int)eText.GET_ITEM].SetText(messageTemp);
 	}
 };

@@ -282,6 +282,63 @@ public partial class Gacha : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+
+		//! 他のピースが使う別名(値は上の並びに合わせる：m_Buttonは上の順で生成される)
+		NUM = MAX,
+
+		//! 確認質問ウィンドウ(m_WindowCommon)
+		WINDOW_BUTTON_01 = CONFIRM_PLAY_NO,
+		WINDOW_BUTTON_02 = CONFIRM_PLAY_YES,
+		WINDOW_BUTTON_GUIDE = CONFIRM_GACHA_BONUS,
+		NO_PLAY = CONFIRM_PLAY_NO,
+		YES_PLAY = CONFIRM_PLAY_YES,
+		ICON = CONFIRM_GACHA_BONUS,
+		NO_1 = CONFIRM_PLAY_NO,
+		NO_10 = CONFIRM_PLAY_YES,
+		NO_30 = CONFIRM_GACHA_BONUS,
+
+		//! 購入確認質問
+		PURCHASE_BUTTON_01 = PURCHASE_NO,
+		PURCHASE_BUTTON_02 = PURCHASE_YES,
+		NO_BUY = PURCHASE_NO,
+		YES_BUY = PURCHASE_YES,
+		NO = PURCHASE_NO,
+		OK = PURCHASE_YES,
+
+		//! チケット利用確認(m_WindowTicket)
+		TICKET_BUTTON_01 = CONFIRM_TICKET_NO,
+		TICKET_BUTTON_02 = CONFIRM_TICKET_YES,
+		NO_PLAY_TICKET = CONFIRM_TICKET_NO,
+		YES_PLAY_TICKET = CONFIRM_TICKET_YES,
+		CLOSE1 = CONFIRM_TICKET_NO,
+		USE = CONFIRM_TICKET_YES,
+
+		//! カテゴリ/チケット選択ウィンドウを閉じる
+		SKIP = CLOSE_CATEGORY,
+		CLOSE2 = CLOSE_TICKET,
+
+		//! 獲得アイテム表示(スキップ：一覧へ、一覧から戻る)
+		BUTTON_S = SKIP_GET_ITEM_RESULT,
+		BUTTON_E = SKIP_GET_ITEM_RESULT,
+		GET_ITEM_SKIP = SKIP_GET_ITEM_RESULT,
+		BUTTON_START = BACK_GET_ITEM_RESULT,
+		GET_ITEM_BACK = BACK_GET_ITEM_RESULT,
+		CLOSE = BACK_GET_ITEM_RESULT,
+
+		//! リトライ確認質問
+		BUTTON_NO_RETRY = RETRY_NO,
+		BUTTON_YES_RETRY = RETRY_YES,
+		RESULT_OK = RETRY_NO,
+		RESULT_RETRY = RETRY_YES,
+
+		//! メッセージダイアログ
+		BUTTON_W2_S = MESSAGE_CLOSE,
+		NOTICE_OK = MESSAGE_CLOSE,
+
+		//! チュートリアル中(UserData.Tutorial未完了)はGROUP_COST_TICKETからNUM未満をグレーアウトし、
+		//! WEBVIEWだけを残す：チュートリアルの固定ガチャはチケット利用確認の「はい」で進む
+		GROUP_COST_TICKET = BACK,
+		WEBVIEW = CONFIRM_TICKET_YES,
 	}
 
 	private enum eLoadKind
@@ -346,6 +403,8 @@ public partial class Gacha : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+
+		NUM = MAX,
 	}
 
 	private enum ePhase
@@ -385,6 +444,9 @@ public partial class Gacha : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+
+		LIST = SELECT_GACHA_TICKET,
+		NUM = MAX,
 	}
 
 	private enum eCheckPlayGacha
@@ -403,6 +465,8 @@ public partial class Gacha : MonoBehaviour
 
 		MAX = 1,
 		NULL = -1,
+
+		NEW = GET_ITEM_NEW,
 	}
 
 	#region private values
@@ -997,8 +1061,8 @@ public partial class Gacha : MonoBehaviour
 			BattleConst.eGachaAnim.GACHA_SKILL_LV4,
 			BattleConst.eGachaAnim.GACHA_SKILL_LV5,
 			BattleConst.eGachaAnim.GACHA_COSTUME_ORIGINAL,
-			BattleConst.eGachaAnim.GACHA_COSTUME_DORRATEC_GOODS,
-			BattleConst.eGachaAnim.GACHA_COSTUME_DORRATEC_PLAYER,
+			BattleConst.eGachaAnim.GACHA_COSTUME_NJWP_GOODS,
+			BattleConst.eGachaAnim.GACHA_COSTUME_NJWP_PLAYER,
 			BattleConst.eGachaAnim.GACHA_VOICE,
 			BattleConst.eGachaAnim.GACHA_PERFORMANCE,
 			BattleConst.eGachaAnim.GACHA_EVENT,

@@ -1377,7 +1377,7 @@ public class GachaMenu : MonoBehaviour
                         // 詳細ボタン.
                         if (connectData.m_Input == WindowGachaBonus.eInput.DETAIL) {
                             string title = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_DETAIL);
-                            string url = "http://203.0.113.10:10080/resources/html/gacha/gacha_bonus_detail.html";
+                            string url = NetworkUtility.SP_PROW_RESOURCE_URL + NetworkUtility.URL_HTML_GACHA_BONUS_DETAIL;
                             // The appended timestamp makes the URL change every minute.
                             url = url + "?" + System.DateTime.Now.ToString("yyyyMMddHHmm");
 
@@ -1402,7 +1402,7 @@ public class GachaMenu : MonoBehaviour
             WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
             switch (connectData.m_Condition) {
                 // はいボタン.
-                case WindowWebView.eCondition.YES: {
+                case WindowWebView.eCondition.CLOSE_WINDOW: {
                         m_Sprite[(int)GachaMenu.eSprite.CONFIRM_BONUS_OVER_BLACK].gameObject.SetActive(false);
 
                         m_BannerButtonPickupPhoto.SetDisableChangeTimer(false, 1.0f);
@@ -1608,7 +1608,7 @@ public class GachaMenu : MonoBehaviour
             WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
             switch (connectData.m_Condition) {
                 // 入力判定.
-                case WindowWebView.eCondition.YES: {
+                case WindowWebView.eCondition.CLOSE_WINDOW: {
                         m_Sprite[m_WebViewBackSprite].gameObject.SetActive(false);
                         m_BannerButtonPickupPhoto.SetDisableChangeTimer(false, 1.0f);
 
@@ -1666,8 +1666,8 @@ public class GachaMenu : MonoBehaviour
 
             // These flags record the item state before this draw, so the retry checks can tell
             // whether this draw completed a set.
-            m_AllGetFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eItemKind.TECHNIC);
-            m_AllMaxFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eItemKind.SKILL_USE_COUNT_MAX);
+            m_AllGetFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_HAVE);
+            m_AllMaxFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_MAX);
 
             m_InitPhase = true;
         }
@@ -1779,7 +1779,7 @@ public class GachaMenu : MonoBehaviour
                             switch (connectData.m_Condition) {
                                 case ResultGachaGetItem.eCondition.INPUT: {
                                     switch (connectData.m_Input) {
-                                        case ResultGachaGetItem.eInput.CLOSE: {
+                                        case ResultGachaGetItem.eInput.FINISH: {
                                             if (m_TutorialMan != null && m_TutorialMan.IsReady() && !m_TutorialMan.IsFinish()) {
                                                 ChangeEffectTask(GachaMenu.eEffectTask.GATE_END);
                                             }
@@ -1818,7 +1818,7 @@ public class GachaMenu : MonoBehaviour
                             }
 
                             // 取得済みフラグが有効で、リトライ状態がチケットの場合は、リトライ緩和処理.
-                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eItemKind.TECHNIC);
+                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_HAVE);
                             // If every technique in the offer is now owned and the set was not
                             // complete before this draw, no retry is offered. The same holds if
                             // every use-count is now at max and was not before, or if the offer
@@ -1831,7 +1831,7 @@ public class GachaMenu : MonoBehaviour
                                         break;
                                     }
                                     else {
-                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eItemKind.SKILL_USE_COUNT_MAX);
+                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_MAX);
                                         if (allMax == true && m_AllMaxFlag == false) {
                                             ChangeEffectTask(GachaMenu.eEffectTask.GATE_END);
                                             break;
@@ -1909,7 +1909,7 @@ public class GachaMenu : MonoBehaviour
                             }
 
                             // 取得済みフラグが有効の場合は、リトライ緩和処理.
-                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eItemKind.TECHNIC);
+                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_HAVE);
                             if (AllTechnicFlag == true) {
                                 bool ContainTechnicFlag = MenuServerDataMan.GetComponent().IsContainGachaItem(m_PlayGachaID, MenuServerDataMan.eItemKind.TECHNIC);
                                 if (ContainTechnicFlag == true) {
@@ -1918,7 +1918,7 @@ public class GachaMenu : MonoBehaviour
                                         break;
                                     }
                                     else {
-                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eItemKind.SKILL_USE_COUNT_MAX);
+                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_MAX);
                                         if (allMax == true && m_AllMaxFlag == false) {
                                             ChangeEffectTask(GachaMenu.eEffectTask.GATE_END);
                                             break;
@@ -2510,7 +2510,7 @@ public class GachaMenu : MonoBehaviour
                 m_PlayGachaGroup = gachaParam.m_Group;
 
                 m_WebViewTitle = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_DETAIL);
-                m_WebViewUrl = "http://203.0.113.10:10080/resources/html/gacha/gacha_detail_" + m_PlayGachaGroup.ToString("00") + ".html";
+                m_WebViewUrl = NetworkUtility.SP_PROW_RESOURCE_URL + NetworkUtility.URL_HTML_GACHA_DETAIL + m_PlayGachaGroup.ToString("00") + ".html";
                 m_WebViewBackSprite = (int)eSprite.WEB_VIEW_OVER_BLACK;
                 ChangePhase(GachaMenu.ePhase.WEB_VIEW);
 
@@ -2530,7 +2530,7 @@ public class GachaMenu : MonoBehaviour
                 m_InputEnable = false;
 
                 m_WebViewTitle = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_DETAIL);
-                m_WebViewUrl = "http://203.0.113.10:10080/resources/html/gacha/gacha_bonus_detail.html";
+                m_WebViewUrl = NetworkUtility.SP_PROW_RESOURCE_URL + NetworkUtility.URL_HTML_GACHA_BONUS_DETAIL;
                 m_WebViewBackSprite = (int)eSprite.CONFIRM_BONUS_OVER_BLACK;
                 ChangePhase(GachaMenu.ePhase.WEB_VIEW);
 
@@ -2934,14 +2934,14 @@ public class GachaMenu : MonoBehaviour
         }
 
         // 取得済みフラグが有効で、スキルをスキルのカウントMAX以下で取得して所いない場合、警告メッセージを表示して、取得を拒否する.
-        bool AllGetFLag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, (int)MenuServerDataMan.eItemKind.TECHNIC);
+        bool AllGetFLag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, ALL_GET_CHECK_HAVE);
         if (AllGetFLag == true) {
             bool containsiTechnic = MenuServerDataMan.GetComponent().IsContainGachaItem(gachaParam.m_ID, MenuServerDataMan.eItemKind.TECHNIC);
             // If every technique is owned, the draw is refused once all use-counts are at max.
             // Otherwise it is allowed with a warning. An offer with no technique that is fully
             // owned is refused.
             if (containsiTechnic == true) {
-                bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, (int)MenuServerDataMan.eItemKind.SKILL_USE_COUNT_MAX);
+                bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, ALL_GET_CHECK_MAX);
                 if (allMax == true) {
                     m_WarningMessage = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.GM_MESSAGE_WARNING_GETABLE_ALL_SKILL_USE_COUNT_MAX);
                     enableFlag = false;
@@ -3500,6 +3500,9 @@ public class GachaMenu : MonoBehaviour
     /// Ticket IDs at or below this mean the offer takes no ticket.
     /// </summary>
     private const int DISABLE_TICKET = 0;
+    // IsAllGetGachaItem の判定種類(0:全て所持, 1:技の使用回数・強化が全て最大).
+    private const int ALL_GET_CHECK_HAVE = 0;
+    private const int ALL_GET_CHECK_MAX = 1;
     private const int PLAY_ANIME_DISABLE = -2;
 
     // ガチャアイテム一覧( P3 )

@@ -5,6 +5,16 @@ public class GameButton : UnityEngine.MonoBehaviour
 {	
 	//--------------------------------------------------------------------------
 	/// <summary>
+	/// ボタンのアニメーション(スプライトのアニメ枠番号)
+	/// </summary>
+	//--------------------------------------------------------------------------
+	public enum eButtonAnimation
+	{
+		PUSH	= GameSpriteMan.eLayoutAnime.START,	// 押下を促すアニメ
+	}
+
+	//--------------------------------------------------------------------------
+	/// <summary>
 	/// 初期化処理
 	/// </summary>
 	//--------------------------------------------------------------------------
@@ -103,8 +113,10 @@ public class GameButton : UnityEngine.MonoBehaviour
 	/// ボタン可視性
 	/// </summary>
 	//--------------------------------------------------------------------------
-	public void SetVisible( bool visible )
+	public void SetVisible( bool isVisible )
 	{
+		bool visible = isVisible;
+
 		// 可視性
 		m_Visible = visible;
 
@@ -770,7 +782,7 @@ public class GameButton : UnityEngine.MonoBehaviour
 	/// </summary>
 	/// <param name="index">Index.</param>
 	//--------------------------------------------------------------------------
-	public void AnimPlay( int index )
+	public void AnimPlay( int index = (int)eButtonAnimation.PUSH )
 	{
 		// アニメーション
 		if( m_ActiveIcon && m_ActiveIcon.gameObject.activeSelf ) 
@@ -786,6 +798,18 @@ public class GameButton : UnityEngine.MonoBehaviour
 		{
 			m_DisableIcon.AnimPlay( index ); 
 		}
+	}
+	
+	//--------------------------------------------------------------------------
+	/// <summary>
+	/// アニメーション開始(time が0以上ならその時間から)
+	/// </summary>
+	//--------------------------------------------------------------------------
+	public void AnimPlay( int index, float time )
+	{
+		if( m_ActiveIcon && m_ActiveIcon.gameObject.activeSelf ) { m_ActiveIcon.AnimPlay( index, time ); }
+		if( m_InActiveIcon && m_InActiveIcon.gameObject.activeSelf ) { m_InActiveIcon.AnimPlay( index, time ); }
+		if( m_DisableIcon && m_DisableIcon.gameObject.activeSelf ) { m_DisableIcon.AnimPlay( index, time ); }
 	}
 	
 	//--------------------------------------------------------------------------
@@ -808,7 +832,7 @@ public class GameButton : UnityEngine.MonoBehaviour
 	/// </summary>
 	/// <param name="index">Index.</param>
 	//--------------------------------------------------------------------------
-	public bool IsAnim( int index )
+	public bool IsAnim( int index = (int)eButtonAnimation.PUSH )
 	{
 		// アニメーション
 		if( m_ActiveIcon && m_ActiveIcon.gameObject.activeSelf ) { return( m_ActiveIcon.IsAnim( index ) ); }

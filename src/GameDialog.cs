@@ -207,7 +207,7 @@ public class GameDialog : MonoSingleton<GameDialog> {
     }
 
     //type   
-    public void OpenDialog(string message, bool autoRow, eType type = eType.MESSAGE, MonoBehaviour script = null) {
+    public void OpenDialog(string message, bool autoRow = false, eType type = eType.MESSAGE, MonoBehaviour script = null) {
         for (int i = 0; i <= (int)eSprite.R; i++) {
             m_Sprite[i].SetVisible(true);
         }

@@ -66,7 +66,7 @@ public class GameFontMan : MonoSingleton<GameFontMan>
 	/// text may be null, in which case SetText is not called. The default z is 2. The type must be
 	/// one of the three enum values, otherwise go stays null and the code below throws.
 	/// </summary>
-	public GameFont Create( eFontType type, float x, float y, string text=null, Transform parent=null )
+	public GameFont Create( eFontType type, float x=0f, float y=0f, string text=null, Transform parent=null )
 	{
 		GameObject go = null;
 		switch( type )
@@ -99,6 +99,11 @@ public class GameFontMan : MonoSingleton<GameFontMan>
 
 		// Each font prefab must carry a GameFont component.
 		GameFont gf = go.GetComponent<GameFont>();
+		// A prefab without the script (e.g. a blank placeholder) still gets a working font.
+		if( gf == null )
+		{
+			gf = go.AddComponent<GameFont>();
+		}
 		// The camera comes from Init, so Create must run after Init or the font gets a null
 		// camera.
 		gf.SetCamera( m_2dCamera );

@@ -323,7 +323,7 @@ public class GameScreenMan : MonoSingleton<GameScreenMan> {
 	/// スプライト2dを配置するワールド座標を取得する.
 	/// </summary>
 	/// <returns></returns>
-	public Vector3 GetPosition2D( float x, float y, float depth )
+	public Vector3 GetPosition2D( float x, float y, float depth = 0f )
 	{
 		Vector3 pos = ( Vector3 )ConvertAspectXY( x, y );
 		// The y value is flipped because ScreenToWorldPoint measures y from the bottom of the
@@ -332,6 +332,8 @@ public class GameScreenMan : MonoSingleton<GameScreenMan> {
 		pos.z = depth;
 
 		Camera camera = MonoSingleton<GameCameraMan>.instance.GetCamera( GameCameraMan.eCamera.SPRITE_2D_BACK );
+		// Without the 2D camera, the same placement as a camera at the origin (100 pixels per unit).
+		if( camera == null ) return GameSprite2D.VirtualToWorld( null, x, y, depth );
 		return camera.ScreenToWorldPoint( pos );
 	}
 	
@@ -350,6 +352,7 @@ public class GameScreenMan : MonoSingleton<GameScreenMan> {
 		pos.z = depth;
 
 		Camera camera = MonoSingleton<GameCameraMan>.instance.GetCamera( GameCameraMan.eCamera.SPRITE_2D_BACK );
+		if( camera == null ) return GameSprite2D.VirtualToWorld( null, x, y, depth );
 		return camera.ScreenToWorldPoint( pos ); 
 	}
 

@@ -95,7 +95,21 @@ public class GameSeMan : MonoSingleton<GameSeMan>
 		m_MuteFlag = false;
 	}
 	
-	public void MenuPlay( eMenuSeNum num )
+	//! ignoreMute が true なら、MuteSE中でも鳴らす(ユーザー設定のサウンドOFFには従う).
+	public void MenuPlay( eMenuSeNum num, bool ignoreMute )
+	{
+		if( !ignoreMute )
+		{
+			MenuPlay( num );
+			return;
+		}
+		if( !MonoSingleton<UserData>.instance.Sound ) return;
+		if( !MonoSingleton<UserData>.instance.SE    ) return;
+
+		GetComponent<AudioSource>().PlayOneShot( m_MenuSeAudioClip[ (int)num ] );
+	}
+
+	public void MenuPlay( eMenuSeNum num = eMenuSeNum.SE_M_001 )
 	{
 		// Playback needs both the global sound setting and the SE setting on, and the local mute
 		// off. All three checks are repeated in every play method.

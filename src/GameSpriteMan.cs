@@ -21,12 +21,15 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		BACK			= 20,	// すごい奥.
 		FRONT			= 21,	// 内部系のゲームスプライト用(e.g. サルベージパーツ).
 		FONT			= 22,	// NGUIのフォント用.
+		BUTTON			= 23,	// ボタン.
+		FONT_3			= 24,	// ウィンドウ上のフォント.
 		WINDOW_1		= 25,	// ウィンドウ1つめ.
 		WINDOW_2		= 26,	// ウィンドウ2つめ.
 		WINDOW_3		= 27,	// ウィンドウ3つめ.
 		WINDOW_4		= 28,	// ウィンドウ4つめ.
     	PURCHASE_COIN	= 29,	// コイン購入でのスプライト表示
 		SCREEN_FADE		= 30,	// 画面フェード.
+		MESSAGE_WINDOW	= 31,	// メッセージダイアログ(最前面).
 	}
 	/// <summary>
 	/// Column order of one layout spreadsheet row; CreateSpriteInit indexes the row by these
@@ -92,6 +95,23 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		ALPHA_ADD,
 		ADDITIVE,
 		GRAY_SCALE,
+
+		// 別名.
+		NORMAL							= DEFALT,
+		BLEND							= ALPHA,
+		GRAY							= GRAY_SCALE,
+	}
+	//! レイアウトのアニメ枠(eLayoutAnime の START/END).
+	public enum eAnim
+	{
+		IN		= eLayoutAnime.START,
+		OUT		= eLayoutAnime.END,
+	}
+	//! 開閉アニメ(eLayoutAnime の START/END).
+	public enum eAnimFlag
+	{
+		OPEN	= eLayoutAnime.START,
+		CLOSE	= eLayoutAnime.END,
 	}
 	//
 	//	Class.
@@ -203,6 +223,8 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		// Mesh data init.
 		//
 		spr	= obj.GetComponent<GameSprite2D>();
+		// A prefab without the script (e.g. a blank placeholder) still gets a working sprite.
+		if(spr == null)			spr = obj.AddComponent<GameSprite2D>();
 
 		spr.SetCamera( m_Sprite2dBackCamera );
 		spr.SetMeshFilter( obj.GetComponentInChildren<MeshFilter>() );
@@ -246,11 +268,12 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 	//
 	//	ボードデータから作るバージョン.
 	//
-	public GameSprite2D Create(	SpriteInit	spriteInit, eOriginMode origin = eOriginMode.CENTER, Transform	parent = null )
+	//	clip を渡すとボードデータのアニメの代わりに使う.
+	public GameSprite2D Create(	SpriteInit	spriteInit, eOriginMode origin = eOriginMode.CENTER, Transform	parent = null, AnimationClip[] clip = null )
 	{
 		GameSprite2D spr = null;
 		spr = Create( spriteInit.m_Rect, spriteInit.m_TexUv, spriteInit.m_Rot, spriteInit.m_Depth,
-						origin, spriteInit.m_Tex, parent, spriteInit.m_Name, spriteInit.m_AnimeClip );
+						origin, spriteInit.m_Tex, parent, spriteInit.m_Name, (clip != null) ? clip : spriteInit.m_AnimeClip );
 
 		return spr;
 	}
@@ -281,6 +304,7 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		// Mesh data init.
 		//
 		spr	= obj.GetComponent<GameSprite3D>();
+		if(spr == null)			spr = obj.AddComponent<GameSprite3D>();
 
 		spr.SetCamera( m_Sprite3dCamera );
 		spr.SetMeshFilter( obj.GetComponentInChildren<MeshFilter>() );
@@ -611,6 +635,8 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 	public Material	GetMaterial(	eMaterial	mat )
 	{
 		// Indexes by enum value, so the Inspector material array must follow eMaterial order.
+		// No material set for that slot gives null (the sprite then makes its own).
+		if( m_Material == null || (int)mat < 0 || (int)mat >= m_Material.Length )	return null;
 		return m_Material[(int)mat];
 	}
 

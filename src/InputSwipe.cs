@@ -478,7 +478,7 @@ public class InputSwipe
 	}
 
 	// 画面をループさせるかどうか設定する.
-	public void SetScrollLoop( bool flag_h, bool flag_v )
+	public void SetScrollLoop( bool flag_h, bool flag_v = false )
 	{
 		m_LoopScroll[0] = flag_h;
 		m_LoopScroll[1] = flag_v;

@@ -76,6 +76,21 @@ public class ItemWindowBase : DispObject
 		VERTICAL = 1,	// 縦スクロール
 		MAX = 2,
 	};
+
+	// スクロール方向の別名(派生ウインドウでの呼び名). m_ScrollDir と直接比べられるよう eScroll の値.
+	public static class eScrollDir
+	{
+		public const eScroll HORIZONTAL	= eScroll.HORIZON;
+		public const eScroll H			= eScroll.HORIZON;
+		public const eScroll X			= eScroll.HORIZON;
+		public const eScroll SCROLL_H	= eScroll.HORIZON;
+		public const eScroll DIR_H		= eScroll.HORIZON;
+		public const eScroll VERTICAL	= eScroll.VERTICAL;
+		public const eScroll V			= eScroll.VERTICAL;
+		public const eScroll Y			= eScroll.VERTICAL;
+		public const eScroll SCROLL_V	= eScroll.VERTICAL;
+		public const eScroll DIR_V		= eScroll.VERTICAL;
+	}
 		
 	//-------------------------------------------------------------------
 	// 変数
@@ -477,6 +492,32 @@ public class ItemWindowBase : DispObject
 		m_SpriteItem[ iSprite ].SetLayer( m_SpriteLayer );
 		
 		return m_SpriteItem[ iSprite ];
+	}
+	
+	// アイテムに付けるスプライトの生成
+	// x,y,z : 親(アイテムのスプライトなど)の中心からの位置(ゲーム座標系)
+	protected GameSprite2D CreateSprite( GameSpriteMan.SpriteInit info, Transform parent, float x, float y, float z, float scale, int layer, bool visible )
+	{
+		GameSprite2D sprite = MonoSingleton<GameSpriteMan>.instance.Create( info, GameSpriteMan.eOriginMode.CENTER, parent );
+		sprite.SetPosition( 480f + x, 320f + y, z );
+		sprite.SetScale( scale, scale );
+		sprite.SetLayer( layer );
+		sprite.SetVisible( visible );
+		
+		return sprite;
+	}
+	
+	// アイテムに付ける文字の生成
+	// x,y,z : 親(アイテムのスプライトなど)の中心からの位置(ゲーム座標系)  size : 文字の大きさ
+	protected GameFont CreateFont( string text, Transform parent, float x, float y, float z, float size, int layer, bool visible )
+	{
+		GameFont font = MonoSingleton<GameFontMan>.instance.Create( GameFontMan.eFontType.JAPANESE, 0f, 0f, text, parent );
+		font.SetPosition( 480f + x, 320f + y, z );
+		font.SetSize( size );
+		font.SetLayer( layer );
+		font.SetVisible( visible );
+		
+		return font;
 	}
 	
 	// スプライト情報の取得

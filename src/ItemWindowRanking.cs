@@ -59,11 +59,11 @@ public class ItemWindowRanking : ItemWindowBase
 	public class CreateParam
 	{
 		// メンバ.
-		public GameSpriteMan.SpriteInit m_SpriteInitBase = null;
+		public GameSpriteMan.SpriteInit m_SpriteInitBase = new GameSpriteMan.SpriteInit();
 		public GameSpriteMan.SpriteInit[] m_SpriteInitRanking = null;
 		public Transform m_Parent = null;
 		public CsvToArray m_CsvToArray = null;
-		public InitParam m_InitParam = null;
+		public InitParam m_InitParam = new InitParam();
 		public int[] m_IDList = null;
 		public int m_IDNum = 0;
 		public eRankingType m_RankingType = eRankingType.NORMAL;
@@ -208,7 +208,7 @@ public class ItemWindowRanking : ItemWindowBase
 			{
 				// Horizontal scrolling lays elements out column-major, so the index swaps its
 				// axes; with a line max of 4, slot (H=1, V=2) maps to element 1*4+2 = 6.
-				int iIndex = ((int)m_ScrollDir == (int)eScrollDir.SCROLL_H) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
+				int iIndex = ((int)m_ScrollDir == (int)eScroll.HORIZON) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
 				// Slots past the end of the element list get ID 0, which every lookup below treats
 				// as "no data" and leaves on defaults.
 				int iElementID = ((iIndex < m_ElementNum.num) ? m_ElementList[iIndex] : 0);

@@ -44,11 +44,11 @@ public class ItemWindowRegulationReward : ItemWindowBase
 	public class CreateParam
 	{
 		// メンバ.
-		public GameSpriteMan.SpriteInit m_SpriteInitBase = null;
+		public GameSpriteMan.SpriteInit m_SpriteInitBase = new GameSpriteMan.SpriteInit();
 		public GameSpriteMan.SpriteInit[] m_SpriteInitReward = null;
 		public Transform m_Parent = null;
 		public CsvToArray m_CsvToArray = null;
-		public InitParam m_InitParam = null;
+		public InitParam m_InitParam = new InitParam();
 		public int[] m_IDList = null;
 		public int m_IDNum = 0;
 
@@ -183,7 +183,7 @@ public class ItemWindowRegulationReward : ItemWindowBase
 			{
 				// Horizontal scrolling lays elements out column-major; for example, with a line
 				// max of 3, slot (H=2, V=1) maps to element 2*3+1 = 7.
-				int iIndex = ((int)m_ScrollDir == (int)eScrollDir.SCROLL_H) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
+				int iIndex = ((int)m_ScrollDir == (int)eScroll.HORIZON) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
 				int iElementID = ((iIndex < m_ElementNum.num) ? m_ElementList[iIndex] : 0);
 
 				// 停止中(初回は必ずオン).

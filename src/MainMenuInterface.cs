@@ -2780,8 +2780,8 @@ public class MainMenuInterface : MonoBehaviour
                 m_Connect.m_Condition = eCondition.FINISH_RECHARGE_EVENT_PROCESS;
                 m_Connect.m_SelectRechargeEvent = false;
 
-                string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.MMI_MESSAGE_FULL_EVENT_ACTION_POINT);
-                RequestDispMessage(text);
+                string fullText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.MMI_MESSAGE_FULL_EVENT_ACTION_POINT);
+                RequestDispMessage(fullText);
 
                 return false;
             }

@@ -302,6 +302,7 @@ public partial class MenuServerDataMan : MonoBehaviour
 		DAILY_CHAMPION_REWARD,
 		DAILY_CHAMPION_RETAIN,
 		DAILY_CHAMPION_FAILED,
+		MOB_HUNT,
 
 		MAX,
 		NULL		= -1

@@ -8,7 +8,8 @@ public partial class MenuServerDataMan : MonoBehaviour {
 	/// <summary>
 	/// リソース取得先.
 	/// </summary>
-	private const string RESOURCE_BASE_URL = "http://203.0.113.10:10080/resources/";
+	// The resource folder of the game server (NetworkUtility reads the GAME_SERVER_URL setting).
+	private static string RESOURCE_BASE_URL { get { return NetworkUtility.SP_PROW_RESOURCE_URL; } }
 
 	/// <summary>
 	/// 通信リクエスト.

@@ -41,8 +41,8 @@ public partial class MenuServerDataMan : MonoBehaviour
             case eKind.RECEIVE_TRIVIA_PHOTO_TEXTURE:
                 isFile = true;
                 string[] fileParam = new string[1] { m_StringParam0 };
-                string uri = "http://203.0.113.10:10080/resources/" + fileParam[0];
-                uri = "http://203.0.113.10:10080/resources/Image/gacha_button_event_test.png";
+                string uri = NetworkUtility.SP_PROW_RESOURCE_URL + fileParam[0];
+                uri = NetworkUtility.SP_PROW_RESOURCE_URL + "Image/gacha_button_event_test.png";
                 // The minute timestamp makes the query change each minute, so a cached copy is not
                 // reused for long; for example, 14:05 on 3 March 2024 gives "?202403031405".
                 uri = uri + "?" + DateTime.Now.ToString("yyyyMMddHHmm");

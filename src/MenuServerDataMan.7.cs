@@ -5,6 +5,8 @@ using UnityEngine;
 
 using System;
 using LitJson;
+// The request flags are indexed by request kind (m_EnableFlag[(int)eKind.X]).
+using DefaultRequest = MenuServerDataMan.eKind;
 
 /// <summary>
 /// マネージャー
@@ -726,7 +728,7 @@ public partial class MenuServerDataMan : MonoBehaviour
 	/// </summary>
 	public SkillDisciplineParam GetSkillDisciplineData()
 	{
-		if (m_EnableFlag[(int)DefaultRequest.RECEIVE_TECHNIC_LIST] == false)
+		if (m_EnableFlag[(int)DefaultRequest.TRANSMIT_SKILL_TRAINING] == false)
 		{
 			return null;
 		}

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 using LitJson;
+// The request flags are indexed by request kind (m_EnableFlag[(int)eKind.X]).
+using FLAG = MenuServerDataMan.eKind;
 
 public partial class MenuServerDataMan : MonoBehaviour
 {

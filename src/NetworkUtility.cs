@@ -6,11 +6,46 @@ using WebSocketSharp;
 
 public class NetworkUtility : MonoSingleton<NetworkUtility>
 {
-	private const string SP_PROW_BASE_URL = "http://203.0.113.10:10080/";
+	// The one setting: the environment variable GAME_SERVER_URL names the game server's HTTP base
+	// URL ("http://HOST:PORT/"). The CGI base, the resource URL and the WebSocket URL all follow it;
+	// unset, the address as written is used.
+	public const string SERVER_URL_SETTING = "GAME_SERVER_URL";
 
-	private const string NODE_JS_URL = "ws://203.0.113.10:13000";
+	private const string DEFAULT_SERVER_URL = "http://203.0.113.10:10080/";
 
-	public const string SP_PROW_RESOURCE_URL = "http://203.0.113.10:10080/resources/";
+	// The WebSocket server listens on the HTTP port plus this (13000 - 10080 as written).
+	public const int NODE_JS_PORT_OFFSET = 2920;
+
+	private static string SP_PROW_BASE_URL { get { return GetServerBaseUrl(); } }
+
+	private static string NODE_JS_URL { get { return GetWebSocketUrl(); } }
+
+	public static string SP_PROW_RESOURCE_URL { get { return GetServerBaseUrl() + "resources/"; } }
+
+	/// <summary>
+	/// The HTTP base URL, ending in "/": GAME_SERVER_URL when set, else the address as written.
+	/// </summary>
+	public static string GetServerBaseUrl()
+	{
+		string url = System.Environment.GetEnvironmentVariable( SERVER_URL_SETTING );
+		if( string.IsNullOrEmpty( url ) ){
+			url = DEFAULT_SERVER_URL;
+		}
+		url = url.Trim();
+		if( !url.EndsWith( "/" ) ){
+			url += "/";
+		}
+		return url;
+	}
+
+	/// <summary>
+	/// The WebSocket URL: the server's host, scheme ws, port = HTTP port + NODE_JS_PORT_OFFSET.
+	/// </summary>
+	public static string GetWebSocketUrl()
+	{
+		System.Uri uri = new System.Uri( GetServerBaseUrl() );
+		return "ws://" + uri.Host + ":" + ( uri.Port + NODE_JS_PORT_OFFSET ).ToString();
+	}
 
 	//アセットバンドル置き場のディレクトリ
 	public const string AB_DATA_PATH = "Data/";

@@ -1395,7 +1395,7 @@ public class NoticeItemGet : MonoBehaviour
 				for (int i = 0; i < m_AchievementBonusList.Count; i++)
 				{
 					
-					string text = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Title.Replace("対戦", MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_ONLINE));
+					string title = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Title.Replace("対戦", MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_ONLINE));
                     int category = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Category;
 					
 					int num2 = 0;
@@ -1410,7 +1410,7 @@ public class NoticeItemGet : MonoBehaviour
 						num2 = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Value;
 					}
 					
-					string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NIG_MESSAGE_COMPLETE_ACHIEVEMENT, num2, text);
+					string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NIG_MESSAGE_COMPLETE_ACHIEVEMENT, num2, title);
 					m_MsgAchievementTitle[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 480.0f, 336.0f, message, m_Font.transform);
 					m_MsgAchievementTitle[i].SetSize(0.8f);
 					m_MsgAchievementTitle[i].SetVisible(false);

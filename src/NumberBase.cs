@@ -49,6 +49,14 @@ public class NumberBase : DispObject {
 	}
 
 	/// <summary>
+	/// 数字の種類(数字レイアウトの数).
+	/// </summary>
+	public enum eKind {
+		NORMAL = 0,	// 通常の数字.
+		NUM
+	};
+
+	/// <summary>
 	/// ピボット.
 	/// </summary>
 	public enum ePivot {

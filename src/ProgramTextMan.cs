@@ -466,7 +466,13 @@ public class ProgramTextMan : MonoSingleton<ProgramTextMan> {
 		/// This must stay last: Init compares its value with the number of usable lines in the
 		/// asset.
 		/// </summary>
-		MAX
+		MAX,
+
+		// 旧名(メインメニューのアイテム使用確認). MAX の後なので行番号は変わらない.
+		MMI_MESSAGE_ITEM_MASSAGE_1						= MMI_RECOVERY_CONDITION_MASSAGE_1,
+		MMI_MESSAGE_ITEM_REHABILITATION_1				= MMI_RECOVERY_INJURY_REHABILITATION_1,
+		MMI_MESSAGE_ITEM_STAMINA_DRINK_1				= MMI_RECOVERY_FIGHTING_SPIRIT_ITEM_1,
+		MMI_MESSAGE_ITEM_EVENT_ACTION_POINT_DRINK_1		= MMI_RECOVERY_EVENT_ACTION_POINT_ITEM_1,
 	}
 
 	//=========================================================================

@@ -89,7 +89,7 @@ public class RegulationBattleInfo : MonoSingleton<RegulationBattleInfo>
 		// Called every frame. The first call starts the request and returns false, and later calls
 		// poll until the read finishes.
 		if( m_LoadState == 0 ){
-			string url = "http://203.0.113.1:10080/resources/Text/regulation_battle_param.txt";
+			string url = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/regulation_battle_param.txt";
 			// The minute-resolution timestamp query changes the URL each minute, so a cached copy
 			// older than a minute is not reused.
 			url = url + "?" + DateTime.Now.ToString("yyyyMMddHHmm");
@@ -107,7 +107,7 @@ public class RegulationBattleInfo : MonoSingleton<RegulationBattleInfo>
 				// 1, so polling continues until a read succeeds.
 				if(MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null) == true) 
 				{
-					string url = "http://203.0.113.1:10080/resources/Text/regulation_battle_param.txt";
+					string url = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/regulation_battle_param.txt";
 					url = url + "?" + DateTime.Now.ToString("yyyyMMddHHmm");
 					MonoSingleton<NetworkUtility>.instance.FileRead(url);
 				}

@@ -1067,7 +1067,7 @@ public class ResultGachaGetItem : MonoBehaviour
 						m_Sprite[i].AnimSample();	// 見えないときにアニメが始まっても見えないので非表示
 					}
 					
-					Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_ShowGetItemID);
+					Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_ShowGetItemID, true);
 					// The UV rectangle covers the whole texture in pixels, so the full icon image
 					// is shown. The same pattern is used for each texture-based item kind.
 					Rect setUv = new Rect(0, 0, setTexture.width, setTexture.height);
@@ -1217,7 +1217,7 @@ public class ResultGachaGetItem : MonoBehaviour
 					break;
 				case MenuServerDataMan.eItemKind.CONSUME_ITEM:
 					{
-						Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(gachaData.m_ItemIDArray[i]);
+						Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(gachaData.m_ItemIDArray[i], true);
 						Rect setUv = new Rect(0, 0, setTexture.width, setTexture.height);
 						m_SpriteResult[i].SetTexture(setTexture);
 						m_SpriteResult[i].SetUv(setUv);

@@ -28,7 +28,7 @@ public class ScrollButtonBase : DispObject {
 		public float m_Move;
 		public bool m_LittleVanish;
 
-		public InitParam(eDir dir, float max, float page, float move, bool vanish) {
+		public InitParam(eDir dir, float max, float page, float move = 0f, bool vanish = false) {
 			m_Dir = dir;
 			m_PageMax = max;
 			m_PageSize = page;

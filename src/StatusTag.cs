@@ -395,7 +395,7 @@ public class StatusTag : MonoBehaviour {
 			//　キャラクタ表示X.
 			m_InputSwipe[ (int)i ] = new InputSwipe();
 			m_InputSwipe[ (int)i ].SetSwipeParamSlideOnly();
-			m_InputSwipe[ (int)i ].SetScrollLoop( enable:true, centering:false );
+			m_InputSwipe[ (int)i ].SetScrollLoop( true, false );
 			m_InputSwipe[ (int)i ].SetEnableArea( swipe_area );
 			// The horizontal range is two full turns with looping. Halved later, this gives one
 			// full rotation.

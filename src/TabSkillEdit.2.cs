@@ -225,11 +225,11 @@ public partial class TabSkillEdit : MonoBehaviour
 		// Buttons 15 and 25 are the two sort toggles whose layout offsets were saved above.
 		for (int i = 15; i <= 15; i++)
 		{
-			m_Button[i].SetToggleReactionOff(bOn: true);
+			m_Button[i].SetToggleReactionOff(true);
 		}
 		for (int i = 25; i <= 25; i++)
 		{
-			m_Button[i].SetToggleReactionOff(bOn: true);
+			m_Button[i].SetToggleReactionOff(true);
 		}
 		// The slot index doubles as a button index, so it must fall in the range of slot buttons,
 		// 0..4, for the reskin to hit a slot plate.
@@ -241,21 +241,21 @@ public partial class TabSkillEdit : MonoBehaviour
 		// sprite 5.
 		NumberBase.InitParam[] numberParams = new NumberBase.InitParam[15]
 		{
-			new NumberBase.InitParam(MonoSingleton<UserData>.instance.SelectDeck + 1, 1, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 20f, 20f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_TotalPower, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 13f, 17f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_RegulationMaxPower, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 13f, 17f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_AddPower, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 18f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpTotal, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 30f, 34f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpParts, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpLevel, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpCondition, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpSkillType, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpDiscipline, 3, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpDisciplineUp, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_PowerUpCombo, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: true, 14f, 18f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_TotalPower, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 13f, 17f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_RegulationMaxPower, 4, NumberBase.ePivot.RIGHT, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 13f, 17f, enableComma: false, 0f),
-			new NumberBase.InitParam(m_SelectDiscipline, 3, NumberBase.ePivot.CENTER_DISP, enableFrac2: false, enableGearBlack: false, enableGearWhite: false, 15f, 18f, enableComma: false, 0f)
+			new NumberBase.InitParam(MonoSingleton<UserData>.instance.SelectDeck + 1, 1, NumberBase.ePivot.RIGHT, false, false, false, 20f, 20f, false, 0f),
+			new NumberBase.InitParam(m_TotalPower, 4, NumberBase.ePivot.RIGHT, false, false, false, 13f, 17f, false, 0f),
+			new NumberBase.InitParam(m_RegulationMaxPower, 4, NumberBase.ePivot.RIGHT, false, false, false, 13f, 17f, false, 0f),
+			new NumberBase.InitParam(m_AddPower, 4, NumberBase.ePivot.RIGHT, false, false, true, 18f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpTotal, 4, NumberBase.ePivot.RIGHT, false, false, true, 30f, 34f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpParts, 4, NumberBase.ePivot.RIGHT, false, false, true, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpLevel, 4, NumberBase.ePivot.RIGHT, false, false, true, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpCondition, 4, NumberBase.ePivot.RIGHT, false, false, true, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpSkillType, 4, NumberBase.ePivot.RIGHT, false, false, true, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpDiscipline, 3, NumberBase.ePivot.RIGHT, false, false, false, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpDisciplineUp, 4, NumberBase.ePivot.RIGHT, false, false, true, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_PowerUpCombo, 4, NumberBase.ePivot.RIGHT, false, false, true, 14f, 18f, false, 0f),
+			new NumberBase.InitParam(m_TotalPower, 4, NumberBase.ePivot.RIGHT, false, false, false, 13f, 17f, false, 0f),
+			new NumberBase.InitParam(m_RegulationMaxPower, 4, NumberBase.ePivot.RIGHT, false, false, false, 13f, 17f, false, 0f),
+			new NumberBase.InitParam(m_SelectDiscipline, 3, NumberBase.ePivot.CENTER_DISP, false, false, false, 15f, 18f, false, 0f)
 		};
 		m_Number = new NumberBase[15];
 		for (int i = 0; i < 15; i++)
@@ -326,7 +326,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Icon[i].SetLayer(21);
 		}
 		// The large power-up icon starts hidden.
-		m_Icon[5].SetVisible(bVisible: false);
+		m_Icon[5].SetVisible(false);
 		GameSpriteMan.SpriteInit[] powerUpSSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_IconSpriteLayoutPowerUpS, -1);
 		for (int i = 6; i <= 8; i++)
 		{
@@ -351,41 +351,41 @@ public partial class TabSkillEdit : MonoBehaviour
 		int skillItemSprite = 53;
 		// Ten is added to the item sprite height, so rows are spaced 10 units apart.
 		Vector2 skillItemSize = new Vector2(m_SpriteInit[skillItemSprite].m_Rect.width, m_SpriteInit[skillItemSprite].m_Rect.height + 10f);
-		ItemWindowBase.InitParam initParam = new ItemWindowBase.InitParam(bExternalCreateScrollPanel: false, ItemWindowBase.eScroll.VERTICAL, skillWindowSize.x, skillWindowSize.y, skillItemSize.x, skillItemSize.y, 1, GameSpriteMan.eLayer.WINDOW_1);
+		ItemWindowBase.InitParam initParam = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, skillWindowSize.x, skillWindowSize.y, skillItemSize.x, skillItemSize.y, 1, GameSpriteMan.eLayer.WINDOW_1);
 		// Sorts by power before the ID list is built, so the skill list opens in power order.
-		MonoSingleton<SkillInfo>.instance.ListSort(SkillInfo.eSortType.POWER, bReverse: false);
+		MonoSingleton<SkillInfo>.instance.ListSort(SkillInfo.eSortType.POWER, false);
 		int[] items = CreateSkillIDList();
 		ItemWindowSkill.CreateParam param = new ItemWindowSkill.CreateParam(m_SpriteInit[skillItemSprite], m_SpriteInit[59], newIconSprites, saleIconSprites, newReleaseIconSprites, newAppearIconSprites, m_Gui.transform, csv, initParam, items, items.Length, false, false);
 		m_ItemWindow[skillWindow] = ItemWindowSkill.Initialize(param);
 		// The skill cursor starts on the item saved for the current slot. The other two lists
 		// start at 0.
-		m_ItemWindow[skillWindow].InitCursor(m_SpriteInit[56], m_SelectItem[m_SelectSlot], isPrio: true);
+		m_ItemWindow[skillWindow].InitCursor(m_SpriteInit[56], m_SelectItem[m_SelectSlot], true);
 		m_ItemWindow[skillWindow].InitTouchCursor(m_SpriteInit[56]);
 		// All three lists begin with input off. Each one takes touches only after it is enabled
 		// elsewhere.
-		m_ItemWindow[skillWindow].SetDisableInput(bDisable: true);
+		m_ItemWindow[skillWindow].SetDisableInput(true);
 		int performanceWindow = 1;
 		int performanceItemSprite = 54;
 		Vector2 performanceItemSize = new Vector2(m_SpriteInit[performanceItemSprite].m_Rect.width, m_SpriteInit[performanceItemSprite].m_Rect.height + 10f);
-		ItemWindowBase.InitParam initParam2 = new ItemWindowBase.InitParam(bExternalCreateScrollPanel: false, ItemWindowBase.eScroll.VERTICAL, subWindowSize.x, subWindowSize.y, performanceItemSize.x, performanceItemSize.y, 1, GameSpriteMan.eLayer.WINDOW_1);
+		ItemWindowBase.InitParam initParam2 = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, subWindowSize.x, subWindowSize.y, performanceItemSize.x, performanceItemSize.y, 1, GameSpriteMan.eLayer.WINDOW_1);
 		int[] items2 = CreatePerformanceIDList();
 		ItemWindowPerformance.CreateParam param2 = new ItemWindowPerformance.CreateParam(m_SpriteInit[performanceItemSprite], m_SpriteInit[60], itemWindowSprites, newIconSprites, saleIconSprites, newReleaseIconSprites, newAppearIconSprites, m_Gui.transform, null, initParam2, items2, items2.Length);
 		m_ItemWindow[performanceWindow] = ItemWindowPerformance.Initialize(param2);
-		m_ItemWindow[performanceWindow].InitCursor(m_SpriteInit[57], 0, isPrio: true);
+		m_ItemWindow[performanceWindow].InitCursor(m_SpriteInit[57], 0, true);
 		m_ItemWindow[performanceWindow].InitTouchCursor(m_SpriteInit[57]);
-		m_ItemWindow[performanceWindow].SetDisableInput(bDisable: true);
-		((ItemWindowPerformance)m_ItemWindow[performanceWindow]).SetEnableCompMark(enable: true);
+		m_ItemWindow[performanceWindow].SetDisableInput(true);
+		((ItemWindowPerformance)m_ItemWindow[performanceWindow]).SetEnableCompMark(true);
 		int voiceWindow = 2;
 		int voiceItemSprite = 55;
 		Vector2 voiceItemSize = new Vector2(m_SpriteInit[voiceItemSprite].m_Rect.width, m_SpriteInit[voiceItemSprite].m_Rect.height + 10f);
-		ItemWindowBase.InitParam initParam3 = new ItemWindowBase.InitParam(bExternalCreateScrollPanel: false, ItemWindowBase.eScroll.VERTICAL, subWindowSize.x, subWindowSize.y, voiceItemSize.x, voiceItemSize.y, 1, GameSpriteMan.eLayer.WINDOW_1);
+		ItemWindowBase.InitParam initParam3 = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, subWindowSize.x, subWindowSize.y, voiceItemSize.x, voiceItemSize.y, 1, GameSpriteMan.eLayer.WINDOW_1);
 		int[] items3 = CreateVoiceIDList();
 		ItemWindowVoice.CreateParam param3 = new ItemWindowVoice.CreateParam(m_SpriteInit[voiceItemSprite], m_SpriteInit[61], itemWindowSprites, newIconSprites, saleIconSprites, newReleaseIconSprites, newAppearIconSprites, m_Gui.transform, null, initParam3, items3, items3.Length);
 		m_ItemWindow[voiceWindow] = ItemWindowVoice.Initialize(param3);
-		m_ItemWindow[voiceWindow].InitCursor(m_SpriteInit[58], 0, isPrio: true);
+		m_ItemWindow[voiceWindow].InitCursor(m_SpriteInit[58], 0, true);
 		m_ItemWindow[voiceWindow].InitTouchCursor(m_SpriteInit[58]);
-		m_ItemWindow[voiceWindow].SetDisableInput(bDisable: true);
-		((ItemWindowVoice)m_ItemWindow[voiceWindow]).SetEnableCompMark(enable: true);
+		m_ItemWindow[voiceWindow].SetDisableInput(true);
+		((ItemWindowVoice)m_ItemWindow[voiceWindow]).SetEnableCompMark(true);
 		m_ScrollButton = new ScrollButtonBase[3];
 		GameSpriteMan.SpriteInit[] animBase = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout, 6);
 		for (int i = 0; i < 3; i++)
@@ -397,7 +397,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			float maxSizeY = m_ItemWindow[windowIndex].GetMaxSizeY();
 			// Scroll range comes from the content height (max Y) against the visible window
 			// height.
-			ScrollButtonBase.InitParam initParam4 = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, maxSizeY, windowHeight, 0f, bEnableTouch: true);
+			ScrollButtonBase.InitParam initParam4 = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, maxSizeY, windowHeight, 0f, true);
 			int scrollSpriteIndex = 62 + i;
 			m_ScrollButton[i] = ScrollButtonBase.Initialize(m_SpriteInit[scrollSpriteIndex], m_Gui.transform, animBase, initParam4);
 			m_ScrollButton[i].SetLayer(21);
@@ -416,7 +416,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			Vector2 textPos = textPositions[i];
 			m_Text[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, textPos.x, textPos.y, string.Empty);
 			m_Text[i].SetSize(textSizes[i]);
-			m_Text[i].SetVisible(bVisible: true);
+			m_Text[i].SetVisible(true);
 			m_Text[i].gameObject.layer = 21;
 			m_Text[i].SetLineSpacing(0.7f);
 			m_Text[i].transform.parent = m_Gui.transform;
@@ -495,7 +495,7 @@ public partial class TabSkillEdit : MonoBehaviour
 				Vector3 position2D = MonoSingleton<GameScreenMan>.instance.GetPosition2D(namePos.x, namePos.y, namePos.z);
 				m_SelectSlotName[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, string.Empty);
 				m_SelectSlotName[i].SetSize(slotTextSizes[i]);
-				m_SelectSlotName[i].SetVisible(bVisible: true);
+				m_SelectSlotName[i].SetVisible(true);
 				m_SelectSlotName[i].gameObject.layer = 21;
 				// Parented to the slot button, so the text moves with it. The position is set as
 				// local after GetPosition2D converts it.
@@ -517,7 +517,7 @@ public partial class TabSkillEdit : MonoBehaviour
 				Vector3 position2D2 = MonoSingleton<GameScreenMan>.instance.GetPosition2D(explainPos.x, explainPos.y, explainPos.z);
 				m_SelectSlotExplain[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, string.Empty);
 				m_SelectSlotExplain[i].SetSize(slotTextSizes[i]);
-				m_SelectSlotExplain[i].SetVisible(bVisible: true);
+				m_SelectSlotExplain[i].SetVisible(true);
 				m_SelectSlotExplain[i].gameObject.layer = 21;
 				m_SelectSlotExplain[i].transform.parent = m_Button[buttonIndex].transform;
 				m_SelectSlotExplain[i].transform.localPosition = position2D2;
@@ -537,7 +537,7 @@ public partial class TabSkillEdit : MonoBehaviour
 				Vector3 position2D3 = MonoSingleton<GameScreenMan>.instance.GetPosition2D(disciplinePos.x, disciplinePos.y, disciplinePos.z);
 				m_SelectSlotExplainDiscipline[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, string.Empty);
 				m_SelectSlotExplainDiscipline[i].SetSize(slotTextSizes[i]);
-				m_SelectSlotExplainDiscipline[i].SetVisible(bVisible: true);
+				m_SelectSlotExplainDiscipline[i].SetVisible(true);
 				m_SelectSlotExplainDiscipline[i].gameObject.layer = 21;
 				m_SelectSlotExplainDiscipline[i].transform.parent = m_Button[buttonIndex].transform;
 				m_SelectSlotExplainDiscipline[i].transform.localPosition = position2D3;
@@ -557,7 +557,7 @@ public partial class TabSkillEdit : MonoBehaviour
 				Vector3 position2D4 = MonoSingleton<GameScreenMan>.instance.GetPosition2D(countPos.x, countPos.y, countPos.z);
 				m_SelectSlotExplainCount[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, string.Empty);
 				m_SelectSlotExplainCount[i].SetSize(slotTextSizes[i]);
-				m_SelectSlotExplainCount[i].SetVisible(bVisible: true);
+				m_SelectSlotExplainCount[i].SetVisible(true);
 				m_SelectSlotExplainCount[i].gameObject.layer = 21;
 				m_SelectSlotExplainCount[i].transform.parent = m_Button[buttonIndex].transform;
 				m_SelectSlotExplainCount[i].transform.localPosition = position2D4;
@@ -592,7 +592,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			// The placeholder string is replaced when a skill is shown.
 			m_SkillExplain[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, "explain");
 			m_SkillExplain[i].SetSize(skillTextSizes[i]);
-			m_SkillExplain[i].SetVisible(bVisible: true);
+			m_SkillExplain[i].SetVisible(true);
 			m_SkillExplain[i].gameObject.layer = 26;
 			m_SkillExplain[i].SetLineSpacing(skillLineSpacings[i]);
 			m_SkillExplain[i].transform.parent = m_Sprite[skillWindowSprite].transform;
@@ -616,7 +616,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			Vector3 distance2D2 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(performanceTextOffsets[i].x, performanceTextOffsets[i].y, performanceTextOffsets[i].z);
 			m_PerformanceExplain[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, "explain");
 			m_PerformanceExplain[i].SetSize(performanceTextSizes[i]);
-			m_PerformanceExplain[i].SetVisible(bVisible: true);
+			m_PerformanceExplain[i].SetVisible(true);
 			m_PerformanceExplain[i].gameObject.layer = 26;
 			m_PerformanceExplain[i].SetLineSpacing(0.6f);
 			m_PerformanceExplain[i].transform.parent = m_Sprite[performanceWindowSprite].transform;
@@ -640,7 +640,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			Vector3 distance2D3 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(voiceTextOffsets[i].x, voiceTextOffsets[i].y, voiceTextOffsets[i].z);
 			m_VoiceExplain[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, "voice");
 			m_VoiceExplain[i].SetSize(voiceTextSizes[i]);
-			m_VoiceExplain[i].SetVisible(bVisible: true);
+			m_VoiceExplain[i].SetVisible(true);
 			m_VoiceExplain[i].gameObject.layer = 26;
 			m_VoiceExplain[i].SetLineSpacing(0.6f);
 			m_VoiceExplain[i].transform.parent = m_Sprite[voiceWindowSprite].transform;
@@ -653,36 +653,40 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_WindowConfirmSkill.transform.parent = base.transform;
 		// Each dialog is created hidden, with no opening animation, and is opened later by the
 		// process flow.
-		m_WindowConfirmSkill.Init(WindowConfirmSkill.eMode.NULL, 0, bBootAnimePlay: false);
+		m_WindowConfirmSkill.Init(WindowConfirmSkill.eMode.NULL, 0, false);
 
 		GameObject sellSkillObject = Object.Instantiate(m_WindowSellSkillPrefab);
 		m_WindowSellSkill = sellSkillObject.GetComponent<WindowSellSkill>();
 		m_WindowSellSkill.transform.parent = base.transform;
-		m_WindowSellSkill.Init(0, bBootAnimePlay: false);
+		m_WindowSellSkill.Init(0, false);
 
 		GameObject sortSkillObject = Object.Instantiate(m_WindowSortSkillPrefab);
 		m_WindowSortSkill = sortSkillObject.GetComponent<WindowSortSkill>();
 		m_WindowSortSkill.transform.parent = base.transform;
-		m_WindowSortSkill.Init(GameSpriteMan.eLayer.WINDOW_2, bTabMode: false, -1f);
+		m_WindowSortSkill.Init(GameSpriteMan.eLayer.WINDOW_2, false, -1f);
 
 		m_SortWindow = base.gameObject.GetComponent<SortWindow>();
+		if (m_SortWindow == null)
+		{
+			m_SortWindow = base.gameObject.AddComponent<SortWindow>();
+		}
 		AnimationClip animeIn = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
 		AnimationClip animeOut = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
 		GameObject messageObject = Object.Instantiate(m_WindowCommonPrefab);
 		m_WindowMessage = messageObject.GetComponent<WindowCommon>();
-		m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_2, bBootAnimePlay: false, animeIn, animeOut, -1f);
+		m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_2, false, animeIn, animeOut, -1f);
 		// The clips are loaded a second time for the sell confirmation instead of sharing the
 		// first pair.
 		AnimationClip animeIn2 = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
 		AnimationClip animeOut2 = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
 		GameObject confirmSellObject = Object.Instantiate(m_WindowCommonPrefab);
 		m_WindowConfirmSellSkill = confirmSellObject.GetComponent<WindowCommon>();
-		m_WindowConfirmSellSkill.Init(GameSpriteMan.eLayer.WINDOW_2, bBootAnimePlay: false, animeIn2, animeOut2, -1f);
+		m_WindowConfirmSellSkill.Init(GameSpriteMan.eLayer.WINDOW_2, false, animeIn2, animeOut2, -1f);
 		GameObject confirmCompSetObject = Object.Instantiate(m_WindowConfirmCompSetPrefab);
 		m_WindowConfirmCompSet = confirmCompSetObject.GetComponent<WindowConfirmCompSet>();
 		// Compound-set confirmation uses WINDOW_4, so it draws on a different layer from the other
 		// dialogs.
-		m_WindowConfirmCompSet.Init(GameSpriteMan.eLayer.WINDOW_4, 0, bBootAnimePlay: false);
+		m_WindowConfirmCompSet.Init(GameSpriteMan.eLayer.WINDOW_4, 0, false);
 		// Groups each panel under its base sprite, so moving, fading or hiding that sprite carries
 		// all of its children. Sprites 5, 10, 15, 17, 21 and 23 are the roots.
 		Transform parent = m_Sprite[5].transform;

@@ -72,7 +72,7 @@ public partial class TabSkillEdit : MonoBehaviour
 
 
         // ボタンの描画を開始.
-        for ( int i = (int)eButton.EXPLAIN_VOICE_DECIDE ; i <= (int)eButton.EXPLAIN_VOICE_BUY ; i++ ) {
+        for ( int i = (int)eButton.ExplainVoice_Back ; i <= (int)eButton.VoiceEquipment ; i++ ) {
             m_Button[i].gameObject.SetActive( true );
         }
 
@@ -458,7 +458,7 @@ public partial class TabSkillEdit : MonoBehaviour
         }
 
         // ボタンの描画を開始.
-        for ( int i = (int)eButton.EXPLAIN_VOICE_DECIDE ; i <= (int)eButton.EXPLAIN_VOICE_BUY ; i++ )
+        for ( int i = (int)eButton.ExplainVoice_Back ; i <= (int)eButton.VoiceEquipment ; i++ )
         {
             m_Button[i].gameObject.SetActive( false );
         }

@@ -53,6 +53,28 @@ public partial class TabSkillEdit : MonoBehaviour
 		/// </summary>
 		MAX,
 		NULL = -1,
+
+		// Names used by the drawing pieces for the same buttons.
+		SELECT_SLOT_DECIDE = Equipment_Plate_Skill01,
+		SELECT_SLOT_4 = Equipment_Plate_Voice,
+		SELECT_SLOT_SELECT_1 = Select_Deck_L,
+		SELECT_SLOT_SELECT_2 = Select_Deck_R,
+		SELECT_SKILL_DECIDE = SelectSkill_Back,
+		SELECT_SKILL_SORT = SkillSort,
+		EXPLAIN_SKILL_DECIDE = ExplainSkill_Back,
+		EXPLAIN_SKILL_BUY = SkillSale,
+		SELECT_PERFORMANCE_DECIDE = SelectPerformance_Back,
+		SELECT_PERFORMANCE_SORT = SelectPerformance_SortHave,
+		EXPLAIN_PERFORMANCE_DECIDE = ExplainPerformance_Back,
+		EXPLAIN_PERFORMANCE_SKILL_2 = PerformanceEquipment,
+		EXPLAIN_PERFORMANCE_SELECT_1 = PerformanceConfirmComp_00,
+		EXPLAIN_PERFORMANCE_BUY = PerformanceConfirmComp_03,
+		SELECT_VOICE_DECIDE = SelectVoice_Back,
+		SELECT_VOICE_SORT = SelectVoice_SortHave,
+		EXPLAIN_VOICE_DECIDE = VoiceEquipment,
+		EXPLAIN_VOICE_BUY = VoiceBuy,
+		EXPLAIN_VOICE_COMP_REFERENCE_EACH_0 = VoiceConfirmComp_00,
+		EXPLAIN_VOICE_COMP_CURRENT = VoiceConfirmComp_03,
 	}
 
 	private enum eClip
@@ -116,6 +138,11 @@ public partial class TabSkillEdit : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+
+		SELECT_SLOT_ICON_1 = SLOT_SKILL_ICON_01,
+		SELECT_SLOT_ICON_3 = SLOT_SKILL_ICON_03,
+		EXPLAIN_SKILL_ICON = SKILL_ICON_DETAIL,
+		SELECT_SKILL_ICON_1 = SKILL_ICON_UP_STYLE,
 	}
 
 	private enum eIconPowerUp
@@ -263,6 +290,12 @@ public partial class TabSkillEdit : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+
+		SELECT_SLOT_POWER = SELECT_DECK,
+		SELECT_SLOT_NEW = REGULATION_MAX_POWER,
+		SELECT_SKILL_POWER = NOW_SKILL_POWER,
+		SELECT_SKILL_NEW = NOW_SKILL_POWER,
+		EXPLAIN_SKILL_NEW = EXPLAIN_DISCIPLINE,
 	}
 
 	public enum eProcess
@@ -364,6 +397,24 @@ public partial class TabSkillEdit : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+
+		COMBO_ICON = MarkCombo,
+		SELECT_SLOT_BACK = WindowSelectSlot,
+		SELECT_SLOT_TEXT_BACK = PlateSkillAttackFade,
+		SELECT_SKILL_BACK = WindowSelectSkill,
+		SELECT_SKILL_TEXT_BACK = WindowTitleSelectSkill,
+		EXPLAIN_SKILL_NEW = WindowExplainSkill,
+		EXPLAIN_SKILL_TEXT_BACK = PriceKindExplainSkillB,
+		SELECT_PERFORMANCE_BACK = WindowSelectPerformance,
+		SELECT_PERFORMANCE_TEXT_BACK = WindowTitleSelectPerformance,
+		EXPLAIN_PERFORMANCE_NEW = WindowExplainPerformance,
+		EXPLAIN_VOICE_GET_COST_TOTAL_FIX = BackExplainPerformance,
+		SELECT_VOICE_BACK = WindowSelectVoice,
+		SELECT_VOICE_TEXT_BACK = WindowTitleSelectVoice,
+		EXPLAIN_VOICE_BACK = WindowExplainVoice,
+		EXPLAIN_VOICE_GET_COST_EACH = PriceKindExplainVoiceA,
+		EXPLAIN_VOICE_GET_COST_TOTAL = PriceKindExplainVoiceB,
+		EXPLAIN_VOICE_TEXT_BACK = BackExplainVoice,
 	}
 
 	private enum eSwipe
@@ -431,9 +482,78 @@ public partial class TabSkillEdit : MonoBehaviour
 	{
 		NORMAL = 0,
 		REGULATION,
+		/// <summary>
+		/// 第1試合用の表示: the deck power totals and limits are hidden. Nothing sets it yet.
+		/// </summary>
+		_01_Battle,
 
 		MAX,
 		NULL = -1,
+	}
+
+	/// <summary>
+	/// Index into m_VoiceExplain (same order as eTextExplainVoice).
+	/// </summary>
+	private enum eVoiceExplain
+	{
+		NAME = 0,
+		BUY_GAMEMONEY,
+		BUY_PREMIUM,
+		SERIF,
+		PRESENT_TEXT,
+
+		MAX,
+		NULL = -1,
+	}
+
+	private enum eMeter
+	{
+		POWER_GAUGE = (int)eGaugeMeter.POWER,
+		EXPLAIN_SKILL_GAUGE = (int)eGaugeMeter.SKILL_DISCIPLINE_POINT,
+	}
+
+	private enum eSkillNext
+	{
+		POWER = (int)eNumber.NOW_SKILL_POWER,
+	}
+
+	private enum eSelectSlot
+	{
+		SKILL_1 = (int)eSlot.SKILL_SLOT_1,
+		SKILL_2 = (int)eSlot.SKILL_SLOT_2,
+		SKILL_3 = (int)eSlot.SKILL_SLOT_3,
+	}
+
+	/// <summary>
+	/// Hit areas of the skill explanation: a tap inside BACK_GROUND but outside WINDOW closes it.
+	/// </summary>
+	private enum eSkillExplain
+	{
+		BACK_GROUND = (int)eSprite.WindowBase,
+		WINDOW = (int)eSprite.WindowExplainSkill,
+	}
+
+	/// <summary>
+	/// The window root sprite of each screen.
+	/// </summary>
+	private enum eSpriteName
+	{
+		SELECT_SLOT_BASE = (int)eSprite.WindowSelectSlot,
+		SELECT_SKILL_BASE = (int)eSprite.WindowSelectSkill,
+		EXPLAIN_SKILL_BASE = (int)eSprite.WindowExplainSkill,
+		SELECT_PERFORMANCE_BASE = (int)eSprite.WindowSelectPerformance,
+		EXPLAIN_PERFORMANCE_BASE = (int)eSprite.WindowExplainPerformance,
+		SELECT_VOICE_BASE = (int)eSprite.WindowSelectVoice,
+		EXPLAIN_VOICE_BASE = (int)eSprite.WindowExplainVoice,
+	}
+
+	/// <summary>
+	/// Window sprite animations: 0 opens, 1 closes.
+	/// </summary>
+	private enum eWindowAnimation
+	{
+		SELECT_SLOT_START = 0,
+		SELECT_SLOT_END = 1,
 	}
 
 	private enum eWindow

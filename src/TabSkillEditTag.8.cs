@@ -28,7 +28,11 @@ public partial class TabSkillEditTag : MonoBehaviour
 		NORMAL = 0,	// 通常
 		REGULATION,	// 制限付き
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		// Modes the drawing pieces test for; nothing sets them yet.
+		SELL = MAX + 1,		// 売却画面として使う
+		EASY,				// 簡易表示(コンボ、戦力を出さない)
 	};
 	public enum eCondition
 	{
@@ -247,7 +251,12 @@ public partial class TabSkillEditTag : MonoBehaviour
 		VOICE_SLOT,
 		TWO_PLATOONS_SLOT,
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		SKILL_3 = SKILL_SLOT_3,
+		PERFORMANCE = PERFORMANCE_SLOT,
+		VOICE = VOICE_SLOT,
+		TWO_PLATOONS = TWO_PLATOONS_SLOT,
 	};
 	
 	private enum eButton
@@ -287,7 +296,32 @@ public partial class TabSkillEditTag : MonoBehaviour
 		TwoPlatoonsEquipment,
 		TwoPlatoonsSale,
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		// Names used by the input pieces for the same buttons.
+		SELECT_SKILL_1 = Equipment_Plate_Skill01,
+		SELECT_ICON_3 = Equipment_Plate_Skill03,
+		SELECT_PERFORMANCE = Equipment_Plate_Performance,
+		SELECT_VOICE = Equipment_Plate_Voice,
+		SELECT_TWO_PLATOONS = Equipment_Plate_TwoPlatoons,
+		SELECT_DECK_L = Select_Deck_L,
+		SELECT_DECK_R = Select_Deck_R,
+		SELECT_CANCEL = SelectSkill_Back,
+		SELECT_SORT = SkillSort,
+		EXPLAIN_CANCEL = ExplainSkill_Back,
+		EXPLAIN_ANIMATION = SkillPlay,
+		EXPLAIN_BUY = SkillBuy,
+		EXPLAIN_ADD = SkillEquipment,
+		EXPLAIN_SELL = SkillSale,
+		BUTTON_PERFORMANCE_SORT = SelectPerformance_SortHave,
+		BUTTON_PERFORMANCE_INFO = PerformancePlay,
+		BUTTON_PERFORMANCE_BUY = PerformanceBuy,
+		BUTTON_PERFORMANCE_DECIDE = PerformanceEquipment,
+		BUTTON_VOICE_SORT = SelectVoice_SortHave,
+		BUTTON_VOICE_VOICE = VoicePlay,
+		BUTTON_VOICE_BUY = VoiceBuy,
+		BUTTON_VOICE_DECIDE = VoiceEquipment,
+		BUTTON_TWO_PLATOONS_SORT = SelectTwoPlatoons_SortHave,
 	};
 	
 	private enum eSprite
@@ -338,7 +372,11 @@ public partial class TabSkillEditTag : MonoBehaviour
 		PriceKindExplainTwoPlatoonsA,
 		PriceKindExplainTwoPlatoonsB,
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		// Hit areas of the explanation: a tap inside the body but outside the message closes it.
+		DIALOG_EXPLAIN_BODY = WindowBase,
+		DIALOG_EXPLAIN_MESSAGE_BODY = WindowExplainSkill,
 	};
 	
 	private enum eText
@@ -376,7 +414,9 @@ public partial class TabSkillEditTag : MonoBehaviour
 		EXPLAIN_DISCIPLINE,
 		EXPLAIN_DISCIPLINE_TWO_PLATOONS,
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		DAMAGE = NOW_SKILL_POWER,
 	};
 	
 	private enum eGaugeMeter
@@ -406,7 +446,12 @@ public partial class TabSkillEditTag : MonoBehaviour
 		POWER_UP_COMBO,
 		
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		LV5_ADD_SKILL = SKILL_ICON_UP_STYLE,
+		UP_DOWN1 = POWER_UP_PARTS,
+		UP_DOWN2 = POWER_UP_LEVEL,
+		UP_DOWN3 = POWER_UP_CONDITION,
 	};
 	
 	private enum eIconPowerUp
@@ -485,7 +530,9 @@ public partial class TabSkillEditTag : MonoBehaviour
 		SELECT_VOICE_SCROLL,
 		SELECT_TWO_PLATOONS_SCROLL,
 		MAX,
-		NULL = -1
+		NULL = -1,
+
+		SELECT_SKILL = SELECT_SKILL_SCROLL,
 	};
 	
 	/// <summary>
@@ -493,6 +540,105 @@ public partial class TabSkillEditTag : MonoBehaviour
 	/// switch starts alpha at 0 and sets the step to +1. Turning off sets alpha to 0 but leaves the
 	/// object active.
 	/// </summary>
+	private enum eItemWindow
+	{
+		SELECT_SKILL = 0,
+		PERFORMANCE,
+		VOICE,
+		TWO_PLATOONS,
+		MAX,
+		NULL = -1
+	};
+
+	private enum eInputSwipe
+	{
+		SELECT_SKILL = (int)eSwipe.SCROLL_ITEM_WINDOW,
+		SELECT_SKILL_DECK = (int)eSwipe.SELECT_SKILL_DECK,
+	};
+
+	private enum eGauge
+	{
+		INCREMENTAL_SMALL = (int)eGaugeMeter.POWER,
+	};
+
+	/// <summary>
+	/// Number of edit-parts slots passed to the special parts (combo) search.
+	/// </summary>
+	private enum ePartsSlot
+	{
+		SkillEditSet = 17,
+	};
+
+	/// <summary>
+	/// Plain index names used by the drawing pieces (IDX_nn is nn) for sprites, buttons and icons.
+	/// </summary>
+	private enum eName
+	{
+		IDX_00 = 0,
+		IDX_01,
+		IDX_02,
+		IDX_03,
+		IDX_04,
+		IDX_05,
+		IDX_06,
+		IDX_07,
+		IDX_08,
+		IDX_09,
+		IDX_10,
+		IDX_11,
+		IDX_12,
+		IDX_13,
+		IDX_14,
+		IDX_15,
+		IDX_16,
+		IDX_17,
+		IDX_18,
+		IDX_19,
+		IDX_20,
+		IDX_21,
+		IDX_22,
+		IDX_23,
+		IDX_24,
+		IDX_25,
+		IDX_26,
+		IDX_27,
+		IDX_28,
+		IDX_29,
+		IDX_30,
+		IDX_31,
+		IDX_32,
+		IDX_33,
+		IDX_34,
+		IDX_35,
+		IDX_36,
+		IDX_37,
+		IDX_38,
+		IDX_39,
+		MAX
+	};
+
+	/// <summary>
+	/// Plain index names for the six slots (three skills, performance, voice, support skill).
+	/// </summary>
+	private enum eName06
+	{
+		IDX_00 = 0,
+		IDX_01,
+		IDX_02,
+		IDX_03,
+		IDX_04,
+		IDX_05,
+		MAX
+	};
+
+	/// <summary>
+	/// Direction of the skill tab animation: BACK plays the frames in reverse (NORMAL type).
+	/// </summary>
+	private static class TAB
+	{
+		public const eType BACK = eType.NORMAL;
+	}
+
 	private void SetSkillAttackFade( bool enable )
 	{
 		if( m_SkillAttackFade != enable )

@@ -516,7 +516,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         string text = string.Empty;
         string text2 = string.Empty;
         string text3 = string.Empty;
-        switch (data.Category) {
+        switch ((AchievementInfoData.eCategory)data.Category) {
             // Single-mode one-time-win conditions use the stage clear template. Tag ones show the
             // title directly.
             case AchievementInfoData.eCategory.ONCE_WIN:
@@ -539,7 +539,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
                 break;
         }
         // Streak categories replace whatever the switch built and use Value2 instead of Value.
-        if (data.Category == AchievementInfoData.eCategory.CONTINUE_WIN || data.Category == AchievementInfoData.eCategory.CONTINUE_WIN_ALL_TIME) {
+        if (data.Category == (int)AchievementInfoData.eCategory.CONTINUE_WIN || data.Category == (int)AchievementInfoData.eCategory.CONTINUE_WIN_ALL_TIME) {
             text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value2, data.Title);
         }
         text2 = ((!haveAchievementData.m_Achieve) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_NOT_COMPLETE) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_COMPLETED));

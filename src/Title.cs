@@ -654,7 +654,7 @@ public class Title : MonoBehaviour
 	{
 		// 初期化時.
 		if( m_InitPhase == false ){
-			string url = "http://203.0.113.10:10080/resources/html/information/info.html";
+			string url = NetworkUtility.SP_PROW_RESOURCE_URL + "html/information/info.html";
 
 			// Appending the time formatted as yyyyMMddHHmm changes the URL once a minute.
 			url += "?" + System.DateTime.Now.ToString( "yyyyMMddHHmm" );

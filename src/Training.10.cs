@@ -159,7 +159,108 @@ public partial class Training : MonoBehaviour
         /// <summary>
         /// This is one past the last value, so it is the size for per-sprite arrays.
         /// </summary>
+        MAX,
+
+        // The other pieces name the same slots by what they show.
+        TRAINER_ICON_W1 = SELECT_SKILL_TITLE,
+        SELECT_TRAINER_NAME_TEXTURE = SELECT_SKILL_NAME_PLATE,
+        SELECT_SKILL_ICON = SELECT_SKILL_PHOTO_CHARACTER,
+        SELECT_TRAINER = SELECT_TRAINER_WINDOW_01,
+        SELECT_TRAINER_SELECT = SELECT_TRAINER_WINDOW_01,
+        TRAINER_SELECT_ICON_1 = SELECT_TRAINER_CHARACTER_00,
+        TRAINER_SELECT_ICON_3 = SELECT_TRAINER_CHARACTER_02,
+        SORT_SKILL = SORT_SKILL_WINDOW,
+        TRAINING_SELECT = SELECT_TRAINING_WINDOW_01,
+        TRAINING_CONFIRM = CONFIRM_TRAINING_WINDOW_01,
+        TRAINING_NEW_SKILL_CONFIRM = CONFIRM_LERN_NEW_SKILL_WINDOW_01,
+        RESULT_TEXT_ROPE = FINISH_TRAINING_WINDOW_01,
+        TELOP_FINISH = FINISH_TRAINING_LOGO,
+        RESULT_UP_POSITION = LEVEL_UP_SKILL_START_LOGO,
+        RESULT_SKILL_LEVEL_UP_TEXT = LEVEL_UP_SKILL_WINDOW_01,
+        TELOP_NOT_LEVEL_UP = LEVEL_UP_SKILL_LOGO_NO_UP,
+    }
+
+    /// <summary>
+    /// Sprite slots of the timing and special trainings (same indices as eSprite).
+    /// </summary>
+    private enum eSpriteTable
+    {
+        TRAINING_START_0 = (int)eSprite.COMMON_TRAINING_LOGO_COUNT_3,
+        TRAINING_START_FIRST_0 = (int)eSprite.COMMON_TRAINING_LOGO_START_00,
+        TRAINING_START_FIRST_2 = (int)eSprite.COMMON_TRAINING_LOGO_START_FLASH,
+        TRAINING_TAP_TOTAL_POINT_BG = (int)eSprite.TIMING_TRAINING_FRAME_POINT_TOTAL,
+        TRAINING_TAP_TOTAL_POINT_POINT = (int)eSprite.TIMING_TRAINING_POINT_TOTAL_VINCULUM,
+        TRAINING_GAME_RING_IN = (int)eSprite.TIMING_TRAINING_TAP_BUTTON_RING,
+        TRAINING_GAME_RING_MISS = (int)eSprite.TIMING_TRAINING_RESULT_MISS,
+        TRAINING_GAME_RING_PERFECT = (int)eSprite.TIMING_TRAINING_RESULT_PERFECT,
+        TRAINING_TAP_CLICK_POINT_BG = (int)eSprite.TIMING_TRAINING_LOGO_BONUS,
+        TRAINING_TAP_COUNT_0 = (int)eSprite.SPECIAL_TRAINING_LOGO_00,
+        TRAINING_TAP_COUNT_3 = (int)eSprite.SPECIAL_TRAINING_LOGO_03,
+    }
+
+    /// <summary>
+    /// Counter slots of the timing training (same indices as eNumber).
+    /// </summary>
+    private enum eNumberTable
+    {
+        DISCIPLINE_TRAINING_COUNT_DOWN = (int)eNumber.TIMING_TRAINING_POINT_NOW,
+        DISCIPLINE_TRAINING_COUNT_UP = (int)eNumber.TIMING_TRAINING_POINT_TOTAL_NOW,
+        TRAINING_BONUS = (int)eNumber.TIMING_TRAINING_BONUS,
+    }
+
+    /// <summary>
+    /// m_ProcessState values of the timing and special trainings. The timing training walks them
+    /// in order with ++: 0 waits for the fade, 1..3 count down, 4 shows the start logo, 5 is the
+    /// ring game; after the last tap it goes through the result count-ups to FINISH.
+    /// </summary>
+    private enum STATE
+    {
+        FADE_START = 0,
+        START0,
+        START1,
+        START2,
+        START_FIRST,
+        TAP_GAME,
+        TIMING_FAILED_FINISH,
+        TAP_GAME_TOTAL_POINT,
+        TAP_GAME_CNT_UP,
+        TAP_CLICK,
+        RESULT2FINISH,
+        FINISH,
+        SPECIAL_TAP,
+        RESULT,
         MAX
+    }
+
+    /// <summary>
+    /// Animation numbers of the window sprites: 0 opens a window, 1 closes it.
+    /// </summary>
+    private enum eSpriteAnime
+    {
+        SELECT_TRAINER_ANIME_START = 0,
+        SELECT_TRAINER_WITH_1 = 1,
+        SORT_SKILL_WITH_1 = 1,
+        TRAINING_SELECT_WITH_1 = 1,
+        TRAINING_CONFIRM_WITH_1 = 1,
+        TRAINING_NEW_SKILL_CONFIRM_WITH_1 = 1,
+        RESULT_TEXT_WITH_1 = 1,
+        RESULT_SKILL_LEVEL_UP_TEXT_WITH_1 = 1,
+    }
+
+    /// <summary>
+    /// Touch areas of the menu windows (same indices as eSprite).
+    /// </summary>
+    private enum eMenuSprite
+    {
+        BROTHER_A = (int)eSprite.SELECT_TRAINER_CHARACTER_00,
+        SORT_SKILL_FRAME = (int)eSprite.SORT_SKILL_WINDOW,
+    }
+
+    private enum eItemWindow
+    {
+        SINGLE = 0,
+        MAX,
+        NULL = -1
     }
 
     /// <summary>
@@ -208,7 +309,15 @@ public partial class Training : MonoBehaviour
         CONFIRM_LERN_NEW_SKILL_MESSAGE,
         FINISH_TRAINING_MESSAGE,
         LEVEL_UP_SKILL_MESSAGE,
-        MAX
+        MAX,
+
+        MESSAGE_BUY_NJG = MESSAGE,
+        TRAINER_MESSEAGE = SELECT_SKILL_CHARACTER_SERIF,
+        TRAINER_NAME_1 = SELECT_TRAINER_CHARACTER_NAME_00,
+        TRAINER_NAME_3 = SELECT_TRAINER_CHARACTER_NAME_02,
+        SELECT_TRAINER_PLATE_TEXT = SELECT_TRAINER_CHARACTER_SERIF,
+        RESULT_1 = FINISH_TRAINING_MESSAGE,
+        RESULT_SKILL_1 = LEVEL_UP_SKILL_MESSAGE,
     }
 
     /// <summary>

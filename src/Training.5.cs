@@ -831,7 +831,7 @@ public partial class Training : MonoBehaviour
 		// トレーニング開始
 		if( ( m_ProcessState > 0 ) || ( MonoSingleton<FadeScreen>.instance.FadeOut() == true ) ) {
 			// 定期更新中は待機する
-			GameStart	app = MenuServerDataMan.GetComponent();
+			MenuServerDataMan	app = MenuServerDataMan.GetComponent();
 			// Training does not start while periodic update is active; this check repeats every
 			// frame until it ends.
 			if( app.IsContinueFlag() == true ) {

@@ -524,6 +524,17 @@ public partial class Training : MonoBehaviour
             //  タップ回数が尽きたので終了を待つ
             if (m_ProcessState >= (int)STATE.TIMING_FAILED_FINISH)
             {
+                // After the last tap (or a miss) the closing motion plays out, then the result
+                // count-ups start.
+                if ( m_ProcessState == (int)STATE.TIMING_FAILED_FINISH )
+                {
+                    m_ProcessTimer += Time.deltaTime;
+                    if ( m_ProcessTimer >= 1.5f )
+                    {
+                        m_ProcessTimer = 0;
+                        m_ProcessState = (int)STATE.TAP_GAME_TOTAL_POINT;
+                    }
+                }
                 // m_TimingFailedFinish skips the slowdown after a miss, which already set speed 1
                 // and played the closing motion.
                 if ( m_TimingFailedFinish == false &&

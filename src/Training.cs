@@ -46,7 +46,6 @@ public partial class Training : MonoBehaviour
 	private Animation				m_CameraAnimation;
 	private string					m_CameraAnimeName;
 	private Animation				m_RopeAnimation;
-	public static eNextScene		s_SourceScene;
 	private eNextScene				m_NextScene;
 	private ePhase					m_Phase;
 	private ePhase					m_NextPhase;
@@ -66,11 +65,6 @@ public partial class Training : MonoBehaviour
 	private bool					m_ProcessClearDraw;
 	private bool					m_DisableInputProcess;
 	private bool					m_DisableInputPhase;
-	/// <summary>
-	/// One entry per camera/process animation slot; only the fourth slot also drives the rope
-	/// animation.
-	/// </summary>
-	private bool[]					m_UseRopeAnimation = new bool[]{ false, false, false, true, false, false };
 	private Rect					m_InitCameraRect;
 	private Rect					m_InitCameraRectEff;
 	private const float				CAMERA_TARGET_DIST_MAX = 13.0f;
@@ -100,7 +94,6 @@ public partial class Training : MonoBehaviour
 	private bool					m_TagFlag;
 	private int						m_RefereeVoiceType;
 	private MenuServerDataMan.eTrainingMode		m_TrainingMode;
-	private MenuServerDataMan.eTrainingKind		m_TrainingKind;
 	private eProcess				m_TrainingProcess;
 	private int						m_TrainingPlayCount;
 	private int						m_TrainingNowPushCount;
@@ -126,10 +119,7 @@ public partial class Training : MonoBehaviour
 	private int						m_CountUpNum;
 	private float					m_AddDisciplinePoint;
 	private float					m_AddBattleNumTrainingNJG;
-	private bool					m_FinishTraining;
-	private bool					m_LevelUpSkillDisp;
 	private bool					m_ConfirmRetryTraining;
-	private bool					m_RetryTraining;
 	private const int				MINI_GAME_TIME = 10;
 	private const float				TOUCH_CONV_SPEED_RATE = 3.0f;
 	private const float				SPEED_UP_MAX = 0.5f;
@@ -220,7 +210,7 @@ public partial class Training : MonoBehaviour
 		m_SortSkillType		= 0;
 		// Starts with the level filter at FREEDOM; the old-sort fields are -1 so the first
 		// comparison against them always counts as a change.
-		m_SortSkillLevel	= (int)Status.SKILL_MARK.FREEDOM;
+		m_SortSkillLevel	= (int)eSortLevel.LEVEL_ALL;
 		m_OldSortSkillType	= -1;
 		m_OldSortSkillLevel	= -1;
 

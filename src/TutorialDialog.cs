@@ -13,6 +13,12 @@ public class TutorialDialog : MonoSingleton<TutorialDialog>
 		WINDOW_4,
 		MAX
 	};
+	// Unity レイヤー番号(GameSpriteMan.eLayer の値). ダイアログの窓・文字・矢印は
+	// ボタン(SCREEN_FADE)と同じレイヤーに置く; SetSpriteArrowLayer の既定値も同じ.
+	enum eLayerEx
+	{
+		TUTORIAL_DIALOG = (int)GameSpriteMan.eLayer.SCREEN_FADE,
+	};
 	public enum eButton
 	{
 		OK = 0,

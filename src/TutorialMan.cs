@@ -91,6 +91,16 @@ public class TutorialMan: MonoBehaviour
         NULL = -1,
     }
 
+    // 表示メッセージ番号(GetAppearMessage / GetLastAppearMessage の値).
+    // Status.cs compares these with the message counts; StatusTag.cs compares the same
+    // messages as 2, 3 and 5.
+    public enum eMessageList
+    {
+        STATUS_BODY_BUTTON          = 2,    // 身体能力ボタンの案内.
+        STATUS_CANCEL_BODY_BUTTON   = 3,    // 身体能力ボタンの案内終了.
+        STATUS_CANCEL_BACK_BUTTON   = 5,    // 戻るボタンの案内.
+    }
+
     public struct WINDOW_PARAM
     {
         public int x;   // 座標X.

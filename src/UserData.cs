@@ -392,6 +392,7 @@ public class UserData : MonoSingleton <UserData> {
         TAG,
         MAX,
 		NULL=-1,
+        ONE = SINGLE,   // 1人(シングル)
     };
 
     // オンライン対戦の種類.
@@ -401,6 +402,23 @@ public class UserData : MonoSingleton <UserData> {
         REGULATION,     // レギュレーション対戦.
         MAX
     };
+
+    // NetworkBattle_Mode の値 (BattleSendData: 0 通常, 1 ポイント・お金なし, 2 イベント).
+    public enum NetworkBattleMode
+    {
+        Normal = 0,
+        FreeMatch = 1,
+        EventMatch = 2,
+    };
+
+    // JSON text of an object, indented when pretty is true.
+    private static string ToJsonText( object obj, bool pretty )
+    {
+        LitJson.JsonWriter writer = new LitJson.JsonWriter();
+        writer.PrettyPrint = pretty;
+        LitJson.JsonMapper.ToJson( obj, writer );
+        return writer.ToString();
+    }
 
     public enum eRegulation
     {
@@ -4087,7 +4105,7 @@ public class UserData : MonoSingleton <UserData> {
 	/// </summary>
 	private string MakeSaveData()
 	{
-		string text = LitJson.JsonMapper.ToJson( m_Body, true );
+		string text = ToJsonText( m_Body, true );
 
 		string saveData = Encryption.EncryptString(text);
 		return saveData;
@@ -4181,7 +4199,7 @@ public class UserData : MonoSingleton <UserData> {
         }
     }
     public string GetNetBodyJson() {
-        string text = LitJson.JsonMapper.ToJson( m_NetBody, false );
+        string text = ToJsonText( m_NetBody, false );
         return text;
     }
 
@@ -4273,7 +4291,7 @@ public class UserData : MonoSingleton <UserData> {
     }
     public string GetNetTagBodyJson() {
         // Wrapped under a "UserTag" key, unlike GetNetBodyJson, which returns the bare object.
-        string text = "{\"UserTag\":" + LitJson.JsonMapper.ToJson( m_NetTagBody, false ) + "}";
+        string text = "{\"UserTag\":" + ToJsonText( m_NetTagBody, false ) + "}";
         return text;
     }
 

@@ -406,7 +406,7 @@ public class WindowSellItem : MonoBehaviour
 			//データの取得.
 			var icon_data = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_IconSpriteLayout);
 			//生成処理.
-			m_Icon[0] = IconBase.Initialize(m_SpriteInit[offset_no], m_Gui.transform, icon_data);
+			m_Icon[0] = IconBase.Initialize(m_SpriteInit[offset_no], m_Gui.transform, icon_data, 0);
 			m_Icon[0].SetLayer((int)GameDefine.eLayer.UI_GAME_WINDOW_4);
 			m_Icon[0].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
 			m_Icon[0].StartAnime(0.25f);

@@ -80,7 +80,9 @@ public class WindowSellSkill : MonoBehaviour
 		SELL_OK = 0,
 		SELL_CANCEL = 1,
 		MAX = 2,
-		NULL = -1
+		NULL = -1,
+		// The skill tab names the confirmed sale by what it does.
+		SELL_EXEC = SELL_OK,
 	}
 
 	private enum eLayout

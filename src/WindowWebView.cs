@@ -21,6 +21,8 @@ public class WindowWebView : MonoBehaviour
 		CALLBACK_MESSAGE,
 		MAX,
 		NULL = -1,
+		// The page was left through the window's close: the caller may go on (Title's information).
+		SUCCESS = CLOSE_WINDOW,
 	}
 	public enum eProcess
 	{

@@ -904,13 +904,13 @@ public partial class WrestlerController:MonoBehaviour{
 		// The tag slot reads the tag skill's data. Escape and give-up are always treated as JUMP
 		// without a skill lookup.
 		if (slotIndex == (int)BattleConst.eSelectSkillIndex.TWO_PLATOONS) {
-			SkillData skillData = MonoSingleton<SkillInfo>.instance.GetData(m_TwoPlattonsSkillId);
+			SkillInfoData skillData = MonoSingleton<SkillInfo>.instance.GetData(m_TwoPlattonsSkillId);
 			return skillData.AttackAttribute;
 		}
 		if (slotIndex == (int)BattleConst.eSelectSkillIndex.ESCAPE || slotIndex == (int)BattleConst.eSelectSkillIndex.GIVEUP) {
 			return BattleConst.eAttackAttribute.JUMP;
 		}
-		SkillData data = MonoSingleton<SkillInfo>.instance.GetData(m_SkillId[slotIndex]);
+		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(m_SkillId[slotIndex]);
 		return data.AttackAttribute;
 	}
 
@@ -924,7 +924,7 @@ public partial class WrestlerController:MonoBehaviour{
 	{
 		// There is no special-slot handling here. slotIndex indexes m_SkillId directly, so it must
 		// be a normal skill slot.
-		SkillData data = MonoSingleton<SkillInfo>.instance.GetData(m_SkillId[slotIndex]);
+		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(m_SkillId[slotIndex]);
 		return data.FallType;
 	}
 

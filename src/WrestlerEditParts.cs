@@ -667,7 +667,7 @@ public class WrestlerEditParts : MonoBehaviour {
 			idInfo.PartsId[i] = MonoSingleton<EditPartsInfo>.instance.GetId(m_EditPartsFilename[i]);
 			idInfo.ColorNum[i] = m_EditPartsColorNum[i];
 		}
-		string json = LitJson.JsonMapper.ToJson(idInfo, false);
+		string json = LitJson.JsonMapper.ToJson(idInfo);
 		return json;
 	}
 	//--------------------------------------------------------

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// MapOnline シーン.
+/// Its level script is not among the scripts; the other scenes use this class by name to say which
+/// scene they were entered from before loading it.
+/// </summary>
+public class MapOnline : MonoBehaviour
+{
+	public enum eNextScene
+	{
+		BATTLE = 0,
+		ITEM,
+		PARTS,
+
+		MAX,
+		NULL = -1
+	}
+
+	public static eNextScene s_SourceScene = eNextScene.NULL;
+}

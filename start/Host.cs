@@ -1,0 +1,223 @@
+// The program's start: the host's part of the engine. It knows which script(s) each scene's level
+// object carries and which prefabs the code loads, starts the game-server stand-in on loopback with
+// the client's setting pointed at it, and drives the player loop, fed with input from a script.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+namespace Start
+{
+	public static class Host
+	{
+		/// <summary>Scene name: the scripts its level object carries (by class name).</summary>
+		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
+		{
+			{ "PreTitle", new[] { "DataDownload" } },
+			{ "PreTitleLogIn", new[] { "PreTitleLogIn" } },
+			{ "PreTitleCommunicationData", new[] { "PreTitleCommunicationData" } },
+			{ "Title", new[] { "Title" } },
+			{ "WrestlerMaking", new[] { "WrestlerMaking" } },
+			{ "WrestlerMakingTag", new[] { "WrestlerMaking" } },
+			{ "MainMenu", new[] { "MainMenuInterface" } },
+			{ "MainMenuTag", new[] { "MainMenuInterface" } },
+			{ "MapMenu", new[] { "MapMenu", "MainMenuInterface" } },
+			{ "MapMenuTag", new[] { "MapMenuTag", "MainMenuInterface" } },
+			{ "MapOnline", new[] { "MapOnline", "MainMenuInterface" } },
+			{ "MapOnlineTag", new[] { "MapOnlineTag", "MainMenuInterface" } },
+			{ "MapRegulation", new[] { "MapRegulation", "MainMenuInterface" } },
+			{ "MapRegulationTag", new[] { "MapRegulationTag", "MainMenuInterface" } },
+			{ "MapRaid", new[] { "MapRaid", "MainMenuInterface" } },
+			{ "MapRaidTag", new[] { "MapRaidTag", "MainMenuInterface" } },
+			{ "MapG1", new[] { "MapG1", "MainMenuInterface" } },
+			{ "MapStar", new[] { "MapStar", "MainMenuInterface" } },
+			{ "MapStarTag", new[] { "MapStarTag", "MainMenuInterface" } },
+			{ "EllaLioStage", new[] { "EllaLioStage", "MainMenuInterface" } },
+			{ "Purchase", new[] { "Purchase", "MainMenuInterface" } },
+			{ "Skill", new[] { "TabSkillEdit", "MainMenuInterface" } },
+			{ "SkillTag", new[] { "TabSkillEditTag", "MainMenuInterface" } },
+			{ "Option", new[] { "Option" } },
+			{ "Battle", new[] { "Battle" } },
+			{ "Gacha", new[] { "Gacha", "MainMenuInterface" } },
+			{ "GachaMenu", new[] { "GachaMenu", "MainMenuInterface" } },
+			{ "Ranking", new[] { "Ranking", "MainMenuInterface" } },
+			{ "Trivia", new[] { "Trivia", "MainMenuInterface" } },
+			{ "BodyMake", new[] { "BodyMake", "MainMenuInterface" } },
+			{ "BodyMakeTag", new[] { "BodyMakeTag", "MainMenuInterface" } },
+			{ "Item", new[] { "Item", "MainMenuInterface" } },
+			{ "ItemTag", new[] { "ItemTag", "MainMenuInterface" } },
+			{ "Status", new[] { "Status", "MainMenuInterface" } },
+			{ "StatusTag", new[] { "StatusTag", "MainMenuInterface" } },
+			{ "Training", new[] { "Training" } },
+			{ "BossSelect", new[] { "BossSelect", "MainMenuInterface" } },
+			{ "BossSelectTag", new[] { "BossSelectTag", "MainMenuInterface" } },
+			{ "VsMenu", new[] { "VsMenu" } },
+			{ "SampleMenu", new[] { "SampleMenu" } },
+		};
+
+		/// <summary>Prefab path: the scripts its object carries (GlobalScriptManLoader loads these).</summary>
+		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
+		{
+			{ "Prefabs/System/GlobalScriptMan", new[] { "GlobalScriptMan", "GameScreenMan", "GameDeviceScreenMan", "GameCameraMan", "GameSpriteMan",
+				"GameFontMan", "GameButtonMan", "IconMan", "FadeScreen", "ApplicationDialog", "GameDialog", "TutorialDialog", "ProgramTextMan",
+				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug" } },
+			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan", "GameDataMan", "UserData", "SkillInfo", "ConsumeItemInfo", "PerformanceInfo",
+				"VoiceInfo", "WrestlerInfo", "AchievementInfo", "MissionInfo", "RegulationBattleInfo" } },
+			{ "Prefabs/System/GlobalNetworkMan", new[] { "GlobalNetworkMan", "NetworkUtility" } },
+		};
+
+		static readonly Assembly s_Game = typeof(GlobalScriptManLoader).Assembly;
+		static readonly Queue<string> s_Script = new Queue<string>();
+		static int s_Wait;
+		static KeyCode s_Release = KeyCode.None;
+		static bool s_TouchUp;
+		public static GameServer.Server Server;
+
+		/// <summary>Sets the engine up for a run: data folder, resources, prefabs, the server stand-in and the scene table.</summary>
+		public static void Boot(string dataDir, bool startServer)
+		{
+			Engine.Reset();
+			Engine.PersistentDataPath = dataDir;
+			Directory.CreateDirectory(dataDir);
+			Engine.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+			PlayerPrefs.Save();
+			Engine.SceneChanged = name => Console.WriteLine("[scene] " + name);
+			Engine.SceneLoader = BuildScene;
+			foreach (KeyValuePair<string, string[]> p in Prefabs)
+			{
+				string[] scripts = p.Value;
+				string name = Path.GetFileName(p.Key);
+				Resources.RegisterPrefab(p.Key, () => Build(name, scripts));
+			}
+			if (startServer && Server == null)
+			{
+				Server = new GameServer.Server(Path.Combine(dataDir, "server"));
+				Server.Start();
+				Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.BaseUrl);
+			}
+			s_Script.Clear(); s_Wait = 0;
+		}
+
+		/// <summary>Builds a scene: GlobalScriptManLoader (as every scene carries it) and the level object, "LevelScript" (the name GlobalScriptMan pauses), with its scripts.</summary>
+		public static void BuildScene(string scene)
+		{
+			Build("GlobalScriptManLoader", new[] { "GlobalScriptManLoader" });
+			string[] scripts;
+			if (!Scenes.TryGetValue(scene, out scripts))
+			{
+				Console.WriteLine("[scene] " + scene + ": no such scene in the start's table");
+				return;
+			}
+			Build("LevelScript", scripts);
+		}
+
+		/// <summary>An object carrying the named scripts, their serialized fields filled as a scene would, then woken.</summary>
+		public static GameObject Build(string name, string[] scripts)
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			foreach (string s in scripts)
+			{
+				Type t = s_Game.GetType(s);
+				if (t == null) { Console.WriteLine("[scene] " + name + ": script " + s + " is not in the build"); continue; }
+				Component c = go.AddComponent(t);
+				Fill(c);
+			}
+			go.SetActive(true);
+			return go;
+		}
+
+		/// <summary>
+		/// Fills the serialized references a scene would set: a layout TextAsset from
+		/// Resources/Layout/&lt;Class&gt;.&lt;field&gt;[.&lt;index&gt;] where one ships; for a field m_&lt;X&gt;Prefab, a prefab
+		/// carrying the script X; an object of its own for another GameObject field; blank placeholders
+		/// for art and sound.
+		/// </summary>
+		public static void Fill(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t.Assembly == s_Game; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.IsStatic) continue;
+					object cur = f.GetValue(c);
+					if (cur != null && !(cur is Array && ((Array)cur).Length == 0)) continue;
+					string key = t.Name + "." + f.Name;
+					object v = null;
+					if (f.FieldType == typeof(TextAsset[]))
+					{
+						List<TextAsset> list = new List<TextAsset>();
+						for (TextAsset a; (a = Resources.Load<TextAsset>("Layout/" + key + "." + list.Count)) != null;) list.Add(a);
+						if (list.Count > 0) v = list.ToArray();
+					}
+					else if (f.FieldType == typeof(GameObject)) v = ObjectFor(c, f.Name);
+					else v = Blank(f.FieldType, key);
+					if (v != null) f.SetValue(c, v);
+				}
+		}
+
+		static GameObject ObjectFor(Component owner, string field)
+		{
+			string name = field.StartsWith("m_") ? field.Substring(2) : field;
+			if (name.EndsWith("Prefab"))
+			{
+				Type script = s_Game.GetType(name.Substring(0, name.Length - "Prefab".Length));
+				return Engine.BuildPrefab(() => script != null && typeof(Component).IsAssignableFrom(script) ? Build(name, new[] { script.Name }) : new GameObject(name));
+			}
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(owner.transform, false);
+			return go;
+		}
+
+		static object Blank(Type type, string key)
+		{
+			if (type == typeof(TextAsset)) return Resources.Load<TextAsset>("Layout/" + key);
+			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(2, 2) { name = key };
+			if (type == typeof(Material)) return new Material { name = key };
+			if (type == typeof(AudioClip)) return new AudioClip { name = key };
+			if (type == typeof(AnimationClip)) return new AnimationClip { name = key };
+			if (type == typeof(Font)) return new Font(key);
+			if (type == typeof(Shader)) return Shader.Find(key);
+			if (type == typeof(Mesh)) return new Mesh { name = key };
+			return null;
+		}
+
+		/// <summary>
+		/// One line of the input script: "key NAME", "tap X Y" (screen pixels, from the top left),
+		/// "down X Y", "move X Y", "up", "text STRING" (the next software-keyboard entry), "wait N" (frames).
+		/// </summary>
+		public static void Feed(string line) { if (!string.IsNullOrWhiteSpace(line)) s_Script.Enqueue(line.Trim()); }
+
+		/// <summary>Runs one frame: the next input line (unless waiting), then the player loop.</summary>
+		public static void Step()
+		{
+			if (s_Release != KeyCode.None) { Input.ReleaseKey(s_Release); s_Release = KeyCode.None; }
+			if (s_TouchUp) { Input.TouchUp(); s_TouchUp = false; }
+			else if (s_Wait > 0) s_Wait--;
+			else if (s_Script.Count > 0) Apply(s_Script.Dequeue());
+			Engine.Step();
+		}
+
+		public static bool InputDone { get { return s_Script.Count == 0 && s_Wait == 0 && !s_TouchUp; } }
+
+		static float X(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		static float Y(string s) { return Screen.height - X(s); }
+
+		static void Apply(string line)
+		{
+			string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			switch (w[0])
+			{
+				case "key": KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true); Input.PressKey(k); s_Release = k; break;
+				case "tap": Input.TouchDown(X(w[1]), Y(w[2])); s_TouchUp = true; break;
+				case "down": Input.TouchDown(X(w[1]), Y(w[2])); break;
+				case "move": Input.TouchMove(X(w[1]), Y(w[2])); break;
+				case "up": Input.TouchUp(); break;
+				case "text": TouchScreenKeyboard.NextText = line.Substring(5); break;
+				case "wait": s_Wait = int.Parse(w[1]) - 1; break;
+				default: Console.WriteLine("[input] unknown line: " + line); break;
+			}
+		}
+	}
+}

@@ -1,0 +1,216 @@
+// Stands in for the game's server: its resource folder (BASE + "resources/"): the setting texts the boot
+// reads, the version list and the resource pack, plain images, sounds and pages.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Security.Cryptography;
+using System.Text;
+using LitJson;
+
+namespace GameServer
+{
+	public class Resources
+	{
+		// The pack the client downloads and unpacks (Data/<os>/pack_file.txt lists it).
+		public const string PACK_NAME = "Pack.bin";
+
+		// A 1x1 transparent PNG, for every image the client asks for and no file holds.
+		static readonly byte[] s_Png = Convert.FromBase64String(
+			"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+		readonly string m_ResourceDir;
+		readonly string m_PackDir;
+		readonly Func<string> m_BaseUrl;
+
+		// resourceDir: files served as they are (optional). packDir: the folder whose files make the
+		// resource pack (optional; without it the pack holds only a version file).
+		public Resources(string resourceDir, string packDir, Func<string> baseUrl)
+		{
+			m_ResourceDir = resourceDir;
+			m_PackDir = packDir;
+			m_BaseUrl = baseUrl;
+		}
+
+		// path: what follows "resources/", without the query. Null when there is no such file.
+		public byte[] Get(string path, out string contentType)
+		{
+			contentType = "text/plain; charset=utf-8";
+			path = path.TrimStart('/');
+			if (path.Contains("..")) return null;
+
+			if (m_ResourceDir != null)
+			{
+				string f = Path.Combine(m_ResourceDir, path);
+				if (File.Exists(f)) { contentType = TypeOf(path); return File.ReadAllBytes(f); }
+			}
+
+			string text = SettingText(path);
+			if (text != null) return Encoding.UTF8.GetBytes(text);
+
+			// Data/<os>/...: the pack, its list and the file versions.
+			if (path.StartsWith("Data/"))
+			{
+				string name = path.Substring(path.IndexOf('/', 5) + 1);
+				if (name == "pack_file.txt") return Encoding.UTF8.GetBytes("[\"" + PACK_NAME + "\"]");
+				if (name == PACK_NAME) { contentType = "application/octet-stream"; return Pack(); }
+				if (name == "file_version.txt") return Encoding.UTF8.GetBytes(FileVersions().ToJson());
+				Dictionary<string, byte[]> files = PackFiles();
+				if (files.ContainsKey(name)) { contentType = "application/octet-stream"; return files[name]; }
+				return null;
+			}
+
+			string ext = Path.GetExtension(path).ToLowerInvariant();
+			if (ext == ".png") { contentType = "image/png"; return s_Png; }
+			if (ext == ".wav") { contentType = "audio/wav"; return Wav(); }
+			if (ext == ".html" || ext == ".htm")
+			{
+				contentType = "text/html; charset=utf-8";
+				return Encoding.UTF8.GetBytes("<html><body><p>" + path + "</p></body></html>");
+			}
+			return null;
+		}
+
+		static string TypeOf(string path)
+		{
+			switch (Path.GetExtension(path).ToLowerInvariant())
+			{
+				case ".png": return "image/png";
+				case ".wav": return "audio/wav";
+				case ".html": return "text/html; charset=utf-8";
+				case ".txt": return "text/plain; charset=utf-8";
+				default: return "application/octet-stream";
+			}
+		}
+
+		// The Text/ files the client reads, in the plainest form that carries what it reads.
+		string SettingText(string path)
+		{
+			string baseUrl = m_BaseUrl();
+			switch (path)
+			{
+				case "Text/android_service_end.txt":
+					return J.Obj("end_date", "2099-12-31T23:59:59", "end_message", "サービスは終了しました").ToJson();
+				case "Text/android_server_maintenance.txt":
+					return J.Obj("maintenance_start", "2000-01-01T00:00:00", "maintenance_end", "2000-01-01T01:00:00").ToJson();
+				case "Text/url_list.txt":
+					return J.Obj("URL_LIST", J.Obj(
+						"OFFICIAL_SITE", baseUrl,
+						"INQUIRY", baseUrl + "resources/html/inquiry.html",
+						"INFORMATION", baseUrl + "resources/html/information/info.html",
+						"POLICY", baseUrl + "resources/html/kiyaku.html",
+						"SERIAL", baseUrl + "resources/html/SerialCode/sc_code.html",
+						"REGULATION", baseUrl + "resources/html/regulation/regulation_detail.html")).ToJson();
+				case "Text/android_client_ver.txt":
+					// client_ver 0: no client is ever asked to update.
+					return J.Obj("client_ver", 0, "server_ver", 1, "release_date", "2000-01-01T00:00:00").ToJson();
+				case "Text/twitter_message.txt":
+					return J.Obj("sns_string1", "", "sns_string2", "").ToJson();
+				case "Text/battle_param.txt":
+					return J.Obj(
+						"DestroyInjury", J.Obj(
+							"HighLevelSkill_Ratio", new int[] { 0, 0, 0 },
+							"Level_Low", new int[] { 0, 0, 0 },
+							"Level_Middle", new int[] { 0, 0, 0 },
+							"Level_High", new int[] { 0, 0, 0 }),
+						"Disp_BackButton", 0,
+						"ExtraBattle", J.Obj("EnemyLevel", 2, "EnemyPowerUp", 3, "EnemyStamina", 5, "MissionNumber", -1)).ToJson();
+				case "Text/game_setting.txt":
+					{
+						JsonData ranking = J.Arr();
+						for (int i = 0; i < 7; i++) ranking.Add(J.Obj("is_enable", true));
+						return J.Obj(
+							"Alert", J.Obj("Bg", J.Arr()),
+							"Title", J.Obj("Bg", J.Arr(), "Voice", J.Arr()),
+							"Ranking", ranking,
+							"Gacha", J.Obj("Banners", J.Arr())).ToJson();
+					}
+				case "Text/regulation_battle_param.txt":
+					return J.Obj(
+						"RegulationBattle", J.Arr(),
+						"Parts", J.Arr(),
+						"SubRegulation", J.Obj("Button", J.Arr()),
+						"Gps", J.Obj("Button", J.Arr())).ToJson();
+				case "Text/tos_ver.txt":
+					return J.Obj("Version", 1).ToJson();
+				case "Text/tos.txt":
+					return "利用規約";
+				case "Text/alert_count.txt":
+					return J.Obj("Alert", J.Obj("Bg", J.Arr())).ToJson();
+			}
+			return null;
+		}
+
+		// The files the pack holds: the pack folder's files, or only a version file.
+		Dictionary<string, byte[]> PackFiles()
+		{
+			Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+			if (m_PackDir != null && Directory.Exists(m_PackDir))
+			{
+				List<string> all = new List<string>(Directory.GetFiles(m_PackDir, "*", SearchOption.AllDirectories));
+				all.Sort(StringComparer.Ordinal);
+				foreach (string f in all)
+				{
+					string rel = Path.GetRelativePath(m_PackDir, f).Replace('\\', '/');
+					files[rel] = File.ReadAllBytes(f);
+				}
+			}
+			if (files.Count == 0) files["pack_version.txt"] = Encoding.UTF8.GetBytes("1");
+			return files;
+		}
+
+		// Data/<os>/file_version.txt: each pack file's name and a version taken from its content.
+		public JsonData FileVersions()
+		{
+			JsonData d = J.Obj();
+			using (SHA1 sha = SHA1.Create())
+			{
+				foreach (KeyValuePair<string, byte[]> f in PackFiles())
+					d[f.Key] = J.Hex(sha.ComputeHash(f.Value)).Substring(0, 8);
+			}
+			return d;
+		}
+
+		// The pack: a zip made at request time from the pack files.
+		public byte[] Pack()
+		{
+			using (MemoryStream m = new MemoryStream())
+			{
+				using (ZipArchive zip = new ZipArchive(m, ZipArchiveMode.Create, true))
+				{
+					foreach (KeyValuePair<string, byte[]> f in PackFiles())
+					{
+						ZipArchiveEntry e = zip.CreateEntry(f.Key, CompressionLevel.Optimal);
+						using (Stream s = e.Open()) s.Write(f.Value, 0, f.Value.Length);
+					}
+				}
+				return m.ToArray();
+			}
+		}
+
+		// A short silent 8 kHz mono 16-bit WAV.
+		static byte[] Wav()
+		{
+			int samples = 800;
+			using (MemoryStream m = new MemoryStream())
+			using (BinaryWriter w = new BinaryWriter(m))
+			{
+				w.Write(Encoding.ASCII.GetBytes("RIFF"));
+				w.Write(36 + samples * 2);
+				w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+				w.Write(16);
+				w.Write((short)1);
+				w.Write((short)1);
+				w.Write(8000);
+				w.Write(16000);
+				w.Write((short)2);
+				w.Write((short)16);
+				w.Write(Encoding.ASCII.GetBytes("data"));
+				w.Write(samples * 2);
+				w.Write(new byte[samples * 2]);
+				w.Flush();
+				return m.ToArray();
+			}
+		}
+	}
+}
