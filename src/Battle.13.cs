@@ -434,8 +434,10 @@ public partial class Battle : MonoBehaviour
 		}
 		m_EnemyName.SetText( m_WrestlerName[2] );
 
-		// CPUの必殺技スロット
-		m_BattleAi[2].SetSpecialSkillSlot( m_EnemySpecialSkillSlot );
+		// CPUの必殺技スロット(スペシャルマッチだけ: 必殺技ターンに1.5倍、Battle.4/Battle.10)
+		if( user.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.SPECIAL ) {
+			m_BattleAi[2].SetSpecialSkillSlot( m_EnemySpecialSkillSlot );
+		}
 
 		// エキストラ対戦・ミッションの条件用に相手の技IDを残す
 		if( user.FightMode == BattleConst.eFightMode.EXTRA ) {
@@ -894,7 +896,8 @@ public partial class Battle : MonoBehaviour
 			m_SkillIcon.SetPlayerBondsPoint( m_Wrestler[m_PlayerWrestlerIndex].GetBondsPoint() );
 			m_SkillIcon.SetEnemyBondsPoint( m_Wrestler[m_EnemyWrestlerIndex].GetBondsPoint() );
 		}
-		m_SkillIcon.ReverseVisible( m_SkillIcon.GetReverseCount() > 0 );
+		// 返し技ボタン(返しは一人一度: 使った後は SkillIcon が出さない)
+		m_SkillIcon.ReverseVisible( true );
 
 		// チュートリアル: 技選択の説明
 		if( m_flg_Tutorial && m_script_BattleTutorialManager != null && m_Tutorial_No == 0 ) {

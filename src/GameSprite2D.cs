@@ -75,10 +75,6 @@ public class GameSprite2D : MonoBehaviour
 	private Dictionary<int, string>	m_AnimName	= new Dictionary<int, string>();
 	private int			m_PlayAnim		= -1;
 
-	// アニメの時間送り: エンジンが Animation の時間を進めないときはここで進める.
-	private static bool	s_EngineAnimates	= false;
-	private AnimationState	m_TickedState	= null;
-	private float		m_TickedTime	= 0.0f;
 
 	// UVアニメ.
 	private bool		m_UvAnimEnable	= false;
@@ -601,7 +597,6 @@ public class GameSprite2D : MonoBehaviour
 			anim[name].time = time;
 		}
 		m_PlayAnim = index;
-		m_TickedState = null;
 	}
 	public void AnimStop( int index )
 	{
@@ -637,44 +632,6 @@ public class GameSprite2D : MonoBehaviour
 			m_Animation.Rewind();
 		}
 		m_PlayAnim = -1;
-	}
-
-	//! 再生中のアニメの時間を進め、長さを過ぎたら(ループでなければ)止める.
-	//! エンジンが自分で進めていると分かったら、以後はエンジンに任せる.
-	private void TickAnimation( float dt )
-	{
-		if( m_Animation == null || s_EngineAnimates )	return;
-
-		if( m_TickedState != null && m_TickedState.enabled && m_TickedState.time > m_TickedTime + 0.0001f )
-		{
-			s_EngineAnimates = true;
-			return;
-		}
-		m_TickedState = null;
-
-		foreach( AnimationState state in m_Animation )
-		{
-			if( !state.enabled )	continue;
-			state.time += dt * state.speed;
-			WrapMode wrap = (state.wrapMode != WrapMode.Default) ? state.wrapMode : m_Animation.wrapMode;
-			if( wrap == WrapMode.Default && state.clip != null )	wrap = state.clip.wrapMode;
-			if( wrap == WrapMode.Loop || wrap == WrapMode.PingPong || wrap == WrapMode.ClampForever )
-			{
-				if( wrap == WrapMode.Loop && state.length > 0.0f && state.time >= state.length )
-				{
-					state.time %= state.length;
-				}
-			}
-			else if( state.time >= state.length || state.time < 0.0f )
-			{
-				state.enabled = false;
-			}
-			if( state.enabled )
-			{
-				m_TickedState	= state;
-				m_TickedTime	= state.time;
-			}
-		}
 	}
 
 	//
@@ -718,8 +675,6 @@ public class GameSprite2D : MonoBehaviour
 	void Update()
 	{
 		float dt = Time.deltaTime;
-
-		TickAnimation( dt );
 
 		if( m_UvAnimEnable && m_UvAnimCount > 0 && m_UvAnimTime > 0.0f )
 		{

@@ -36,8 +36,8 @@ namespace Start
 			{ "MapStarTag", new[] { "MapStarTag", "MainMenuInterface" } },
 			{ "EllaLioStage", new[] { "EllaLioStage", "MainMenuInterface" } },
 			{ "Purchase", new[] { "Purchase", "MainMenuInterface" } },
-			{ "Skill", new[] { "TabSkillEdit", "MainMenuInterface" } },
-			{ "SkillTag", new[] { "TabSkillEditTag", "MainMenuInterface" } },
+			{ "Skill", new[] { "Skill" } },
+			{ "SkillTag", new[] { "Skill" } },
 			{ "Option", new[] { "Option" } },
 			{ "Battle", new[] { "Battle" } },
 			{ "Gacha", new[] { "Gacha", "MainMenuInterface" } },
@@ -62,7 +62,7 @@ namespace Start
 		{
 			{ "Prefabs/System/GlobalScriptMan", new[] { "GlobalScriptMan", "GameScreenMan", "GameDeviceScreenMan", "GameCameraMan", "GameSpriteMan",
 				"GameFontMan", "GameButtonMan", "IconMan", "FadeScreen", "ApplicationDialog", "GameDialog", "TutorialDialog", "ProgramTextMan",
-				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug" } },
+				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug", "UnityEngine.AudioSource" } },
 			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan", "GameDataMan", "UserData", "SkillInfo", "ConsumeItemInfo", "PerformanceInfo",
 				"VoiceInfo", "WrestlerInfo", "AchievementInfo", "MissionInfo", "RegulationBattleInfo" } },
 			{ "Prefabs/System/GlobalNetworkMan", new[] { "GlobalNetworkMan", "NetworkUtility" } },
@@ -120,7 +120,7 @@ namespace Start
 			go.SetActive(false);
 			foreach (string s in scripts)
 			{
-				Type t = s_Game.GetType(s);
+				Type t = s_Game.GetType(s) ?? typeof(GameObject).Assembly.GetType(s);
 				if (t == null) { Console.WriteLine("[scene] " + name + ": script " + s + " is not in the build"); continue; }
 				Component c = go.AddComponent(t);
 				Fill(c);
@@ -142,8 +142,13 @@ namespace Start
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.IsStatic) continue;
 					object cur = f.GetValue(c);
-					if (cur != null && !(cur is Array && ((Array)cur).Length == 0)) continue;
 					string key = t.Name + "." + f.Name;
+					if (cur is TextAsset[])
+					{
+						TextAsset[] sized = (TextAsset[])cur;
+						for (int i = 0; i < sized.Length; i++) if (sized[i] == null) sized[i] = Resources.Load<TextAsset>("Layout/" + key + "." + i);
+					}
+					if (cur != null && !(cur is Array && ((Array)cur).Length == 0)) continue;
 					object v = null;
 					if (f.FieldType == typeof(TextAsset[]))
 					{
@@ -152,17 +157,28 @@ namespace Start
 						if (list.Count > 0) v = list.ToArray();
 					}
 					else if (f.FieldType == typeof(GameObject)) v = ObjectFor(c, f.Name);
+					else if (f.FieldType.IsArray && Blank(f.FieldType.GetElementType(), key) != null)
+					{
+						Array a = Array.CreateInstance(f.FieldType.GetElementType(), BlankArrayLength);
+						for (int i = 0; i < a.Length; i++) a.SetValue(Blank(f.FieldType.GetElementType(), key + "." + i), i);
+						v = a;
+					}
+					else if (f.FieldType == typeof(TextAsset)) v = Resources.Load<TextAsset>("Layout/" + key);
+					else if (f.FieldType.IsClass && f.FieldType.IsSerializable && !f.FieldType.IsArray && f.FieldType != typeof(string) && f.FieldType.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(f.FieldType)) v = Activator.CreateInstance(f.FieldType);
 					else v = Blank(f.FieldType, key);
 					if (v != null) f.SetValue(c, v);
 				}
 		}
+
+		/// <summary>How many blank placeholders an array of art or sound gets (its size is the scene's, not known here).</summary>
+		public const int BlankArrayLength = 256;
 
 		static GameObject ObjectFor(Component owner, string field)
 		{
 			string name = field.StartsWith("m_") ? field.Substring(2) : field;
 			if (name.EndsWith("Prefab"))
 			{
-				Type script = s_Game.GetType(name.Substring(0, name.Length - "Prefab".Length));
+				Type script = s_Game.GetType(name.Substring(0, name.Length - "Prefab".Length).TrimEnd('_'));
 				return Engine.BuildPrefab(() => script != null && typeof(Component).IsAssignableFrom(script) ? Build(name, new[] { script.Name }) : new GameObject(name));
 			}
 			GameObject go = new GameObject(name);
@@ -172,7 +188,6 @@ namespace Start
 
 		static object Blank(Type type, string key)
 		{
-			if (type == typeof(TextAsset)) return Resources.Load<TextAsset>("Layout/" + key);
 			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(2, 2) { name = key };
 			if (type == typeof(Material)) return new Material { name = key };
 			if (type == typeof(AudioClip)) return new AudioClip { name = key };

@@ -174,7 +174,8 @@ namespace GameServer
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("[GameServer] " + e);
+				if (m_Listener == null) return;	// stopped while answering
+				Console.WriteLine("[GameServer] " + ctx.Request.Url.AbsolutePath + ": " + e);
 				try { Send(ctx, 500, "text/plain", Encoding.UTF8.GetBytes("server error")); } catch (Exception) { }
 			}
 		}

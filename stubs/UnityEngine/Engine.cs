@@ -38,7 +38,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and timer: a new, empty world (used between tests).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects.ToArray()) go.m_Destroyed = true;
+			foreach (GameObject go in s_Objects.ToArray()) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
 			s_Objects.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Awoken.Clear(); s_Started.Clear(); s_Invokes.Clear();
 			s_PendingLevel = null; QuitRequested = false; CurrentScene = ""; Exceptions.Clear();
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Resources.Reset();
@@ -193,6 +193,10 @@ namespace UnityEngine
 			StepCoroutines();
 			StepInvokes();
 			foreach (Component c in live) if (s_Started.Contains(c) && Live(c)) Send(c, "LateUpdate");
+			foreach (GameObject go in s_Objects.ToArray())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.m_Components.ToArray())
+						if (c is Animation && ((Animation)c).m_Enabled) ((Animation)c).Tick();
 			ProcessDestroyQueue();
 			Input.EndFrame();
 			if (s_PendingLevel != null) LoadScene(s_PendingLevel);

@@ -358,13 +358,13 @@ namespace UnityEngine
 		public void Sample() { }
 		public bool isPlaying { get { return m_States.Exists(s => s.enabled); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-		void LateUpdate()
+		internal void Tick()
 		{
 			foreach (AnimationState s in m_States)
 			{
 				if (!s.enabled) continue;
 				s.time += Time.deltaTime * s.speed;
-				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode != WrapMode.Default ? wrapMode : s.clip != null ? s.clip.wrapMode : WrapMode.Default;
 				if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) continue;
 				if (s.time >= s.length || s.time < 0) s.enabled = false;
 			}
@@ -495,12 +495,12 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class GUIStyleState
+	[Serializable] public sealed class GUIStyleState
 	{
 		public Color textColor { get; set; }
 		public Texture2D background { get; set; }
 	}
-	public sealed class GUIStyle
+	[Serializable] public sealed class GUIStyle
 	{
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; alignment = other.alignment; }

@@ -25,11 +25,11 @@ namespace Game.Tests
 				Assert.False(level.enabled);
 				Assert.True(MonoSingleton<GlobalScriptMan>.instance.IsPause());
 
-				Harness.Run("tap 560 330");
+				Harness.Run("tap 560 354");
 				Assert.True(level.enabled);
 				Assert.False(Engine.QuitRequested);
 
-				Harness.Run("key Escape", "tap 400 330");
+				Harness.Run("key Escape", "tap 400 354");
 				Assert.True(Engine.QuitRequested);
 			}
 		}
