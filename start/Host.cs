@@ -21,38 +21,38 @@ namespace Start
 			{ "Title", new[] { "Title" } },
 			{ "WrestlerMaking", new[] { "WrestlerMaking" } },
 			{ "WrestlerMakingTag", new[] { "WrestlerMaking" } },
-			{ "MainMenu", new[] { "MainMenuInterface" } },
-			{ "MainMenuTag", new[] { "MainMenuInterface" } },
-			{ "MapMenu", new[] { "MapMenu", "MainMenuInterface" } },
-			{ "MapMenuTag", new[] { "MapMenuTag", "MainMenuInterface" } },
-			{ "MapOnline", new[] { "MapOnline", "MainMenuInterface" } },
-			{ "MapOnlineTag", new[] { "MapOnlineTag", "MainMenuInterface" } },
-			{ "MapRegulation", new[] { "MapRegulation", "MainMenuInterface" } },
-			{ "MapRegulationTag", new[] { "MapRegulationTag", "MainMenuInterface" } },
-			{ "MapRaid", new[] { "MapRaid", "MainMenuInterface" } },
-			{ "MapRaidTag", new[] { "MapRaidTag", "MainMenuInterface" } },
-			{ "MapG1", new[] { "MapG1", "MainMenuInterface" } },
-			{ "MapStar", new[] { "MapStar", "MainMenuInterface" } },
-			{ "MapStarTag", new[] { "MapStarTag", "MainMenuInterface" } },
-			{ "EllaLioStage", new[] { "EllaLioStage", "MainMenuInterface" } },
-			{ "Purchase", new[] { "Purchase", "MainMenuInterface" } },
+			{ "MainMenu", new string[0] },
+			{ "MainMenuTag", new string[0] },
+			{ "MapMenu", new[] { "MapMenu" } },
+			{ "MapMenuTag", new[] { "MapMenuTag" } },
+			{ "MapOnline", new[] { "MapOnline" } },
+			{ "MapOnlineTag", new[] { "MapOnlineTag" } },
+			{ "MapRegulation", new[] { "MapRegulation" } },
+			{ "MapRegulationTag", new[] { "MapRegulationTag" } },
+			{ "MapRaid", new[] { "MapRaid" } },
+			{ "MapRaidTag", new[] { "MapRaidTag" } },
+			{ "MapG1", new[] { "MapG1" } },
+			{ "MapStar", new[] { "MapStar" } },
+			{ "MapStarTag", new[] { "MapStarTag" } },
+			{ "EllaLioStage", new[] { "EllaLioStage" } },
+			{ "Purchase", new[] { "Purchase" } },
 			{ "Skill", new[] { "Skill" } },
 			{ "SkillTag", new[] { "Skill" } },
 			{ "Option", new[] { "Option" } },
 			{ "Battle", new[] { "Battle" } },
-			{ "Gacha", new[] { "Gacha", "MainMenuInterface" } },
-			{ "GachaMenu", new[] { "GachaMenu", "MainMenuInterface" } },
-			{ "Ranking", new[] { "Ranking", "MainMenuInterface" } },
-			{ "Trivia", new[] { "Trivia", "MainMenuInterface" } },
-			{ "BodyMake", new[] { "BodyMake", "MainMenuInterface" } },
-			{ "BodyMakeTag", new[] { "BodyMakeTag", "MainMenuInterface" } },
-			{ "Item", new[] { "Item", "MainMenuInterface" } },
-			{ "ItemTag", new[] { "ItemTag", "MainMenuInterface" } },
-			{ "Status", new[] { "Status", "MainMenuInterface" } },
-			{ "StatusTag", new[] { "StatusTag", "MainMenuInterface" } },
+			{ "Gacha", new[] { "Gacha" } },
+			{ "GachaMenu", new[] { "GachaMenu" } },
+			{ "Ranking", new[] { "Ranking" } },
+			{ "Trivia", new[] { "Trivia" } },
+			{ "BodyMake", new[] { "BodyMake" } },
+			{ "BodyMakeTag", new[] { "BodyMakeTag" } },
+			{ "Item", new[] { "Item" } },
+			{ "ItemTag", new[] { "ItemTag" } },
+			{ "Status", new[] { "Status" } },
+			{ "StatusTag", new[] { "StatusTag" } },
 			{ "Training", new[] { "Training" } },
-			{ "BossSelect", new[] { "BossSelect", "MainMenuInterface" } },
-			{ "BossSelectTag", new[] { "BossSelectTag", "MainMenuInterface" } },
+			{ "BossSelect", new[] { "BossSelect" } },
+			{ "BossSelectTag", new[] { "BossSelectTag" } },
 			{ "VsMenu", new[] { "VsMenu" } },
 			{ "SampleMenu", new[] { "SampleMenu" } },
 		};
@@ -66,6 +66,12 @@ namespace Start
 			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan", "GameDataMan", "UserData", "SkillInfo", "ConsumeItemInfo", "PerformanceInfo",
 				"VoiceInfo", "WrestlerInfo", "AchievementInfo", "MissionInfo", "RegulationBattleInfo" } },
 			{ "Prefabs/System/GlobalNetworkMan", new[] { "GlobalNetworkMan", "NetworkUtility" } },
+		};
+
+		/// <summary>Arrays of prefabs a scene sets: "Class.field": the script each element's prefab carries.</summary>
+		public static readonly Dictionary<string, string[]> PrefabArrays = new Dictionary<string, string[]>
+		{
+			{ "IconMan.m_IconPrefab", new[] { "IconCommunication" } },
 		};
 
 		static readonly Assembly s_Game = typeof(GlobalScriptManLoader).Assembly;
@@ -148,7 +154,7 @@ namespace Start
 						TextAsset[] sized = (TextAsset[])cur;
 						for (int i = 0; i < sized.Length; i++) if (sized[i] == null) sized[i] = Resources.Load<TextAsset>("Layout/" + key + "." + i);
 					}
-					if (cur != null && !(cur is Array && ((Array)cur).Length == 0)) continue;
+					if (cur != null && !(cur is Array && AllNull((Array)cur))) continue;
 					object v = null;
 					if (f.FieldType == typeof(TextAsset[]))
 					{
@@ -157,6 +163,8 @@ namespace Start
 						if (list.Count > 0) v = list.ToArray();
 					}
 					else if (f.FieldType == typeof(GameObject)) v = ObjectFor(c, f.Name);
+					else if (f.FieldType == typeof(GameObject[]) && PrefabArrays.ContainsKey(key))
+						v = Array.ConvertAll(PrefabArrays[key], script => Engine.BuildPrefab(() => Build(script, new[] { script })));
 					else if (f.FieldType.IsArray && Blank(f.FieldType.GetElementType(), key) != null)
 					{
 						Array a = Array.CreateInstance(f.FieldType.GetElementType(), BlankArrayLength);
@@ -168,6 +176,13 @@ namespace Start
 					else v = Blank(f.FieldType, key);
 					if (v != null) f.SetValue(c, v);
 				}
+		}
+
+		static bool AllNull(Array a)
+		{
+			if (a.GetType().GetElementType().IsValueType) return a.Length == 0;
+			foreach (object e in a) if (e != null) return false;
+			return true;
 		}
 
 		/// <summary>How many blank placeholders an array of art or sound gets (its size is the scene's, not known here).</summary>

@@ -8,7 +8,7 @@ using LitJson;
 
 namespace GameServer
 {
-	public class Api
+	public partial class Api
 	{
 		// The request as a handler sees it.
 		public class Call
@@ -168,7 +168,18 @@ namespace GameServer
 			m_User["ellalio_stage_achievements/load"] = c => J.Obj("EllaLioStageAchievement", J.Arr());
 			m_User["user_ellalio_stage_vs_bosses/load"] = c => J.Obj("UserEllaLioStageVsBoss", J.Arr());
 			m_User["user_ellalio_stage_achievements/get"] = c => J.Arr();
+			RegisterB(); RegisterC(); RegisterD(); RegisterE(); RegisterF(); RegisterG(); RegisterH1(); RegisterH2();
 		}
+
+		// Each part of the game may add or replace the answers to its own paths in a file of its own (Api.<Part>.cs).
+		partial void RegisterB();
+		partial void RegisterC();
+		partial void RegisterD();
+		partial void RegisterE();
+		partial void RegisterF();
+		partial void RegisterG();
+		partial void RegisterH1();
+		partial void RegisterH2();
 
 		// Fields of the user body that the client may not overwrite: its names and its paid money.
 		static readonly string[] Protected = { "username", "public_code", "special_money" };
