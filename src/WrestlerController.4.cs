@@ -197,14 +197,15 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		CsvToArray csvToArray = new CsvToArray(text);
+		// A missing data file (no art data shipped) reads as a table with no keys.
+		CsvToArray csvToArray = (text != null) ? new CsvToArray(text) : null;
 		List<WrestlerController.EffAnimData> list = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list2 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list3 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list4 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list5 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list6 = new List<WrestlerController.EffAnimData>();
-		for (int i = 0; i < csvToArray.GetLineCount(); i++)
+		for (int i = 0; i < (csvToArray != null ? csvToArray.GetLineCount() : 0); i++)
 		{
 			string[] array = csvToArray.GetArray(i);
 			if (array[2] == "SE")
@@ -314,8 +315,8 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	/// </summary>
 	private int[] getEffAnimItemDataList(UnityEngine.TextAsset text)
 	{
-		CsvToArray csvToArray = new CsvToArray(text);
-		int lineCount = csvToArray.GetLineCount();
+		CsvToArray csvToArray = (text != null) ? new CsvToArray(text) : null;
+		int lineCount = (csvToArray != null) ? csvToArray.GetLineCount() : 0;
 		int[] array = new int[8];
 		int num = 0;
 		for (int i = 0; i < 8; i++)

@@ -213,6 +213,28 @@ namespace Start
 			return null;
 		}
 
+		/// <summary>The scenes of the boot path, which a run starts from PreTitle.</summary>
+		public static readonly string[] BootScenes = { "PreTitle", "PreTitleLogIn", "PreTitleCommunicationData", "Title" };
+
+		/// <summary>
+		/// Starts a scene as a player reaches it: the boot path first (download, log-in, master data) up to
+		/// the Title scene, then the named scene. False when the boot did not reach Title (a first run goes
+		/// to WrestlerMaking instead).
+		/// </summary>
+		public static bool StartScene(string scene, int bootFrames)
+		{
+			if (Array.IndexOf(BootScenes, scene) >= 0 || scene == "WrestlerMaking" || !Scenes.ContainsKey(scene))
+			{
+				Engine.LoadScene(scene);
+				return true;
+			}
+			Engine.LoadScene("PreTitle");
+			for (int i = 0; i < bootFrames && Engine.CurrentScene != "Title" && !Engine.QuitRequested; i++) Engine.Step();
+			if (Engine.CurrentScene != "Title") return false;
+			Engine.LoadScene(scene);
+			return true;
+		}
+
 		/// <summary>
 		/// One line of the input script: "key NAME", "tap X Y" (screen pixels, from the top left),
 		/// "down X Y", "move X Y", "up", "text STRING" (the next software-keyboard entry), "wait N" (frames).

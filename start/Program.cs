@@ -25,7 +25,8 @@ namespace Start
 				while ((line = Console.In.ReadLine()) != null) Host.Feed(line);
 			}
 			if (frames < 0) frames = 3000;
-			Engine.LoadScene(scene);
+			if (!Host.StartScene(scene, 3000))
+				Console.WriteLine("[start] the boot did not reach Title (in " + Engine.CurrentScene + "); " + scene + " not loaded");
 			int frame = 0;
 			for (; frame < frames && !Engine.QuitRequested; frame++) Host.Step();
 			Console.WriteLine("[start] ended after " + frame + " frames" + (Engine.QuitRequested ? " (Application.Quit)" : ""));
