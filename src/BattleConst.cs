@@ -956,7 +956,7 @@ public static class BattleConst {
 		m_AutoReverseAppearStamina_Ratio = 10;
 		
 		// パラメータが読み込まれているなら設定に反映
-		if(	m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			for(int i=0; i<jsonData["DestroyInjury"]["HighLevelSkill_Ratio"].Count; i++) {
@@ -1027,7 +1027,7 @@ public static class BattleConst {
 		// Unlike the other loaders, this one sets no defaults first. Any key missing from the file
 		// keeps its current value, whether that is a field initialiser or a value from an earlier
 		// load.
-		if( m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			//ID解釈
@@ -1290,7 +1290,7 @@ public static class BattleConst {
 	//=====================================================================================================
 	//=====================================================================================================
 	public static void	Set_TwoPlatoonsSkill() {
-		if( m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			string Top = "TwoPlatoonsSkill_Param";
@@ -1389,7 +1389,7 @@ public static class BattleConst {
 			{ 300, 300, 300, };
 		
 		// パラメータが読み込まれているなら設定に反映
-		if(	m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			string tag;
 
@@ -1513,7 +1513,7 @@ public static class BattleConst {
 		m_BossBattle_Condition_Param	= new int[20, 20];
 		
 		// パラメータが読み込まれているなら設定に反映
-		if(	m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			string tag	= "BosBattle_Condition";
@@ -1565,7 +1565,7 @@ public static class BattleConst {
 			600, 600, 600, 600, 600, 600, 600, 600, 600, 600, 600, 600, };
 		
 		// パラメータが読み込まれているなら設定に反映
-		if(	m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			string tag	= "TagBosBattle_Condition";
@@ -1707,7 +1707,7 @@ public static class BattleConst {
 		m_RaidBoss_LevelUpForceLevel0			= false;
 		
 		// パラメータが読み込まれているなら設定に反映
-		if(	m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			// エクストラステージ
@@ -1820,7 +1820,7 @@ public static class BattleConst {
 	public static void Set_CommonParam() {
 		
 		// パラメータが読み込まれているなら設定に反映
-		if(	m_BattleParam_Text != string.Empty ) {
+		if( !string.IsNullOrEmpty( m_BattleParam_Text ) ) {
 			var jsonData = LitJson.JsonMapper.ToObject(m_BattleParam_Text);
 			
 			// Tagが出現しないように指示を出している場合

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using LitJson;
 
 /// <summary>
 /// パックテクスチャのアトラス情報.
@@ -23,8 +22,6 @@ public class GameSpriteAtlas : MonoSingleton<GameSpriteAtlas>
 	//! アトラス1つ分.
 	public class AtlasData
 	{
-		public float	m_Width		= 0.0f;
-		public float	m_Height	= 0.0f;
 		public Dictionary<string, AtlasFrame>	m_Frames	= new Dictionary<string, AtlasFrame>();
 	}
 
@@ -101,18 +98,6 @@ public class GameSpriteAtlas : MonoSingleton<GameSpriteAtlas>
 		AtlasFrame frame = Find( name );
 		return frame != null && frame.m_Rotated;
 	}
-	//! 絵の大きさ(ピクセル). 見つからなければ0.
-	public Vector2 GetSpriteSize( string name )
-	{
-		AtlasFrame frame = Find( name );
-		if( frame == null )	return Vector2.zero;
-		return new Vector2( frame.m_Frame.width, frame.m_Frame.height );
-	}
-	public bool IsContains( string name )
-	{
-		return Find( name ) != null;
-	}
-
 	private AtlasFrame Find( string name )
 	{
 		if( m_Current == null || name == null )	return null;
@@ -132,81 +117,8 @@ public class GameSpriteAtlas : MonoSingleton<GameSpriteAtlas>
 	{
 		AtlasData data = new AtlasData();
 		if( string.IsNullOrEmpty( text ) )	return data;
-
-		string trimmed = text.TrimStart( '\uFEFF', ' ', '\t', '\r', '\n' );
-		if( trimmed.StartsWith( "{" ) )
-		{
-			ParseJson( trimmed, data );
-		}
-		else
-		{
-			ParseCsv( trimmed, data );
-		}
+		ParseCsv( text, data );
 		return data;
-	}
-
-	private static void ParseJson( string text, AtlasData data )
-	{
-		JsonData root = JsonMapper.ToObject( text );
-		if( root.IsObject && Has( root, "meta" ) )
-		{
-			JsonData meta = root["meta"];
-			if( meta.IsObject && Has( meta, "size" ) )
-			{
-				data.m_Width	= ToFloat( meta["size"]["w"] );
-				data.m_Height	= ToFloat( meta["size"]["h"] );
-			}
-		}
-		if( !root.IsObject || !Has( root, "frames" ) )	return;
-
-		JsonData frames = root["frames"];
-		if( frames.IsArray )
-		{
-			// JSON(Array): [{ "filename": ..., "frame": {...}, "rotated": ... }, ...]
-			for( int i = 0; i < frames.Count; i++ )
-			{
-				JsonData f = frames[i];
-				AddJsonFrame( data, (string)f["filename"], f );
-			}
-		}
-		else if( frames.IsObject )
-		{
-			// JSON(Hash): { "name": { "frame": {...}, "rotated": ... }, ... }
-			foreach( string key in frames.Keys )
-			{
-				AddJsonFrame( data, key, frames[key] );
-			}
-		}
-	}
-
-	private static void AddJsonFrame( AtlasData data, string name, JsonData f )
-	{
-		if( name == null || !f.IsObject )	return;
-		if( !Has( f, "frame" ) )	return;
-		JsonData r = f["frame"];
-		AtlasFrame frame = new AtlasFrame();
-		frame.m_Frame	= new Rect( ToFloat( r["x"] ), ToFloat( r["y"] ), ToFloat( r["w"] ), ToFloat( r["h"] ) );
-		frame.m_Rotated	= Has( f, "rotated" ) && f["rotated"].IsBoolean && (bool)f["rotated"];
-		data.m_Frames[name] = frame;
-	}
-
-	private static bool Has( JsonData d, string key )
-	{
-		return d != null && d.IsObject && ((System.Collections.IDictionary)d).Contains( key );
-	}
-
-	private static float ToFloat( JsonData d )
-	{
-		if( d == null )			return 0.0f;
-		if( d.IsInt )			return (float)(int)d;
-		if( d.IsLong )			return (float)(long)d;
-		if( d.IsDouble )		return (float)(double)d;
-		if( d.IsString )
-		{
-			float v;
-			return float.TryParse( (string)d, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v ) ? v : 0.0f;
-		}
-		return 0.0f;
 	}
 
 	private static void ParseCsv( string text, AtlasData data )
@@ -220,15 +132,6 @@ public class GameSpriteAtlas : MonoSingleton<GameSpriteAtlas>
 			if( cols[0] == "start" || cols[0] == "end" )	continue;
 
 			float v0, v1, v2, v3;
-			if( cols[0] == "size" && cols.Length >= 3 )
-			{
-				if( TryFloat( cols[1], out v0 ) && TryFloat( cols[2], out v1 ) )
-				{
-					data.m_Width = v0;
-					data.m_Height = v1;
-				}
-				continue;
-			}
 			if( cols.Length < 5 )	continue;
 			if( !TryFloat( cols[1], out v0 ) || !TryFloat( cols[2], out v1 ) ||
 				!TryFloat( cols[3], out v2 ) || !TryFloat( cols[4], out v3 ) )

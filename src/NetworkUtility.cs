@@ -13,8 +13,7 @@ public class NetworkUtility : MonoSingleton<NetworkUtility>
 
 	private const string DEFAULT_SERVER_URL = "http://203.0.113.10:10080/";
 
-	// The WebSocket server listens on the HTTP port plus this (13000 - 10080 as written).
-	public const int NODE_JS_PORT_OFFSET = 2920;
+	private const string DEFAULT_WEBSOCKET_URL = "ws://203.0.113.10:13000";
 
 	private static string SP_PROW_BASE_URL { get { return GetServerBaseUrl(); } }
 
@@ -39,12 +38,15 @@ public class NetworkUtility : MonoSingleton<NetworkUtility>
 	}
 
 	/// <summary>
-	/// The WebSocket URL: the server's host, scheme ws, port = HTTP port + NODE_JS_PORT_OFFSET.
+	/// The WebSocket URL: with GAME_SERVER_URL set, ws:// on the same host and port; else the address as written.
 	/// </summary>
 	public static string GetWebSocketUrl()
 	{
+		if( string.IsNullOrEmpty( System.Environment.GetEnvironmentVariable( SERVER_URL_SETTING ) ) ){
+			return DEFAULT_WEBSOCKET_URL;
+		}
 		System.Uri uri = new System.Uri( GetServerBaseUrl() );
-		return "ws://" + uri.Host + ":" + ( uri.Port + NODE_JS_PORT_OFFSET ).ToString();
+		return "ws://" + uri.Host + ":" + uri.Port.ToString();
 	}
 
 	//アセットバンドル置き場のディレクトリ

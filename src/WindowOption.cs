@@ -1832,7 +1832,7 @@ public class WindowOption : MonoBehaviour
 		
 		// 最初にテキストエリア処理などを済ませる
 		if(!m_InitProcess) {
-			string aURI = "http://203.0.113.10:10080/resources/html/SerialCode/sc_code.html";
+			string aURI = NetworkUtility.SP_PROW_RESOURCE_URL + "html/SerialCode/sc_code.html";
 			string aTitle = "シリアルコード";
 
 			// The time stamp to the minute is added to the query so that a cached page is not
@@ -2067,7 +2067,7 @@ public class WindowOption : MonoBehaviour
 		m_Connect.m_DisableParentInput = true;
 		// 最初にテキストエリア処理などを済ませる
 		if(!m_InitProcess) {
-			string aURI = "http://203.0.113.10:10080/resources/html/kiyaku.html";
+			string aURI = NetworkUtility.SP_PROW_RESOURCE_URL + "html/kiyaku.html";
 
 			string aTitle = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WO_NAME_POLICY);
 

@@ -57,6 +57,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CreateSpriteInit_ReadsBlankRowsAndAtlasRows()
+		{
+			lock (Harness.Lock)
+			{
+				string dir = Harness.Boot();
+				Engine.ResourcesPath = dir;
+				System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "testpack_atlas.txt"), "icon,10,20,30,40\nturned,0,0,8,16,true\n");
+				GameSpriteMan man = MonoSingleton<GameSpriteMan>.instance;
+
+				GameSpriteMan.SpriteInit blank = man.CreateSpriteInit(new[] { "0", "NULL", "NULL", "480", "320", "100", "40", "1.5", "BLANK" });
+				Assert.Null(blank.m_Tex);
+				Assert.Equal(new Rect(480, 320, 100, 40), blank.m_Rect);
+				Assert.Equal(1.5f, blank.m_Depth);
+				Assert.Equal("BLANK", blank.m_Name);
+
+				GameSpriteMan.SpriteInit icon = man.CreateSpriteInit(new[] { "1", "testpack", "icon", "0", "0", "30", "40", "0", "ICON" });
+				Assert.NotNull(icon.m_Tex);
+				Assert.Equal(new Rect(10, 20, 30, 40), icon.m_TexUv);
+				Assert.False(icon.m_Rot);
+				Assert.True(man.CreateSpriteInit(new[] { "2", "testpack", "turned", "0", "0", "8", "16", "0", "TURNED" }).m_Rot);
+			}
+		}
+
+		[Fact]
 		public void MonoSingleton_KeepsOneInstanceAndInitsOnce()
 		{
 			lock (Harness.Lock)
