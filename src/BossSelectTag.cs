@@ -510,7 +510,7 @@ private enum ePhase{
 	/// </summary>
 	void phaseMainMenuUpdate() {
 		if( !m_InitPhase ) {
-			m_MainMenuGUI.SetEnableCommunicationMainMenu( true );
+			m_MainMenuGUI.SetEnableCommunicationMainMenu( true, true );
 
 			// The init branch repeats each frame until the menu reports that its communication has
 			// started. The else branch then waits for it to end.

@@ -15,9 +15,9 @@ namespace Start
 		/// <summary>Scene name: the scripts its level object carries (by class name).</summary>
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 		{
-			{ "PreTitle", new[] { "DataDownload" } },
-			{ "PreTitleLogIn", new[] { "PreTitleLogIn" } },
-			{ "PreTitleCommunicationData", new[] { "PreTitleCommunicationData" } },
+			{ "PreTitle", new[] { "DataDownload", "Waiting" } },
+			{ "PreTitleLogIn", new[] { "PreTitleLogIn", "Waiting" } },
+			{ "PreTitleCommunicationData", new[] { "PreTitleCommunicationData", "Waiting" } },
 			{ "Title", new[] { "Title" } },
 			{ "WrestlerMaking", new[] { "WrestlerMaking" } },
 			{ "WrestlerMakingTag", new[] { "WrestlerMaking" } },
@@ -39,9 +39,9 @@ namespace Start
 			{ "Skill", new[] { "Skill" } },
 			{ "SkillTag", new[] { "Skill" } },
 			{ "Option", new[] { "Option" } },
-			{ "Battle", new[] { "Battle" } },
-			{ "Gacha", new[] { "Gacha" } },
-			{ "GachaMenu", new[] { "GachaMenu" } },
+			{ "Battle", new[] { "Battle", "Waiting" } },
+			{ "Gacha", new[] { "Gacha", "Waiting" } },
+			{ "GachaMenu", new[] { "GachaMenu", "Waiting" } },
 			{ "Ranking", new[] { "Ranking" } },
 			{ "Trivia", new[] { "Trivia" } },
 			{ "BodyMake", new[] { "BodyMake" } },
@@ -50,7 +50,7 @@ namespace Start
 			{ "ItemTag", new[] { "ItemTag" } },
 			{ "Status", new[] { "Status" } },
 			{ "StatusTag", new[] { "StatusTag" } },
-			{ "Training", new[] { "Training" } },
+			{ "Training", new[] { "Training", "Waiting" } },
 			{ "BossSelect", new[] { "BossSelect" } },
 			{ "BossSelectTag", new[] { "BossSelectTag" } },
 			{ "VsMenu", new[] { "VsMenu" } },
@@ -99,7 +99,7 @@ namespace Start
 			}
 			if (startServer && Server == null)
 			{
-				Server = new GameServer.Server(Path.Combine(dataDir, "server"));
+				Server = new GameServer.Server(Path.Combine(dataDir, "server"), Path.Combine(Engine.ResourcesPath, "Pack"));
 				Server.Start();
 				Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.BaseUrl);
 			}

@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Part E: the Gacha scene's jobs (draw, gacha bonus, purchase and detail page) run through the
+	/// scripts against the server stand-in, and the rules they rest on.
+	/// </summary>
+	public class GachaTests
+	{
+		// Screen points of the Gacha layouts (Resources/Layout/Gacha.*).
+		const string GROUP_NORMAL = "tap 250 180";		// group 2: ノーマルガチャ, 100 game money
+		const string GROUP_SPECIAL = "tap 700 180";		// group 4: スペシャルガチャ, 30 special money or one ticket
+		const string DETAIL_NORMAL = "tap 250 255";		// detail button of group 2
+		const string YES = "tap 600 430";				// confirm / purchase / ticket / retry: yes
+		const string NO = "tap 360 430";
+		const string BONUS_GUIDE = "tap 480 520";		// confirm window: the bonus guide
+		const string BONUS_CLOSE = "tap 860 100";		// WindowGachaBonus close
+		const string BONUS_GET_CLOSE = "tap 480 480";	// WindowGachaBonusGet close
+		const string WEBVIEW_CLOSE = "tap 870 80";
+		const string ANYWHERE = "tap 480 300";
+
+		// Boots a new player through log-in and master data (to Title) as the start would, as a
+		// player past the training tutorial (UserData.Tutorial is kept on the device and set there).
+		// Until the start's table carries them (reported), the scenes' Waiting component is added here,
+		// and the player's model object that a scene holds ("PlayerWrestler") is made here.
+		static void BootPlayer(Action beforeLogIn = null)
+		{
+			Harness.Boot(server: true);
+			foreach (string s in new[] { "PreTitleLogIn", "PreTitleCommunicationData", "Gacha" })
+				if (Array.IndexOf(Start.Host.Scenes[s], "Waiting") < 0)
+					Start.Host.Scenes[s] = new List<string>(Start.Host.Scenes[s]) { "Waiting" }.ToArray();
+			ToTitle();
+			if (beforeLogIn != null) { beforeLogIn(); ToTitle(); }
+			MonoSingleton<UserData>.instance.Tutorial = true;
+			if (GameObject.Find("PlayerWrestler") == null)
+			{
+				GameObject w = new GameObject("PlayerWrestler");
+				w.AddComponent<WrestlerController>();
+				UnityEngine.Object.DontDestroyOnLoad(w);
+			}
+		}
+
+		static void ToTitle()
+		{
+			Engine.LoadScene("PreTitleLogIn");
+			for (int i = 0; i < 600 && Engine.CurrentScene != "Title"; i++)
+			{
+				if (Engine.CurrentScene == "WrestlerMaking") Engine.LoadScene("PreTitleCommunicationData");
+				Engine.Step();
+			}
+			Assert.Equal("Title", Engine.CurrentScene);
+		}
+
+		static Gacha OpenGacha()
+		{
+			Engine.LoadScene("Gacha");
+			Harness.Run("wait 40");
+			Gacha g = UnityEngine.Object.FindObjectOfType<Gacha>();
+			Assert.Equal("SELECT_GACHA", Phase(g));
+			return g;
+		}
+
+		static string Phase(Gacha g)
+		{
+			return typeof(Gacha).GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString();
+		}
+
+		// Whether the client's data holds the item a draw handed out.
+		static bool Owned(MenuServerDataMan.eItemKind kind, int id)
+		{
+			switch (kind)
+			{
+				case MenuServerDataMan.eItemKind.TECHNIC: return MonoSingleton<SkillInfo>.instance.GetData(id).HaveFlag;
+				case MenuServerDataMan.eItemKind.PERFORMANCE: return MonoSingleton<PerformanceInfo>.instance.GetData(id).m_HaveFlag;
+				case MenuServerDataMan.eItemKind.VOICE: return MonoSingleton<VoiceInfo>.instance.GetData(id).m_HaveFlag;
+				case MenuServerDataMan.eItemKind.EDIT_PARTS: return MonoSingleton<EditPartsInfo>.instance.GetData(id).HaveFlag;
+				case MenuServerDataMan.eItemKind.CONSUME_ITEM: return MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(id) > 0;
+			}
+			return false;
+		}
+
+		static JsonData StoredUser()
+		{
+			return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
+		}
+
+		[Fact]
+		public void Draw_PaysCoinsAndTheDrawnItemIsInUserData()
+		{
+			lock (Harness.Lock)
+			{
+				BootPlayer();
+				Gacha g = OpenGacha();
+				Harness.Run(GROUP_NORMAL, "wait 40", YES, "wait 60");
+				Assert.Equal("EFFECT_GACHA", Phase(g));
+				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
+				Assert.Equal(1, got.m_ItemMax);
+				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
+				Assert.Equal(1000 - 100, (int)StoredUser()["body"]["game_money"]);
+
+				Harness.Run("wait 90", ANYWHERE, "wait 40", NO, "wait 90");
+				Assert.Equal("SELECT_GACHA", Phase(g));
+			}
+		}
+
+		// A player who bought 100 special money (the test's own paid billing) draws the special gacha
+		// for 30: the bonus guide shows the points, and reaching the first tier (30) grants its reward.
+		[Fact]
+		public void Bonus_PointsReachTheTierAndTheRewardIsShownAndGranted()
+		{
+			lock (Harness.Lock)
+			{
+				BootPlayer(() => BuySpecialMoney(100));
+				Assert.Equal(100, MonoSingleton<UserData>.instance.SpecialMoney);
+				Gacha g = OpenGacha();
+				Harness.Run(GROUP_SPECIAL, "wait 40", BONUS_GUIDE, "wait 30");
+				Assert.Equal("CONFIRM_BONUS", Phase(g));
+				Harness.Run(BONUS_CLOSE, "wait 40");
+				Assert.Equal("CONFIRM_PLAY", Phase(g));
+				Harness.Run(YES, "wait 150", ANYWHERE, "wait 30");
+				Assert.True(MenuServerDataMan.GetComponent().GetGachaData() != null);
+				Assert.Equal("NOTICE_GET_BONUS", typeof(Gacha).GetField("m_EffectTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString());
+				JsonData u = StoredUser();
+				Assert.Equal(70, (int)u["body"]["special_money"]);
+				Assert.Equal(30, (int)u["gacha_bonus_point"]);
+				Assert.Equal(1, TicketsOf(u));
+				Harness.Run(BONUS_GET_CLOSE, "wait 40");
+				Assert.NotEqual("NOTICE_GET_BONUS", typeof(Gacha).GetField("m_EffectTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString());
+			}
+		}
+
+		[Fact]
+		public void TooFewCoins_GoesToPurchase_AndTheDetailPageOpensInTheWebView()
+		{
+			lock (Harness.Lock)
+			{
+				BootPlayer();
+				Gacha g = OpenGacha();
+				Harness.Run(DETAIL_NORMAL, "wait 20");
+				Assert.Equal("WEB_VIEW", Phase(g));
+				Harness.Run(WEBVIEW_CLOSE, "wait 40");
+				Assert.Equal("SELECT_GACHA", Phase(g));
+
+				Harness.Run(GROUP_SPECIAL, "wait 40");
+				Assert.Equal("QUESTION_PURCHASE", Phase(g));
+				Harness.Run(YES, "wait 60");
+				Assert.Equal("Purchase", Engine.CurrentScene);
+				Assert.Equal(1, MonoSingleton<UserData>.instance.SelectedGachaGroup);
+			}
+		}
+
+		// ---- the rules, on the server stand-in's gacha paths ----
+
+		static readonly HttpClient s_Http = new HttpClient();
+
+		static JsonData Post(string path, string body, string cookie = null)
+		{
+			HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, Start.Host.Server.BaseUrl + path) { Content = new StringContent(body, Encoding.UTF8) };
+			if (cookie != null) req.Headers.Add("Cookie", cookie);
+			HttpResponseMessage res = s_Http.Send(req);
+			string text = res.Content.ReadAsStringAsync().Result;
+			JsonData d = JsonMapper.ToObject(text);
+			IEnumerable<string> set;
+			if (res.Headers.TryGetValues("Set-Cookie", out set)) foreach (string s in set) d["cookie"] = s.Split(';')[0];
+			return d;
+		}
+
+		static string LogIn(string user, string password)
+		{
+			return (string)Post("users/login", "{\"User\":{\"username\":\"" + user + "\",\"password\":\"" + password + "\"}}")["cookie"];
+		}
+
+		// The test's own paid purchase of special money for the booted player.
+		static void BuySpecialMoney(int amount)
+		{
+			UserData ud = MonoSingleton<UserData>.instance;
+			Start.Host.Server.SetPaid(ud.UserId, true);
+			string cookie = LogIn(ud.UserId, ud.Password);
+			Assert.Equal("success", (string)Post("shop_items/billing", "{\"special_money\":" + amount + "}", cookie)["status"]);
+		}
+
+		static int TicketsOf(JsonData u)
+		{
+			foreach (JsonData c in u["consume_items"]) if ((int)c["consume_item_id"] == GameServer.Api.GACHA_TICKET_ID) return (int)c["value"];
+			return 0;
+		}
+
+		static string Lot(string cookie, int gacha, bool ticket)
+		{
+			return (string)Post("gachas/lot", "{\"gacha_id\":\"" + gacha + "\",\"is_ticket\":\"" + (ticket ? "true" : "false") + "\"}", cookie)["status"];
+		}
+
+		[Fact]
+		public void Lot_ChargesThePriceOrATicket_RefusesAShortBalance_AndAddsTheItem()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.Boot(server: true);
+				JsonData reg = Post("users/regist", "{\"os_name\":\"t\",\"os_version\":\"1\"}")["User"];
+				string user = (string)reg["username"];
+				string cookie = LogIn(user, (string)reg["password"]);
+				Func<JsonData> stored = () => JsonMapper.ToObject(Start.Host.Server.GetUserJson(user));
+
+				// Game money: 1000 pays ten draws of 100; the eleventh is refused and charges nothing.
+				Func<JsonData, int> held = u =>
+				{
+					int n = u["technics"].Count + u["performances"].Count + u["voices"].Count + u["edit_items"].Count;
+					foreach (JsonData c in u["consume_items"]) n += (int)c["value"];
+					return n;
+				};
+				int before = held(stored());
+				for (int i = 0; i < 10; i++) Assert.Equal("success", Lot(cookie, 2, false));
+				Assert.Equal(0, (int)stored()["body"]["game_money"]);
+				Assert.NotEqual("success", Lot(cookie, 2, false));
+				Assert.Equal(0, (int)stored()["body"]["game_money"]);
+				// Every item of the gacha is new to a new player, so the first draw at least added one.
+				Assert.True(held(stored()) > before);
+
+				// Special money and tickets: none held, both refused; a ticket pays once and is used up.
+				Assert.NotEqual("success", Lot(cookie, 3, false));
+				Assert.NotEqual("success", Lot(cookie, 3, true));
+				Start.Host.Server.SetPaid(user, true);
+				Post("shop_items/billing", "{\"special_money\":60}", cookie);
+				Assert.Equal("success", Lot(cookie, 3, false));
+				Assert.Equal(30, (int)stored()["body"]["special_money"]);
+				Assert.Equal(1, TicketsOf(stored()));	// the bonus tier at 30
+				Assert.Equal("success", Lot(cookie, 3, true));
+				Assert.Equal(0, TicketsOf(stored()));
+				Assert.Equal(30, (int)stored()["body"]["special_money"]);
+				Assert.NotEqual("success", Lot(cookie, 3, true));
+				// A ticket draw gathers no bonus points.
+				Assert.Equal(30, (int)stored()["gacha_bonus_point"]);
+			}
+		}
+
+		[Fact]
+		public void BonusTimes_OncePerTierOrEveryMultipleWhenRepeated()
+		{
+			Assert.Equal(1, GameServer.Api.BonusTimes(0, 30, 30, false));
+			Assert.Equal(0, GameServer.Api.BonusTimes(30, 60, 30, false));
+			Assert.Equal(0, GameServer.Api.BonusTimes(0, 29, 30, false));
+			Assert.Equal(2, GameServer.Api.BonusTimes(20, 90, 30, true));
+			Assert.Equal(0, GameServer.Api.BonusTimes(30, 30, 30, true));
+		}
+	}
+}

@@ -1,0 +1,423 @@
+using System;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Part H2: ranking, trivia, mail, mission card, login bonus, tutorial and the debug tools.</summary>
+	public class RankingTriviaMailTests
+	{
+		// ---- helpers: the boot path's log-in, made here; a window driven as its (scriptless) host scene would ----
+
+		/// <summary>A user registered and logged in, its data read (what PreTitleLogIn leaves); body fields set first when given.</summary>
+		static UserData LogIn(string bodyJson = null)
+		{
+			// A server of its own, so that the users other tests made are not in its rankings.
+			if (Start.Host.Server != null) { Start.Host.Server.Stop(); Start.Host.Server = null; }
+			Harness.Boot(server: true);
+			Engine.LoadScene("NoLevel");
+			Harness.Frames(3);
+			Register();
+			if (bodyJson != null) Call(NetworkUtility.eStub.ID0202, "{\"User\":" + bodyJson + "}");
+			UserData user = MonoSingleton<UserData>.instance;
+			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
+			return user;
+		}
+
+		static void Register()
+		{
+			UserData user = MonoSingleton<UserData>.instance;
+			JsonData reg = JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0101, "test", "1"));
+			user.UserId = (string)reg["User"]["username"];
+			user.Password = (string)reg["User"]["password"];
+			Call(NetworkUtility.eStub.ID0102);
+		}
+
+		static string Call(NetworkUtility.eStub stub, params string[] args)
+		{
+			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+			net.WwwRequest(stub, args);
+			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+			Assert.True(net.IsSuccess(), stub + ": " + net.GetError());
+			return net.GetData();
+		}
+
+		/// <summary>A request through MenuServerDataMan, as the menu scenes make it, run to its end.</summary>
+		static void Request(MenuServerDataMan.eKind kind, int param0 = 0, int param1 = 0)
+		{
+			MenuServerDataMan data = MenuServerDataMan.GetComponent();
+			Assert.True(data.Request(kind, param0, param1, 0f, string.Empty, null, false), kind.ToString());
+			for (int i = 0; i < 600 && !data.IsComplete(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+			Assert.True(data.IsComplete(), kind.ToString());
+			data.ClearContinueFlag();
+		}
+
+		static JsonData Stored()
+		{
+			return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
+		}
+
+		/// <summary>The main-menu scene (no script of its own in src/) with its server data component.</summary>
+		static void MainMenuScene()
+		{
+			Engine.LoadScene("MainMenu");
+			Harness.Frames(2);
+			MenuServerDataMan.AddComponent();
+		}
+
+		/// <summary>A window as its host scene's prefab would make it; its camera prefabs carry a Camera, as a scene's do.</summary>
+		static T Window<T>() where T : Component
+		{
+			T window = Start.Host.Build(typeof(T).Name, new[] { typeof(T).Name }).GetComponent<T>();
+			foreach (System.Reflection.FieldInfo f in typeof(T).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+			{
+				GameObject prefab = f.FieldType == typeof(GameObject) && f.Name.Contains("Camera") ? (GameObject)f.GetValue(window) : null;
+				if (prefab != null && prefab.GetComponent<Camera>() == null) prefab.AddComponent<Camera>();
+			}
+			return window;
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(o);
+		}
+
+		// ---- one test a job ----
+
+		[Fact]
+		public void Ranking_ShowsEveryUserByPointsWithOwnPlaceAndSwitchesTabs()
+		{
+			lock (Harness.Lock)
+			{
+				UserData me = LogIn("{\"nickname\":\"ME\",\"wrestler_point\":50}");
+				string myId = me.UserId, myPassword = me.Password;
+				Register();
+				Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"nickname\":\"TOP\",\"wrestler_point\":300}}");
+				me.UserId = myId; me.Password = myPassword;
+				Call(NetworkUtility.eStub.ID0102);
+
+				Engine.LoadScene("Ranking");
+				Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
+				Harness.Run("wait 60");
+				Assert.Equal("MAIN", Field<object>(ranking, "m_Phase").ToString());
+				MenuServerDataMan data = MenuServerDataMan.GetComponent();
+				Assert.Equal(2, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
+				Assert.Equal(2, Field<int>(ranking, "m_RankingMaxB"));
+
+				MenuServerDataMan.RankingParam first = null, mine = null;
+				for (int i = 0; i < data.GetRankingMax(); i++)
+				{
+					MenuServerDataMan.RankingParam p = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, i, 0);
+					if (p == null || !p.m_Enable) continue;
+					if (p.m_Rank == 1) first = p;
+					if (p.m_Mine) mine = p;
+				}
+				Assert.Equal("TOP", first.m_UserName);
+				Assert.Equal(2, mine.m_Rank);
+				Assert.Equal(50, mine.m_Value);
+
+				Harness.Run("tap 270 400", "wait 5");
+				Assert.Equal(6, Field<int>(ranking, "m_SelectRankingB"));
+			}
+		}
+
+		[Fact]
+		public void Trivia_OpensTheFirstAndMarksItRead()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn("{\"win\":1,\"lose\":1}");
+				Engine.LoadScene("Trivia");
+				Trivia trivia = UnityEngine.Object.FindObjectOfType<Trivia>();
+				Harness.Run("wait 60");
+				MenuServerDataMan data = MenuServerDataMan.GetComponent();
+				Assert.Equal(6, data.GetTriviaMax());
+				Assert.True(data.GetTriviaData(1).m_NewFlag);
+
+				Harness.Run("tap 250 320", "wait 30");
+				Assert.True(Field<bool>(trivia, "m_OnWindowContent"));
+				Assert.Equal(1, Field<int>(trivia, "m_TriviaID"));
+				Assert.False(data.GetTriviaData(1).m_NewFlag);
+				Assert.Equal(1, (int)Stored()["trivias_read"][0]["id"]);
+			}
+		}
+
+		[Fact]
+		public void Mail_ReceivingThePresentAddsItsMoneyToUserData()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = LogIn();
+				int money = user.GameMoney;
+				MainMenuScene();
+				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 0);
+				WindowMail mail = Window<WindowMail>();
+				mail.Init(false);
+				Harness.Frames(3);
+				Assert.True(mail.Open());
+
+				// The host's part: the window's conditions turned into the server calls.
+				Action<WindowMail.ConnectData> host = c =>
+				{
+					if (c.m_Condition != WindowMail.eCondition.NULL) Console.Error.WriteLine("H2DBG " + c.m_Condition + " " + c.m_MailID + " sel=" + Field<int>(mail, "m_SelectMailID"));
+					if (c.m_Condition == WindowMail.eCondition.READ_MAIL) Request(MenuServerDataMan.eKind.TRANSMIT_READ_MAIL, c.m_MailID);
+					if (c.m_Condition == WindowMail.eCondition.GET_MAIL)
+					{
+						Request(MenuServerDataMan.eKind.TRANSMIT_GET_MAIL_ITEM, c.m_MailID);
+						mail.ChangeDispSelectTextual();
+					}
+				};
+				Func<string, int> feed = line =>
+				{
+					Start.Host.Feed(line);
+					for (int i = 0; i < 60; i++) { Start.Host.Step(); mail.UpdateInput(); host(mail.GetConnectData()); }
+					return 0;
+				};
+				feed("wait 20");
+				Assert.Equal(WindowMail.eProcess.SELECT_LIST, mail.GetConnectData().m_Process);
+				feed("tap 300 100");
+				Assert.Equal(WindowMail.eProcess.SELECT_TEXTUAL, mail.GetConnectData().m_Process);
+				Assert.False(MenuServerDataMan.GetComponent().GetMailData(1).m_New);
+				feed("tap 760 520");
+				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
+				Assert.True(MenuServerDataMan.GetComponent().GetMailData(1).m_Received);
+				Assert.True((bool)Stored()["mails"][0]["is_received"]);
+			}
+		}
+
+		[Fact]
+		public void MissionCard_CompleteCardGivesItsRewardInTheRewardWindow()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = LogIn("{\"win\":5}");
+				int money = user.GameMoney;
+				MainMenuScene();
+				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_CARD);
+				MenuServerDataMan data = MenuServerDataMan.GetComponent();
+				Assert.Equal(3, data.GetMissionCardData(1).m_CompleteNum);
+				Request(MenuServerDataMan.eKind.RECEIVE_PROGRESS_CARD, 1);
+				Assert.Equal(3, data.GetSelectMissionCardData().m_CompleteNum);
+
+				Request(MenuServerDataMan.eKind.TRANSMIT_GET_CARD_REWARD, 1);
+				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
+				Assert.Equal(money + 1000, user.GameMoney);
+
+				WindowCardReward window = Window<WindowCardReward>();
+				window.Init(false);
+				Harness.Frames(3);
+				Assert.True(window.Open());
+				WindowCardReward.eCondition got = WindowCardReward.eCondition.NULL;
+				Start.Host.Feed("wait 30"); Start.Host.Feed("tap 480 560");
+				for (int i = 0; i < 60; i++)
+				{
+					Start.Host.Step();
+					window.UpdateInput();
+					if (window.GetConnectData().m_Condition == WindowCardReward.eCondition.INPUT_BUTTON) got = WindowCardReward.eCondition.INPUT_BUTTON;
+				}
+				Assert.Equal(WindowCardReward.eCondition.INPUT_BUTTON, got);
+				Assert.True(window.IsClose());
+			}
+		}
+
+		[Fact]
+		public void LoginBonus_StampCardShowsTodaysStampAndCloses()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn();
+				MainMenuScene();
+				Request(MenuServerDataMan.eKind.RECEIVE_LOGIN_BONUS);
+				Call(NetworkUtility.eStub.ID0203, "0", "1");
+				MenuServerDataMan data = MenuServerDataMan.GetComponent();
+				Assert.Equal(1, data.AnalyzeLoginBonusGetItem());
+
+				WindowLoginBonusStamp window = Window<WindowLoginBonusStamp>();
+				window.Init(false);
+				Harness.Frames(3);
+				Assert.True(window.Open(1));
+				WindowLoginBonusStamp.eCondition got = WindowLoginBonusStamp.eCondition.NULL;
+				Start.Host.Feed("wait 120"); Start.Host.Feed("tap 480 580");
+				for (int i = 0; i < 160; i++)
+				{
+					Start.Host.Step();
+					window.UpdateInput();
+					if (window.GetConnectData().m_Condition == WindowLoginBonusStamp.eCondition.BACK_SCENE) { got = WindowLoginBonusStamp.eCondition.BACK_SCENE; window.Close(); }
+				}
+				Assert.Equal(WindowLoginBonusStamp.eCondition.BACK_SCENE, got);
+				Assert.Equal(1, Field<int>(window, "m_BonusStampNum") > 0 ? 1 : 0);
+			}
+		}
+
+		[Fact]
+		public void Tutorial_WrestlerMakingShowsItsStepAndATapMovesToTheNext()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = LogIn();
+				Assert.Equal(0, user.TutorialStep);
+				Engine.LoadScene("WrestlerMaking");
+				Harness.Run("wait 100");
+				TutorialMan tutorial = UnityEngine.Object.FindObjectOfType<TutorialMan>();
+				Assert.Equal("WAIT_MESSAGE", Field<object>(tutorial, "m_TutorialTask").ToString());
+				Assert.True(MonoSingleton<TutorialDialog>.instance.window_w > 0);
+
+				Harness.Run("tap 480 320", "wait 5");
+				Assert.Equal((int)TutorialMan.eType.MAIN_MENU, user.TutorialStep);
+			}
+		}
+
+		[Fact]
+		public void SampleMenuAndDebugLog_AsTheCodeOffersThem()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn();
+				Engine.LoadScene("SampleMenu");
+				SampleMenu menu = UnityEngine.Object.FindObjectOfType<SampleMenu>();
+				Harness.Run("wait 40", "tap 660 320", "wait 5", "tap 300 320", "wait 5", "tap 300 320", "wait 5");
+				Assert.Equal(95, Field<int>(menu, "m_Price"));
+				Harness.Run("tap 480 500", "wait 60");
+				Assert.Equal("MESSAGE", Field<object>(menu, "m_Phase").ToString());
+				Harness.Run("tap 480 320", "wait 60", "tap 80 590", "wait 30");
+				Assert.Equal("PreTitle", Engine.CurrentScene);
+
+				DebugLogMan log = new GameObject("DebugLog").AddComponent<DebugLogMan>();
+				int first = log.AddLog("a");
+				Assert.Equal(first, log.AddLog("a"));
+				Assert.NotEqual(first, log.AddLog("b"));
+				Harness.Run("key M");
+				Assert.Equal("MEMORY", Field<object>(log, "m_Mode").ToString());
+			}
+		}
+
+		// ---- rules ----
+
+		[Fact]
+		public void MailRule_APresentIsReceivedOnceAndPagedByCategory()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = LogIn();
+				MainMenuScene();
+				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 2);
+				MenuServerDataMan data = MenuServerDataMan.GetComponent();
+				Assert.Equal(1, data.GetTotalMailMax());
+				int money = user.GameMoney;
+				Request(MenuServerDataMan.eKind.TRANSMIT_GET_MAIL_ITEM, 1);
+				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
+				// A second receipt is refused and leaves the money as it is.
+				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+				net.WwwRequest(NetworkUtility.eStub.ID0702, new[] { "1" });
+				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+				Assert.Contains("already received", net.GetData() + net.GetError());
+				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, (int)Stored()["body"]["game_money"]);
+				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 0);
+				Assert.Equal(2, data.GetTotalMailMax());
+			}
+		}
+
+		[Fact]
+		public void MissionRule_ProgressFollowsWinsAndTheRewardNeedsAllAndComesOnce()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn("{\"win\":3}");
+				MainMenuScene();
+				Request(MenuServerDataMan.eKind.RECEIVE_PROGRESS_CARD, 1);
+				MenuServerDataMan.SelectMissionCardParam card = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
+				Assert.Equal(2, card.m_CompleteNum);
+				Assert.False(card.m_IsComplete);
+				Assert.Contains("card not complete", JsonMapper.ToObject(RawCall("user_cards/get_complete_item", "{\"card_id\":\"1\"}"))["msg"].ToString());
+
+				Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"win\":5}}");
+				int money = (int)Stored()["body"]["game_money"];
+				Request(MenuServerDataMan.eKind.TRANSMIT_GET_CARD_REWARD, 1);
+				Assert.Equal(money + 1000, (int)Stored()["body"]["game_money"]);
+				Assert.Contains("already received", JsonMapper.ToObject(RawCall("user_cards/get_complete_item", "{\"card_id\":\"1\"}"))["msg"].ToString());
+				Assert.Equal(money + 1000, (int)Stored()["body"]["game_money"]);
+			}
+		}
+
+		[Fact]
+		public void LoginBonusRule_OneStampADayCountingOnAndRoundTheCard()
+		{
+			lock (Harness.Lock)
+			{
+				Func<DateTime> clock = GameServer.Api.LoginBonusClock;
+				try
+				{
+					DateTime day = new DateTime(2030, 1, 1, 12, 0, 0);
+					GameServer.Api.LoginBonusClock = () => day;
+					UserData user = LogIn();
+					MainMenuScene();
+					MenuServerDataMan data = MenuServerDataMan.GetComponent();
+					int money = (int)Stored()["body"]["game_money"];
+					int stamps = 0, paid = 0, lastStamp = 0;
+					for (int d = 0; d < GameServer.Api.LOGIN_BONUS_DAYS + 1; d++)
+					{
+						for (int again = 0; again < 2; again++)
+						{
+							Call(NetworkUtility.eStub.ID0203, "0", "1");
+							int got = data.AnalyzeLoginBonusGetItem();
+							Assert.Equal(again == 0 ? 1 : 0, got);
+							if (got == 0) continue;
+							MenuServerDataMan.LoginBonusGetItemParam item = data.GetLoginBonusGetItemData(0);
+							stamps++;
+							Assert.Equal(stamps, item.m_TotalDay);
+							Assert.Equal((stamps - 1) % GameServer.Api.LOGIN_BONUS_DAYS + 1, item.m_StampID);
+							paid += item.m_ItemValue;
+							lastStamp = item.m_StampID;
+						}
+						day = day.AddDays(1);
+					}
+					Assert.Equal(1, lastStamp);
+					Assert.Equal(money + paid, (int)Stored()["body"]["game_money"]);
+				}
+				finally { GameServer.Api.LoginBonusClock = clock; }
+			}
+		}
+
+		[Fact]
+		public void RankingAndTriviaRule_TopTenAndOwnRowBeyondItAndTriviaOpensWithBattles()
+		{
+			lock (Harness.Lock)
+			{
+				UserData me = LogIn("{\"nickname\":\"ME\",\"lose\":4}");
+				string myId = me.UserId, myPassword = me.Password;
+				for (int i = 0; i < 11; i++)
+				{
+					Register();
+					Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"wrestler_point\":" + (10 + i) + "}}");
+				}
+				me.UserId = myId; me.Password = myPassword;
+				Call(NetworkUtility.eStub.ID0102);
+				JsonData ranking = JsonMapper.ToObject(RawCall("user_rankings/load", "{}"))["Ranking"][0];
+				Assert.Equal(GameServer.Api.RANKING_TOP, ranking["ranking"].Count);
+				Assert.Equal(20, (int)ranking["ranking"][0]["value"]);
+				Assert.True(ranking.ToJson().IndexOf("\"ME\"") > 0);
+				Assert.True((int)ranking["user_rank"]["rank"] >= 12);
+
+				JsonData trivia = JsonMapper.ToObject(RawCall("user_trivias/load", "{}"))["UserTrivia"];
+				int open = 0;
+				foreach (JsonData t in trivia) if (!(bool)t["is_lock"]) open++;
+				Assert.Equal(1 + 4 / GameServer.Api.TRIVIA_BATTLES, open);
+				Assert.Contains("no such trivia", RawCall("user_trivias/unset_new", "{\"user_trivia_id\":\"" + (open + 1) + "\"}"));
+			}
+		}
+
+		/// <summary>A server path called with the client's session as it is, the answer as sent.</summary>
+		static string RawCall(string path, string body)
+		{
+			string sid = Field<System.Collections.Generic.Dictionary<string, string>>(MonoSingleton<NetworkUtility>.instance, "m_Cookie")["Cookie"];
+			using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+			{
+				System.Net.Http.HttpRequestMessage req = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, Start.Host.Server.BaseUrl + path);
+				req.Content = new System.Net.Http.StringContent(body);
+				req.Headers.Add("Cookie", sid);
+				return http.Send(req).Content.ReadAsStringAsync().Result;
+			}
+		}
+	}
+}
