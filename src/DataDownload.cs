@@ -536,7 +536,7 @@ public class DataDownload : MonoBehaviour
 		else if(MonoSingleton<NetworkUtility>.instance.ErrorWait() == true)
 		{
 			// リトライ.
-			MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0001, new string[]{});
+			m_InitPhase = false;
 		}
 	}
 

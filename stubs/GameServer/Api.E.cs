@@ -67,16 +67,17 @@ namespace GameServer
 				"use_special_money", J.Int(u, "gacha_bonus_point"), "bonuses", tiers) });
 		}
 
-		// consume_items/load with the gacha ticket added to the master's items.
-		static JsonData ConsumeItemsWithTicket()
+		// The gacha ticket added to the consume items that consume_items/load answers.
+		static JsonData WithTicket(JsonData answer)
 		{
-			JsonData list = Master.ConsumeItems();
+			JsonData list = answer["ConsumeItem"];
+			if (Store.FindIn(list, "id", GACHA_TICKET_ID) != null) return answer;
 			JsonData effect = J.Arr();
 			effect.Add(J.Obj("category", 100, "value", 1));
 			list.Add(J.Obj("id", GACHA_TICKET_ID, "name", "ガチャチケット", "description", "スペシャルガチャを1回引ける",
 				"is_sale", false, "is_only_one", false, "use_partner", 0, "once_num", 1, "sale_price", 0, "sort_by", GACHA_TICKET_ID,
 				"effect", effect));
-			return list;
+			return answer;
 		}
 
 		partial void RegisterE()
@@ -85,7 +86,22 @@ namespace GameServer
 			m_User["gacha_items/load"] = c => J.Obj("GachaItem", GachaItems());
 			m_User["gacha_bonuses/load"] = c => J.Obj("GachaBonus", GachaBonus(c.User));
 			m_User["gachas/lot"] = GachaLotE;
-			m_User["consume_items/load"] = c => J.Obj("ConsumeItem", ConsumeItemsWithTicket());
+			// Another part answers consume_items/load too (registered after this one): the ticket is added
+			// to whichever answer is in place when a user logs in (before any item load).
+			Handler login = m_Open["users/login"];
+			m_Open["users/login"] = c =>
+			{
+				Handler items = m_User["consume_items/load"], mine = ConsumeItemsE;
+				if (!items.Equals(mine)) { m_ItemsBeforeE = items; m_User["consume_items/load"] = mine; }
+				return login(c);
+			};
+		}
+
+		Handler m_ItemsBeforeE;
+
+		JsonData ConsumeItemsE(Call c)
+		{
+			return WithTicket(m_ItemsBeforeE(c));
 		}
 
 		JsonData GachaLotE(Call c)

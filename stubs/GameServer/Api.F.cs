@@ -15,7 +15,7 @@ namespace GameServer
 			4,	// HIGE			-> HIGE
 			3,	// PAINT		-> PAINT
 			6,	// ACCE_HEAD	-> ACCE_HEAD
-			6,	// ACCE_HIGE	-> ACCE_HEAD
+			4,	// ACCE_HIGE	-> HIGE
 			7,	// BUST			-> BUST
 			8,	// ARM			-> ARM
 			14,	// ELBOW		-> ELBOW
@@ -33,7 +33,11 @@ namespace GameServer
 			m_User["edit_items/load"] = c =>
 			{
 				JsonData items = Master.EditItems();
-				foreach (JsonData e in items) e["category"] = s_CategoryOfType[(int)e["type"]];
+				foreach (JsonData e in items)
+				{
+					e["category"] = s_CategoryOfType[(int)e["type"]];
+					e["is_condition_display"] = false;
+				}
 				return J.Obj("EditItem", items);
 			};
 		}

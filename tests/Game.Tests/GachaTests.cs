@@ -20,6 +20,7 @@ namespace Game.Tests
 		const string GROUP_SPECIAL = "tap 700 180";		// group 4: スペシャルガチャ, 30 special money or one ticket
 		const string DETAIL_NORMAL = "tap 250 255";		// detail button of group 2
 		const string YES = "tap 600 430";				// confirm / purchase / ticket / retry: yes
+		const string YES_BONUS = "tap 600 350";			// confirm yes while the bonus campaign shows (special money)
 		const string NO = "tap 360 430";
 		const string BONUS_GUIDE = "tap 480 520";		// confirm window: the bonus guide
 		const string BONUS_CLOSE = "tap 860 100";		// WindowGachaBonus close
@@ -125,7 +126,7 @@ namespace Game.Tests
 				Assert.Equal("CONFIRM_BONUS", Phase(g));
 				Harness.Run(BONUS_CLOSE, "wait 40");
 				Assert.Equal("CONFIRM_PLAY", Phase(g));
-				Harness.Run(YES, "wait 150", ANYWHERE, "wait 30");
+				Harness.Run(YES_BONUS, "wait 150", ANYWHERE, "wait 30");
 				Assert.True(MenuServerDataMan.GetComponent().GetGachaData() != null);
 				Assert.Equal("NOTICE_GET_BONUS", typeof(Gacha).GetField("m_EffectTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString());
 				JsonData u = StoredUser();
@@ -159,7 +160,7 @@ namespace Game.Tests
 
 		// ---- the rules, on the server stand-in's gacha paths ----
 
-		static readonly HttpClient s_Http = new HttpClient();
+		static readonly HttpClient s_Http = new HttpClient(new HttpClientHandler { UseCookies = false });
 
 		static JsonData Post(string path, string body, string cookie = null)
 		{
@@ -198,6 +199,23 @@ namespace Game.Tests
 			return (string)Post("gachas/lot", "{\"gacha_id\":\"" + gacha + "\",\"is_ticket\":\"" + (ticket ? "true" : "false") + "\"}", cookie)["status"];
 		}
 
+		static readonly Dictionary<string, string[]> s_Owned = new Dictionary<string, string[]>
+		{
+			{ "Technic", new[] { "user_technics/load", "UserTechnic", "technic_id" } },
+			{ "Performance", new[] { "user_performances/load", "UserPerformance", "performance_id" } },
+			{ "Voice", new[] { "user_voices/load", "UserVoice", "voice_id" } },
+			{ "EditItem", new[] { "user_edit_items/load", "UserEditItem", "edit_item_id" } },
+			{ "ConsumeItem", new[] { "user_consume_items/load", "UserConsumeItem", "consume_item_id" } },
+		};
+
+		// The user's own loads list the item (what the client reads back at its next start).
+		static bool Listed(string cookie, JsonData item)
+		{
+			string[] load = s_Owned[(string)item["item_type"]];
+			foreach (JsonData e in Post(load[0], "{dummy}", cookie)[load[1]]) if ((int)e[load[2]] == (int)item["item_id"]) return true;
+			return false;
+		}
+
 		[Fact]
 		public void Lot_ChargesThePriceOrATicket_RefusesAShortBalance_AndAddsTheItem()
 		{
@@ -207,37 +225,32 @@ namespace Game.Tests
 				JsonData reg = Post("users/regist", "{\"os_name\":\"t\",\"os_version\":\"1\"}")["User"];
 				string user = (string)reg["username"];
 				string cookie = LogIn(user, (string)reg["password"]);
-				Func<JsonData> stored = () => JsonMapper.ToObject(Start.Host.Server.GetUserJson(user));
 
-				// Game money: 1000 pays ten draws of 100; the eleventh is refused and charges nothing.
-				Func<JsonData, int> held = u =>
-				{
-					int n = u["technics"].Count + u["performances"].Count + u["voices"].Count + u["edit_items"].Count;
-					foreach (JsonData c in u["consume_items"]) n += (int)c["value"];
-					return n;
-				};
-				int before = held(stored());
-				for (int i = 0; i < 10; i++) Assert.Equal("success", Lot(cookie, 2, false));
-				Assert.Equal(0, (int)stored()["body"]["game_money"]);
+				// Game money: the new player's 1000 pays ten draws of 100, the eleventh is refused.
+				JsonData first = Post("gachas/lot", "{\"gacha_id\":\"2\",\"is_ticket\":\"false\"}", cookie);
+				Assert.Equal(900, (int)first["User"]["game_money"]);
+				Assert.Equal(1, first["lot_result"].Count);
+				Assert.True(Listed(cookie, first["lot_result"][0]));
+				for (int i = 0; i < 9; i++) Assert.Equal("success", Lot(cookie, 2, false));
 				Assert.NotEqual("success", Lot(cookie, 2, false));
-				Assert.Equal(0, (int)stored()["body"]["game_money"]);
-				// Every item of the gacha is new to a new player, so the first draw at least added one.
-				Assert.True(held(stored()) > before);
 
-				// Special money and tickets: none held, both refused; a ticket pays once and is used up.
+				// Special money and tickets: none held, both refused.
 				Assert.NotEqual("success", Lot(cookie, 3, false));
 				Assert.NotEqual("success", Lot(cookie, 3, true));
+				// 60 bought: two draws of 30; the first reaches the bonus tier at 30, whose reward is a
+				// ticket; the ticket pays one draw, gathers no points, and is used up.
 				Start.Host.Server.SetPaid(user, true);
 				Post("shop_items/billing", "{\"special_money\":60}", cookie);
-				Assert.Equal("success", Lot(cookie, 3, false));
-				Assert.Equal(30, (int)stored()["body"]["special_money"]);
-				Assert.Equal(1, TicketsOf(stored()));	// the bonus tier at 30
+				JsonData njg = Post("gachas/lot", "{\"gacha_id\":\"3\",\"is_ticket\":\"false\"}", cookie);
+				Assert.Equal(30, (int)njg["User"]["special_money"]);
+				Assert.True((bool)njg["is_gacha_bonus"]);
 				Assert.Equal("success", Lot(cookie, 3, true));
-				Assert.Equal(0, TicketsOf(stored()));
-				Assert.Equal(30, (int)stored()["body"]["special_money"]);
 				Assert.NotEqual("success", Lot(cookie, 3, true));
-				// A ticket draw gathers no bonus points.
-				Assert.Equal(30, (int)stored()["gacha_bonus_point"]);
+				Assert.Equal(30, (int)Post("gacha_bonuses/load", "{dummy}", cookie)["GachaBonus"][0]["use_special_money"]);
+				JsonData second = Post("gachas/lot", "{\"gacha_id\":\"3\",\"is_ticket\":\"false\"}", cookie);
+				Assert.Equal(0, (int)second["User"]["special_money"]);
+				Assert.False((bool)second["is_gacha_bonus"]);
+				Assert.NotEqual("success", Lot(cookie, 3, false));
 			}
 		}
 
@@ -247,7 +260,8 @@ namespace Game.Tests
 			Assert.Equal(1, GameServer.Api.BonusTimes(0, 30, 30, false));
 			Assert.Equal(0, GameServer.Api.BonusTimes(30, 60, 30, false));
 			Assert.Equal(0, GameServer.Api.BonusTimes(0, 29, 30, false));
-			Assert.Equal(2, GameServer.Api.BonusTimes(20, 90, 30, true));
+			Assert.Equal(3, GameServer.Api.BonusTimes(20, 90, 30, true));
+			Assert.Equal(1, GameServer.Api.BonusTimes(50, 70, 30, true));
 			Assert.Equal(0, GameServer.Api.BonusTimes(30, 30, 30, true));
 		}
 	}

@@ -78,6 +78,14 @@ namespace Game.Tests
 			return window;
 		}
 
+		/// <summary>The host scene's part each frame (its script is not in src/): polls the window inside the player loop.</summary>
+		class WindowHost : MonoBehaviour { public Action Tick; void Update() { if (Tick != null) Tick(); } }
+
+		static void Host(Action tick)
+		{
+			new GameObject("WindowHost").AddComponent<WindowHost>().Tick = tick;
+		}
+
 		static T Field<T>(object o, string name)
 		{
 			return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(o);
@@ -158,28 +166,29 @@ namespace Game.Tests
 				Assert.True(mail.Open());
 
 				// The host's part: the window's conditions turned into the server calls.
-				Action<WindowMail.ConnectData> host = c =>
+				MenuServerDataMan data = MenuServerDataMan.GetComponent();
+				bool waiting = false;
+				Host(() =>
 				{
-					if (c.m_Condition != WindowMail.eCondition.NULL) Console.Error.WriteLine("H2DBG " + c.m_Condition + " " + c.m_MailID + " sel=" + Field<int>(mail, "m_SelectMailID"));
-					if (c.m_Condition == WindowMail.eCondition.READ_MAIL) Request(MenuServerDataMan.eKind.TRANSMIT_READ_MAIL, c.m_MailID);
-					if (c.m_Condition == WindowMail.eCondition.GET_MAIL)
+					if (waiting)
 					{
-						Request(MenuServerDataMan.eKind.TRANSMIT_GET_MAIL_ITEM, c.m_MailID);
+						if (!data.IsComplete()) return;
+						data.ClearContinueFlag();
 						mail.ChangeDispSelectTextual();
+						waiting = false;
 					}
-				};
-				Func<string, int> feed = line =>
-				{
-					Start.Host.Feed(line);
-					for (int i = 0; i < 60; i++) { Start.Host.Step(); mail.UpdateInput(); host(mail.GetConnectData()); }
-					return 0;
-				};
-				feed("wait 20");
+					mail.UpdateInput();
+					WindowMail.ConnectData c = mail.GetConnectData();
+					if (c.m_Condition == WindowMail.eCondition.READ_MAIL) waiting = data.Request(MenuServerDataMan.eKind.TRANSMIT_READ_MAIL, c.m_MailID);
+					if (c.m_Condition == WindowMail.eCondition.GET_MAIL) waiting = data.Request(MenuServerDataMan.eKind.TRANSMIT_GET_MAIL_ITEM, c.m_MailID);
+				});
+				Harness.Run("wait 20");
 				Assert.Equal(WindowMail.eProcess.SELECT_LIST, mail.GetConnectData().m_Process);
-				feed("tap 300 100");
+				// The list shows the newest first: the notice, then the present.
+				Harness.Run("tap 300 245", "wait 60");
 				Assert.Equal(WindowMail.eProcess.SELECT_TEXTUAL, mail.GetConnectData().m_Process);
 				Assert.False(MenuServerDataMan.GetComponent().GetMailData(1).m_New);
-				feed("tap 760 520");
+				Harness.Run("tap 760 520", "wait 30");
 				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
 				Assert.True(MenuServerDataMan.GetComponent().GetMailData(1).m_Received);
 				Assert.True((bool)Stored()["mails"][0]["is_received"]);
@@ -209,13 +218,8 @@ namespace Game.Tests
 				Harness.Frames(3);
 				Assert.True(window.Open());
 				WindowCardReward.eCondition got = WindowCardReward.eCondition.NULL;
-				Start.Host.Feed("wait 30"); Start.Host.Feed("tap 480 560");
-				for (int i = 0; i < 60; i++)
-				{
-					Start.Host.Step();
-					window.UpdateInput();
-					if (window.GetConnectData().m_Condition == WindowCardReward.eCondition.INPUT_BUTTON) got = WindowCardReward.eCondition.INPUT_BUTTON;
-				}
+				Host(() => { window.UpdateInput(); if (window.GetConnectData().m_Condition != WindowCardReward.eCondition.NULL) got = window.GetConnectData().m_Condition; });
+				Harness.Run("wait 30", "tap 480 560", "wait 30");
 				Assert.Equal(WindowCardReward.eCondition.INPUT_BUTTON, got);
 				Assert.True(window.IsClose());
 			}
@@ -238,15 +242,14 @@ namespace Game.Tests
 				Harness.Frames(3);
 				Assert.True(window.Open(1));
 				WindowLoginBonusStamp.eCondition got = WindowLoginBonusStamp.eCondition.NULL;
-				Start.Host.Feed("wait 120"); Start.Host.Feed("tap 480 580");
-				for (int i = 0; i < 160; i++)
+				Host(() =>
 				{
-					Start.Host.Step();
 					window.UpdateInput();
 					if (window.GetConnectData().m_Condition == WindowLoginBonusStamp.eCondition.BACK_SCENE) { got = WindowLoginBonusStamp.eCondition.BACK_SCENE; window.Close(); }
-				}
+				});
+				Harness.Run("wait 120", "tap 480 580", "wait 30");
 				Assert.Equal(WindowLoginBonusStamp.eCondition.BACK_SCENE, got);
-				Assert.Equal(1, Field<int>(window, "m_BonusStampNum") > 0 ? 1 : 0);
+				Assert.Equal(GameServer.Api.LOGIN_BONUS_DAYS, Field<int>(window, "m_BonusStampNum"));
 			}
 		}
 

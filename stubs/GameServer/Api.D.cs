@@ -1,0 +1,96 @@
+// Part D (training and skill edit): the trainers, their trainings and the skill training answer as the
+// Training scene reads them (MenuServerDataMan.AnalyzeTrainer / AnalyzeTrainerTraining / TRANSMIT_SKILL_TRAINING).
+using System;
+using System.Globalization;
+using LitJson;
+
+namespace GameServer
+{
+	public partial class Api
+	{
+		// The trainers the training hall offers: id, picture and lines.
+		static readonly string[] s_TrainerNames = { "コーチ", "師範" };
+
+		// Discipline points that one counted battle of the special training is worth (a level is 100).
+		const int SPECIAL_TRAINING_POINTS_PER_BATTLE = 10;
+
+		// Coins (special money) the special training costs; the client shows 3 when main_menu sends no training_money.
+		const int SPECIAL_TRAINING_COST = 3;
+
+		partial void RegisterD()
+		{
+			m_User["technic_trainers/load"] = c => J.Obj("TechnicTrainer", Trainers());
+			m_User["technic_trainer_trainings/load"] = c => J.Obj("TechnicTrainerTraining", TrainerTrainings());
+			m_User["user_technics/training"] = SkillTraining;
+		}
+
+		static JsonData Trainers()
+		{
+			JsonData list = J.Arr();
+			for (int i = 0; i < s_TrainerNames.Length; i++)
+			{
+				string n = s_TrainerNames[i];
+				list.Add(J.Obj("id", i + 1, "name", n, "pic_no", i + 1,
+					"trainer_select_text", n + "が教えよう。", "trainer_menu_text", "どの技を鍛える？",
+					"normal_training_select_text", "<skill>を鍛えるぞ。", "special_training_select_text", "<skill>を特訓だ。",
+					"normal_training_failture_text", "もう一度だ。", "special_training_success_text", "よくやった。",
+					"technic_level_up_text", "<skill>が上達した！",
+					"normal_training_continue_select_text", "続けるか？", "special_training_continue_select_text", "もう一度特訓するか？",
+					"strike_enhance_ratio", 100 + 20 * i, "submission_enhance_ratio", 100, "throw_enhance_ratio", 100 - 20 * i,
+					"start_at", "2000-01-01 00:00:00", "end_at", "2099-12-31 23:59:59"));
+			}
+			return list;
+		}
+
+		// Each trainer's trainings by the discipline range they cover, in order (squat 1 .. body slam 5).
+		static JsonData TrainerTrainings()
+		{
+			JsonData list = J.Arr();
+			for (int t = 1; t <= s_TrainerNames.Length; t++)
+				for (int kind = 1; kind <= 5; kind++)
+					list.Add(J.Obj("technic_trainer_id", t, "technic_training_id", kind, "technic_training_range", 2));
+			return list;
+		}
+
+		// type 0 (own training): "times" discipline points (percent of a level, with a fraction) are added;
+		// type 1 (special training): "times" battles' worth of points, paid with coins. A level is 100 points,
+		// up to the technic's max_enhance_level.
+		JsonData SkillTraining(Call c)
+		{
+			int id = J.Int(c.Body, "technic_id");
+			JsonData t = Store.FindIn(c.User["technics"], "technic_id", id);
+			if (t == null) throw new Fail("no such technic");
+			int type = J.Int(c.Body, "type");
+			if (type != 0 && type != 1) throw new Fail("bad training type");
+			double times;
+			JsonData tv = J.Get(c.Body, "times");
+			if (tv == null || !double.TryParse(tv.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out times) || times < 0) throw new Fail("bad times");
+			if (type == 1) { Spend(c.User, "special_money", SPECIAL_TRAINING_COST); times *= SPECIAL_TRAINING_POINTS_PER_BATTLE; }
+
+			int max = 10;
+			foreach (JsonData m in Master.Technics()) if ((int)m["id"] == id) max = J.Int(m, "max_enhance_level", 10);
+			int level = J.Int(t, "enhance_level");
+			double exp = Exp(t);
+			JsonData before = J.Obj("enhance_level", level, "enhance_exp", exp);
+			exp = Math.Round(exp + times, 1);
+			while (exp >= 100 && level < max) { level++; exp = Math.Round(exp - 100, 1); }
+			if (level >= max) exp = 0;
+			t["enhance_level"] = level;
+			t["enhance_exp"] = (int)exp;		// user_technics/load is read as a whole number
+			t["enhance_exp_precise"] = exp;
+			JsonData after = J.Obj("enhance_level", level, "enhance_exp", exp);
+			JsonData enhance = J.Arr();
+			enhance.Add(J.Obj("technic_id", id, "before", before, "after", after));
+			return J.Obj("enhance", enhance, "User", J.Obj("special_money", Money(c.User, "special_money")));
+		}
+
+		static double Exp(JsonData t)
+		{
+			JsonData v = J.Get(t, "enhance_exp_precise");
+			if (v == null || J.ToInt(v) != J.Int(t, "enhance_exp")) v = J.Get(t, "enhance_exp");
+			if (v == null) return 0;
+			if (v.IsDouble) return (double)v;
+			return J.ToInt(v);
+		}
+	}
+}
