@@ -384,8 +384,10 @@ public partial class Battle : MonoBehaviour
 			wc.SetLevel( info.Level );
 			wc.SetBaseStamina( info.Stamina > 0 ? info.Stamina : 1000 );
 			wc.SetCryVoice( info.CryNumber );
-			if( info.FileId > 0 ) {
-				wc.SetEditParts( BattleConst.GetWrestlerEditDataName( info.FileId, info.SubId ), false );
+			// 衣装(ダウンロードしたデータに相手の衣装ファイルがあるときだけ)
+			string editName = BattleConst.GetWrestlerEditDataName( info.FileId, info.SubId );
+			if( info.FileId > 0 && MonoSingleton<GameDataMan>.instance.LoadTextAsset( "Data/EditPartsSetData/" + editName ) != null ) {
+				wc.SetEditParts( editName, false );
 			}
 			int[] skillId = new int[] { info.SkillId_1, info.SkillId_2, info.SkillId_3 };
 			int[] skillLv = new int[] { 0, 0, 0 };

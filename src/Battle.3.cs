@@ -24,8 +24,11 @@ public partial class Battle : MonoBehaviour
 			m_BattleCamera.AddSkillAnimation( ati_skill_id );
 			// The counter skill is loaded as DEFENSE on the same wrestler, so every chosen move
 			// comes with its counter animation.
-			m_Wrestler[ 0 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
-			m_BattleCamera.AddSkillAnimation( d.RevSkillId );
+			if( d.RevSkillId > 0 )
+			{
+				m_Wrestler[ 0 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
+				m_BattleCamera.AddSkillAnimation( d.RevSkillId );
+			}
 			
 			addRopeAnimationSkill( ati_skill_id, BattleConst.eAction.ATTACK );
 		}
@@ -46,8 +49,11 @@ public partial class Battle : MonoBehaviour
 				
 				m_Wrestler[ 1 ].AddSkillAnimation( ati_skill_id, BattleConst.eAction.ATTACK );	
 				m_BattleCamera.AddSkillAnimation( ati_skill_id );
-				m_Wrestler[ 1 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
-				m_BattleCamera.AddSkillAnimation( d.RevSkillId );
+				if( d.RevSkillId > 0 )
+				{
+					m_Wrestler[ 1 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
+					m_BattleCamera.AddSkillAnimation( d.RevSkillId );
+				}
 				
 				addRopeAnimationSkill( ati_skill_id, BattleConst.eAction.ATTACK );
 			}
@@ -73,8 +79,11 @@ public partial class Battle : MonoBehaviour
 			m_Wrestler[ 0 ].AddSkillAnimation( dropskill_id, BattleConst.eAction.SUPORT );		
 
 			// 防御側側アニメ登録.
-			m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
-			m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
+			if( skillinfodatarev != null )
+			{
+				m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
+				m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
+			}
 
 			// 防御側側アニメ登録.
 			if( misid > 0 )
@@ -90,8 +99,11 @@ public partial class Battle : MonoBehaviour
 			m_Wrestler[ 1 ].AddSkillAnimation( dropskill_id, BattleConst.eAction.SUPORT );		
 
 			// 防御側側アニメ登録.
-			m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
-			m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
+			if( skillinfodatarev != null )
+			{
+				m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
+				m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
+			}
 
 			// 防御側側アニメ登録.
 			if( misid > 0 )
@@ -102,7 +114,10 @@ public partial class Battle : MonoBehaviour
 			
 			// カメラ登録.
 			m_BattleCamera.AddSkillAnimation( dropskill_id );
-			m_BattleCamera.AddSkillAnimation( revid       );
+			if( skillinfodatarev != null )
+			{
+				m_BattleCamera.AddSkillAnimation( revid );
+			}
 			if( misid > 0 )
 			{
 				m_BattleCamera.AddSkillAnimation( misid );

@@ -479,7 +479,7 @@ public class BossSelect : MonoBehaviour
 	{
 		if (!m_InitPhase) {
 
-			m_MainMenuGUI.SetEnableCommunicationMainMenu (true);
+			m_MainMenuGUI.SetEnableCommunicationMainMenu (true, true);
 
 			if			(!m_MainMenuGUI.IsCommunicationMainMenu())		{ return; }
 

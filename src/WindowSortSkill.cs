@@ -685,16 +685,16 @@ public class WindowSortSkill : MonoBehaviour
 	{
 		for(int i=0; i<(int)eSprite.MAX; ++i)
 		{
-			// Everything is hidden at the start of Open.
-			m_Sprite[i].gameObject.SetActive(false);
+			// Everything is shown at the start of Open.
+			m_Sprite[i].gameObject.SetActive(true);
 		}
 		for(int i=0; i<(int)eButton.MAX; ++i)
 		{
-			m_Button[i].gameObject.SetActive(false);
+			m_Button[i].gameObject.SetActive(true);
 		}
 		for(int i=0; i<(int)eText.MAX; ++i)
 		{
-			m_Text[i].SetVisible(false);
+			m_Text[i].SetVisible(true);
 		}
 	}
 

@@ -373,6 +373,14 @@ public partial class WrestlerController:MonoBehaviour{
 		m_Animations = new Animation[(int)BattleConst.ePartsNode.MAX];
 		for (int no = 0; no < (int)BattleConst.ePartsNode.MAX; no++ ) {
 			m_Animations[no] = m_WrestlerEditParts.GetPartsNodeAnimation((BattleConst.ePartsNode)no);
+			// The head, bust and leg nodes are read without null checks (the lower body, index 2,
+			// times every animation). A body with no part model loaded yet gets a plain node that
+			// carries the animation, so clips still register and play.
+			if(m_Animations[no] == null && no >= (int)BattleConst.eNodeListNum.NODE_LIST_FACE && no <= (int)BattleConst.eNodeListNum.NODE_LIST_WAIST) {
+				GameObject node = new GameObject("AnimNode" + no);
+				node.transform.parent = this.transform;
+				m_Animations[no] = node.AddComponent<Animation>();
+			}
 			if(m_Animations[no] != null) {
 				// AlwaysAnimate keeps the part animations running while off screen, so poses stay
 				// current when not visible.

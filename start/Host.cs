@@ -21,7 +21,7 @@ namespace Start
 			{ "Title", new[] { "Title" } },
 			{ "WrestlerMaking", new[] { "WrestlerMaking" } },
 			{ "WrestlerMakingTag", new[] { "WrestlerMaking" } },
-			{ "MainMenu", new string[0] },
+			{ "MainMenu", new[] { "MainMenuWindows" } },
 			{ "MainMenuTag", new string[0] },
 			{ "MapMenu", new[] { "MapMenu" } },
 			{ "MapMenuTag", new[] { "MapMenuTag" } },
@@ -39,7 +39,9 @@ namespace Start
 			{ "Skill", new[] { "Skill" } },
 			{ "SkillTag", new[] { "Skill" } },
 			{ "Option", new[] { "Option" } },
-			{ "Battle", new[] { "Battle", "Waiting" } },
+			{ "Battle", new[] { "Battle", "BattleCamera", "VsMenu", "SkillPower", "SkillIcon", "BattleBg", "BattleHpBar", "BattleTelop", "BattleRule",
+				"BattleSelectContinue", "BattleResult", "Battle_Powerup", "Battle_FingerGesture", "Battle_SkillRevival", "Battle_DrawnLettering",
+				"Battle_ResultEvaluate", "Battle_Special", "Battle_UiShake", "Waiting" } },
 			{ "Gacha", new[] { "Gacha", "Waiting" } },
 			{ "GachaMenu", new[] { "GachaMenu", "Waiting" } },
 			{ "Ranking", new[] { "Ranking" } },
@@ -60,12 +62,23 @@ namespace Start
 		/// <summary>Prefab path: the scripts its object carries (GlobalScriptManLoader loads these).</summary>
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
+			// The managers sit on the first prefab the loader makes, so that none is made bare (and lost on
+			// the next scene load) by another's Awake before its own prefab exists.
 			{ "Prefabs/System/GlobalScriptMan", new[] { "GlobalScriptMan", "GameScreenMan", "GameDeviceScreenMan", "GameCameraMan", "GameSpriteMan",
 				"GameFontMan", "GameButtonMan", "IconMan", "FadeScreen", "ApplicationDialog", "GameDialog", "TutorialDialog", "ProgramTextMan",
-				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug", "UnityEngine.AudioSource" } },
-			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan", "GameDataMan", "UserData", "SkillInfo", "ConsumeItemInfo", "PerformanceInfo",
-				"VoiceInfo", "WrestlerInfo", "AchievementInfo", "MissionInfo", "RegulationBattleInfo" } },
-			{ "Prefabs/System/GlobalNetworkMan", new[] { "GlobalNetworkMan", "NetworkUtility" } },
+				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug", "UnityEngine.AudioSource",
+				"NetworkUtility", "GameDataMan", "UserData", "SkillInfo", "ConsumeItemInfo", "PerformanceInfo", "VoiceInfo", "WrestlerInfo",
+				"AchievementInfo", "MissionInfo", "RegulationBattleInfo", "EditPartsInfo", "ExtraFightInfo" } },
+			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan" } },
+			{ "Prefabs/System/GlobalNetworkMan", new[] { "GlobalNetworkMan" } },
+		};
+
+		/// <summary>Children a prefab carries: "prefab path": child name and its scripts (VsMenu finds "/GlobalGameMan/PlayerWrestler").</summary>
+		public static readonly Dictionary<string, KeyValuePair<string, string[]>[]> PrefabChildren = new Dictionary<string, KeyValuePair<string, string[]>[]>
+		{
+			{ "Prefabs/System/GlobalGameMan", new[] {
+				new KeyValuePair<string, string[]>("PlayerWrestler", new[] { "WrestlerController", "PlayerWrestler" }),
+				new KeyValuePair<string, string[]>("TagWrestler", new[] { "WrestlerController" }) } },
 		};
 
 		/// <summary>Arrays of prefabs a scene sets: "Class.field": the script each element's prefab carries.</summary>
@@ -91,11 +104,21 @@ namespace Start
 			PlayerPrefs.Save();
 			Engine.SceneChanged = name => Console.WriteLine("[scene] " + name);
 			Engine.SceneLoader = BuildScene;
+			// Script execution order: the fade runs after the scene scripts that poll FadeIn/FadeOut.
+			Engine.ExecutionOrder["FadeScreen"] = 100;
 			foreach (KeyValuePair<string, string[]> p in Prefabs)
 			{
 				string[] scripts = p.Value;
 				string name = Path.GetFileName(p.Key);
-				Resources.RegisterPrefab(p.Key, () => Build(name, scripts));
+				KeyValuePair<string, string[]>[] children;
+				PrefabChildren.TryGetValue(p.Key, out children);
+				Resources.RegisterPrefab(p.Key, () =>
+				{
+					GameObject go = Build(name, scripts);
+					if (children != null)
+						foreach (KeyValuePair<string, string[]> child in children) Build(child.Key, child.Value).transform.SetParent(go.transform, false);
+					return go;
+				});
 			}
 			if (startServer && Server == null)
 			{
@@ -188,13 +211,19 @@ namespace Start
 		/// <summary>How many blank placeholders an array of art or sound gets (its size is the scene's, not known here).</summary>
 		public const int BlankArrayLength = 256;
 
+		/// <summary>The names a scene gives the objects behind some fields (Battle_UiShake finds them by name).</summary>
+		public static readonly Dictionary<string, string> FieldObjectNames = new Dictionary<string, string> { { "m_Gui", "GUI" }, { "m_Btn", "BTN" }, { "m_Font", "FNT" } };
+
 		static GameObject ObjectFor(Component owner, string field)
 		{
 			string name = field.StartsWith("m_") ? field.Substring(2) : field;
+			if (FieldObjectNames.ContainsKey(field)) name = FieldObjectNames[field];
 			if (name.EndsWith("Prefab"))
 			{
 				Type script = s_Game.GetType(name.Substring(0, name.Length - "Prefab".Length).TrimEnd('_'));
-				return Engine.BuildPrefab(() => script != null && typeof(Component).IsAssignableFrom(script) ? Build(name, new[] { script.Name }) : new GameObject(name));
+				if (script != null && typeof(Component).IsAssignableFrom(script)) return Engine.BuildPrefab(() => Build(name, new[] { script.Name }));
+				// A camera prefab (m_WindowCamera3Prefab, ...) carries a Camera.
+				return Engine.BuildPrefab(() => name.Contains("Camera") ? Build(name, new[] { "UnityEngine.Camera" }) : new GameObject(name));
 			}
 			GameObject go = new GameObject(name);
 			go.transform.SetParent(owner.transform, false);

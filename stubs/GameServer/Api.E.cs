@@ -145,8 +145,21 @@ namespace GameServer
 					}
 				}
 			}
+			Refresh(u);
 			return J.Obj("lot_result", result, "is_gacha_bonus", bonus,
 				"server_time", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), "User", PublicBody(u));
+		}
+
+		// LitJson keeps the text it last wrote for a node, and a change further down does not clear it:
+		// the lists a draw may change are set again, so that their loads answer what the draw left.
+		static void Refresh(JsonData u)
+		{
+			foreach (string k in new[] { "consume_items", "technics", "performances", "voices", "edit_items" })
+			{
+				JsonData list = u[k];
+				for (int i = 0; i < list.Count; i++) list[i] = list[i];
+				u[k] = list;
+			}
 		}
 
 		// How many times a tier of the given point is reached when the points go from before to after.

@@ -249,7 +249,7 @@ namespace GameServer
 				m_Store.Save();
 				setCookie = c.SetCookie;
 				if (result != null && result.IsObject) result["status"] = "success";
-				return result == null ? J.Obj("status", "success").ToJson() : result.ToJson();
+				return result == null ? J.Obj("status", "success").ToJson() : J.Text(result);
 			}
 		}
 

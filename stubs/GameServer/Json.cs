@@ -9,6 +9,15 @@ namespace GameServer
 {
 	public static class J
 	{
+		// LitJson keeps the text it last wrote for a node and does not clear it when a node below
+		// changes; writing through a JsonWriter always writes what the node holds now.
+		public static string Text(JsonData d)
+		{
+			JsonWriter w = new JsonWriter();
+			d.ToJson(w);
+			return w.ToString();
+		}
+
 		// An empty JSON object.
 		public static JsonData Obj()
 		{
@@ -99,7 +108,7 @@ namespace GameServer
 			JsonData v = Get(d, key);
 			if (v == null) return def;
 			if (v.IsString) return (string)v;
-			if (v.IsObject || v.IsArray) return v.ToJson();
+			if (v.IsObject || v.IsArray) return J.Text(v);
 			return v.ToString();
 		}
 
@@ -116,7 +125,7 @@ namespace GameServer
 		public static JsonData Copy(JsonData d)
 		{
 			if (d == null) return null;
-			if (d.IsObject || d.IsArray) return JsonMapper.ToObject(d.ToJson());
+			if (d.IsObject || d.IsArray) return JsonMapper.ToObject(J.Text(d));
 			if (d.IsString) return new JsonData((string)d);
 			if (d.IsInt) return new JsonData((int)d);
 			if (d.IsLong) return new JsonData((long)d);

@@ -98,7 +98,7 @@ namespace GameServer
 
 			public void SendJson(JsonData d)
 			{
-				byte[] b = Encoding.UTF8.GetBytes(d.ToJson());
+				byte[] b = Encoding.UTF8.GetBytes(J.Text(d));
 				try
 				{
 					lock (m_SendLock)

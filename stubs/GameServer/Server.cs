@@ -105,7 +105,7 @@ namespace GameServer
 			lock (m_Lock)
 			{
 				JsonData u = m_Store.Find(username);
-				return u == null ? null : u.ToJson();
+				return u == null ? null : J.Text(u);
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace GameServer
 		{
 			if (m_Path == null) return;
 			string tmp = m_Path + ".tmp";
-			File.WriteAllText(tmp, m_State.ToJson());
+			File.WriteAllText(tmp, J.Text(m_State));
 			File.Copy(tmp, m_Path, true);
 			File.Delete(tmp);
 		}
@@ -192,7 +192,7 @@ namespace GameServer
 				if (old != null)
 				{
 					if (old.IsInt && !v.IsInt) { dst[k] = J.ToInt(v, (int)old); continue; }
-					if (old.IsString && !v.IsString) { dst[k] = (v.IsObject || v.IsArray) ? v.ToJson() : v.ToString(); continue; }
+					if (old.IsString && !v.IsString) { dst[k] = (v.IsObject || v.IsArray) ? J.Text(v) : v.ToString(); continue; }
 					if (old.IsBoolean && !v.IsBoolean) { dst[k] = J.Bool(src, k); continue; }
 					if (old.IsArray && !v.IsArray) continue;
 				}

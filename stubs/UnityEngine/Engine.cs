@@ -177,6 +177,10 @@ namespace UnityEngine
 			if (SceneLoader != null) SceneLoader(level);
 		}
 
+		/// <summary>The project's script execution order (a Unity project setting): class name, order; others run at 0.</summary>
+		public static readonly Dictionary<string, int> ExecutionOrder = new Dictionary<string, int>();
+		static int Order(Component c) { int o; return ExecutionOrder.TryGetValue(c.GetType().Name, out o) ? o : 0; }
+
 		static bool Live(Component c) { return !c.m_Destroyed && c.gameObject != null && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).m_Enabled); }
 
 		/// <summary>Runs one frame: Start, Update, coroutines, Invoke timers, LateUpdate, destroys, a pending level load.</summary>
@@ -187,6 +191,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToArray())
 				foreach (Component c in go.m_Components.ToArray())
 					if (c is MonoBehaviour && s_Awoken.Contains(c)) live.Add(c);
+			if (ExecutionOrder.Count > 0) live = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(live, Order));
 			foreach (Component c in live)
 				if (!s_Started.Contains(c) && Live(c)) { s_Started.Add(c); Send(c, "Start"); }
 			foreach (Component c in live) if (s_Started.Contains(c) && Live(c)) Send(c, "Update");

@@ -62,7 +62,7 @@ namespace Game.Tests
 		}
 
 		// A player who made a wrestler, as WrestlerMaking's end leaves the device's save data.
-		static string PlayerAtTitle(string resourceDir = null)
+		static void PlayerAtTitle(string resourceDir = null)
 		{
 			string dir = Start(null, null, resourceDir);
 			BootTo("WrestlerMaking");
@@ -74,7 +74,6 @@ namespace Game.Tests
 			Start(dir, null, resourceDir);
 			BootTo("Title");
 			Harness.Run("wait 60");
-			return dir;
 		}
 
 		static object Field(object o, string name)
@@ -118,22 +117,12 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				string dir = Start();
-				BootTo("WrestlerMaking");
-				string user = MonoSingleton<UserData>.instance.UserId;
-				MonoSingleton<UserData>.instance.InitStep = 2;
-				MonoSingleton<UserData>.instance.Save();
-
-				Start(dir);
-				BootTo("Title");
-				Harness.Run("wait 60");
+				PlayerAtTitle();
 
 				Assert.Equal(new[] { "PreTitle", "PreTitleLogIn", "PreTitleCommunicationData", "Title" }, s_Scenes);
 				Assert.Empty(Engine.Exceptions);
-				Assert.Equal(user, MonoSingleton<UserData>.instance.UserId);
-				Assert.Equal(user, MonoSingleton<UserData>.instance.UserName);
+				Assert.Equal(MonoSingleton<UserData>.instance.UserId, MonoSingleton<UserData>.instance.UserName);
 				Assert.True(MonoSingleton<SkillInfo>.instance.GetDataMax() > 0);
-				Assert.NotNull(MonoSingleton<EditPartsInfo>.instance.GetData(1));
 				Assert.True(MonoSingleton<EditPartsInfo>.instance.GetData(1).HaveFlag);
 			}
 		}

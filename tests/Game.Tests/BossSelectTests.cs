@@ -24,6 +24,10 @@ namespace Game.Tests
 		static UserData LogIn()
 		{
 			Harness.Boot(server: true);
+			// Twice: the first load also builds the global prefabs' originals, which run every frame
+			// until a scene change drops them (as the boot path's scene changes do).
+			Engine.LoadScene("NoLevel");
+			Harness.Frames(3);
 			Engine.LoadScene("NoLevel");
 			Harness.Frames(3);
 			UserData user = MonoSingleton<UserData>.instance;
@@ -56,6 +60,22 @@ namespace Game.Tests
 			return net.GetData();
 		}
 
+		/// <summary>Runs frames (input lines fed first) until done holds, at most max frames.</summary>
+		static void Until(Func<bool> done, int max, params string[] lines)
+		{
+			foreach (string l in lines) Start.Host.Feed(l);
+			for (int i = 0; i < max && !(done() && Start.Host.InputDone); i++) Start.Host.Step();
+			Assert.True(done());
+		}
+
+		static Func<bool> Phase(MonoBehaviour scene, string phase)
+		{
+			System.Reflection.FieldInfo f = scene.GetType().GetField("m_Phase", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			return () => f.GetValue(scene).ToString() == phase;
+		}
+
+		static Func<bool> InScene(string scene) { return () => Engine.CurrentScene == scene; }
+
 		/// <summary>Sends the user's body to the server as the client does (users/update).</summary>
 		static void Save(UserData user) { Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson()); }
 
@@ -77,7 +97,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Massage from the condition window; at 0 action points it fails and the host opens the recharge offers.</summary>
-		static readonly string[] MassageFails = { "wait 200", CONDITION, "wait 30", MASSAGE, "wait 90", YES, "wait 90" };
+		static readonly string[] MassageFails = { CONDITION, "wait 30", MASSAGE, "wait 90", YES, "wait 90" };
 
 		// ---- job 1: choose an opponent and fight ----
 
@@ -89,8 +109,8 @@ namespace Game.Tests
 				UserData user = LogIn();
 				user.NowStageNumber = user.StageNumber;	// the map's choice: the player's stage
 				Engine.LoadScene("BossSelect");
-				Harness.Run("wait 200", FIGHT, "wait 100");
-				Assert.Equal("Battle", Engine.CurrentScene);
+				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
+				Until(InScene("Battle"), 200, FIGHT);
 				// Stage 1's first boss as the server lists them (boss_flag 1, lowest id first).
 				Assert.Equal(8, user.EnemyWrestlerId);
 				Assert.Equal(0, user.NowStageBossIndex);
@@ -105,8 +125,8 @@ namespace Game.Tests
 				UserData user = LogIn();
 				user.NowStageNumber = 2;
 				Engine.LoadScene("BossSelectTag");
-				Harness.Run("wait 200", FIGHT, "wait 100");
-				Assert.Equal("Battle", Engine.CurrentScene);
+				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelectTag>(), "SELECT"), 400);
+				Until(InScene("Battle"), 200, FIGHT);
 				// The stage's last team (index 10 of boss flag 2): id 211, wrestlers 211 and 212.
 				Assert.Equal(211, user.TagTeamId);
 				Assert.Equal(211, user.EnemyWrestlerId);
@@ -125,10 +145,177 @@ namespace Game.Tests
 				Save(user);
 				user.NowStageNumber = 1;
 				Engine.LoadScene("BossSelect");
-				Harness.Run("wait 200", FIGHT, "wait 100");
-				Assert.Equal("Battle", Engine.CurrentScene);
+				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
+				Until(InScene("Battle"), 200, FIGHT);
 				Assert.Equal(2, user.NowStageBossIndex);
 				Assert.Equal(102, user.EnemyWrestlerId);
+			}
+		}
+
+		// ---- job 2: the event stage road ----
+
+		/// <summary>
+		/// What the EllaLioStage scene's host does with its road (the host itself is not among the
+		/// scripts): feeds it input each frame and keeps what it reports.
+		/// </summary>
+		public class RoadHost : MonoBehaviour
+		{
+			public EllaLioStageRoadTo Road;
+			public int Chosen;
+			public bool Fight;
+
+			void Update()
+			{
+				Road.UpdateInput(true);
+				EllaLioStageBase.ConnectData c = Road.GetConnectData();
+				if (c.m_Condition == EllaLioStageBase.eCondition.CHANGE_WRESTLER) Chosen = c.m_SelectWrestlerID;
+				if (c.m_Condition == EllaLioStageBase.eCondition.INPUT_BUTTON && c.m_Input == EllaLioStageBase.eInput.FIGHT) Fight = true;
+			}
+		}
+
+		static void Receive(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0)
+		{
+			MenuServerDataMan man = MenuServerDataMan.GetComponent();
+			Assert.True(man.Request(kind, p0, p1));
+			for (int i = 0; i < 600 && !man.IsComplete(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+			Assert.True(man.IsComplete(), kind.ToString());
+			man.ClearContinueFlag();
+		}
+
+		/// <summary>A won event-stage battle, sent as Battle sends its result (users/battle_finish).</summary>
+		static void Win(int stage, int level, int wrestler)
+		{
+			string[] p = new string[32];
+			for (int i = 0; i < p.Length; i++) p[i] = "0";
+			p[0] = "win"; p[1] = "cpu"; p[2] = ""; p[22] = ""; p[28] = "";
+			p[29] = stage.ToString(); p[30] = level.ToString(); p[31] = wrestler.ToString();
+			Call(NetworkUtility.eStub.ID0206, p);
+		}
+
+		/// <summary>
+		/// The road shows the level's progress (battles won + 1 of its squares), keeps a beaten
+		/// wrestler from being chosen, and reports the one tapped when FIGHT is pressed.
+		/// </summary>
+		[Fact]
+		public void EllaLioStageRoad_ShowsProgressAndFightsTheChosenWrestler()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn();
+				Win(1, 1, 101);	// square 1 of level 1 beaten
+				Engine.LoadScene("EllaLioStage");
+				Harness.Frames(3);
+				MenuServerDataMan.AddComponent();
+				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE);
+				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE_WRESTLER, 1, 1);
+				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE_WRESTLER_CLEAR, 1, 1);
+				MenuServerDataMan.EllaLioStageParam stage = MenuServerDataMan.GetComponent().GetEllaLioStageData(1);
+				Assert.Equal(1, stage.m_StageProgress[0]);
+
+				EllaLioStageRoadTo road = Start.Host.Build("EllaLioStageRoadTo", new[] { "EllaLioStageRoadTo" }).GetComponent<EllaLioStageRoadTo>();
+				road.Init();
+				BattleConst.Set_EnemyLevel_ExtraStage();	// the level-up rates the road shows (Battle sets them too)
+				Harness.Frames(5);
+				road.InitializeSeries(1, MenuServerDataMan.eNJSDifficulty.VERY_EASY, 0, stage.m_StageProgress[0]);
+				road.Open();
+				RoadHost host = new GameObject("RoadHost").AddComponent<RoadHost>();
+				host.Road = road;
+				Harness.Run("wait 60", "tap 46 196", "wait 10");	// square 1: beaten, not chosen
+				Assert.Equal(0, host.Chosen);
+				Harness.Run("tap 222 196", "wait 10", "tap 480 580", "wait 10");	// square 3, then FIGHT
+				Assert.Equal(103, host.Chosen);
+				Assert.True(host.Fight);
+			}
+		}
+
+		/// <summary>What the host does with the reward window: a reward it reports taken is fetched from the server.</summary>
+		public class RewardHost : MonoBehaviour
+		{
+			public WindowEllaLioStageReward Window;
+			public int Taken;
+			bool m_Fetching;
+
+			void Update()
+			{
+				if (m_Fetching && MenuServerDataMan.GetComponent().IsComplete()) { MenuServerDataMan.GetComponent().ClearContinueFlag(); m_Fetching = false; }
+				Window.UpdateInput(!m_Fetching);
+				WindowEllaLioStageReward.ConnectData c = Window.GetConnectData();
+				if (c.m_Condition != WindowEllaLioStageReward.eCondition.GET_ACHIEVEMENT) return;
+				Taken = c.m_SelectAchievementID;
+				m_Fetching = MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.TRANSMIT_GET_ELLALIO_STAGE_ACHIEVEMENT, Taken);
+			}
+		}
+
+		/// <summary>
+		/// The reward rule: only a reached achievement's reward can be taken, once. With two squares
+		/// of level 1 beaten, the first achievement (two beaten, 100 coins) is taken; the next tap
+		/// finds nothing more to take.
+		/// </summary>
+		[Fact]
+		public void EllaLioStageReward_OnlyAReachedRewardIsTakenOnce()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = LogIn();
+				Win(1, 1, 101);
+				Win(1, 1, 102);
+				Engine.LoadScene("EllaLioStage");
+				Harness.Frames(3);
+				MenuServerDataMan.AddComponent();
+				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE_ACHIEVEMENT, 1);
+				int money = user.GameMoney;
+				WindowEllaLioStageReward window = Start.Host.Build("WindowEllaLioStageReward", new[] { "WindowEllaLioStageReward" }).GetComponent<WindowEllaLioStageReward>();
+				window.Initialize();
+				window.InitializeSeries(1);
+				Harness.Frames(5);
+				window.Open();
+				RewardHost host = new GameObject("RewardHost").AddComponent<RewardHost>();
+				host.Window = window;
+				Harness.Run("wait 60", "tap 256 224", "wait 60");	// the first reward (level 1: two beaten)
+				Assert.Equal(111, host.Taken);
+				Assert.Equal(money + 100, user.GameMoney);
+				host.Taken = 0;
+				Harness.Run("tap 256 224", "wait 60");
+				Assert.Equal(0, host.Taken);
+				Assert.Equal(money + 100, user.GameMoney);
+			}
+		}
+
+		// ---- job 3: regulation battles' rewards ----
+
+		/// <summary>
+		/// The regulation reward window lists the event's rewards the server sends; a reward is
+		/// marked reached once the points from the event's battles (3 a win, 1 a loss) come to its
+		/// points (3, 6, 10): one win and one loss make 4, the first reached only.
+		/// </summary>
+		[Fact]
+		public void RegulationReward_ListsTheRewardsAndMarksThoseThePointsReach()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn();
+				foreach (string result in new[] { "win", "lose" })
+				{
+					string[] p = new string[32];
+					for (int i = 0; i < p.Length; i++) p[i] = "0";
+					p[0] = result; p[1] = "human"; p[2] = ""; p[20] = "20"; p[22] = ""; p[24] = "1"; p[28] = "";
+					Call(NetworkUtility.eStub.ID0206, p);
+				}
+				Engine.LoadScene("MapRegulation");
+				Harness.Frames(3);
+				MenuServerDataMan.AddComponent();
+				Receive(MenuServerDataMan.eKind.RECEIVE_SERIES_EVENT_POINT, 1);
+				WindowRegulationReward window = Start.Host.Build("WindowRegulationReward", new[] { "WindowRegulationReward" }).GetComponent<WindowRegulationReward>();
+				window.Init(WindowRegulationReward.eType.REGULATION);
+				Harness.Frames(30);
+				var F = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				Assert.Equal(3, (int)typeof(WindowRegulationReward).GetField("m_RewardMax", F).GetValue(window));
+				Assert.Equal(4, (int)typeof(WindowRegulationReward).GetField("m_UserPoint", F).GetValue(window));
+				ItemWindowRegulationReward list = (ItemWindowRegulationReward)((ItemWindowBase[])typeof(WindowRegulationReward).GetField("m_ItemWindow", F).GetValue(window))[0];
+				GameSprite2D[] reached = (GameSprite2D[])typeof(ItemWindowRegulationReward).GetField("m_ItemParamRewardSpriteComplete", F).GetValue(list);
+				Assert.True(reached[0].IsVisible());
+				Assert.False(reached[1].IsVisible());
+				Assert.False(reached[2].IsVisible());
 			}
 		}
 
@@ -143,6 +330,7 @@ namespace Game.Tests
 				Tired(user);
 				int drinks = MonoSingleton<ConsumeItemInfo>.instance.GetData(1).HaveNum;
 				Engine.LoadScene("Trivia");
+				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
 				Harness.Run(MassageFails);
 				Harness.Run(YES, "wait 150");	// use a drink
 				Assert.Equal(drinks - 1, MonoSingleton<ConsumeItemInfo>.instance.GetData(1).HaveNum);
@@ -160,7 +348,8 @@ namespace Game.Tests
 			{
 				UserData user = LogIn();
 				Engine.LoadScene("Trivia");
-				Harness.Run("wait 200", NAME_PLATE, "wait 60", YES, "wait 60", "text ニューネーム", "tap 480 300", "wait 10",
+				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
+				Harness.Run(NAME_PLATE, "wait 60", YES, "wait 60", "text ニューネーム", "tap 480 300", "wait 10",
 					"tap 580 480", "wait 60", YES, "wait 90");
 				Assert.Equal("ニューネーム", user.NickName);
 				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
@@ -180,9 +369,9 @@ namespace Game.Tests
 				UserData user = LogIn();
 				Tired(user);
 				Engine.LoadScene("Trivia");
+				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
 				Harness.Run(MassageFails);
-				Harness.Run(NO, "wait 120", YES, "wait 60");	// no drink; buy coins
-				Assert.Equal("Purchase", Engine.CurrentScene);
+				Until(InScene("Purchase"), 400, NO, "wait 120", YES);	// no drink; buy coins
 				Assert.Equal(0, user.ActionPoint);
 			}
 			lock (Harness.Lock)
@@ -191,6 +380,7 @@ namespace Game.Tests
 				Tired(user);
 				Coins(user, 3);
 				Engine.LoadScene("Trivia");
+				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
 				Harness.Run(MassageFails);
 				Harness.Run(NO, "wait 120", YES, "wait 120", RECHARGE, "wait 100", CONFIRM_YES, "wait 150");
 				Assert.Equal(2, user.SpecialMoney);

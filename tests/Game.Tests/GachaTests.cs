@@ -28,41 +28,29 @@ namespace Game.Tests
 		const string WEBVIEW_CLOSE = "tap 870 80";
 		const string ANYWHERE = "tap 480 300";
 
-		// Boots a new player through log-in and master data (to Title) as the start would, as a
-		// player past the training tutorial (UserData.Tutorial is kept on the device and set there).
-		// Until the start's table carries them (reported), the scenes' Waiting component is added here,
-		// and the player's model object that a scene holds ("PlayerWrestler") is made here.
-		static void BootPlayer(Action beforeLogIn = null)
+		// A new player boots from the start (PreTitle) to WrestlerMaking; with what WrestlerMaking's
+		// end and the training tutorial leave in the device's save data (UserData.Tutorial is kept on
+		// the device, not sent by the server), the start then reaches the Gacha scene through the boot
+		// path.
+		static string BootPlayer(Action beforeSecondStart = null)
 		{
-			Harness.Boot(server: true);
-			foreach (string s in new[] { "PreTitleLogIn", "PreTitleCommunicationData", "Gacha" })
-				if (Array.IndexOf(Start.Host.Scenes[s], "Waiting") < 0)
-					Start.Host.Scenes[s] = new List<string>(Start.Host.Scenes[s]) { "Waiting" }.ToArray();
-			ToTitle();
-			if (beforeLogIn != null) { beforeLogIn(); ToTitle(); }
-			MonoSingleton<UserData>.instance.Tutorial = true;
-			if (GameObject.Find("PlayerWrestler") == null)
-			{
-				GameObject w = new GameObject("PlayerWrestler");
-				w.AddComponent<WrestlerController>();
-				UnityEngine.Object.DontDestroyOnLoad(w);
-			}
-		}
-
-		static void ToTitle()
-		{
-			Engine.LoadScene("PreTitleLogIn");
-			for (int i = 0; i < 600 && Engine.CurrentScene != "Title"; i++)
-			{
-				if (Engine.CurrentScene == "WrestlerMaking") Engine.LoadScene("PreTitleCommunicationData");
-				Engine.Step();
-			}
-			Assert.Equal("Title", Engine.CurrentScene);
+			string dir = Harness.Boot(server: true);
+			Assert.False(Start.Host.StartScene("Gacha", 3000));
+			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
+			UserData ud = MonoSingleton<UserData>.instance;
+			ud.Tutorial = true;
+			ud.TutorialBattle = true;
+			ud.InitStep = 2;
+			ud.Save();
+			if (beforeSecondStart != null) beforeSecondStart();
+			Start.Host.Boot(dir, true);
+			Assert.True(Start.Host.StartScene("Gacha", 3000));
+			return dir;
 		}
 
 		static Gacha OpenGacha()
 		{
-			Engine.LoadScene("Gacha");
+			Assert.Equal("Gacha", Engine.CurrentScene);
 			Harness.Run("wait 40");
 			Gacha g = UnityEngine.Object.FindObjectOfType<Gacha>();
 			Assert.Equal("SELECT_GACHA", Phase(g));
@@ -113,13 +101,14 @@ namespace Game.Tests
 		}
 
 		// A player who bought 100 special money (the test's own paid billing) draws the special gacha
-		// for 30: the bonus guide shows the points, and reaching the first tier (30) grants its reward.
+		// for 30: the bonus guide shows the points, and reaching the first tier (30) grants its reward,
+		// a gacha ticket, which at the next start pays the special gacha instead of the money.
 		[Fact]
-		public void Bonus_PointsReachTheTierAndTheRewardIsShownAndGranted()
+		public void Bonus_PointsReachTheTier_TheRewardIsShown_AndItsTicketPaysTheNextDraw()
 		{
 			lock (Harness.Lock)
 			{
-				BootPlayer(() => BuySpecialMoney(100));
+				string dir = BootPlayer(() => BuySpecialMoney(100));
 				Assert.Equal(100, MonoSingleton<UserData>.instance.SpecialMoney);
 				Gacha g = OpenGacha();
 				Harness.Run(GROUP_SPECIAL, "wait 40", BONUS_GUIDE, "wait 30");
@@ -135,6 +124,25 @@ namespace Game.Tests
 				Assert.Equal(1, TicketsOf(u));
 				Harness.Run(BONUS_GET_CLOSE, "wait 40");
 				Assert.NotEqual("NOTICE_GET_BONUS", typeof(Gacha).GetField("m_EffectTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString());
+
+				Start.Host.Boot(dir, true);
+				Assert.True(Start.Host.StartScene("Gacha", 3000));
+				g = OpenGacha();
+				Assert.Equal(1, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
+				Harness.Run(GROUP_SPECIAL, "wait 40");
+				Assert.Equal("CONFIRM_TICKET", Phase(g));
+				Harness.Run(YES, "wait 60");
+				Assert.Equal("EFFECT_GACHA", Phase(g));
+				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
+				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
+				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
+				UserData ud = MonoSingleton<UserData>.instance;
+				string cookie = LogIn(ud.UserId, ud.Password);
+				Assert.Equal(70, (int)Post("users/load", "{}", cookie)["special_money"]);
+				int tickets = -1;
+				foreach (JsonData c in Post("user_consume_items/load", "{dummy}", cookie)["UserConsumeItem"])
+					if ((int)c["consume_item_id"] == GameServer.Api.GACHA_TICKET_ID) tickets = (int)c["value"];
+				Assert.Equal(0, tickets);
 			}
 		}
 

@@ -38,7 +38,7 @@ namespace Game.Tests
 		{
 			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
 			net.WwwRequest(stub, args);
-			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+			Until(net.IsEnd, stub.ToString());
 			Assert.True(net.IsSuccess(), stub + ": " + net.GetError());
 			return net.GetData();
 		}
@@ -48,9 +48,15 @@ namespace Game.Tests
 		{
 			MenuServerDataMan data = MenuServerDataMan.GetComponent();
 			Assert.True(data.Request(kind, param0, param1, 0f, string.Empty, null, false), kind.ToString());
-			for (int i = 0; i < 600 && !data.IsComplete(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-			Assert.True(data.IsComplete(), kind.ToString());
+			Until(data.IsComplete, kind.ToString());
 			data.ClearContinueFlag();
+		}
+
+		/// <summary>Runs frames (the server answers on its own threads) until done holds.</summary>
+		static void Until(Func<bool> done, string what)
+		{
+			for (int i = 0; i < 3000 && !done(); i++) { System.Threading.Thread.Sleep(1); Harness.Frames(1); }
+			Assert.True(done(), what);
 		}
 
 		static JsonData Stored()
@@ -58,32 +64,39 @@ namespace Game.Tests
 			return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
 		}
 
-		/// <summary>The main-menu scene (no script of its own in src/) with its server data component.</summary>
-		static void MainMenuScene()
+		/// <summary>A level object with the server data component the menu scenes add, for requests made by the rule tests themselves.</summary>
+		static void DataLevel()
 		{
-			Engine.LoadScene("MainMenu");
-			Harness.Frames(2);
+			new GameObject("LevelScript");
 			MenuServerDataMan.AddComponent();
 		}
 
-		/// <summary>A window as its host scene's prefab would make it; its camera prefabs carry a Camera, as a scene's do.</summary>
-		static T Window<T>() where T : Component
+		/// <summary>
+		/// The MainMenu scene with MainMenuWindows on its level object, as the start's table joins them
+		/// (added here while the table does not carry it yet).
+		/// </summary>
+		static void MainMenuWithWindows()
 		{
-			T window = Start.Host.Build(typeof(T).Name, new[] { typeof(T).Name }).GetComponent<T>();
-			foreach (System.Reflection.FieldInfo f in typeof(T).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
-			{
-				GameObject prefab = f.FieldType == typeof(GameObject) && f.Name.Contains("Camera") ? (GameObject)f.GetValue(window) : null;
-				if (prefab != null && prefab.GetComponent<Camera>() == null) prefab.AddComponent<Camera>();
-			}
-			return window;
+			string[] scripts = Start.Host.Scenes["MainMenu"];
+			Engine.LoadScene("MainMenu");
+			if (Array.IndexOf(scripts, "MainMenuWindows") < 0)
+				Start.Host.Fill(GameObject.Find("LevelScript").AddComponent<MainMenuWindows>());
 		}
 
-		/// <summary>The host scene's part each frame (its script is not in src/): polls the window inside the player loop.</summary>
-		class WindowHost : MonoBehaviour { public Action Tick; void Update() { if (Tick != null) Tick(); } }
-
-		static void Host(Action tick)
+		static bool MailListShown()
 		{
-			new GameObject("WindowHost").AddComponent<WindowHost>().Tick = tick;
+			WindowMail mail = UnityEngine.Object.FindObjectOfType<WindowMail>();
+			return mail != null && mail.GetConnectData() != null && mail.GetConnectData().m_Process == WindowMail.eProcess.SELECT_LIST;
+		}
+
+		/// <summary>The menu entered: today's stamp card shown and closed with its OK, the mail box open.</summary>
+		static void ThroughStampCard()
+		{
+			MainMenuWithWindows();
+			Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), "stamp card open");
+			Harness.Run("wait 90", STAMP_OK);
+			Until(MailListShown, "mail box open");
+			Harness.Run("wait 10");
 		}
 
 		static T Field<T>(object o, string name)
@@ -107,8 +120,7 @@ namespace Game.Tests
 
 				Engine.LoadScene("Ranking");
 				Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
-				Harness.Run("wait 60");
-				Assert.Equal("MAIN", Field<object>(ranking, "m_Phase").ToString());
+				Until(() => Field<object>(ranking, "m_Phase").ToString() == "MAIN", "ranking shown");
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(2, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
 				Assert.Equal(2, Field<int>(ranking, "m_RankingMaxB"));
@@ -138,16 +150,39 @@ namespace Game.Tests
 				LogIn("{\"win\":1,\"lose\":1}");
 				Engine.LoadScene("Trivia");
 				Trivia trivia = UnityEngine.Object.FindObjectOfType<Trivia>();
-				Harness.Run("wait 60");
+				Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN", "trivia shown");
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(6, data.GetTriviaMax());
 				Assert.True(data.GetTriviaData(1).m_NewFlag);
 
-				Harness.Run("tap 250 320", "wait 30");
+				Harness.Run("tap 250 320");
+				Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN" && !data.GetTriviaData(1).m_NewFlag, "trivia read");
 				Assert.True(Field<bool>(trivia, "m_OnWindowContent"));
 				Assert.Equal(1, Field<int>(trivia, "m_TriviaID"));
 				Assert.False(data.GetTriviaData(1).m_NewFlag);
 				Assert.Equal(1, (int)Stored()["trivias_read"][0]["id"]);
+			}
+		}
+
+		// The main menu's windows, as MainMenuWindows (on the MainMenu scene) opens them: today's stamp card,
+		// then the mail box, then a complete mission card's reward. Taps: the stamp card's OK, the present
+		// (second in the list, newest first), its Get button, the mail box's Close (from the list).
+		const string STAMP_OK = "tap 480 580", PRESENT = "tap 300 245", GET = "tap 760 520", CLOSE = "tap 880 600";
+
+		[Fact]
+		public void LoginBonus_TheMenuShowsTodaysStampCardAndItsOkClosesIt()
+		{
+			lock (Harness.Lock)
+			{
+				LogIn();
+				MainMenuWithWindows();
+				Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), "stamp card open");
+				WindowLoginBonusStamp card = UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>();
+				Assert.Equal(GameServer.Api.LOGIN_BONUS_DAYS, Field<int>(card, "m_BonusStampNum"));
+				Assert.Equal(1, (int)Stored()["login_bonus_total"]);
+				Harness.Run("wait 90", STAMP_OK);
+				Until(MailListShown, "mail box open");
+				Assert.False(card.IsOpen());
 			}
 		}
 
@@ -157,38 +192,13 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				UserData user = LogIn();
+				ThroughStampCard();
 				int money = user.GameMoney;
-				MainMenuScene();
-				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 0);
-				WindowMail mail = Window<WindowMail>();
-				mail.Init(false);
-				Harness.Frames(3);
-				Assert.True(mail.Open());
-
-				// The host's part: the window's conditions turned into the server calls.
-				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				bool waiting = false;
-				Host(() =>
-				{
-					if (waiting)
-					{
-						if (!data.IsComplete()) return;
-						data.ClearContinueFlag();
-						mail.ChangeDispSelectTextual();
-						waiting = false;
-					}
-					mail.UpdateInput();
-					WindowMail.ConnectData c = mail.GetConnectData();
-					if (c.m_Condition == WindowMail.eCondition.READ_MAIL) waiting = data.Request(MenuServerDataMan.eKind.TRANSMIT_READ_MAIL, c.m_MailID);
-					if (c.m_Condition == WindowMail.eCondition.GET_MAIL) waiting = data.Request(MenuServerDataMan.eKind.TRANSMIT_GET_MAIL_ITEM, c.m_MailID);
-				});
-				Harness.Run("wait 20");
-				Assert.Equal(WindowMail.eProcess.SELECT_LIST, mail.GetConnectData().m_Process);
-				// The list shows the newest first: the notice, then the present.
-				Harness.Run("tap 300 245", "wait 60");
-				Assert.Equal(WindowMail.eProcess.SELECT_TEXTUAL, mail.GetConnectData().m_Process);
-				Assert.False(MenuServerDataMan.GetComponent().GetMailData(1).m_New);
-				Harness.Run("tap 760 520", "wait 30");
+				WindowMail mail = UnityEngine.Object.FindObjectOfType<WindowMail>();
+				Harness.Run(PRESENT);
+				Until(() => mail.GetConnectData().m_Process == WindowMail.eProcess.SELECT_TEXTUAL && !MenuServerDataMan.GetComponent().GetMailData(1).m_New, "present read");
+				Harness.Run("wait 30", GET);
+				Until(() => user.GameMoney != money, "present received");
 				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
 				Assert.True(MenuServerDataMan.GetComponent().GetMailData(1).m_Received);
 				Assert.True((bool)Stored()["mails"][0]["is_received"]);
@@ -196,60 +206,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MissionCard_CompleteCardGivesItsRewardInTheRewardWindow()
+		public void MissionCard_ACompleteCardsRewardIsTakenAndShownAfterTheMailBox()
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn("{\"win\":5}");
-				int money = user.GameMoney;
-				MainMenuScene();
-				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_CARD);
-				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				Assert.Equal(3, data.GetMissionCardData(1).m_CompleteNum);
-				Request(MenuServerDataMan.eKind.RECEIVE_PROGRESS_CARD, 1);
-				Assert.Equal(3, data.GetSelectMissionCardData().m_CompleteNum);
-
-				Request(MenuServerDataMan.eKind.TRANSMIT_GET_CARD_REWARD, 1);
-				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
-				Assert.Equal(money + 1000, user.GameMoney);
-
-				WindowCardReward window = Window<WindowCardReward>();
-				window.Init(false);
-				Harness.Frames(3);
-				Assert.True(window.Open());
-				WindowCardReward.eCondition got = WindowCardReward.eCondition.NULL;
-				Host(() => { window.UpdateInput(); if (window.GetConnectData().m_Condition != WindowCardReward.eCondition.NULL) got = window.GetConnectData().m_Condition; });
-				Harness.Run("wait 30", "tap 480 560", "wait 30");
-				Assert.Equal(WindowCardReward.eCondition.INPUT_BUTTON, got);
-				Assert.True(window.IsClose());
-			}
-		}
-
-		[Fact]
-		public void LoginBonus_StampCardShowsTodaysStampAndCloses()
-		{
-			lock (Harness.Lock)
-			{
-				LogIn();
-				MainMenuScene();
-				Request(MenuServerDataMan.eKind.RECEIVE_LOGIN_BONUS);
-				Call(NetworkUtility.eStub.ID0203, "0", "1");
-				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				Assert.Equal(1, data.AnalyzeLoginBonusGetItem());
-
-				WindowLoginBonusStamp window = Window<WindowLoginBonusStamp>();
-				window.Init(false);
-				Harness.Frames(3);
-				Assert.True(window.Open(1));
-				WindowLoginBonusStamp.eCondition got = WindowLoginBonusStamp.eCondition.NULL;
-				Host(() =>
-				{
-					window.UpdateInput();
-					if (window.GetConnectData().m_Condition == WindowLoginBonusStamp.eCondition.BACK_SCENE) { got = WindowLoginBonusStamp.eCondition.BACK_SCENE; window.Close(); }
-				});
-				Harness.Run("wait 120", "tap 480 580", "wait 30");
-				Assert.Equal(WindowLoginBonusStamp.eCondition.BACK_SCENE, got);
-				Assert.Equal(GameServer.Api.LOGIN_BONUS_DAYS, Field<int>(window, "m_BonusStampNum"));
+				LogIn("{\"win\":5}");
+				ThroughStampCard();
+				int money = (int)Stored()["body"]["game_money"];
+				Harness.Run(CLOSE);
+				Until(() => UnityEngine.Object.FindObjectOfType<WindowCardReward>() != null && UnityEngine.Object.FindObjectOfType<WindowCardReward>().IsOpen(), "reward window open");
+				Assert.Equal(money + 1000, (int)Stored()["body"]["game_money"]);
+				MenuServerDataMan.SelectMissionCardParam card = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
+				Assert.Equal(3, card.m_CompleteNum);
+				Assert.True(card.m_IsFinish);
+				WindowCardReward window = UnityEngine.Object.FindObjectOfType<WindowCardReward>();
+				Assert.True(window.IsOpen());
+				Harness.Run("wait 30", "tap 480 560");
+				Until(window.IsClose, "reward window closed");
 			}
 		}
 
@@ -261,13 +234,12 @@ namespace Game.Tests
 				UserData user = LogIn();
 				Assert.Equal(0, user.TutorialStep);
 				Engine.LoadScene("WrestlerMaking");
-				Harness.Run("wait 100");
-				TutorialMan tutorial = UnityEngine.Object.FindObjectOfType<TutorialMan>();
-				Assert.Equal("WAIT_MESSAGE", Field<object>(tutorial, "m_TutorialTask").ToString());
+				Until(() => UnityEngine.Object.FindObjectOfType<TutorialMan>() != null
+					&& Field<object>(UnityEngine.Object.FindObjectOfType<TutorialMan>(), "m_TutorialTask").ToString() == "WAIT_MESSAGE", "tutorial message shown");
 				Assert.True(MonoSingleton<TutorialDialog>.instance.window_w > 0);
 
-				Harness.Run("tap 480 320", "wait 5");
-				Assert.Equal((int)TutorialMan.eType.MAIN_MENU, user.TutorialStep);
+				Harness.Run("tap 480 320");
+				Until(() => user.TutorialStep == (int)TutorialMan.eType.MAIN_MENU, "next tutorial step");
 			}
 		}
 
@@ -303,7 +275,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				UserData user = LogIn();
-				MainMenuScene();
+				DataLevel();
 				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 2);
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(1, data.GetTotalMailMax());
@@ -313,7 +285,7 @@ namespace Game.Tests
 				// A second receipt is refused and leaves the money as it is.
 				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
 				net.WwwRequest(NetworkUtility.eStub.ID0702, new[] { "1" });
-				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+				Until(net.IsEnd, "second receipt");
 				Assert.Contains("already received", net.GetData() + net.GetError());
 				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, (int)Stored()["body"]["game_money"]);
 				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 0);
@@ -327,7 +299,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				LogIn("{\"win\":3}");
-				MainMenuScene();
+				DataLevel();
 				Request(MenuServerDataMan.eKind.RECEIVE_PROGRESS_CARD, 1);
 				MenuServerDataMan.SelectMissionCardParam card = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
 				Assert.Equal(2, card.m_CompleteNum);
@@ -354,7 +326,7 @@ namespace Game.Tests
 					DateTime day = new DateTime(2030, 1, 1, 12, 0, 0);
 					GameServer.Api.LoginBonusClock = () => day;
 					UserData user = LogIn();
-					MainMenuScene();
+					DataLevel();
 					MenuServerDataMan data = MenuServerDataMan.GetComponent();
 					int money = (int)Stored()["body"]["game_money"];
 					int stamps = 0, paid = 0, lastStamp = 0;

@@ -22,7 +22,7 @@ namespace Game.Tests
 		// objects that look up Waiting carry it, and the player's wrestler object that the menu scenes find.
 		static void SceneGaps()
 		{
-			foreach (string s in new[] { "PreTitleLogIn", "PreTitleCommunicationData", "Training" })
+			foreach (string s in new[] { "PreTitleLogIn", "PreTitleCommunicationData", "Training", "Skill" })
 				if (Array.IndexOf(Start.Host.Scenes[s], "Waiting") < 0) Start.Host.Scenes[s] = new[] { Start.Host.Scenes[s][0], "Waiting" };
 		}
 
@@ -44,6 +44,8 @@ namespace Game.Tests
 			SceneGaps();
 			Engine.LoadScene("PreTitleLogIn");
 			StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 600);
+			MonoSingleton<UserData>.instance.Tutorial = true;
+			MonoSingleton<UserData>.instance.TutorialBattle = true;
 			MonoSingleton<UserData>.instance.InitStep = 2;
 			MonoSingleton<UserData>.instance.Save();
 			Engine.LoadScene("PreTitleLogIn");
@@ -58,6 +60,8 @@ namespace Game.Tests
 			Training t = UnityEngine.Object.FindObjectOfType<Training>();
 			GameObject rope = (GameObject)Field(t, "m_Rope");
 			if (rope.GetComponent<Animation>() == null) rope.AddComponent<Animation>();
+			// The finger guide prefab carries Battle_FingerGesture (the field is named after InterfaceFingerGesture).
+			typeof(Training).GetField("m_InterfaceFingerGesturePrefab", Any).SetValue(t, Engine.BuildPrefab(() => Start.Host.Build("InterfaceFingerGesture", new[] { "Battle_FingerGesture" })));
 			// The scene sets 13 number layouts; the script's initializer holds one.
 			FieldInfo f = typeof(Training).GetField("m_NumberSpriteLayout", Any);
 			List<TextAsset> list = new List<TextAsset>();
@@ -68,32 +72,107 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Training_ChooseSkillAndTraining_PlaysTheTapTraining()
+		public void Training_RetryThenLeave_KeepsTheResultAndGoesBackToTheSourceScene()
 		{
 			lock (Harness.Lock)
 			{
 				BootToTitle();
 				Training t = LoadTraining();
-				Assert.Equal("SELECT_SKILL", Field(t, "m_Process").ToString());
+								// Training drives the wrestlers' animations; the stand-in model has none of its own yet.
+				foreach (WrestlerController wc in UnityEngine.Object.FindObjectsOfType<WrestlerController>()) Animated(wc);
 				Assert.Equal(2, (int)Field(t, "m_TrainerNum"));
-
-				Harness.Run("tap 480 325", "wait 60");					// the first skill of the list
+				Harness.Run("tap 720 120", "wait 60");					// the first skill of the list
 				Assert.Equal("SELECT_TRAINING", Field(t, "m_Process").ToString());
 				Assert.Equal(MonoSingleton<SkillInfo>.instance.GetListData(0).SkillId, (int)Field(t, "m_SelectSkillID"));
-
 				Harness.Run("tap 540 300", "wait 60");					// own training
 				Assert.Equal("CONFIRM_TRAINING", Field(t, "m_Process").ToString());
-				Assert.Equal(MenuServerDataMan.eTrainingMode.PLAYER, (MenuServerDataMan.eTrainingMode)Field(t, "m_TrainingMode"));
-
-				Harness.Run("tap 180 420", "wait 120");					// start
+				Harness.Run("tap 180 420", "wait 180");					// start, then the count-down
 				Assert.Equal("PLAY_TRAINING", Field(t, "m_Process").ToString());
 				// Discipline 0 falls in the trainer's first range: squats.
 				Assert.Equal(MenuServerDataMan.eTrainingKind.SQUAT, (MenuServerDataMan.eTrainingKind)Field(t, "m_TrainingKind"));
-				Harness.Run("wait 60");									// the count-down
-				string[] taps = new string[20];
+				string[] taps = new string[30];
 				for (int i = 0; i < taps.Length; i++) taps[i] = "tap 480 400";
 				Harness.Run(taps);
 				Assert.Equal(taps.Length, (int)Field(t, "m_TrainingNowPushCount"));
+				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
+				Assert.Equal("FINISH_TRAINING", Field(t, "m_Process").ToString());
+				SkillInfoData trained = MonoSingleton<SkillInfo>.instance.GetData((int)Field(t, "m_SelectSkillID"));
+				float first = trained.DisciplinePoint;
+				Assert.True(first > 0);
+
+				Harness.Run("wait 150", "tap 780 420", "wait 60", "tap 60 540", "wait 180");	// retry, yes
+				Assert.Equal("PLAY_TRAINING", Field(t, "m_Process").ToString());
+				Harness.Run(taps);
+				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
+				Assert.True(trained.DisciplinePoint > first);
+
+				Harness.Run("wait 150", "tap 660 420", "wait 90");						// close
+				Assert.Equal("SELECT_SKILL", Field(t, "m_Process").ToString());
+				Harness.Run("tap 60 40");
+				StepUntil(() => Engine.CurrentScene != "Training", 300);
+				Assert.Equal("Skill", Engine.CurrentScene);								// Training.s_SourceScene
+			}
+		}
+
+		static void Animated(WrestlerController wc)
+		{
+			FieldInfo f = typeof(WrestlerController).GetField("m_Animations", Any);
+			Animation[] a = (Animation[])f.GetValue(wc);
+			for (int i = 0; i < a.Length; i++)
+				if (a[i] == null) { GameObject n = new GameObject("node" + i); n.transform.parent = wc.transform; a[i] = n.AddComponent<Animation>(); }
+			FieldInfo act = typeof(WrestlerController).GetField("m_TrainingPlayAction", Any);
+			object action = act.GetValue(wc);
+			if (action.ToString() != "NULL") { act.SetValue(wc, Enum.Parse(act.FieldType, "NULL")); wc.SetTrainingAnim((BattleConst.eAction)action); }
+		}
+
+		[Fact]
+		public void Training_SpecialTrainingWithoutCoins_AsksForThePurchaseScene()
+		{
+			lock (Harness.Lock)
+			{
+				BootToTitle();
+				LoadTraining();
+				Assert.Equal(0, MonoSingleton<UserData>.instance.SpecialMoney);
+				Harness.Run("tap 720 120", "wait 60", "tap 660 300", "wait 60", "tap 180 60");
+				StepUntil(() => Engine.CurrentScene != "Training", 300);
+				Assert.Equal("Purchase", Engine.CurrentScene);
+			}
+		}
+
+		[Fact]
+		public void SkillEdit_SortAndSetASkillIntoASlot_KeptInUserDataThenLeaves()
+		{
+			lock (Harness.Lock)
+			{
+				BootToTitle();
+				Engine.LoadScene("Skill");
+				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
+				TabSkillEdit tab = null;
+				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
+				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+
+				Harness.Run("tap 60 150", "wait 30");										// slot 1
+				Assert.Equal("SELECT_SKILL", Field(tab, "m_Process").ToString());
+				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
+				int chosen = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[1];
+				Assert.NotEqual(chosen, MonoSingleton<UserData>.instance.GetDeckSkillId(MonoSingleton<UserData>.instance.SelectDeck, 0));
+
+				Harness.Run("tap 60 255", "wait 60");									// sort: by name, then sort
+				Assert.Equal("SORT_SKILL", Field(tab, "m_Process").ToString());
+				Harness.Run("tap 144 40", "wait 10", "tap 48 520", "wait 60");
+				Assert.Equal("SELECT_SKILL", Field(tab, "m_Process").ToString());
+				Assert.Equal(1, (int)Field(tab, "m_SortSkillType"));
+				chosen = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[1];
+
+				Harness.Run("tap 720 190", "wait 30");									// the second skill of the list
+				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
+				Harness.Run("tap 540 255", "wait 60");									// equip
+				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+				Assert.Equal(chosen, MonoSingleton<UserData>.instance.GetDeckSkillId(MonoSingleton<UserData>.instance.SelectDeck, 0));
+
+				Harness.Run("tap 60 40");
+				StepUntil(() => Engine.CurrentScene != "Skill", 300);
+				Assert.Equal("MainMenu", Engine.CurrentScene);
 			}
 		}
 

@@ -7,70 +7,125 @@ namespace Game.Tests
 {
 	public class WrestlerMakingTests
 	{
-		// Runs until the request the scene has made ends; the answer's success.
-		static bool WaitNet()
-		{
-			for (int i = 0; i < 600; i++)
-			{
-				Start.Host.Step();
-				if (MonoSingleton<NetworkUtility>.instance.IsEnd()) return MonoSingleton<NetworkUtility>.instance.IsSuccess();
-			}
-			return false;
-		}
-
-		// Registers and logs a new user in through the client, as PreTitleLogIn does.
-		static string LogIn()
+		// A first run from the start: the boot goes PreTitle -> PreTitleLogIn -> WrestlerMaking.
+		static void ReachWrestlerMaking()
 		{
 			Harness.Boot(server: true);
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
-			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-			net.WwwRequest(NetworkUtility.eStub.ID0101, new string[] { "test", "1" });
-			Assert.True(WaitNet());
-			JsonData user = JsonMapper.ToObject(net.GetData())["User"];
-			MonoSingleton<UserData>.instance.UserId = (string)user["username"];
-			MonoSingleton<UserData>.instance.Password = (string)user["password"];
-			MonoSingleton<UserData>.instance.InitStep = 1;
-			net.WwwRequest(NetworkUtility.eStub.ID0102);
-			Assert.True(WaitNet());
-			net.WwwRequest(NetworkUtility.eStub.ID0201);
-			Assert.True(WaitNet());
-			MonoSingleton<UserData>.instance.SetNetBody(net.GetData());
-			return (string)user["username"];
+			Engine.LoadScene("PreTitle");
+			for (int i = 0; i < 3000 && Engine.CurrentScene != "WrestlerMaking"; i++) Start.Host.Step();
+			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
 		}
 
-		static JsonData ServerUser(string name) { return JsonMapper.ToObject(Start.Host.Server.GetUserJson(name)); }
+		static JsonData ServerBody() { return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId)); }
 
-		// The taps of a first wrestler: the tutorial's first tap, the name through the software keyboard,
-		// fight style 2, body 2 (heavy), OK, and Yes to the question.
-		static readonly string[] MakeTaps = {
-			"wait 60", "tap 100 620", "wait 30",
-			"text Rikishi", "tap 550 152", "wait 15",
-			"tap 550 262", "wait 15", "tap 480 270", "wait 15",
-			"tap 550 372", "wait 15", "tap 480 240", "wait 15",
-			"tap 480 560", "wait 60", "tap 580 380" };
+		// The tutorial's first tap (it ends the tutorial), then the item screen.
+		static readonly string[] EndTutorial = { "wait 60", "tap 100 620", "wait 30" };
+		const string TapName = "tap 550 152", TapStyle = "tap 550 262", TapBody = "tap 550 372", TapOk = "tap 480 560";
+		const string TapYes = "tap 580 380", TapNo = "tap 380 380", TapClose = "tap 480 380";
 
 		[Fact]
-		public void WrestlerMaking_NameStyleAndBody_SavedThenOnToCommunicationData()
+		public void WrestlerMaking_FirstRun_NameStyleBodySavedThenOnToTitle()
 		{
 			lock (Harness.Lock)
 			{
-				string name = LogIn();
-				Engine.LoadScene("WrestlerMaking");
-				Harness.Run(MakeTaps);
-				for (int i = 0; i < 300 && Engine.CurrentScene == "WrestlerMaking"; i++) Start.Host.Step();
+				ReachWrestlerMaking();
+				Harness.Run(EndTutorial);
+				// name through the software keyboard, fight style 2, body 2 (heavy), OK, Yes
+				Harness.Run("text Rikishi", TapName, "wait 15", TapStyle, "wait 15", "tap 480 270", "wait 15",
+					TapBody, "wait 15", "tap 480 240", "wait 15", TapOk, "wait 60", TapYes);
+				for (int i = 0; i < 3000 && Engine.CurrentScene != "Title"; i++) Start.Host.Step();
 
-				Assert.Equal("PreTitleCommunicationData", Engine.CurrentScene);
+				Assert.Equal("Title", Engine.CurrentScene);
 				Assert.Equal(2, MonoSingleton<UserData>.instance.InitStep);
-				JsonData u = ServerUser(name);
+				JsonData u = ServerBody();
 				Assert.Equal("Rikishi", (string)u["body"]["nickname"]);
 				Assert.Equal("heavy", (string)u["body"]["shape_name"]);
 				Assert.Equal(1, (int)u["body"]["style"]);
-				// default_init_B: the skin part parts_15_01 (id 1501) in colour 1, nothing else
-				Assert.Equal(1501, (int)u["edit"]["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
-				Assert.Equal(1, (int)u["edit"]["ColorNum"][(int)BattleConst.eEditPartsType.SKIN]);
-				Assert.Equal(0, (int)u["edit"]["PartsId"][(int)BattleConst.eEditPartsType.HEAD]);
+				// the heavy body's preset (default_init_B): the skin part parts_15_01 (id 1501) in colour 1, no other part
+				JsonData parts = u["edit"]["PartsId"], colors = u["edit"]["ColorNum"];
+				for (int t = 0; t < (int)BattleConst.eEditPartsType.MAX; t++)
+				{
+					bool skin = t == (int)BattleConst.eEditPartsType.SKIN;
+					Assert.Equal(skin ? 1501 : 0, (int)parts[t]);
+					Assert.Equal(skin ? 1 : 0, (int)colors[t]);
+				}
 			}
+		}
+
+		// The name rules: fewer than 2 characters asks for a name and saves nothing; characters the
+		// server cannot take are dropped (with a message) before the name is cut to 11; No keeps editing.
+		[Fact]
+		public void WrestlerMaking_NameRules_EmptyAskedDisallowedDroppedLongCut()
+		{
+			lock (Harness.Lock)
+			{
+				ReachWrestlerMaking();
+				Harness.Run(EndTutorial);
+				Harness.Run(TapOk, "wait 60", TapClose, "wait 60");
+				Assert.Equal("NULL", (string)ServerBody()["body"]["nickname"]);
+
+				Harness.Run("text <Big&Strong{Rikishi}>", TapName, "wait 60", "tap 480 320", "wait 60",
+					TapOk, "wait 60", TapNo, "wait 60");
+				Assert.Equal("WrestlerMaking", Engine.CurrentScene);
+				Assert.Equal("NULL", (string)ServerBody()["body"]["nickname"]);
+
+				Harness.Run(TapOk, "wait 60", TapYes);
+				for (int i = 0; i < 600 && Engine.CurrentScene == "WrestlerMaking"; i++) Start.Host.Step();
+				JsonData u = ServerBody();
+				Assert.Equal("BigStrongRi", (string)u["body"]["nickname"]);
+				// nothing chosen: style 0 and the first body's preset (default_init_A, skin colour 0)
+				Assert.Equal(0, (int)u["body"]["style"]);
+				Assert.Equal(1501, (int)u["edit"]["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
+				Assert.Equal(0, (int)u["edit"]["ColorNum"][(int)BattleConst.eEditPartsType.SKIN]);
+			}
+		}
+
+		// The body edit's carousel: items laid out around a wrap-around strip, in order from the left.
+		static int[] Order(RotationCalculator rc, int n)
+		{
+			int[] idx = new int[n];
+			for (int i = 0; i < n; i++) idx[i] = i;
+			Array.Sort(idx, (a, b) => rc.GetData(a).m_Offset.x.CompareTo(rc.GetData(b).m_Offset.x));
+			return idx;
+		}
+
+		[Fact]
+		public void RotationCalculator_WrapsItemsAroundAndReportsOrderChanges()
+		{
+			// five 100-wide items, 2 apart (the body edit's point buttons): total 5*100 + 4*2 = 508
+			RotationCalculator rc = new RotationCalculator();
+			rc.InitParam(RotationCalculator.eDir.HORIZON, new Vector2(100f, 100f), Vector2.zero, new Vector2(2f, 0f));
+			for (int i = 0; i < 5; i++) rc.AddList(new Vector2(100f, 100f));
+			Assert.Equal(508f, rc.GetTotalSizeH());
+
+			rc.SetRotationH(0f);
+			rc.Update();
+			float[] x = new float[5];
+			for (int i = 0; i < 5; i++) x[i] = rc.GetData(i).m_Offset.x;
+			Assert.Equal(new[] { 0f, 102f, 204f, -204f, -102f }, x);
+			Assert.Equal(new[] { 3, 4, 0, 1, 2 }, Order(rc, 5));
+			Assert.True(rc.IsRotation());
+			rc.Update();
+			Assert.False(rc.IsRotation());
+			Assert.True(rc.GetData(0).m_Visible);
+			Assert.False(rc.GetData(2).m_Visible);
+
+			// one step to the right; a rotation past half the strip wraps (102 + 508 = 610)
+			rc.SetRotationH(610f);
+			rc.Update();
+			Assert.True(rc.IsRotation());
+			Assert.Equal(new[] { 2, 3, 4, 0, 1 }, Order(rc, 5));
+			Assert.Equal(102f, rc.GetData(0).m_Offset.x);
+
+			// items that do not fill twice the visible area stay centred and ignore the rotation
+			RotationCalculator few = new RotationCalculator();
+			few.InitParam(RotationCalculator.eDir.HORIZON, new Vector2(480f, 100f), Vector2.zero, new Vector2(2f, 0f));
+			few.AddList(new Vector2(100f, 100f));
+			few.AddList(new Vector2(100f, 100f));
+			few.SetRotationH(40f);
+			few.Update();
+			Assert.Equal(-50f, few.GetData(0).m_Offset.x);
+			Assert.Equal(52f, few.GetData(1).m_Offset.x);
 		}
 	}
 }
