@@ -140,6 +140,27 @@ namespace Start
 				return;
 			}
 			Build("LevelScript", scripts);
+			Action extra;
+			if (SceneObjects.TryGetValue(scene, out extra)) extra();
+		}
+
+		/// <summary>Other objects a scene holds that its scripts find by name.</summary>
+		public static readonly Dictionary<string, Action> SceneObjects = new Dictionary<string, Action>
+		{
+			{ "BodyMake", BodyEditObjects },
+			{ "BodyMakeTag", BodyEditObjects },
+		};
+
+		/// <summary>The body edit's sort object, its uGUI canvas of units and arrows, and the uGUI camera (TabBodyEdit finds them).</summary>
+		static void BodyEditObjects()
+		{
+			Build("UnitSortObject", new[] { "UnitSort" });
+			GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(UnityEngine.UI.CanvasScaler));
+			GameObject unit = new GameObject("Unit", typeof(RectTransform));
+			unit.transform.SetParent(canvas.transform, false);
+			for (int i = 0; i < (int)TabBodyEdit.eUnit.MAX; i++) new GameObject("Unit" + i, typeof(RectTransform)).transform.SetParent(unit.transform, false);
+			foreach (string arrow in new[] { "LeftArrow", "RightArrow" }) new GameObject(arrow, typeof(RectTransform)).transform.SetParent(canvas.transform, false);
+			new GameObject("uGUICamera").AddComponent<Camera>();
 		}
 
 		/// <summary>An object carrying the named scripts, their serialized fields filled as a scene would, then woken.</summary>
@@ -260,9 +281,21 @@ namespace Start
 			Engine.LoadScene("PreTitle");
 			for (int i = 0; i < bootFrames && Engine.CurrentScene != "Title" && !Engine.QuitRequested; i++) Engine.Step();
 			if (Engine.CurrentScene != "Title") return false;
+			Action enter;
+			if (SceneEntries.TryGetValue(scene, out enter)) enter();
 			Engine.LoadScene(scene);
 			return true;
 		}
+
+		/// <summary>
+		/// What the scene a player comes from sets before loading a scene (the map scenes, whose scripts
+		/// are not among the scripts, set the stage the opponent select shows).
+		/// </summary>
+		public static readonly Dictionary<string, Action> SceneEntries = new Dictionary<string, Action>
+		{
+			{ "BossSelect", () => MonoSingleton<UserData>.instance.NowStageNumber = MonoSingleton<UserData>.instance.StageNumber },
+			{ "BossSelectTag", () => MonoSingleton<UserData>.instance.NowStageNumber = MonoSingleton<UserData>.instance.TagStageNumber },
+		};
 
 		/// <summary>
 		/// One line of the input script: "key NAME", "tap X Y" (screen pixels, from the top left),

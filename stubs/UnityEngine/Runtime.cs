@@ -205,7 +205,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Resources.Load: a TextAsset from a file under the Resources/ folder (any extension), a prefab
-	/// from what the host registered, and a blank placeholder for art and sound.
+	/// from what the host registered, and a blank placeholder for art and sound (a model or effect is
+	/// a blank object carrying an Animation).
 	/// </summary>
 	public static class Resources
 	{
@@ -234,7 +235,18 @@ namespace UnityEngine
 			string file = FindFile(path);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
-			if (type == typeof(Object) || type == typeof(GameObject) || type == typeof(TextAsset)) return null;
+			if (type == typeof(TextAsset) || (type == typeof(Object) && file != null)) return null;
+			if (type == typeof(Object) || type == typeof(GameObject))
+			{
+				// A model or effect: its art is not here, so a blank one (an object with an Animation, as the models carry).
+				GameObject blank;
+				if (!s_PrefabCache.TryGetValue(path, out blank) || blank == null)
+				{
+					blank = Engine.BuildPrefab(() => { GameObject go = new GameObject(Path.GetFileName(path)); go.AddComponent<Animation>(); return go; });
+					s_PrefabCache[path] = blank;
+				}
+				return blank;
+			}
 			if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null && !typeof(Component).IsAssignableFrom(type))
 			{
 				Object o = (Object)Activator.CreateInstance(type);

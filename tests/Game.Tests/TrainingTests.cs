@@ -18,14 +18,7 @@ namespace Game.Tests
 			for (int i = 0; i < max && !done(); i++) Harness.Frames(1);
 		}
 
-		// What the start's table and scene data still lack for this path (reported to the lead): the level
-		// objects that look up Waiting carry it, and the player's wrestler object that the menu scenes find.
-		static void SceneGaps()
-		{
-			foreach (string s in new[] { "PreTitleLogIn", "PreTitleCommunicationData", "Training", "Skill" })
-				if (Array.IndexOf(Start.Host.Scenes[s], "Waiting") < 0) Start.Host.Scenes[s] = new[] { Start.Host.Scenes[s][0], "Waiting" };
-		}
-
+		// The player's wrestler objects the menu scenes find, where the start's prefabs do not carry them yet.
 		static void Wrestlers()
 		{
 			foreach (string n in new[] { "PlayerWrestler", "TagWrestler" })
@@ -41,7 +34,6 @@ namespace Game.Tests
 		static void BootToTitle()
 		{
 			Harness.Boot(server: true);
-			SceneGaps();
 			Engine.LoadScene("PreTitleLogIn");
 			StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 600);
 			MonoSingleton<UserData>.instance.Tutorial = true;
