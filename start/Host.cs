@@ -81,10 +81,11 @@ namespace Start
 				new KeyValuePair<string, string[]>("TagWrestler", new[] { "WrestlerController" }) } },
 		};
 
-		/// <summary>Arrays of prefabs a scene sets: "Class.field": the script each element's prefab carries.</summary>
+		/// <summary>Prefabs a scene sets whose script the field's name does not tell: "Class.field": the script each (element's) prefab carries.</summary>
 		public static readonly Dictionary<string, string[]> PrefabArrays = new Dictionary<string, string[]>
 		{
 			{ "IconMan.m_IconPrefab", new[] { "IconCommunication" } },
+			{ "Training.m_InterfaceFingerGesturePrefab", new[] { "Battle_FingerGesture" } },
 		};
 
 		static readonly Assembly s_Game = typeof(GlobalScriptManLoader).Assembly;
@@ -195,8 +196,17 @@ namespace Start
 					string key = t.Name + "." + f.Name;
 					if (cur is TextAsset[])
 					{
+						// The scene's array holds every layout shipped for it, whatever size the script's initializer gave.
 						TextAsset[] sized = (TextAsset[])cur;
-						for (int i = 0; i < sized.Length; i++) if (sized[i] == null) sized[i] = Resources.Load<TextAsset>("Layout/" + key + "." + i);
+						List<TextAsset> all = new List<TextAsset>(sized);
+						for (int i = 0; i < all.Count || Resources.Load<TextAsset>("Layout/" + key + "." + i) != null; i++)
+						{
+							if (i == all.Count) all.Add(null);
+							if (all[i] == null) all[i] = Resources.Load<TextAsset>("Layout/" + key + "." + i);
+						}
+						if (all.Count > sized.Length) f.SetValue(c, all.ToArray());
+						else all.CopyTo(sized);
+						continue;
 					}
 					if (cur != null && !(cur is Array && AllNull((Array)cur))) continue;
 					object v = null;
@@ -206,6 +216,8 @@ namespace Start
 						for (TextAsset a; (a = Resources.Load<TextAsset>("Layout/" + key + "." + list.Count)) != null;) list.Add(a);
 						if (list.Count > 0) v = list.ToArray();
 					}
+					else if (f.FieldType == typeof(GameObject) && PrefabArrays.ContainsKey(key))
+						v = Engine.BuildPrefab(() => Build(PrefabArrays[key][0], PrefabArrays[key]));
 					else if (f.FieldType == typeof(GameObject)) v = ObjectFor(c, f.Name);
 					else if (f.FieldType == typeof(GameObject[]) && PrefabArrays.ContainsKey(key))
 						v = Array.ConvertAll(PrefabArrays[key], script => Engine.BuildPrefab(() => Build(script, new[] { script })));
@@ -246,7 +258,8 @@ namespace Start
 				// A camera prefab (m_WindowCamera3Prefab, ...) carries a Camera.
 				return Engine.BuildPrefab(() => name.Contains("Camera") ? Build(name, new[] { "UnityEngine.Camera" }) : new GameObject(name));
 			}
-			GameObject go = new GameObject(name);
+			// An object of the scene (a model such as the ring's ropes carries an Animation).
+			GameObject go = new GameObject(name, typeof(Animation));
 			go.transform.SetParent(owner.transform, false);
 			return go;
 		}

@@ -106,9 +106,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				user.NowStageNumber = user.StageNumber;	// the map's choice: the player's stage
-				Engine.LoadScene("BossSelect");
+				UserData user = StartPlayer("BossSelect", () => { });	// the start sets the player's stage, as the map does
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
 				// Stage 1's first boss as the server lists them (boss_flag 1, lowest id first).
@@ -155,159 +153,107 @@ namespace Game.Tests
 		// ---- job 2: the event stage road ----
 
 		/// <summary>
-		/// What the EllaLioStage scene's host does with its road (the host itself is not among the
-		/// scripts): feeds it input each frame and keeps what it reports.
+		/// A player as the start makes one: a first run goes through WrestlerMaking (the device's save
+		/// data then says its tutorials are done); what the server is sent in between (sent is run with
+		/// the registered user), then the start again, through the boot path to the named scene.
 		/// </summary>
-		public class RoadHost : MonoBehaviour
+		static UserData StartPlayer(string scene, Action sent)
 		{
-			public EllaLioStageRoadTo Road;
-			public int Chosen;
-			public bool Fight;
-
-			void Update()
-			{
-				Road.UpdateInput(true);
-				EllaLioStageBase.ConnectData c = Road.GetConnectData();
-				if (c.m_Condition == EllaLioStageBase.eCondition.CHANGE_WRESTLER) Chosen = c.m_SelectWrestlerID;
-				if (c.m_Condition == EllaLioStageBase.eCondition.INPUT_BUTTON && c.m_Input == EllaLioStageBase.eInput.FIGHT) Fight = true;
-			}
+			string dir = Harness.Boot(server: true);
+			Assert.False(Start.Host.StartScene(scene, 3000));
+			UserData user = MonoSingleton<UserData>.instance;
+			user.Tutorial = true;
+			user.TutorialBattle = true;
+			user.InitStep = 2;
+			user.Save();
+			sent();
+			Start.Host.Boot(dir, true);
+			Assert.True(Start.Host.StartScene(scene, 3000));
+			return MonoSingleton<UserData>.instance;
 		}
 
-		static void Receive(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0)
-		{
-			MenuServerDataMan man = MenuServerDataMan.GetComponent();
-			Assert.True(man.Request(kind, p0, p1));
-			for (int i = 0; i < 600 && !man.IsComplete(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-			Assert.True(man.IsComplete(), kind.ToString());
-			man.ClearContinueFlag();
-		}
-
-		/// <summary>A won event-stage battle, sent as Battle sends its result (users/battle_finish).</summary>
-		static void Win(int stage, int level, int wrestler)
+		/// <summary>A battle result sent as Battle sends it (users/battle_finish): p[index] = value pairs set.</summary>
+		static void Result(string result, params string[] set)
 		{
 			string[] p = new string[32];
 			for (int i = 0; i < p.Length; i++) p[i] = "0";
-			p[0] = "win"; p[1] = "cpu"; p[2] = ""; p[22] = ""; p[28] = "";
-			p[29] = stage.ToString(); p[30] = level.ToString(); p[31] = wrestler.ToString();
+			p[0] = result; p[1] = "cpu"; p[2] = ""; p[22] = ""; p[28] = "";
+			for (int i = 0; i < set.Length; i += 2) p[int.Parse(set[i])] = set[i + 1];
 			Call(NetworkUtility.eStub.ID0206, p);
 		}
 
+		/// <summary>A won event-stage battle (stage, level, wrestler in p[29..31]).</summary>
+		static void Win(int stage, int level, int wrestler)
+		{
+			Result("win", "29", stage.ToString(), "30", level.ToString(), "31", wrestler.ToString());
+		}
+
+		const string ROAD_SQUARE_1 = "tap 46 196", ROAD_SQUARE_3 = "tap 222 196", ROAD_FIGHT = "tap 480 580";
+		const string HEADER_BACK = "tap 60 40";
+
 		/// <summary>
-		/// The road shows the level's progress (battles won + 1 of its squares), keeps a beaten
-		/// wrestler from being chosen, and reports the one tapped when FIGHT is pressed.
+		/// The road opens at the level's progress (square 2 after square 1 is beaten); a tapped
+		/// square is chosen, a beaten one is not; FIGHT loads Battle with the chosen wrestler set as
+		/// Battle reads it.
 		/// </summary>
 		[Fact]
-		public void EllaLioStageRoad_ShowsProgressAndFightsTheChosenWrestler()
+		public void EllaLioStage_FightsTheChosenWrestlerOfTheRoad()
 		{
 			lock (Harness.Lock)
 			{
-				LogIn();
-				Win(1, 1, 101);	// square 1 of level 1 beaten
-				Engine.LoadScene("EllaLioStage");
-				Harness.Frames(3);
-				MenuServerDataMan.AddComponent();
-				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE);
-				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE_WRESTLER, 1, 1);
-				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE_WRESTLER_CLEAR, 1, 1);
-				MenuServerDataMan.EllaLioStageParam stage = MenuServerDataMan.GetComponent().GetEllaLioStageData(1);
-				Assert.Equal(1, stage.m_StageProgress[0]);
-
-				EllaLioStageRoadTo road = Start.Host.Build("EllaLioStageRoadTo", new[] { "EllaLioStageRoadTo" }).GetComponent<EllaLioStageRoadTo>();
-				road.Init();
-				BattleConst.Set_EnemyLevel_ExtraStage();	// the level-up rates the road shows (Battle sets them too)
-				Harness.Frames(5);
-				road.InitializeSeries(1, MenuServerDataMan.eNJSDifficulty.VERY_EASY, 0, stage.m_StageProgress[0]);
-				road.Open();
-				RoadHost host = new GameObject("RoadHost").AddComponent<RoadHost>();
-				host.Road = road;
-				Harness.Run("wait 60", "tap 46 196", "wait 10");	// square 1: beaten, not chosen
-				Assert.Equal(0, host.Chosen);
-				Harness.Run("tap 222 196", "wait 10", "tap 480 580", "wait 10");	// square 3, then FIGHT
-				Assert.Equal(103, host.Chosen);
-				Assert.True(host.Fight);
-			}
-		}
-
-		/// <summary>What the host does with the reward window: a reward it reports taken is fetched from the server.</summary>
-		public class RewardHost : MonoBehaviour
-		{
-			public WindowEllaLioStageReward Window;
-			public int Taken;
-			bool m_Fetching;
-
-			void Update()
-			{
-				if (m_Fetching && MenuServerDataMan.GetComponent().IsComplete()) { MenuServerDataMan.GetComponent().ClearContinueFlag(); m_Fetching = false; }
-				Window.UpdateInput(!m_Fetching);
-				WindowEllaLioStageReward.ConnectData c = Window.GetConnectData();
-				if (c.m_Condition != WindowEllaLioStageReward.eCondition.GET_ACHIEVEMENT) return;
-				Taken = c.m_SelectAchievementID;
-				m_Fetching = MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.TRANSMIT_GET_ELLALIO_STAGE_ACHIEVEMENT, Taken);
+				UserData user = StartPlayer("EllaLioStage", () => Win(1, 1, 101));
+				Until(Phase(UnityEngine.Object.FindObjectOfType<EllaLioStage>(), "SELECT"), 600);
+				Until(InScene("Battle"), 300, "wait 30", ROAD_SQUARE_3, "wait 10", ROAD_SQUARE_1, "wait 10", ROAD_FIGHT);
+				Assert.Equal(BattleConst.eFightMode.ELLALIO_STAGE_UNDERCARD, user.FightMode);
+				Assert.Equal(1, user.LastEllaLioStageID);
+				Assert.Equal(103, user.EllaLioStageWrestlerID);
+				Assert.Equal(103, user.EllaLioStageWrestlerData.Id);
 			}
 		}
 
 		/// <summary>
-		/// The reward rule: only a reached achievement's reward can be taken, once. With two squares
-		/// of level 1 beaten, the first achievement (two beaten, 100 coins) is taken; the next tap
-		/// finds nothing more to take.
+		/// The reward rule: with a reward to take the stage opens its reward window first; only a
+		/// reached achievement's reward is taken, once. With two squares of level 1 beaten, the first
+		/// (two beaten, 100 coins) is taken; the next tap takes nothing. Back leads to the road, then
+		/// to the main menu.
 		/// </summary>
 		[Fact]
-		public void EllaLioStageReward_OnlyAReachedRewardIsTakenOnce()
+		public void EllaLioStage_OnlyAReachedRewardIsTakenOnce()
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				Win(1, 1, 101);
-				Win(1, 1, 102);
-				Engine.LoadScene("EllaLioStage");
-				Harness.Frames(3);
-				MenuServerDataMan.AddComponent();
-				Receive(MenuServerDataMan.eKind.RECEIVE_ELLALIO_STAGE_ACHIEVEMENT, 1);
+				UserData user = StartPlayer("EllaLioStage", () => { Win(1, 1, 101); Win(1, 1, 102); });
+				EllaLioStage stage = UnityEngine.Object.FindObjectOfType<EllaLioStage>();
+				Until(Phase(stage, "REWARD"), 600);
 				int money = user.GameMoney;
-				WindowEllaLioStageReward window = Start.Host.Build("WindowEllaLioStageReward", new[] { "WindowEllaLioStageReward" }).GetComponent<WindowEllaLioStageReward>();
-				window.Initialize();
-				window.InitializeSeries(1);
-				Harness.Frames(5);
-				window.Open();
-				RewardHost host = new GameObject("RewardHost").AddComponent<RewardHost>();
-				host.Window = window;
 				Harness.Run("wait 60", "tap 256 224", "wait 60");	// the first reward (level 1: two beaten)
-				Assert.Equal(111, host.Taken);
 				Assert.Equal(money + 100, user.GameMoney);
-				host.Taken = 0;
 				Harness.Run("tap 256 224", "wait 60");
-				Assert.Equal(0, host.Taken);
 				Assert.Equal(money + 100, user.GameMoney);
+				Until(Phase(stage, "SELECT"), 100, HEADER_BACK);
+				Until(InScene("MainMenu"), 200, "wait 30", HEADER_BACK);
 			}
 		}
 
 		// ---- job 3: regulation battles' rewards ----
 
 		/// <summary>
-		/// The regulation reward window lists the event's rewards the server sends; a reward is
+		/// The regulation reward window lists the open event's rewards the server sends; a reward is
 		/// marked reached once the points from the event's battles (3 a win, 1 a loss) come to its
 		/// points (3, 6, 10): one win and one loss make 4, the first reached only.
 		/// </summary>
 		[Fact]
-		public void RegulationReward_ListsTheRewardsAndMarksThoseThePointsReach()
+		public void MapRegulation_ListsTheRewardsAndMarksThoseThePointsReach()
 		{
 			lock (Harness.Lock)
 			{
-				LogIn();
-				foreach (string result in new[] { "win", "lose" })
-				{
-					string[] p = new string[32];
-					for (int i = 0; i < p.Length; i++) p[i] = "0";
-					p[0] = result; p[1] = "human"; p[2] = ""; p[20] = "20"; p[22] = ""; p[24] = "1"; p[28] = "";
-					Call(NetworkUtility.eStub.ID0206, p);
-				}
+				StartPlayer("MapRegulation", () => { Result("win", "1", "human", "20", "20", "24", "1"); Result("lose", "1", "human", "20", "20", "24", "1"); });
+				// Event 1 open, as the header sets it when the server names it; the scene entered again.
+				MonoSingleton<RegulationBattleInfo>.instance.SetOpenSeriesEventID(1, 0, 0);
 				Engine.LoadScene("MapRegulation");
-				Harness.Frames(3);
-				MenuServerDataMan.AddComponent();
-				Receive(MenuServerDataMan.eKind.RECEIVE_SERIES_EVENT_POINT, 1);
-				WindowRegulationReward window = Start.Host.Build("WindowRegulationReward", new[] { "WindowRegulationReward" }).GetComponent<WindowRegulationReward>();
-				window.Init(WindowRegulationReward.eType.REGULATION);
-				Harness.Frames(30);
+				Harness.Frames(60);
+				WindowRegulationReward window = UnityEngine.Object.FindObjectOfType<WindowRegulationReward>();
+				Assert.True(window.IsOpen());
 				var F = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 				Assert.Equal(3, (int)typeof(WindowRegulationReward).GetField("m_RewardMax", F).GetValue(window));
 				Assert.Equal(4, (int)typeof(WindowRegulationReward).GetField("m_UserPoint", F).GetValue(window));

@@ -70,7 +70,7 @@ namespace Game.Tests
 			{
 				BootToTitle();
 				Training t = LoadTraining();
-								// Training drives the wrestlers' animations; the stand-in model has none of its own yet.
+				// Training drives the wrestlers' animations; the stand-in model has none of its own yet.
 				foreach (WrestlerController wc in UnityEngine.Object.FindObjectsOfType<WrestlerController>()) Animated(wc);
 				Assert.Equal(2, (int)Field(t, "m_TrainerNum"));
 				Harness.Run("tap 720 120", "wait 60");					// the first skill of the list
