@@ -352,6 +352,7 @@ public partial class Skill : MonoBehaviour
 		{
 			// 所持数が変わったので一覧を受け取り直す.
 			m_RequestReloadHave = false;
+			MenuServerDataMan.GetComponent().ClearData( MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL );	// 受信済みの種類は解除しないと再要求できない.
 			m_RequestKind = MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL;
 			m_RequestParam0 = 0;
 			m_RequestParam1 = 0;

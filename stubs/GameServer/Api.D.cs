@@ -22,6 +22,30 @@ namespace GameServer
 			m_User["technic_trainers/load"] = c => J.Obj("TechnicTrainer", Trainers());
 			m_User["technic_trainer_trainings/load"] = c => J.Obj("TechnicTrainerTraining", TrainerTrainings());
 			m_User["user_technics/training"] = SkillTraining;
+			Handler sell = m_User["shop_items/sell"];
+			m_User["shop_items/sell"] = c => SellTechnic(c) ?? sell(c);
+		}
+
+		// Game money one sold copy of a technic brings.
+		const int TECHNIC_SALE_PRICE = 100;
+
+		// Selling a technic sells its extra copies (plus_attack_number): the technic itself stays owned,
+		// as the skill tab offers the sale only for a technic with copies above its own. Other items: null.
+		JsonData SellTechnic(Call c)
+		{
+			JsonData list = J.Get(c.Body, "item_list");
+			if (list == null || !list.IsArray || list.Count == 0) return null;
+			foreach (JsonData e in list) if (J.Str(e, "item_type") != "Technic") return null;
+			JsonData u = c.User;
+			foreach (JsonData e in list)
+			{
+				JsonData owned = Store.FindIn(u["technics"], "technic_id", J.Int(e, "item_id"));
+				int number = Math.Max(1, J.Int(e, "number", 1));
+				if (owned == null || J.Int(owned, "plus_attack_number") < number) throw new Fail("no copy of the technic to sell");
+				owned["plus_attack_number"] = J.Int(owned, "plus_attack_number") - number;
+				u["body"]["game_money"] = Money(u, "game_money") + TECHNIC_SALE_PRICE * number;
+			}
+			return J.Obj("game_money", Money(u, "game_money"));
 		}
 
 		static JsonData Trainers()

@@ -40,6 +40,9 @@ namespace Game.Tests
 			user.InitAddData();
 			// The three skills WrestlerMaking gives a new wrestler.
 			user.Skill1 = 1; user.Skill2 = 2; user.Skill3 = 3;
+			// Past the tutorials (the battle tutorial is the first battle's).
+			user.Tutorial = true;
+			user.TutorialBattle = true;
 			Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
 			return user;
 		}
@@ -84,9 +87,10 @@ namespace Game.Tests
 				int k0 = 0;
 				for (int i = 0; i < 3000; i++)
 				{
-					if (i % 20 == 0) Start.Host.Feed(i % 40 == 0 ? "tap 800 560" : "tap 480 400");
+					if (i % 20 == 0) Start.Host.Feed(i % 40 == 0 ? "tap 480 560" : "tap 120 560");
 					if (i > 0) Start.Host.Step();
-					string p = Field(b, "m_Phase").ToString() + " vs=" + Field(UnityEngine.Object.FindObjectOfType<VsMenu>(), "m_Phase");
+					if (Engine.CurrentScene != "Battle") break;
+					string p = Field(b, "m_Phase").ToString() + " vs=" + Field(UnityEngine.Object.FindObjectOfType<BattleResult>(), "m_Phase");
 					if (p != last) { m_Out.WriteLine(i + " " + p); last = p; }
 					for (int k = k0; k < Engine.Exceptions.Count; k++) { string s = Engine.Exceptions[k].ToString(); if (seen.Add(s.Substring(0, Math.Min(300, s.Length)))) m_Out.WriteLine("EXC " + s.Substring(0, Math.Min(1500, s.Length))); }
 					k0 = Engine.Exceptions.Count;

@@ -99,6 +99,26 @@ namespace Game.Tests
 		/// <summary>Massage from the condition window; at 0 action points it fails and the host opens the recharge offers.</summary>
 		static readonly string[] MassageFails = { CONDITION, "wait 30", MASSAGE, "wait 90", YES, "wait 90" };
 
+		/// <summary>
+		/// A player as the start makes one: a first run goes through WrestlerMaking (the device's save
+		/// data then says its tutorials are done); what the server is sent in between (sent is run with
+		/// the registered user), then the start again, through the boot path to the named scene.
+		/// </summary>
+		static UserData StartPlayer(string scene, Action sent)
+		{
+			string dir = Harness.Boot(server: true);
+			Assert.False(Start.Host.StartScene(scene, 3000));
+			UserData user = MonoSingleton<UserData>.instance;
+			user.Tutorial = true;
+			user.TutorialBattle = true;
+			user.InitStep = 2;
+			user.Save();
+			sent();
+			Start.Host.Boot(dir, true);
+			Assert.True(Start.Host.StartScene(scene, 3000));
+			return MonoSingleton<UserData>.instance;
+		}
+
 		// ---- job 1: choose an opponent and fight ----
 
 		[Fact]
@@ -151,26 +171,6 @@ namespace Game.Tests
 		}
 
 		// ---- job 2: the event stage road ----
-
-		/// <summary>
-		/// A player as the start makes one: a first run goes through WrestlerMaking (the device's save
-		/// data then says its tutorials are done); what the server is sent in between (sent is run with
-		/// the registered user), then the start again, through the boot path to the named scene.
-		/// </summary>
-		static UserData StartPlayer(string scene, Action sent)
-		{
-			string dir = Harness.Boot(server: true);
-			Assert.False(Start.Host.StartScene(scene, 3000));
-			UserData user = MonoSingleton<UserData>.instance;
-			user.Tutorial = true;
-			user.TutorialBattle = true;
-			user.InitStep = 2;
-			user.Save();
-			sent();
-			Start.Host.Boot(dir, true);
-			Assert.True(Start.Host.StartScene(scene, 3000));
-			return MonoSingleton<UserData>.instance;
-		}
 
 		/// <summary>A battle result sent as Battle sends it (users/battle_finish): p[index] = value pairs set.</summary>
 		static void Result(string result, params string[] set)

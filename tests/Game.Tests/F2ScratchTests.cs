@@ -58,11 +58,12 @@ namespace Game.Tests
 				o.WriteLine("tex1502 w=" + MonoSingleton<EditPartsInfo>.instance.GetDataIconTexture(1502, true).width);
 				if (Environment.GetEnvironmentVariable("F2T") != null) { var c = (System.Collections.IDictionary)F(MonoSingleton<GameDataMan>.instance, "m_TextureCache"); foreach (System.Collections.DictionaryEntry de in c) { var t = de.Value as Texture; if (t != null && t.width == 0) { t.width = 128; t.height = 128; } } }
 				State("after600");
+				{ var tb = UnityEngine.Object.FindObjectOfType<TabBodyEdit>(); o.WriteLine("look=" + string.Join(",", (int[])F(tb, "m_SelectPartsList")) + " param=" + string.Join(",", (int[])F(tb, "m_SelectPartsParamList")) + " total=" + F(tb, "m_SelectPointDecideTotalIndex") + " dress=" + MonoSingleton<UserData>.instance.IsDressup + " mode=" + MonoSingleton<UserData>.instance.EditPartsSelectMode); }
 				Buttons();
 				foreach (string l in (Environment.GetEnvironmentVariable("F2IN") ?? "").Split(';'))
 				{
 					if (l.Length == 0) continue;
-					if (Environment.GetEnvironmentVariable("F2TR") != null) { Start.Host.Feed(l); string last = ""; for (int k = 0; k < 40; k++) { Start.Host.Step(); var tb = UnityEngine.Object.FindObjectOfType<TabBodyEdit>(); var bm2 = UnityEngine.Object.FindObjectOfType<BodyMake>(); string cur = F(bm2, "m_Phase") + "/" + F(tb, "m_Process") + "/" + F(tb, "m_NextProcess") + " touch=" + Input.touchCount; if (cur != last) o.WriteLine("   f" + k + " " + cur); last = cur; } }
+					if (Environment.GetEnvironmentVariable("F2TR") != null) { Start.Host.Feed(l); string last = ""; for (int k = 0; k < 40; k++) { Start.Host.Step(); var tb = UnityEngine.Object.FindObjectOfType<TabBodyEdit>(); var bm2 = UnityEngine.Object.FindObjectOfType<BodyMake>(); string cur = F(bm2, "m_Phase") + "/" + F(tb, "m_Process") + "/" + F(tb, "m_NextProcess") + " pt=" + F(tb, "m_SelectPoint") + " in=" + F(bm2, "m_InputEnable") + " dis=" + F(tb, "m_DisableInput") + " anim=" + F(tb, "m_EditTabAnime") + " touch=" + Input.touchCount; if (cur != last) o.WriteLine("   f" + k + " " + cur); last = cur; } }
 					else Harness.Run(l, "wait 30");
 					State(l); if (Environment.GetEnvironmentVariable("F2B") != null) Buttons(); if (Environment.GetEnvironmentVariable("F2W") != null) Win();
 				}

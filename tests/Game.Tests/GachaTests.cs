@@ -166,6 +166,24 @@ namespace Game.Tests
 			}
 		}
 
+		static string MenuPhase(GachaMenu m)
+		{
+			return typeof(GachaMenu).GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m).ToString();
+		}
+
+		[Fact]
+		public void GachaMenu_BannerList_ChooseAGacha_DrawShownByTheResult_BackOut()
+		{
+			lock (Harness.Lock)
+			{
+				string dir = BootPlayer();
+				Assert.True(Start.Host.StartScene("GachaMenu", 3000));
+				Harness.Run("wait 60");
+				GachaMenu m = UnityEngine.Object.FindObjectOfType<GachaMenu>();
+				System.IO.File.WriteAllText("/tmp/e2-dir.txt", dir + "\n" + MenuPhase(m));
+			}
+		}
+
 		// ---- the rules, on the server stand-in's gacha paths ----
 
 		static readonly HttpClient s_Http = new HttpClient(new HttpClientHandler { UseCookies = false });

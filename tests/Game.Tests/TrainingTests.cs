@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -165,6 +166,68 @@ namespace Game.Tests
 				Harness.Run("tap 60 40");
 				StepUntil(() => Engine.CurrentScene != "Skill", 300);
 				Assert.Equal("MainMenu", Engine.CurrentScene);
+			}
+		}
+
+		static TabSkillEdit LoadSkill()
+		{
+			Engine.LoadScene("Skill");
+			if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
+			TabSkillEdit tab = null;
+			StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
+			Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+			return tab;
+		}
+
+		static JsonData ServerTechnic(int id)
+		{
+			JsonData u = JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
+			foreach (JsonData t in u["technics"]) if ((int)t["technic_id"] == id) return t;
+			return null;
+		}
+
+		static void Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
+		{
+			MenuServerDataMan server = MenuServerDataMan.GetComponent();
+			StepUntil(() => !server.IsContinueFlag(), 100);
+			server.ClearData(kind);
+			Assert.True(server.Request(kind, p0, p1, p2));
+			StepUntil(() => server.IsComplete(), 300);
+			Assert.True(server.IsComplete());
+			server.ClearContinueFlag();
+		}
+
+		[Fact]
+		public void SkillEdit_SellAnExtraCopy_KeepsTheSkillAndPaysMoney()
+		{
+			lock (Harness.Lock)
+			{
+				BootToTitle();
+				TabSkillEdit tab = LoadSkill();
+				Harness.Run("tap 60 150", "wait 30");										// slot 1
+				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
+				int id = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[0];
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(id);
+				Assert.True(skill.HaveFlag);
+				Harness.Run("tap 720 120", "wait 30", "tap 660 255", "wait 30");			// the first skill: sale is off with no copy
+				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
+
+				// A second copy bought from the shop (shop item n sells technic n), the owned list received again.
+				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
+				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
+				Assert.Equal(1, skill.BaseAddCount);
+				int money = MonoSingleton<UserData>.instance.GameMoney;
+
+				Harness.Run("tap 60 40", "wait 30", "tap 720 120", "wait 30", "tap 660 255", "wait 60");	// back, the skill again, sell
+				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
+				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
+				StepUntil(() => skill.BaseAddCount == 0, 300);
+				Assert.Equal(0, skill.BaseAddCount);
+				Assert.True(skill.HaveFlag);
+				Assert.Equal(money + 100, MonoSingleton<UserData>.instance.GameMoney);
+				JsonData t = ServerTechnic(id);
+				Assert.NotNull(t);
+				Assert.Equal(0, (int)t["plus_attack_number"]);
 			}
 		}
 
