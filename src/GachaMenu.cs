@@ -830,7 +830,7 @@ public class GachaMenu : MonoBehaviour
         for (int i = (int)eNumber.GACHA_PRICE_SINGLE; i <= (int)eNumber.GACHA_PRICE_MULTI; ++i) {
             int layout = (int)eLayout.NUMBER_HAVE_NJG + i;
             GameSpriteMan.SpriteInit[] numberSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_NumberSpriteLayout[i], -1);
-            m_Number[i] = NumberAnime.Initialize(m_SpriteInit[layout], m_Gui.transform, numberSpriteInit, numberParamTable[i]);
+            m_Number[i] = NumberAnime.Initialize(m_SpriteInit[layout], m_Gui.transform, numberSpriteInit, numberParamTable[i], 0);
             m_Number[i].SetLayer((int)GameSpriteMan.eLayer.FRONT);
         }
 
@@ -1127,6 +1127,11 @@ public class GachaMenu : MonoBehaviour
     ////////////////////////////////////////////////////
     private void phaseSelectGacha()
     {
+        // The menu is drawn again each time the phase is entered (after the opening and after a draw).
+        if (m_InitPhase == false) {
+            SetDrawReturnSelectGacha();
+            m_InitPhase = true;
+        }
         // Input is turned on again every frame. Each handler turns it off after the first button
         // it accepts, so only one action runs per frame.
         m_InputEnable = true;
@@ -1175,11 +1180,12 @@ public class GachaMenu : MonoBehaviour
                 if (m_InputEnable == true) {
                     // IsDown without a release also disables input for this frame, so a held "no"
                     // blocks "yes" from being handled.
-                    if (m_Button[index].IsButton() == false &&
+                    bool pressed = m_Button[index].IsButton();
+                    if (pressed == false &&
                         m_Button[index].IsDown() == false) {
                     }
                     else {
-                        if (m_Button[index].IsButton() == true) {
+                        if (pressed == true) {
                             m_InputEnable = false;
                             m_YesFlag = false;
                             // The choice is stored in m_YesFlag and acted on only once the close
@@ -1196,11 +1202,12 @@ public class GachaMenu : MonoBehaviour
                 // はいボタンを押す.
                 index = (int)GachaMenu.eButton.CONFIRM_TICKET_YES;
                 if (m_InputEnable == true) {
-                    if (m_Button[index].IsButton() == false &&
+                    bool pressed = m_Button[index].IsButton();
+                    if (pressed == false &&
                         m_Button[index].IsDown() == false) {
                     }
                     else {
-                        if (m_Button[index].IsButton() == true) {
+                        if (pressed == true) {
                             m_InputEnable = false;
                             m_YesFlag = true;
                             m_WindowConfirmTicket.Close(true);
@@ -1283,11 +1290,12 @@ public class GachaMenu : MonoBehaviour
                  // いいえボタンを押す.
                 int index = (int)GachaMenu.eButton.CONFIRM_MONEY_NO;
                 if (m_InputEnable == true) {
-                    if (m_Button[index].IsButton() == false &&
+                    bool pressed = m_Button[index].IsButton();
+                    if (pressed == false &&
                         m_Button[index].IsDown() == false) {
                     }
                     else {
-                        if (m_Button[index].IsButton() == true) {
+                        if (pressed == true) {
                             m_InputEnable = false;
                             m_YesFlag = false;
                             m_WindowConfirmMoney.Close(true);
@@ -1302,11 +1310,12 @@ public class GachaMenu : MonoBehaviour
                 // はいボタンを押す.
                 index = (int)GachaMenu.eButton.CONFIRM_MONEY_YES;
                 if (m_InputEnable == true) {
-                    if (m_Button[index].IsButton() == false &&
+                    bool pressed = m_Button[index].IsButton();
+                    if (pressed == false &&
                         m_Button[index].IsDown() == false) {
                     }
                     else {
-                        if (m_Button[index].IsButton() == true) {
+                        if (pressed == true) {
                             m_InputEnable = false;
                             m_YesFlag = true;
                             m_WindowConfirmMoney.Close(true);
@@ -1459,11 +1468,12 @@ public class GachaMenu : MonoBehaviour
                 // いいえボタンを押す.
                 int index = (int)GachaMenu.eButton.QUESTION_PURCHASE_NO;
                 if (m_InputEnable == true) {
-                    if (m_Button[index].IsButton() == false &&
+                    bool pressed = m_Button[index].IsButton();
+                    if (pressed == false &&
                         m_Button[index].IsDown() == false) {
                     }
                     else {
-                        if (m_Button[index].IsButton() == true) {
+                        if (pressed == true) {
                             m_InputEnable = false;
                             m_YesFlag = false;
                             m_WindowQuestionPurchase.Close(true);
@@ -1478,11 +1488,12 @@ public class GachaMenu : MonoBehaviour
                 // はいボタンを押す.
                 index = (int)GachaMenu.eButton.QUESTION_PURCHASE_YES;
                 if (m_InputEnable == true) {
-                    if (m_Button[index].IsButton() == false &&
+                    bool pressed = m_Button[index].IsButton();
+                    if (pressed == false &&
                         m_Button[index].IsDown() == false) {
                     }
                     else {
-                        if (m_Button[index].IsButton() == true) {
+                        if (pressed == true) {
                             m_InputEnable = false;
                             m_YesFlag = true;
 

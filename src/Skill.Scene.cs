@@ -422,6 +422,9 @@ public partial class Skill : MonoBehaviour
 				return;
 			}
 			MenuServerDataMan.eKind kind = m_TagFlag ? MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_TAG_DATA : MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_DATA;
+			// 編集したスキルセットを送信用の文字列にする(AnalyzeSkillSetText / AnalyzeTagSkillSetText が読み戻す).
+			if( m_TagFlag ) MonoSingleton<UserData>.instance.CreateTagSkillSetText();
+			else MonoSingleton<UserData>.instance.CreateSkillSetText();
 			if( MenuServerDataMan.GetComponent().Request( kind ) == false )
 			{
 				return;

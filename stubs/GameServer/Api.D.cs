@@ -24,6 +24,21 @@ namespace GameServer
 			m_User["user_technics/training"] = SkillTraining;
 			Handler sell = m_User["shop_items/sell"];
 			m_User["shop_items/sell"] = c => SellTechnic(c) ?? sell(c);
+			foreach (string path in new[] { "user_tags/regist", "user_tags/load", "user_tags/main_menu" })
+			{
+				Handler h = m_User[path];
+				m_User[path] = c => { TagTwoPlatoons(c.User); return h(c); };
+			}
+		}
+
+		// The tag body's sort_by is its two-platoon skill (UserData.TagTwoPlatoonsSkill), which the tag skill
+		// edit shows in its support slot: a team with none yet starts with the first two-platoon technic, owned.
+		static void TagTwoPlatoons(JsonData u)
+		{
+			if (J.Int(u["tag"], "sort_by") != 0) return;
+			int id = Master.TECHNIC_COUNT - 2;				// Master.Technics: is_two_platoons from here up
+			if (Store.FindIn(u["technics"], "technic_id", id) == null) u["technics"].Add(Store.NewTechnic(id));
+			u["tag"]["sort_by"] = id;
 		}
 
 		// Game money one sold copy of a technic brings.

@@ -22,6 +22,14 @@ namespace GameServer
 					"price_category", 2, "price", 100, "ticket_id", 0, "decision_gacha_id", 0),
 				J.Obj("id", 3, "group", 4, "category", 1, "name", "スペシャルガチャ", "description", "レアな技が当たる",
 					"price_category", 1, "price", 30, "ticket_id", GACHA_TICKET_ID, "decision_gacha_id", 0),
+				// GachaMenu's pages pair a one-draw gacha with a five-draw one: the campaign page groups 4 and 6,
+				// the pickup page groups 18 and 20.
+				J.Obj("id", 6, "group", 6, "category", 1, "name", "スペシャル5連ガチャ", "description", "レアな技が5つ当たる",
+					"price_category", 1, "price", 150, "ticket_id", 0, "decision_gacha_id", 0),
+				J.Obj("id", 4, "group", 18, "category", 1, "name", "ピックアップガチャ", "description", "ピックアップの技が当たる",
+					"price_category", 2, "price", 100, "ticket_id", 0, "decision_gacha_id", 0),
+				J.Obj("id", 5, "group", 20, "category", 1, "name", "ピックアップ5連ガチャ", "description", "ピックアップの技が5つ当たる",
+					"price_category", 2, "price", 500, "ticket_id", 0, "decision_gacha_id", 0),
 			});
 		}
 
@@ -38,6 +46,8 @@ namespace GameServer
 			for (int t = 17; t <= 30; t++) list.Add(GachaItem(id++, 3, "Technic", t, 1, 10));
 			list.Add(GachaItem(id++, 3, "Performance", 3, 1, 5));
 			list.Add(GachaItem(id++, 3, "EditItem", 202, 1, 5));
+			for (int g = 4; g <= 5; g++) for (int t = 19; t <= 20; t++) list.Add(GachaItem(id++, g, "Technic", t, 1, 10));
+			for (int t = 17; t <= 30; t++) list.Add(GachaItem(id++, 6, "Technic", t, 1, 10));
 			return J.Arr(list);
 		}
 
@@ -126,8 +136,9 @@ namespace GameServer
 			else if (priceCategory == 1) { Spend(u, "special_money", price); paidNJG = true; }
 			else if (priceCategory == 2) Spend(u, "game_money", price);
 
+			// The five-draw gachas (5 and 6) hand out five items.
 			JsonData result = J.Arr();
-			result.Add(Draw(u, gachaId));
+			for (int n = gachaId == 5 || gachaId == 6 ? 5 : 1; n > 0; n--) result.Add(Draw(u, gachaId));
 
 			bool bonus = false;
 			if (paidNJG && price > 0)

@@ -28,11 +28,42 @@ namespace GameServer
 			13,	// DRARIREN		-> DRARIREN
 		};
 
+		// Parts the client names by id (WrestlerMaking's body presets, which also give the body
+		// edit its slot icons, and the tag wrestler's parts), each under its part type.
+		static readonly int[][] s_ClientParts = {
+			new[] { 3, 5, 8 },					// HAIR
+			new[] { 104, 105, 106, 107, 108 },	// HEAD
+			new[] { 233 },						// MASK
+			new[] { 143, 145, 148, 149 },		// HIGE
+			new[] { 131 },						// PAINT
+			new[] { 243 },						// ACCE_HEAD
+			new int[0],							// ACCE_HIGE
+			new[] { 258 },						// BUST
+			new[] { 313 },						// ARM
+			new[] { 318 },						// ELBOW
+			new[] { 506 },						// ACCE_ARM
+			new[] { 329, 330, 331 },			// LEG
+			new[] { 372, 373, 374 },			// FOOT
+			new[] { 395 },						// KNEE
+			new int[0],							// ACCE_FOOT
+			new[] { 411 },						// SKIN
+		};
+
 		partial void RegisterF()
 		{
 			m_User["edit_items/load"] = c =>
 			{
 				JsonData items = Master.EditItems();
+				for (int t = 0; t < s_ClientParts.Length; t++)
+					foreach (int id in s_ClientParts[t])
+					{
+						JsonData e = JsonMapper.ToObject(Master.FindEditItem(t * 100 + 1).ToJson());
+						e["id"] = id;
+						e["name"] = "パーツ" + t.ToString("00") + "-" + id;
+						e["file_name"] = "parts_" + t.ToString("00") + "_" + id;
+						e["sort_by"] = id;
+						items.Add(e);
+					}
 				foreach (JsonData e in items)
 				{
 					e["category"] = s_CategoryOfType[(int)e["type"]];

@@ -286,7 +286,7 @@ namespace GameServer
 				for (int n = 1; n <= TAG_TEAMS; n++)
 					list.Add(J.Obj("id", stage * 100 + n, "team_name", "ステージ" + stage, "tag_name", "タッグ" + stage + "-" + n,
 						"wrestler_id_1", stage * 100 + 1 + (n - 1) % s_StageBosses[stage], "wrestler_id_2", stage * 100 + 1 + n % s_StageBosses[stage],
-						"appearance_ratio", 10, "boss_flag", stage, "two_platoons_id", 0, "bonus_two_platoons", 0,
+						"appearance_ratio", 10, "boss_flag", stage, "two_platoons_id", Master.TECHNIC_COUNT - 2 + n % 3, "bonus_two_platoons", 0,
 						"friendship_points", 0, "balance_points", 0));
 			return J.Arr(list);
 		}

@@ -123,7 +123,7 @@ namespace GameServer
 							"Alert", J.Obj("Bg", J.Arr()),
 							"Title", J.Obj("Bg", J.Arr(), "Voice", J.Arr()),
 							"Ranking", ranking,
-							"Gacha", J.Obj("Banners", J.Arr())).ToJson();
+							"Gacha", J.Obj("Banners", GachaBanners())).ToJson();
 					}
 				case "Text/regulation_battle_param.txt":
 					return J.Obj(
@@ -139,6 +139,24 @@ namespace GameServer
 					return J.Obj("Alert", J.Obj("Bg", J.Arr())).ToJson();
 			}
 			return null;
+		}
+
+		// The GachaMenu pages' pickup banners (one a page: campaign, skill, special, pickup), each showing
+		// items the page's gachas hand out (Api.E's item list).
+		static JsonData GachaBanners()
+		{
+			JsonData banners = J.Arr();
+			int[][] items = { new[] { 17, 18 }, new[] { 11, 12 }, new[] { 9, 10 }, new[] { 19, 20 } };
+			for (int i = 0; i < items.Length; i++)
+				banners.Add(J.Obj("ENABLE", true, "PICTURE_ID", new int[] { i * 2 + 1, i * 2 + 2 }, "ITEM_ID", items[i],
+					"ITEM_KIND", Texts("Technic"), "PRE_EXPLAIN", Texts("ピックアップ"), "POST_EXPLAIN", Texts("が当たる"),
+					"POS_X", 0, "POS_Y", 0));
+			return banners;
+		}
+
+		static JsonData Texts(string s)
+		{
+			return J.Arr(new[] { new JsonData(s), new JsonData(s) });
 		}
 
 		// The files the pack holds: the pack folder's files, or only a version file.

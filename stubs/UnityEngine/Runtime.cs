@@ -251,6 +251,10 @@ namespace UnityEngine
 			{
 				Object o = (Object)Activator.CreateInstance(type);
 				o.name = Path.GetFileName(path);
+				// Blank art has a size, as every texture does; a motion named *_L (the models' looping
+				// motions, "menu_stand_L") loops.
+				if (o is Texture) { ((Texture)o).width = 64; ((Texture)o).height = 64; }
+				if (o is AnimationClip && System.Text.RegularExpressions.Regex.IsMatch(o.name, "_L(_|$)")) ((AnimationClip)o).wrapMode = WrapMode.Loop;
 				return o;
 			}
 			return null;

@@ -166,21 +166,89 @@ namespace Game.Tests
 			}
 		}
 
-		static string MenuPhase(GachaMenu m)
+		// Screen points of the GachaMenu layouts (Resources/Layout/GachaMenu.*, ResultGachaGetItem.*).
+		const string MENU_TAB_PICKUP = "tap 750 120";	// page tab 3: the pickup page (gachas 4 and 5)
+		const string MENU_PLAY_SINGLE = "tap 330 560";
+		const string MENU_YES = "tap 600 430";
+		const string MENU_NO = "tap 360 430";			// the retry question after a draw: no
+		const string MENU_BACK = "tap 60 40";
+
+		static object Field(object o, string name)
 		{
-			return typeof(GachaMenu).GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m).ToString();
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
+		// The menu with its banner pages: the pickup page's single draw pays 100 game money, the
+		// drawn item is shown by ResultGachaGetItem and owned, no retry goes back to the pages,
+		// and back leaves for the main menu.
 		[Fact]
-		public void GachaMenu_BannerList_ChooseAGacha_DrawShownByTheResult_BackOut()
+		public void GachaMenu_BannerPages_PickupDrawShownByTheResult_BackToMainMenu()
 		{
 			lock (Harness.Lock)
 			{
-				string dir = BootPlayer();
+				BootPlayer();
+				// The scene's model root, which GachaMenu finds by name (see the report: the start's table).
+				if (!Start.Host.SceneObjects.ContainsKey("GachaMenu")) Start.Host.SceneObjects["GachaMenu"] = () => new GameObject("MDL");
 				Assert.True(Start.Host.StartScene("GachaMenu", 3000));
 				Harness.Run("wait 60");
 				GachaMenu m = UnityEngine.Object.FindObjectOfType<GachaMenu>();
-				System.IO.File.WriteAllText("/tmp/e2-dir.txt", dir + "\n" + MenuPhase(m));
+				Assert.Equal("SELECT_GACHA", Field(m, "m_Phase").ToString());
+				MenuServerDataMan.GameSettingParam setting = MenuServerDataMan.GetComponent().GetGameSettingData();
+				Assert.Equal(4, setting.m_GachaBannerDataNum);
+				Assert.True(setting.m_GachaBannerData[3].m_EnableFlag);
+
+				Harness.Run(MENU_TAB_PICKUP, "wait 20");
+				Assert.Equal(3, (int)Field(m, "m_SelectGachaPage"));
+				Harness.Run(MENU_PLAY_SINGLE, "wait 40");
+				Assert.Equal("CONFIRM_MONEY", Field(m, "m_Phase").ToString());
+				Harness.Run(MENU_YES, "wait 120");
+				Assert.Equal("DISP_RESULT_GET_ITEM", Field(m, "m_EffectTask").ToString());
+				ResultGachaGetItem result = UnityEngine.Object.FindObjectOfType<ResultGachaGetItem>();
+				Assert.Equal("GET_ITEM", Field(result, "m_Process").ToString());
+				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
+				Assert.Equal(1, got.m_ItemMax);
+				Assert.Equal(MenuServerDataMan.eItemKind.TECHNIC, got.m_ItemKindArray[0]);
+				Assert.InRange(got.m_ItemIDArray[0], 19, 20);
+				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
+				Assert.Equal(1000 - 100, (int)StoredUser()["body"]["game_money"]);
+
+				Harness.Run(ANYWHERE, "wait 60");
+				Assert.Equal("QUESTION_RETRY", Field(m, "m_EffectTask").ToString());
+				Harness.Run(MENU_NO, "wait 100");
+				Assert.Equal("SELECT_GACHA", Field(m, "m_Phase").ToString());
+				Harness.Run(MENU_BACK, "wait 60");
+				Assert.Equal("MainMenu", Engine.CurrentScene);
+			}
+		}
+
+		const string TICKET_LIST = "tap 890 590";		// the ticket list window (ItemWindowGachaTicket)
+		const string TICKET_LIST_FIRST = "tap 450 200";	// its first entry
+
+		// A player holding a gacha ticket (the bonus reward of a 30 special money draw made on the
+		// server before the start) opens the ticket list, chooses the ticket, and it pays the
+		// special gacha whose ticket it is.
+		[Fact]
+		public void TicketList_ChoosingTheTicket_PaysItsGacha()
+		{
+			lock (Harness.Lock)
+			{
+				BootPlayer(() =>
+				{
+					BuySpecialMoney(30);
+					UserData u = MonoSingleton<UserData>.instance;
+					Assert.Equal("success", Lot(LogIn(u.UserId, u.Password), 3, false));
+				});
+				Gacha g = OpenGacha();
+				Assert.Equal(1, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
+				Harness.Run(TICKET_LIST, "wait 30");
+				Assert.True((bool)Field(g, "m_OnWindowTicket"));
+				Harness.Run(TICKET_LIST_FIRST, "wait 30");
+				Assert.Equal("CONFIRM_TICKET", Phase(g));
+				Assert.Equal(GameServer.Api.GACHA_TICKET_ID, (int)Field(g, "m_TicketID"));
+				Harness.Run(YES, "wait 60");
+				Assert.Equal("EFFECT_GACHA", Phase(g));
+				Assert.Equal(0, TicketsOf(StoredUser()));
+				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
 			}
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,150 @@ namespace Game.Tests
 			player.GetComponent<WrestlerController>().Init(BattleConst.eCharaType.PLAYER);
 		}
 
+		/// <summary>
+		/// A player who made a wrestler (as WrestlerMaking's end leaves the save data), started as the start
+		/// does: the boot path to Title, then the scene.
+		/// </summary>
+		static void ToScene(string scene)
+		{
+			string dir = Harness.Boot(server: true);
+			Engine.LoadScene("PreTitle");
+			for (int i = 0; i < 3000 && Engine.CurrentScene != "WrestlerMaking"; i++) Start.Host.Step();
+			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
+			UserData user = MonoSingleton<UserData>.instance;
+			user.Tutorial = true;
+			user.TutorialBattle = true;
+			user.InitStep = 2;
+			user.Save();
+			Start.Host.Boot(dir, true);
+			Assert.True(Start.Host.StartScene(scene, 3000));
+			Assert.Equal(scene, Engine.CurrentScene);
+		}
+
+
+		static bool Shows(string text)
+		{
+			foreach (GameFont f in UnityEngine.Object.FindObjectsOfType<GameFont>())
+				if (f.IsVisible() && f.GetText() == text) return true;
+			return false;
+		}
+
+		static object Field(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+				if (f != null) return f.GetValue(o);
+			}
+			throw new MissingFieldException(name);
+		}
+
+		[Fact]
+		public void Status_ShowsTheRecordsPointsAndAchievementsUserDataHolds()
+		{
+			lock (Harness.Lock)
+			{
+				ToScene("Status");
+				UserData user = MonoSingleton<UserData>.instance;
+				user.WinCount = 7;
+				user.LoseCount = 3;
+				user.WrestlerPointTotal = 1234;
+				user.PopularCount = 56;
+				Engine.LoadScene("Status");
+				Harness.Frames(200);
+
+				Assert.Empty(Engine.Exceptions);
+				ItemWindowResult record = UnityEngine.Object.FindObjectOfType<ItemWindowResult>();
+				Assert.Equal(7, (int)Field(record, "m_WinNum"));
+				Assert.Equal(3, (int)Field(record, "m_LoseNum"));
+				Assert.True(Shows("1234"));
+				Assert.True(Shows("56"));
+				// the achievement list, one entry each
+				Assert.Equal(MonoSingleton<AchievementInfo>.instance.GetListDataMax(), (int)Field(UnityEngine.Object.FindObjectOfType<TabStatusView>(), "m_PrizeMax"));
+			}
+		}
+
+		[Fact]
+		public void Option_SoundSettingKeptThenBackToTheSourceScene()
+		{
+			lock (Harness.Lock)
+			{
+				Option.s_SourceScene = Option.eNextScene.MAIN_MENU;
+				ToScene("Option");
+				UserData user = MonoSingleton<UserData>.instance;
+				Assert.True(user.BGM);
+				// the settings button, BGM off, OK
+				Harness.Run("wait 60", "tap 100 300", "wait 60", "tap 400 150", "wait 15", "tap 480 560", "wait 60");
+				Assert.False(user.BGM);
+				Assert.True(user.SE);
+				user.Load();
+				Assert.False(user.BGM);
+
+				Harness.Run("tap 60 40", "wait 120");
+				Assert.Equal("MainMenu", Engine.CurrentScene);
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
+		[Fact]
+		public void Purchase_ListsTheCoinPacksThenBackToTheSourceScene()
+		{
+			lock (Harness.Lock)
+			{
+				Purchase.s_SourceScene = Purchase.eNextScene.STATUS;
+				ToScene("Purchase");
+				int coins = MonoSingleton<UserData>.instance.SpecialMoney;
+				Harness.Run("wait 200");
+				Assert.True(Shows("100 NJG"));
+				Harness.Run("tap 480 350", "wait 60", "tap 60 40", "wait 120");
+				Assert.Equal("Status", Engine.CurrentScene);
+				Assert.Equal(coins, MonoSingleton<UserData>.instance.SpecialMoney);
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
+		// Item scene points: the shop list's first item (the action-point drink), the confirm window's
+		// buy / use-yes button, the owned-item window's item, its sell button, the sell window's OK
+		// and its confirm Yes; the menu's back button.
+		const string SHOP_FIRST = "tap 700 130", CONFIRM_YES = "tap 600 480", OWNED_FIRST = "tap 480 320", SELL = "tap 780 480", SELL_OK = "tap 600 520", BACK = "tap 60 40";
+
+		[Fact]
+		public void Item_BuyUseAndSellTheDrinkThenBackToTheSourceScene()
+		{
+			lock (Harness.Lock)
+			{
+				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
+				ToScene("Item");
+				UserData user = MonoSingleton<UserData>.instance;
+				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
+				user.ActionPoint = 0;
+				Transmit(MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_DATA);
+				Engine.LoadScene("Item");
+				Harness.Run("wait 200");
+				Assert.True(Shows(items.GetData(1).Name));
+				int have = items.GetHaveNum(1), money = user.GameMoney;
+
+				// bought for 100 in game money, then used at once: +5 action points
+				Harness.Run(SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 60");
+				Assert.Equal(money - 100, user.GameMoney);
+				Assert.Equal(have + 1, items.GetHaveNum(1));
+				Harness.Run(CONFIRM_YES, "wait 100");
+				Assert.Equal(5, user.ActionPoint);
+				Assert.Equal(have, items.GetHaveNum(1));
+
+				// one sold from the owned items for its sale price, 50
+				Harness.Run(OWNED_FIRST, "wait 60", SELL, "wait 60", SELL_OK, "wait 60", CONFIRM_YES, "wait 100");
+				Assert.Equal(money - 100 + 50, user.GameMoney);
+				Assert.Equal(have - 1, items.GetHaveNum(1));
+				JsonData body = JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId));
+				Assert.Equal(money - 50, (int)body["body"]["game_money"]);
+
+				Harness.Run(BACK, "wait 120");
+				Assert.Equal("MainMenu", Engine.CurrentScene);
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
 		static string Call(NetworkUtility.eStub stub, params string[] args)
 		{
 			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
@@ -61,6 +206,68 @@ namespace Game.Tests
 			for (int i = 0; i < 3000 && !man.IsComplete(); i++) { System.Threading.Thread.Sleep(1); Harness.Frames(1); }
 			Assert.True(man.IsComplete(), kind + " did not complete");
 			man.ClearContinueFlag();
+		}
+
+		[Fact]
+		public void Shop_BuyWithoutTheMoneyBuysNothing()
+		{
+			lock (Harness.Lock)
+			{
+				ToScene("Item");
+				Harness.Run("wait 200");
+				UserData user = MonoSingleton<UserData>.instance;
+				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
+				user.GameMoney = 99;
+				Transmit(MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_DATA);
+				int have = items.GetHaveNum(1);
+
+				// the drink costs 100: the window says so and nothing is bought
+				Harness.Run(SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 100");
+				Assert.Equal(99, user.GameMoney);
+				Assert.Equal(have, items.GetHaveNum(1));
+				JsonData body = JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId));
+				Assert.Equal(99, (int)body["body"]["game_money"]);
+				Assert.Equal(have, (int)body["consume_items"][0]["value"]);
+			}
+		}
+
+		[Fact]
+		public void Option_TermsInTheWebViewAndATransferCodeTheServerTakes()
+		{
+			lock (Harness.Lock)
+			{
+				Option.s_SourceScene = Option.eNextScene.MAIN_MENU;
+				ToScene("Option");
+				UserData user = MonoSingleton<UserData>.instance;
+				WebViewObject web = UnityEngine.Object.FindObjectOfType<WebViewObject>();
+				WindowOption option = UnityEngine.Object.FindObjectOfType<WindowOption>();
+
+				// the terms: the acceptable-use page from the server's resources in the web view, closed again
+				Harness.Run("wait 60", "tap 385 300", "wait 60", "tap 480 150", "wait 60");
+				Assert.True(web.GetVisibility());
+				Assert.StartsWith(NetworkUtility.SP_PROW_RESOURCE_URL + "html/kiyaku.html?", web.GetURL());
+				Harness.Run("tap 870 80", "wait 60", "tap 880 80", "wait 60");
+				Assert.False(web.GetVisibility());
+				Assert.Equal("SELECT_MAIN", Field(option, "m_Process").ToString());
+
+				// account transfer: the code it shows, sent from another device as WrestlerMaking does
+				Harness.Run("tap 670 200", "wait 60", "tap 480 300", "wait 60");
+				string code = (string)Field(option, "m_ChangeID");
+				Assert.Equal(12, code.Length);
+				string password = user.Password;
+				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+				net.WwwRequest(NetworkUtility.eStub.ID0103, new[] { code, user.UserName, "os", "1" });
+				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+				Assert.True(net.IsSuccess(), net.GetError());
+				JsonData answer = JsonMapper.ToObject(net.GetData());
+				Assert.Equal(user.UserId, (string)answer["User"]["username"]);
+				Assert.NotEqual(password, (string)answer["User"]["password"]);
+				// a wrong code is refused
+				net.WwwRequest(NetworkUtility.eStub.ID0103, new[] { "000000000000", user.UserName, "os", "1" });
+				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+				Assert.False(net.IsSuccess());
+				Assert.Empty(Engine.Exceptions);
+			}
 		}
 
 		[Fact]

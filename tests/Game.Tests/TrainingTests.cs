@@ -35,14 +35,14 @@ namespace Game.Tests
 		static void BootToTitle()
 		{
 			Harness.Boot(server: true);
-			Engine.LoadScene("PreTitleLogIn");
-			StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 600);
+			Engine.LoadScene("PreTitle");
+			StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 3000);
 			MonoSingleton<UserData>.instance.Tutorial = true;
 			MonoSingleton<UserData>.instance.TutorialBattle = true;
 			MonoSingleton<UserData>.instance.InitStep = 2;
 			MonoSingleton<UserData>.instance.Save();
-			Engine.LoadScene("PreTitleLogIn");
-			StepUntil(() => Engine.CurrentScene == "Title", 1500);
+			Engine.LoadScene("PreTitle");		// the download sets the battle parameters (BattleConst.Set_*)
+			StepUntil(() => Engine.CurrentScene == "Title", 3000);
 			Assert.Equal("Title", Engine.CurrentScene);
 			Wrestlers();
 		}
@@ -51,15 +51,6 @@ namespace Game.Tests
 		{
 			Engine.LoadScene("Training");
 			Training t = UnityEngine.Object.FindObjectOfType<Training>();
-			GameObject rope = (GameObject)Field(t, "m_Rope");
-			if (rope.GetComponent<Animation>() == null) rope.AddComponent<Animation>();
-			// The finger guide prefab carries Battle_FingerGesture (the field is named after InterfaceFingerGesture).
-			typeof(Training).GetField("m_InterfaceFingerGesturePrefab", Any).SetValue(t, Engine.BuildPrefab(() => Start.Host.Build("InterfaceFingerGesture", new[] { "Battle_FingerGesture" })));
-			// The scene sets 13 number layouts; the script's initializer holds one.
-			FieldInfo f = typeof(Training).GetField("m_NumberSpriteLayout", Any);
-			List<TextAsset> list = new List<TextAsset>();
-			for (TextAsset a; (a = Resources.Load<TextAsset>("Layout/Training.m_NumberSpriteLayout." + list.Count)) != null;) list.Add(a);
-			f.SetValue(t, list.ToArray());
 			StepUntil(() => Field(t, "m_Process").ToString() == "SELECT_SKILL", 600);
 			return t;
 		}
@@ -138,6 +129,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				BootToTitle();
+				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU;
 				Engine.LoadScene("Skill");
 				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
 				TabSkillEdit tab = null;
@@ -166,6 +158,8 @@ namespace Game.Tests
 				Harness.Run("tap 60 40");
 				StepUntil(() => Engine.CurrentScene != "Skill", 300);
 				Assert.Equal("MainMenu", Engine.CurrentScene);
+				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId))["body"]["option_001"]);
+				Assert.Equal(chosen, (int)sets[MonoSingleton<UserData>.instance.SelectDeck * 3]);
 			}
 		}
 
@@ -218,7 +212,7 @@ namespace Game.Tests
 				Assert.Equal(1, skill.BaseAddCount);
 				int money = MonoSingleton<UserData>.instance.GameMoney;
 
-				Harness.Run("tap 60 40", "wait 30", "tap 720 120", "wait 30", "tap 660 255", "wait 60");	// back, the skill again, sell
+				Harness.Run("tap 180 255", "wait 30", "tap 720 120", "wait 30", "tap 660 255", "wait 60");	// back, the skill again, sell
 				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
 				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
 				StepUntil(() => skill.BaseAddCount == 0, 300);
@@ -228,6 +222,42 @@ namespace Game.Tests
 				JsonData t = ServerTechnic(id);
 				Assert.NotNull(t);
 				Assert.Equal(0, (int)t["plus_attack_number"]);
+			}
+		}
+
+		[Fact]
+		public void SkillTag_SetASkillIntoASlot_KeptInUserDataAndOnTheServer()
+		{
+			lock (Harness.Lock)
+			{
+				BootToTitle();
+				MenuServerDataMan.AddComponent();
+				Request(MenuServerDataMan.eKind.RECEIVE_USER_TAG_DATA);		// the tag body, as the tag menu holds it
+				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG;			// as the tag menu sets it
+				Engine.LoadScene("SkillTag");
+				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
+				TabSkillEditTag tab = null;
+				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
+				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+				UserData ud = MonoSingleton<UserData>.instance;
+
+				Harness.Run("tap 60 150", "wait 30");										// slot 1
+				Assert.Equal("SELECT_SKILL", Field(tab, "m_Process").ToString());
+				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
+				int chosen = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[1];
+				Assert.NotEqual(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
+				Harness.Run("tap 720 190", "wait 30");									// the second skill of the list
+				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
+				Harness.Run("tap 660 255", "wait 60");									// equip
+				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+				Assert.Equal(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
+
+				Harness.Run("tap 60 40");
+				StepUntil(() => Engine.CurrentScene != "SkillTag", 300);
+				Assert.Equal("MainMenuTag", Engine.CurrentScene);
+				// The skill sets go to the server as the tag body's option_001 (read back by AnalyzeTagSkillSetText).
+				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(ud.UserId))["tag"]["option_001"]);
+				Assert.Equal(chosen, (int)sets[ud.TagSkillSetId * 3]);
 			}
 		}
 

@@ -1,0 +1,38 @@
+// Stands in for the game's server: part H1's paths (the account transfer the option screen offers).
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using LitJson;
+
+namespace GameServer
+{
+	public partial class Api
+	{
+		// The option screen shows, as the transfer code, the first 12 characters of the keyed SHA-256
+		// of the public code (WindowOption: MAX_CHANGE_ID_NUM, SHA256_KEY); the same key as the client's.
+		const string CHANGE_CODE_KEY = "SHA256_KEY_PLACEHOLDER";
+		const int CHANGE_CODE_LENGTH = 12;
+
+		partial void RegisterH1()
+		{
+			Handler change = m_Open["users/change_device"];
+			m_Open["users/change_device"] = c =>
+			{
+				JsonData u = m_Store.Find(J.Str(c.Body, "username"));
+				if (u != null && J.Str(c.Body, "change_code").Length == CHANGE_CODE_LENGTH && J.Str(c.Body, "change_code") == ChangeCode(J.Str(u, "public_code")))
+					c.Body["change_code"] = J.Str(u, "public_code");
+				return change(c);
+			};
+		}
+
+		static string ChangeCode(string publicCode)
+		{
+			using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(CHANGE_CODE_KEY)))
+			{
+				StringBuilder sb = new StringBuilder();
+				foreach (byte b in hmac.ComputeHash(Encoding.UTF8.GetBytes(publicCode))) sb.Append(b.ToString("x2"));
+				return sb.ToString().Substring(0, CHANGE_CODE_LENGTH);
+			}
+		}
+	}
+}
