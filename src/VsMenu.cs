@@ -1194,6 +1194,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         if (this.m_StartButton.IsButton())
         {
             this.m_Phase = VsMenu.ePhase.FADE_OUT;
+            this.m_NextPhase = VsMenu.ePhase.STANDBY;
             return;
         }
         if (this.m_StartButton.IsDown())

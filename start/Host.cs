@@ -150,6 +150,7 @@ namespace Start
 		{
 			{ "BodyMake", BodyEditObjects },
 			{ "BodyMakeTag", BodyEditObjects },
+			{ "GachaMenu", () => new GameObject("MDL") },
 		};
 
 		/// <summary>The body edit's sort object, its uGUI canvas of units and arrows, and the uGUI camera (TabBodyEdit finds them).</summary>
@@ -308,6 +309,7 @@ namespace Start
 		{
 			{ "BossSelect", () => MonoSingleton<UserData>.instance.NowStageNumber = MonoSingleton<UserData>.instance.StageNumber },
 			{ "BossSelectTag", () => MonoSingleton<UserData>.instance.NowStageNumber = MonoSingleton<UserData>.instance.TagStageNumber },
+			{ "SkillTag", () => Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG },
 		};
 
 		/// <summary>

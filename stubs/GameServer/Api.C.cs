@@ -1,8 +1,8 @@
 // Stands in for the game server's answers for part C (the battle): the techniques' master rows as the
 // battle reads them. The battle looks up each technique's reverse, cut and misfire technique, so each
 // names one that exists; and the three-way icon battle knows three attributes (strike, choke, flip),
-// the fourth (jump) being the two-platoons techniques' own (SkillInfo sets it for them). A technique
-// takes a fifth of a new wrestler's stamina at most, so that a match lasts several exchanges. The tag
+// the fourth (jump) being the two-platoons techniques' own (SkillInfo sets it for them). Techniques
+// do 20 to 98 damage, so that a trained wrestler's match lasts several exchanges. The tag
 // match's common cut technique is among them.
 using LitJson;
 
@@ -25,7 +25,7 @@ namespace GameServer
 					t["reverse_skill"] = 1 + (k + 1) % single;		// the next single technique
 					t["cut_skill"] = 1 + (k + 2) % single;
 					t["friendly_fire_skill"] = 1 + (k + 3) % single;
-					t["damage"] = 20 + 2 * k;		// a match of several exchanges at the wrestlers' 100 and more stamina
+					t["damage"] = 20 + 2 * k;
 				}
 				// The tag match's common cut (BattleConst.COMMON_CUT_SKILL_ID), a technique of no shop.
 				JsonData cut = J.Copy(a["Technic"][0]);

@@ -1,4 +1,4 @@
-// Stands in for the game's server: part H1's paths (the account transfer the option screen offers).
+// Stands in for the game's server: part H1's paths (the account transfer the option screen offers, the tag achievements).
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -22,6 +22,20 @@ namespace GameServer
 				if (u != null && J.Str(c.Body, "change_code").Length == CHANGE_CODE_LENGTH && J.Str(c.Body, "change_code") == ChangeCode(J.Str(u, "public_code")))
 					c.Body["change_code"] = J.Str(u, "public_code");
 				return change(c);
+			};
+			// The tag achievements the tag status screen lists (win 5 to 25 tag matches, as many as the single ones; category 4 is WIN).
+			Handler achievements = m_User["achievements/load"];
+			m_User["achievements/load"] = c =>
+			{
+				JsonData answer = achievements(c);
+				for (int n = 1; n <= 5; n++)
+				{
+					JsonData bonus = J.Arr();
+					bonus.Add(J.Obj("value", 100 * n, "NumberItem", 2));
+					answer["Achievement"].Add(J.Obj("id", 100 + n, "is_tag", 1, "title", "タッグ" + n * 5 + "勝", "sort_by", 100 + n,
+						"category", 4, "value", n * 5, "value2", 0, "bonus", bonus));
+				}
+				return answer;
 			};
 		}
 

@@ -86,7 +86,7 @@ namespace Game.Tests
 			for (int i = 0; i < max && Engine.CurrentScene == "Battle"; i++)
 			{
 				string p = Field(b, "m_Phase").ToString();
-				if (i % 20 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 40 == 0 ? VS_START : SKILL_1);
+				if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILL_1);
 				if (!phases.Contains(p)) phases.Add(p);
 				Start.Host.Step();
 			}
@@ -213,29 +213,29 @@ namespace Game.Tests
 			}
 		}
 
+		// ---- job 5: the battle tutorial, the first battle of a new wrestler ----
+
 		[Fact]
-		public void TutDiag()
+		public void FirstBattle_IsTheTutorial_ItsStepsRunToAResultAndItIsDone()
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn(false);
+				UserData user = LogIn(tutorialsDone: false);
 				user.NowStageNumber = user.StageNumber;
 				Engine.LoadScene("BossSelect");
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
-				Battle b = UnityEngine.Object.FindObjectOfType<Battle>();
-				string last = ""; int k0 = 0;
-				for (int i = 0; i < 3000 && Engine.CurrentScene == "Battle"; i++)
-				{
-					if (i % 20 == 0) Start.Host.Feed(i % 40 == 0 ? VS_START : SKILL_1);
-					Start.Host.Step();
-					var tm = UnityEngine.Object.FindObjectOfType<Battle_TutorialMan>();
-					string p = Field(b, "m_Phase").ToString() + " tut=" + (tm == null ? "-" : Field(tm, "m_TutorialStep") + "/" + Field(tm, "m_TutorialTask") + "/" + Field(tm, "m_PlayFlag")) + " st=" + Field(b, "m_Tutorial_Step");
-					if (p != last) { Console.WriteLine("TD " + i + " " + p); last = p; }
-					for (int k = k0; k < Engine.Exceptions.Count; k++) Console.WriteLine("TD EXC " + Engine.Exceptions[k].ToString().Substring(0, 600));
-					k0 = Engine.Exceptions.Count;
-				}
-				Console.WriteLine("TD scene " + Engine.CurrentScene);
+				// Battle adds the tutorial's manager when it starts the tutorial.
+				Until(() => UnityEngine.Object.FindObjectOfType<Battle_TutorialMan>() != null, 10);
+				Battle_TutorialMan tutorial = UnityEngine.Object.FindObjectOfType<Battle_TutorialMan>();
+				int exceptions = Engine.Exceptions.Count;
+				var phases = Fight(3000);
+				Assert.Equal(exceptions, Engine.Exceptions.Count);
+				Assert.Contains("VIC_OR_DEF", phases);
+				Assert.Equal("MapMenu", Engine.CurrentScene);
+				// The tutorial's explanations went past the skill select and the icon battle.
+				Assert.True((int)Field(tutorial, "m_TutorialStep") >= 2);
+				Assert.True(user.TutorialBattle);
 			}
 		}
 	}

@@ -187,8 +187,6 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				BootPlayer();
-				// The scene's model root, which GachaMenu finds by name (see the report: the start's table).
-				if (!Start.Host.SceneObjects.ContainsKey("GachaMenu")) Start.Host.SceneObjects["GachaMenu"] = () => new GameObject("MDL");
 				Assert.True(Start.Host.StartScene("GachaMenu", 3000));
 				Harness.Run("wait 60");
 				GachaMenu m = UnityEngine.Object.FindObjectOfType<GachaMenu>();

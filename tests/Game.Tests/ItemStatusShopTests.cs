@@ -109,6 +109,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void StatusTag_ShowsTheTagRecordsAndTagAchievements()
+		{
+			lock (Harness.Lock)
+			{
+				ToScene("StatusTag");
+				UserData user = MonoSingleton<UserData>.instance;
+				// the tag body, as the server's tag data leaves it
+				object tag = Field(user, "m_NetTagBody");
+				foreach (var v in new[] { Tuple.Create("win", 4), Tuple.Create("lose", 2), Tuple.Create("wrestler_point", 4321), Tuple.Create("popular_point", 65) })
+					tag.GetType().GetField(v.Item1).SetValue(tag, v.Item2);
+				Engine.LoadScene("StatusTag");
+				Harness.Frames(200);
+
+				Assert.Empty(Engine.Exceptions);
+				Assert.Equal(UserData.eMatch.TAG, user.GameMatchMode);
+				ItemWindowResult record = UnityEngine.Object.FindObjectOfType<ItemWindowResult>();
+				Assert.Equal(4, (int)Field(record, "m_WinNum"));
+				Assert.Equal(2, (int)Field(record, "m_LoseNum"));
+				Assert.True(Shows("4321"));
+				Assert.True(Shows("65"));
+				Assert.Equal(MonoSingleton<AchievementInfo>.instance.GetTagListDataMax(), (int)Field(UnityEngine.Object.FindObjectOfType<TabStatusView>(), "m_PrizeMax"));
+			}
+		}
+
+		[Fact]
 		public void Option_SoundSettingKeptThenBackToTheSourceScene()
 		{
 			lock (Harness.Lock)
@@ -131,7 +156,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Purchase_ListsTheCoinPacksThenBackToTheSourceScene()
+		public void Purchase_AgeThenCoinPacksListedNotSoldThenBackToTheSourceScene()
 		{
 			lock (Harness.Lock)
 			{
@@ -140,9 +165,18 @@ namespace Game.Tests
 				int coins = MonoSingleton<UserData>.instance.SpecialMoney;
 				Harness.Run("wait 200");
 				Assert.True(Shows("100 NJG"));
-				Harness.Run("tap 480 350", "wait 60", "tap 60 40", "wait 120");
-				Assert.Equal("Status", Engine.CurrentScene);
+				WindowPurchaseCoin window = UnityEngine.Object.FindObjectOfType<WindowPurchaseCoin>();
+				Assert.Equal("SELECT_AGE", Field(window, "m_Process").ToString());
+
+				// the first age, then the first coin pack: this build sells none (open beta), so no billing
+				Harness.Run("tap 480 200", "wait 60");
+				Assert.Equal("SELECT_COIN", Field(window, "m_Process").ToString());
+				Harness.Run("tap 682 200", "wait 60");
+				Assert.Equal("SELECT_COIN", Field(window, "m_Process").ToString());
 				Assert.Equal(coins, MonoSingleton<UserData>.instance.SpecialMoney);
+
+				Harness.Run("tap 60 40", "wait 120");
+				Assert.Equal("Status", Engine.CurrentScene);
 				Assert.Empty(Engine.Exceptions);
 			}
 		}
@@ -206,6 +240,28 @@ namespace Game.Tests
 			for (int i = 0; i < 3000 && !man.IsComplete(); i++) { System.Threading.Thread.Sleep(1); Harness.Frames(1); }
 			Assert.True(man.IsComplete(), kind + " did not complete");
 			man.ClearContinueFlag();
+		}
+
+		[Fact]
+		public void ItemTag_BuyTheDrinkThenBackToTheSourceScene()
+		{
+			lock (Harness.Lock)
+			{
+				ItemTag.s_SourceScene = ItemTag.eNextScene.MAIN_MENU;
+				ToScene("ItemTag");
+				UserData user = MonoSingleton<UserData>.instance;
+				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
+				Harness.Run("wait 200");
+				Assert.True(Shows(items.GetData(1).Name));
+				int have = items.GetHaveNum(1), money = user.GameMoney;
+
+				Harness.Run(SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 60");
+				Assert.Equal(money - 100, user.GameMoney);
+				Assert.Equal(have + 1, items.GetHaveNum(1));
+				Harness.Run("tap 360 480", "wait 60", BACK, "wait 120");
+				Assert.Equal("MainMenuTag", Engine.CurrentScene);
+				Assert.Empty(Engine.Exceptions);
+			}
 		}
 
 		[Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using LitJson;
 using UnityEngine;
@@ -19,18 +18,6 @@ namespace Game.Tests
 			for (int i = 0; i < max && !done(); i++) Harness.Frames(1);
 		}
 
-		// The player's wrestler objects the menu scenes find, where the start's prefabs do not carry them yet.
-		static void Wrestlers()
-		{
-			foreach (string n in new[] { "PlayerWrestler", "TagWrestler" })
-			{
-				if (GameObject.Find(n) != null) continue;
-				GameObject go = new GameObject(n);
-				go.AddComponent<WrestlerController>();
-				go.transform.parent = GameObject.Find("GlobalGameMan").transform;
-			}
-		}
-
 		// Logs a new player in as the boot path does, with a wrestler made, up to Title.
 		static void BootToTitle()
 		{
@@ -44,7 +31,6 @@ namespace Game.Tests
 			Engine.LoadScene("PreTitle");		// the download sets the battle parameters (BattleConst.Set_*)
 			StepUntil(() => Engine.CurrentScene == "Title", 3000);
 			Assert.Equal("Title", Engine.CurrentScene);
-			Wrestlers();
 		}
 
 		static Training LoadTraining()
@@ -62,8 +48,6 @@ namespace Game.Tests
 			{
 				BootToTitle();
 				Training t = LoadTraining();
-				// Training drives the wrestlers' animations; the stand-in model has none of its own yet.
-				foreach (WrestlerController wc in UnityEngine.Object.FindObjectsOfType<WrestlerController>()) Animated(wc);
 				Assert.Equal(2, (int)Field(t, "m_TrainerNum"));
 				Harness.Run("tap 720 120", "wait 60");					// the first skill of the list
 				Assert.Equal("SELECT_TRAINING", Field(t, "m_Process").ToString());
@@ -96,17 +80,6 @@ namespace Game.Tests
 				StepUntil(() => Engine.CurrentScene != "Training", 300);
 				Assert.Equal("Skill", Engine.CurrentScene);								// Training.s_SourceScene
 			}
-		}
-
-		static void Animated(WrestlerController wc)
-		{
-			FieldInfo f = typeof(WrestlerController).GetField("m_Animations", Any);
-			Animation[] a = (Animation[])f.GetValue(wc);
-			for (int i = 0; i < a.Length; i++)
-				if (a[i] == null) { GameObject n = new GameObject("node" + i); n.transform.parent = wc.transform; a[i] = n.AddComponent<Animation>(); }
-			FieldInfo act = typeof(WrestlerController).GetField("m_TrainingPlayAction", Any);
-			object action = act.GetValue(wc);
-			if (action.ToString() != "NULL") { act.SetValue(wc, Enum.Parse(act.FieldType, "NULL")); wc.SetTrainingAnim((BattleConst.eAction)action); }
 		}
 
 		[Fact]
