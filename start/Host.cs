@@ -303,13 +303,21 @@ namespace Start
 
 		/// <summary>
 		/// What the scene a player comes from sets before loading a scene (the map scenes, whose scripts
-		/// are not among the scripts, set the stage the opponent select shows).
+		/// are not among the scripts, set the stage, a boss fight, and single or tag for the opponent select).
 		/// </summary>
 		public static readonly Dictionary<string, Action> SceneEntries = new Dictionary<string, Action>
 		{
-			{ "BossSelect", () => MonoSingleton<UserData>.instance.NowStageNumber = MonoSingleton<UserData>.instance.StageNumber },
-			{ "BossSelectTag", () => MonoSingleton<UserData>.instance.NowStageNumber = MonoSingleton<UserData>.instance.TagStageNumber },
+			{ "BossSelect", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = u.StageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 0; } },
+			{ "BossSelectTag", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = u.TagStageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 1; } },
 			{ "SkillTag", () => Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG },
+			// A CPU match as the opponent select sets it: the first boss of the player's stage.
+			{ "Battle", () =>
+			{
+				UserData u = MonoSingleton<UserData>.instance;
+				u.NowStageNumber = u.StageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 0;
+				u.EnemyWrestlerId = MenuCommon.GetBossCharaWrestlerID(MenuCommon.GetBossCharaTotalIndex(u.StageNumber, 0));
+				u.NowStageBossIndex = 0;
+			} },
 		};
 
 		/// <summary>
