@@ -29,6 +29,62 @@ namespace GameServer
 				Handler h = m_User[path];
 				m_User[path] = c => { TagTwoPlatoons(c.User); return h(c); };
 			}
+			Handler items = m_User["consume_items/load"], owned = m_User["user_consume_items/load"], apply = m_User["user_items/apply"];
+			m_User["consume_items/load"] = c => { JsonData a = items(c); AddSkillItems(a["ConsumeItem"]); return a; };
+			m_User["user_consume_items/load"] = c => { GiveSkillItems(c.User); return owned(c); };
+			m_User["user_items/apply"] = c => ApplySkillItem(c) ?? apply(c);
+		}
+
+		// The skill items the Item scene opens the skill windows for: id, ConsumeItemData.eItemEffect
+		// category (COUNT_UP_USE_SKILL_ALL, DISCIPLINE_USE_SKILL_ALL), value, name; the user starts with some.
+		static readonly int[][] s_SkillItems = { new[] { 21, 18, 1 }, new[] { 22, 50, 1 } };
+		static readonly string[] s_SkillItemNames = { "技回数の書", "修行の書" };
+		const int SKILL_ITEMS_GIVEN = 5, SKILL_COUNT_MAX = 99, DISCIPLINE_MAX = 10;
+
+		static void AddSkillItems(JsonData list)
+		{
+			for (int i = 0; i < s_SkillItems.Length; i++)
+			{
+				if (Store.FindIn(list, "id", s_SkillItems[i][0]) != null) continue;
+				JsonData effect = J.Arr();
+				effect.Add(J.Obj("category", s_SkillItems[i][1], "value", s_SkillItems[i][2]));
+				list.Add(J.Obj("id", s_SkillItems[i][0], "name", s_SkillItemNames[i], "description", s_SkillItemNames[i] + "の説明",
+					"is_sale", false, "is_only_one", false, "use_partner", 0, "once_num", 1, "sale_price", 50, "sort_by", s_SkillItems[i][0],
+					"effect", effect));
+			}
+		}
+
+		static void GiveSkillItems(JsonData u)
+		{
+			if (J.Bool(u, "skill_items_given")) return;
+			u["skill_items_given"] = true;
+			foreach (int[] item in s_SkillItems) u["consume_items"].Add(J.Obj("consume_item_id", item[0], "value", SKILL_ITEMS_GIVEN));
+		}
+
+		// user_items/apply of a skill item on technic_id: the count-up item adds its value a book to the
+		// technic's item count ("value"), the discipline item to its discipline (enhance_level). Others: null.
+		JsonData ApplySkillItem(Call c)
+		{
+			int itemId = J.Int(c.Body, "item_id");
+			int[] item = null;
+			foreach (int[] i in s_SkillItems) if (i[0] == itemId) item = i;
+			if (item == null) return null;
+			JsonData u = c.User;
+			JsonData owned = Store.FindIn(u["consume_items"], "consume_item_id", itemId);
+			int number = Math.Max(1, J.Int(c.Body, "number", 1));
+			if (owned == null || J.Int(owned, "value") < number) throw new Fail("no such item to use");
+			JsonData t = Store.FindIn(u["technics"], "technic_id", J.Int(c.Body, "technic_id"));
+			if (t == null) throw new Fail("no such technic");
+			bool countUp = item == s_SkillItems[0];
+			string key = countUp ? "value" : "enhance_level";
+			int after = J.Int(t, key) + item[2] * number;
+			if (after > (countUp ? SKILL_COUNT_MAX : DISCIPLINE_MAX)) throw new Fail("over the skill's limit");
+			owned["value"] = J.Int(owned, "value") - number;
+			t[key] = after;
+			if (!countUp) t["enhance_exp"] = J.Int(t, "enhance_exp");
+			JsonData technics = J.Arr();
+			technics.Add(J.Copy(t));
+			return J.Obj("User", PublicBody(u), "UserConsumeItem", J.Copy(owned), "UserTechnic", technics);
 		}
 
 		// The tag body's sort_by is its two-platoon skill (UserData.TagTwoPlatoonsSkill), which the tag skill

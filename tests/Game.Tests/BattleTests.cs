@@ -213,6 +213,253 @@ namespace Game.Tests
 			}
 		}
 
+		// ---- the rules of damage, the fall and the tag team (Battle's own units, built without a scene) ----
+
+		static T Bare<T>() { return (T)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(T)); }
+
+		static void Set(object o, string name, object v)
+		{
+			o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, v);
+		}
+
+		static object Invoke(object o, string name, params object[] args)
+		{
+			foreach (MethodInfo m in o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+			{
+				if (m.Name != name || m.GetParameters().Length != args.Length) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				bool ok = true;
+				for (int i = 0; i < ps.Length; i++) ok &= args[i] == null || ps[i].ParameterType.IsInstanceOfType(args[i]);
+				if (ok) return m.Invoke(o, args);
+			}
+			throw new MissingMethodException(name);
+		}
+
+		static WrestlerController Wrestler(float baseStamina, float stamina)
+		{
+			WrestlerController w = Bare<WrestlerController>();
+			w.SetBaseStamina(baseStamina);
+			w.SetStamina(stamina);
+			return w;
+		}
+
+		/// <summary>
+		/// Damage and HP (WrestlerController): the gauge never rises over the base stamina; the ratio is the
+		/// percent of the base; the real stamina goes below zero by the damage past the gauge and counts one
+		/// over-damage per whole gauge lost, and healing is clamped at the base; an escape at 20% or less
+		/// counts as a damage escape, above it does not.
+		/// </summary>
+		[Fact]
+		public void Damage_ClampsTheGaugeAtTheBase_RealStaminaKeepsOverDamage_LowEscapesCounted()
+		{
+			WrestlerController w = Wrestler(1000f, 1500f);
+			Assert.Equal(1000f, w.GetStamina());
+			w.SetStamina(250f);
+			Assert.Equal(25f, w.GetStaminaRatio(), 3);
+			w.AddEscapeCount();
+			Assert.Equal(1, w.GetEscapeCount());
+			Assert.Equal(0, w.GetDamageEscapeCount());
+			w.SetStamina(200f);
+			w.AddEscapeCount();
+			Assert.Equal(2, w.GetEscapeCount());
+			Assert.Equal(1, w.GetDamageEscapeCount());
+
+			Assert.Equal(1000f, w.GetRealStamina());
+			w.AddRealDamage(800f);
+			Assert.Equal(200f, w.GetRealStamina());
+			Assert.Equal(0, w.GetOverDamageEscapeCount());
+			w.AddRealDamage(1300f);				// 1100 past the gauge: one whole gauge over
+			Assert.Equal(-1100f, w.GetRealStamina());
+			Assert.Equal(1, w.GetOverDamageEscapeCount());
+			w.SetHp0Damage();					// an overflow already below zero is kept
+			Assert.Equal(-1100f, w.GetRealStamina());
+			w.AddRealDamage(-5000f);			// healing stops at the base
+			Assert.Equal(1000f, w.GetRealStamina());
+			w.SetRealStamina(3000f);
+			Assert.Equal(1000f, w.GetRealStamina());
+			w.SetHp0Damage();
+			Assert.Equal(0f, w.GetRealStamina());
+		}
+
+		/// <summary>
+		/// Part damage (WrestlerController.AddPartsDamage): a hit's part points are scaled by 1 - endurance/275,
+		/// never below the skill's minimum rate, truncated, and each part stops at 250; an online match leaves
+		/// the parts alone.
+		/// </summary>
+		[Fact]
+		public void PartDamage_ScaledByEndurance_FloorAtTheSkillsMinimum_CappedAt250()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = LogIn();
+				user.FightMode = BattleConst.eFightMode.BOSS;
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
+				int master = skill.MinPartsDamageRate;
+				skill.MinPartsDamageRate = 30;		// the master's stand-in gives 0; a skill with a floor of 30%
+				Battle battle = Bare<Battle>();
+				WrestlerController w = Wrestler(1000f, 1000f);
+				Set(w, "m_script_Battle", battle);
+				Set(w, "m_PartsDamage", new int[4]);
+				Set(w, "m_LastingPoint", new int[4]);
+				w.SetLastingPoint(0, 110, 275, 1000);
+				w.AddPartsDamage(100, 100, 100, 100, 1, false);
+				Assert.Equal(100, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
+				Assert.Equal(60, w.GetPartsDamage(BattleConst.ePartsDamage.ARM));		// 1 - 110/275
+				Assert.Equal(30, w.GetPartsDamage(BattleConst.ePartsDamage.LEG));		// 0, raised to the floor
+				Assert.Equal(30, w.GetPartsDamage(BattleConst.ePartsDamage.WAIST));	// below 0, raised to the floor
+				w.AddPartsDamage(200, 0, 0, 0, 1, false);
+				Assert.Equal(250, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
+				user.FightMode = BattleConst.eFightMode.ONLINE;
+				w.SetPartsDamage(0, 0, 0, 0);
+				w.AddPartsDamage(100, 100, 100, 100, 1, false);
+				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
+				user.FightMode = BattleConst.eFightMode.BOSS;
+				skill.MinPartsDamageRate = master;
+			}
+		}
+
+		/// <summary>
+		/// The fall escape (Battle.getEscapeNeed): the need is the table's step for the number of escapes the
+		/// player's wrestler has made, so each escape makes the next harder; once the escapes reach the
+		/// match's maximum (m_FallEscapeMax) the need is the last, unreachable step. Taps and swipes use it alike.
+		/// </summary>
+		[Fact]
+		public void FallEscape_NeedRisesWithEachEscape_AndIsTheLastStepAtTheMaximum()
+		{
+			Battle b = Bare<Battle>();
+			WrestlerController player = Wrestler(1000f, 1000f);
+			Set(b, "m_Wrestler", new[] { player, Wrestler(1000f, 1000f) });
+			Set(b, "m_PlayerWrestlerIndex", 0);
+			Set(b, "m_FallEscapeMax", 3);
+			int[] taps = { 5, 10, 20, 999 };
+			float[] swipes = { 2.5f, 4f, 8f, 99f };
+			float[] wantTaps = { 5f, 10f, 20f, 999f, 999f };
+			float[] wantSwipes = { 2.5f, 4f, 8f, 99f, 99f };
+			for (int escapes = 0; escapes < 5; escapes++)
+			{
+				Assert.Equal(wantTaps[escapes], (float)Invoke(b, "getEscapeNeed", taps));
+				Assert.Equal(wantSwipes[escapes], (float)Invoke(b, "getEscapeNeed", swipes));
+				player.AddEscapeCount();
+			}
+			// A match whose maximum is lower reaches the last step sooner.
+			Set(b, "m_Wrestler", new[] { Wrestler(1000f, 1000f) });
+			Set(b, "m_FallEscapeMax", 1);
+			Assert.Equal(5f, (float)Invoke(b, "getEscapeNeed", taps));
+			((WrestlerController[])Field(b, "m_Wrestler"))[0].AddEscapeCount();
+			Assert.Equal(999f, (float)Invoke(b, "getEscapeNeed", taps));
+		}
+
+		/// <summary>
+		/// The tag team (Battle): the partner is the other of 0/1 (player) or 2/3 (enemy), the wrestler himself
+		/// in a single match; only the resting partner recovers, 5% of his base a turn (times the star bonus),
+		/// never over the base, and not at all when down to 0; the escape power-ups of both partners make the
+		/// team's two-man bonus (3 each).
+		/// </summary>
+		[Fact]
+		public void TagTeam_RestingPartnerRecovers5PercentATurn_PartnersAndTwoManBonusFollowTheSwap()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.Boot();
+				Battle b = Bare<Battle>();
+				WrestlerController[] w = { Wrestler(1000f, 1000f), Wrestler(1000f, 500f), Wrestler(2000f, 2000f), Wrestler(2000f, 1980f) };
+				foreach (WrestlerController c in w) c.Set_StarRecoverStaminaUpRate(1);
+				w[1].SetRealStamina(500f);
+				Set(b, "m_Wrestler", w);
+				Set(b, "m_WrestlerNum", 4);
+				Set(b, "m_PlayerWrestlerIndex", 0);
+				Set(b, "m_EnemyWrestlerIndex", 2);
+				BattleHpBar bar = Bare<BattleHpBar>();
+				GameSprite2D[] sprites = new GameSprite2D[64];
+				for (int i = 0; i < sprites.Length; i++) sprites[i] = new GameObject("s" + i).AddComponent<GameSprite2D>();
+				Set(bar, "m_Sprite", sprites);
+				Set(b, "m_BattleHpBar", bar);
+
+				Assert.Equal(1, (int)Invoke(b, "getNextWrestlerIndex", BattleConst.eCharaType.PLAYER));
+				Assert.Equal(3, (int)Invoke(b, "getNextWrestlerIndex", BattleConst.eCharaType.ENEMY));
+
+				Invoke(b, "recoverSubWrestler", BattleConst.eCharaType.PLAYER);
+				Assert.Equal(550f, w[1].GetStamina(), 2);
+				Assert.Equal(550f, w[1].GetRealStamina(), 2);
+				Assert.Equal(1000f, w[0].GetStamina());
+				w[1].Set_StarRecoverStaminaUpRate(2);
+				Invoke(b, "recoverSubWrestler", BattleConst.eCharaType.PLAYER);
+				Assert.Equal(650f, w[1].GetStamina(), 2);
+				Invoke(b, "recoverSubWrestler", BattleConst.eCharaType.ENEMY);
+				Assert.Equal(2000f, w[3].GetStamina(), 2);		// 1980 + 100 stops at the base
+				w[1].SetStamina(0f);
+				Invoke(b, "recoverSubWrestler", BattleConst.eCharaType.PLAYER);
+				Assert.Equal(0f, w[1].GetStamina());
+
+				// The swap: partner 1 in the ring, 0 rests and recovers.
+				Set(b, "m_PlayerWrestlerIndex", 1);
+				Set(b, "m_EnemyWrestlerIndex", 3);
+				Assert.Equal(0, (int)Invoke(b, "getNextWrestlerIndex", BattleConst.eCharaType.PLAYER));
+				Assert.Equal(2, (int)Invoke(b, "getNextWrestlerIndex", BattleConst.eCharaType.ENEMY));
+				w[0].SetStamina(100f);
+				Invoke(b, "recoverSubWrestler", BattleConst.eCharaType.PLAYER);
+				Assert.Equal(150f, w[0].GetStamina(), 2);
+				// A single match: no partner, no recovery.
+				Set(b, "m_WrestlerNum", 1);
+				Set(b, "m_PlayerWrestlerIndex", 0);
+				Assert.Equal(0, (int)Invoke(b, "getNextWrestlerIndex", BattleConst.eCharaType.PLAYER));
+				Invoke(b, "recoverSubWrestler", BattleConst.eCharaType.PLAYER);
+				Assert.Equal(150f, w[0].GetStamina(), 2);
+
+				// Two-man bonus: the team's escape power-ups together, 3 damage each.
+				Set(b, "m_WrestlerNum", 4);
+				w[0].AddEscapePowerUpCount(); w[1].AddEscapePowerUpCount(); w[1].AddEscapePowerUpCount();
+				w[2].AddEscapePowerUpCount();
+				Invoke(b, "SwapTagTeamEscapePowerUpCount");
+				Assert.Equal(9, (int)Field(w[0], "m_TagBonusTwoPlatoons"));
+				Assert.Equal(9, (int)Field(w[1], "m_TagBonusTwoPlatoons"));
+				Assert.Equal(3, (int)Field(w[2], "m_TagBonusTwoPlatoons"));
+				Assert.Equal(3, (int)Field(w[3], "m_TagBonusTwoPlatoons"));
+			}
+		}
+
+		/// <summary>
+		/// The result's rating (Battle_ResultEvaluate, as BattleResult starts it): taps on GREAT, NICE and GOOD
+		/// add 5, 3 and 1, one button a frame with GREAT first; a disabled button does not score; input ends
+		/// after 4.5 s and the window closes once the popups are done; a new window starts from 0.
+		/// </summary>
+		[Fact]
+		public void ResultEvaluate_GreatNiceGoodAdd531_UntilTheWindowCloses()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.Boot();
+				Engine.LoadScene("NoLevel");
+				Harness.Frames(2);
+				Battle_ResultEvaluate ev = Start.Host.Build("Eval", new[] { "Battle_ResultEvaluate" }).GetComponent<Battle_ResultEvaluate>();
+				GameButton[] buttons = (GameButton[])Field(ev, "m_Button");
+				ev.Start_Window();
+				Harness.Frames(2);
+				Assert.True(ev.Is_End());		// still open (Is_End is true while active)
+				Until(() => true, 20, "tap 480 320");	// the three buttons share the layout's spot: GREAT takes it
+				Assert.Equal(5, ev.Get_Point());
+				Until(() => true, 20, "tap 480 320", "wait 2", "tap 480 320");
+				Assert.Equal(15, ev.Get_Point());
+				buttons[0].SetDisableFlag(true);
+				Until(() => true, 20, "tap 480 320");
+				Assert.Equal(18, ev.Get_Point());
+				buttons[1].SetDisableFlag(true);
+				Until(() => true, 20, "tap 480 320");
+				Assert.Equal(19, ev.Get_Point());
+				buttons[2].SetDisableFlag(true);
+				Until(() => true, 20, "tap 480 320");
+				Assert.Equal(19, ev.Get_Point());
+				buttons[0].SetDisableFlag(false);
+				Until(() => !ev.Is_End(), 2000);
+				Until(() => true, 20, "tap 480 320");	// closed: GREAT, enabled again, no longer scores
+				Assert.Equal(19, ev.Get_Point());
+				Assert.Equal(ev.Get_Point(), ev.GetEvaluatePoint());
+				ev.Start_Window();
+				Assert.Equal(0, ev.Get_Point());
+				Assert.True(ev.Is_End());
+			}
+		}
+
 		// ---- job 5: the battle tutorial, the first battle of a new wrestler ----
 
 		[Fact]

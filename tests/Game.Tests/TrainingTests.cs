@@ -272,5 +272,53 @@ namespace Game.Tests
 				Assert.Equal(1, skill.Discipline);
 			}
 		}
+	
+
+		// Opens a skill item's window as the Item scene does on the item's use (TabItemSelect / WindowItemUse
+		// USE_ITEM_SKILL_*), then picks the first skill, confirms and closes the result.
+		// The use button itself stays disabled for these items: MenuServerDataMan.CheckUseConsumeItem has no case for them.
+		static void UseSkillItem(Item item, int itemId, string phase)
+		{
+			Type ePhase = item.GetType().GetNestedType("ePhase", Any);
+			item.GetType().GetField("m_ConsumeItemID", Any).SetValue(item, itemId);
+			item.GetType().GetMethod("ChangePhase", Any).Invoke(item, new[] { Enum.Parse(ePhase, phase), Enum.Parse(ePhase, "NULL") });
+			Harness.Run("wait 60", "tap 480 200", "wait 60", "tap 600 500", "wait 100", "tap 480 580", "wait 60");
+			Assert.Equal("MAIN", Field(item, "m_Phase").ToString());
+		}
+
+		[Fact]
+		public void ItemScene_CountUpAndDisciplineASkillWithItems_KeptInUserDataAndOnTheServer()
+		{
+			lock (Harness.Lock)
+			{
+				string dir = Harness.Boot(server: true);
+				Engine.LoadScene("PreTitle");
+				StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 3000);
+				UserData user = MonoSingleton<UserData>.instance;
+				user.Tutorial = true;
+				user.TutorialBattle = true;
+				user.InitStep = 2;
+				user.Save();
+				Start.Host.Boot(dir, true);
+				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
+				Assert.True(Start.Host.StartScene("Item", 3000));
+				Harness.Run("wait 200");
+				Item item = UnityEngine.Object.FindObjectOfType<Item>();
+				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
+				int count = skill.AddCount, have = items.GetHaveNum(21);
+
+				UseSkillItem(item, 21, "SKILL_COUNT_UP_ITEM");
+				Assert.Equal(count + 1, skill.AddCount);
+				Assert.Equal(have - 1, items.GetHaveNum(21));
+				Assert.Equal(count + 1, (int)ServerTechnic(1)["value"]);
+
+				int discipline = skill.Discipline;
+				UseSkillItem(item, 22, "SKILL_DISCIPLINE_ITEM");
+				Assert.Equal(discipline + 1, skill.Discipline);
+				Assert.Equal(discipline + 1, (int)ServerTechnic(1)["enhance_level"]);
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
 	}
 }
