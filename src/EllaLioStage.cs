@@ -50,27 +50,7 @@ public class EllaLioStage : MonoBehaviour
 		s_SourceScene = eNextScene.NULL;
 
 		//	メインメニューインターフェース.
-		GameObject parent = GameObject.Find("PARENT_MAIN_MENU_UI");
-		if( parent == null )
-		{
-			parent = new GameObject("PARENT_MAIN_MENU_UI");
-			GameObject.DontDestroyOnLoad(parent);
-		}
-		Transform localMenu = parent.transform.Find("MAIN_MENU_UI");
-		if( localMenu == null )
-		{
-			GameObject pref = (GameObject)Object.Instantiate(m_MainMenuInterfacePrefab);
-			m_MainMenuGUI = pref.GetComponent<MainMenuInterface>();
-			m_MainMenuGUI.Init(MainMenuInterface.eBGType.NORMAL, GameSpriteMan.eLayer.WINDOW_3, GameSpriteMan.eLayer.FRONT, MainMenuInterface.eBackType.BACK);
-			pref.transform.name = "MAIN_MENU_UI";
-			m_MainMenuGUI.transform.parent = parent.transform;
-		}
-		else
-		{
-			m_MainMenuGUI = localMenu.GetComponent<MainMenuInterface>();
-			m_MainMenuGUI.Reinit(MainMenuInterface.eBGType.NORMAL, GameSpriteMan.eLayer.WINDOW_3, GameSpriteMan.eLayer.FRONT, MainMenuInterface.eBackType.BACK);
-		}
-		m_MainMenuGUI.ChangeDisp(MainMenuInterface.eMode.DEFAULT);
+		m_MainMenuGUI = MenuCommon.CreateMainMenuInterface(m_MainMenuInterfacePrefab);
 
 		m_Road = ((GameObject)Object.Instantiate(m_EllaLioStageRoadToPrefab)).GetComponent<EllaLioStageRoadTo>();
 		m_Road.Init();

@@ -648,4 +648,35 @@ public class MenuCommon
 	{
 		return TAG_BOSS_CHARA_PATH + "tag_boss_" + stage.ToString( "00" ) + "_" + member.ToString( "00" );
 	}
+
+	//
+	//	メインメニューインターフェース: the header kept under "PARENT_MAIN_MENU_UI" across scenes, made from the
+	//	prefab the first time and set up again after that (the host scenes use it).
+	//
+	public static MainMenuInterface CreateMainMenuInterface( GameObject prefab )
+	{
+		GameObject parent = GameObject.Find("PARENT_MAIN_MENU_UI");
+		if( parent == null )
+		{
+			parent = new GameObject("PARENT_MAIN_MENU_UI");
+			GameObject.DontDestroyOnLoad(parent);
+		}
+		MainMenuInterface menu;
+		Transform localMenu = parent.transform.Find("MAIN_MENU_UI");
+		if( localMenu == null )
+		{
+			GameObject pref = (GameObject)Object.Instantiate(prefab);
+			menu = pref.GetComponent<MainMenuInterface>();
+			menu.Init(MainMenuInterface.eBGType.NORMAL, GameSpriteMan.eLayer.WINDOW_3, GameSpriteMan.eLayer.FRONT, MainMenuInterface.eBackType.BACK);
+			pref.transform.name = "MAIN_MENU_UI";
+			menu.transform.parent = parent.transform;
+		}
+		else
+		{
+			menu = localMenu.GetComponent<MainMenuInterface>();
+			menu.Reinit(MainMenuInterface.eBGType.NORMAL, GameSpriteMan.eLayer.WINDOW_3, GameSpriteMan.eLayer.FRONT, MainMenuInterface.eBackType.BACK);
+		}
+		menu.ChangeDisp(MainMenuInterface.eMode.DEFAULT);
+		return menu;
+	}
 }
