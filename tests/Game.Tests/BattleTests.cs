@@ -3,6 +3,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.Harness;
+
 namespace Game.Tests
 {
 	/// <summary>Part C: the battle (single and tag matches against the CPU, the result).</summary>
@@ -12,29 +14,7 @@ namespace Game.Tests
 
 		static UserData LogIn(bool tutorialsDone = true)
 		{
-			Harness.Boot(server: true);
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
-			UserData user = MonoSingleton<UserData>.instance;
-			LitJson.JsonData reg = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0101, "test", "1"));
-			user.UserId = (string)reg["User"]["username"];
-			user.Password = (string)reg["User"]["password"];
-			user.InitStep = 2;
-			Call(NetworkUtility.eStub.ID0102);
-			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
-			MonoSingleton<SkillInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1107));
-			MonoSingleton<SkillInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1006));
-			MonoSingleton<WrestlerInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1110));
-			MonoSingleton<EditPartsInfo>.instance.SetEditPartsData(Call(NetworkUtility.eStub.ID1105));
-			MonoSingleton<EditPartsInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1004));
-			MonoSingleton<ConsumeItemInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1106));
-			MonoSingleton<ConsumeItemInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1003));
-			MonoSingleton<AchievementInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1102));
-			MonoSingleton<MissionInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1401));
-			MonoSingleton<ExtraFightInfo>.instance.SetInfoData();
-			user.InitAddData();
+			UserData user = Harness.LogIn();
 			// The three skills WrestlerMaking gives a new wrestler.
 			user.Skill1 = 1; user.Skill2 = 2; user.Skill3 = 3;
 			// Past the tutorials (the battle tutorial is the first battle's).
@@ -46,21 +26,7 @@ namespace Game.Tests
 			return user;
 		}
 
-		static string Call(NetworkUtility.eStub stub, params string[] args)
-		{
-			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-			net.WwwRequest(stub, args);
-			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-			Assert.True(net.IsSuccess(), stub + ": " + net.GetError());
-			return net.GetData();
-		}
 
-		static void Until(Func<bool> done, int max, params string[] lines)
-		{
-			foreach (string l in lines) Start.Host.Feed(l);
-			for (int i = 0; i < max && !(done() && Start.Host.InputDone); i++) Start.Host.Step();
-			Assert.True(done());
-		}
 
 		static object Field(object o, string name)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -24,6 +25,54 @@ namespace Game.Tests
 			foreach (string l in lines) Start.Host.Feed(l);
 			for (int i = 0; i < 10000 && !Start.Host.InputDone; i++) Start.Host.Step();
 			Frames(3);
+		}
+
+		/// <summary>A registered, logged-in user with the master data loaded, made through the client's own requests.</summary>
+		public static UserData LogIn()
+		{
+			Harness.Boot(server: true);
+			// Twice: the first load also builds the global prefabs' originals, which run every frame
+			// until a scene change drops them (as the boot path's scene changes do).
+			Engine.LoadScene("NoLevel");
+			Harness.Frames(3);
+			Engine.LoadScene("NoLevel");
+			Harness.Frames(3);
+			UserData user = MonoSingleton<UserData>.instance;
+			LitJson.JsonData reg = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0101, "test", "1"));
+			user.UserId = (string)reg["User"]["username"];
+			user.Password = (string)reg["User"]["password"];
+			user.InitStep = 2;
+			Call(NetworkUtility.eStub.ID0102);
+			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
+			MonoSingleton<SkillInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1107));
+			MonoSingleton<SkillInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1006));
+			MonoSingleton<WrestlerInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1110));
+			MonoSingleton<EditPartsInfo>.instance.SetEditPartsData(Call(NetworkUtility.eStub.ID1105));
+			MonoSingleton<EditPartsInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1004));
+			MonoSingleton<ConsumeItemInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1106));
+			MonoSingleton<ConsumeItemInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1003));
+			MonoSingleton<AchievementInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1102));
+			MonoSingleton<MissionInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1401));
+			MonoSingleton<ExtraFightInfo>.instance.SetInfoData();
+			user.InitAddData();
+			return user;
+		}
+
+		public static string Call(NetworkUtility.eStub stub, params string[] args)
+		{
+			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+			net.WwwRequest(stub, args);
+			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+			Assert.True(net.IsSuccess(), stub + ": " + net.GetError());
+			return net.GetData();
+		}
+
+		/// <summary>Runs frames (input lines fed first) until done holds, at most max frames.</summary>
+		public static void Until(Func<bool> done, int max, params string[] lines)
+		{
+			foreach (string l in lines) Start.Host.Feed(l);
+			for (int i = 0; i < max && !(done() && Start.Host.InputDone); i++) Start.Host.Step();
+			Assert.True(done());
 		}
 	}
 }
