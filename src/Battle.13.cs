@@ -876,7 +876,7 @@ public partial class Battle : MonoBehaviour
 										(int)m_Wrestler[m_PlayerWrestlerIndex].GetDamage( (int)BattleConst.eSelectSkillIndex.TWO_PLATOONS ) );
 		}
 
-		// オンラインは前のやり取りを消してから
+		// オンラインは前のやり取りを消してから(相手の次の技は NetworkUtility がそれまで待たせる)
 		if( MonoSingleton<UserData>.instance.FightMode == BattleConst.eFightMode.ONLINE && !m_flg_Network_ComBattle ) {
 			MonoSingleton<NetworkUtility>.instance.ClearRequest();
 		}
@@ -931,6 +931,11 @@ public partial class Battle : MonoBehaviour
 			}
 		}
 
+		// オンラインは最短時間を置いてから選ぶ(相手の前のやり取りを消した後に届くように)。
+		// タッチを読む前に待つ: 読んだタッチは技の回数を使う
+		if( online && m_BattleWaitTime < ONLINE_SELECT_MIN_TIME ) {
+			return;
+		}
 		int slot = m_SkillIcon.GetTouchSlot();
 		if( slot == BattleConst.SKILL_CHANGE_TAG_MENU || slot == BattleConst.SKILL_CHANGE_ATTACK_MENU ) {
 			// メニューの切り替えだけ
@@ -961,10 +966,6 @@ public partial class Battle : MonoBehaviour
 			slot = -1;
 		}
 		if( slot < 0 ) {
-			return;
-		}
-		// オンラインは最短時間を置いてから送る(相手の前のやり取りを消した後に届くように)
-		if( online && m_BattleWaitTime < ONLINE_SELECT_MIN_TIME ) {
 			return;
 		}
 
@@ -1090,9 +1091,7 @@ public partial class Battle : MonoBehaviour
 			m_EnemyAttackSkill = wc.GetSkillId( slot );
 		}
 
-		if( online ) {
-			MonoSingleton<NetworkUtility>.instance.ClearRequest();
-		}
+		// (オンラインの相手の技の威力・選択時間・成否は、このあと攻撃側の判定とダメージが読む: 次のターンに消す)
 		m_BattleAi[m_EnemyWrestlerIndex].SetPrevSlot( slot );
 
 		// 選んだ技で雷演出へ

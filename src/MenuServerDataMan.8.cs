@@ -168,6 +168,11 @@ public partial class MenuServerDataMan : MonoBehaviour
 			{
 				use = true;
 			}
+			if ((ConsumeItemData.eItemEffect.SKILL_COUNT_UP_BEGIN <= data.ItemEffect && data.ItemEffect <= ConsumeItemData.eItemEffect.SKILL_COUNT_UP_END) ||
+				(ConsumeItemData.eItemEffect.DISCIPLINE_1 <= data.ItemEffect && data.ItemEffect <= ConsumeItemData.eItemEffect.DISCIPLINE_10))
+			{
+				use = true;
+			}
 			if (data.ItemEffect == ConsumeItemData.eItemEffect.PLAY_GACHA)
 			{
 				// A gacha ticket is usable only while some received gacha lists it as its ticket.

@@ -2143,7 +2143,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private void Load_Server_WrestlerEditData(string file_name, int mode)
     {
-        string p_filePath = "http://203.0.113.10:10080/resources/Text/ComWrestler/" + file_name;
+        string p_filePath = NetworkUtility.SP_PROW_RESOURCE_URL + "Text/ComWrestler/" + file_name;
         // A timestamp accurate to the minute is appended as a query string, so reads in different
         // minutes use distinct URLs. Reads within the same minute share one URL.
         p_filePath = p_filePath + "?" + System.DateTime.Now.ToString("yyyyMMddHHmm");

@@ -868,7 +868,7 @@ public partial class WrestlerController : MonoBehaviour {
 			return;
 		}
 		m_TrainingPlayAction = action;
-		for (int j = 0; j < (int)BattleConst.eTrainingAnim.MAX; ++j) {
+		for (int j = 0; j < (int)BattleConst.eTrainingAnim.SPECIAL_MAX; ++j) {
 			AnimationClip clip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip(BattleConst.GetWrestlerAnimName(
 				j, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, true, false));
 
@@ -894,7 +894,7 @@ public partial class WrestlerController : MonoBehaviour {
 			//もう消してある
 			return;
 		}
-		for (int j = 0; j < (int)BattleConst.eTrainingAnim.MAX; ++j) {
+		for (int j = 0; j < (int)BattleConst.eTrainingAnim.SPECIAL_MAX; ++j) {
 			for (int i = 0; i < 5; ++i) {
 				if (m_Animations[i] != null) {
 					m_Animations[i].RemoveClip(BattleConst.GetWrestlerAnimName(j,

@@ -297,7 +297,7 @@ namespace Start
 			if (Engine.CurrentScene != "Title") return false;
 			Action enter;
 			if (SceneEntries.TryGetValue(scene, out enter)) enter();
-			Engine.LoadScene(scene);
+			Engine.LoadScene(scene == "VsMenu" ? "Battle" : scene);
 			return true;
 		}
 
@@ -318,6 +318,9 @@ namespace Start
 				u.EnemyWrestlerId = MenuCommon.GetBossCharaWrestlerID(MenuCommon.GetBossCharaTotalIndex(u.StageNumber, 0));
 				u.NowStageBossIndex = 0;
 			} },
+			// An online match as the online map (MapOnline, whose script is not among the scripts) starts it: the
+			// Battle scene, whose VsMenu looks for the opponent (named "VsMenu" on the command line).
+			{ "VsMenu", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = 0; u.FightMode = BattleConst.eFightMode.ONLINE; u.NetworkBattle_Mode = 0; u.NetworkMatch_Mode = 0; } },
 		};
 
 		/// <summary>

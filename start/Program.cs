@@ -18,7 +18,9 @@ namespace Start
 				if (int.TryParse(a, out n)) frames = n; else scene = a;
 			}
 			string data = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "data");
-			Host.Boot(data, true);
+			// A server already named by GAME_SERVER_URL (another client's) is used instead of a new one.
+			Host.Boot(data, string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")));
+			if (Host.Server != null) Console.WriteLine("[start] game server " + Host.Server.BaseUrl);
 			if (Console.IsInputRedirected)
 			{
 				string line;
@@ -27,8 +29,18 @@ namespace Start
 			if (frames < 0) frames = 3000;
 			if (!Host.StartScene(scene, 3000))
 				Console.WriteLine("[start] the boot did not reach Title (in " + Engine.CurrentScene + "); " + scene + " not loaded");
+			// GAME_FPS: at most so many frames a second of wall time (an online match's two clients count
+			// their waits in frames alike); unset, frames run as fast as they can.
+			int fps;
+			int.TryParse(Environment.GetEnvironmentVariable("GAME_FPS"), out fps);
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			int frame = 0;
-			for (; frame < frames && !Engine.QuitRequested; frame++) Host.Step();
+			for (; frame < frames && !Engine.QuitRequested; frame++)
+			{
+				Host.Step();
+				while (fps > 0 && clock.ElapsedMilliseconds * fps < 1000) Thread.Sleep(1);
+				clock.Restart();
+			}
 			Console.WriteLine("[start] ended after " + frame + " frames" + (Engine.QuitRequested ? " (Application.Quit)" : ""));
 			if (Host.Server != null) Host.Server.Stop();
 			return 0;

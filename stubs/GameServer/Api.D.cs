@@ -137,13 +137,17 @@ namespace GameServer
 			return list;
 		}
 
-		// Each trainer's trainings by the discipline range they cover, in order (squat 1 .. body slam 5).
+		// Each trainer's trainings (squat 1, push-up 2, break fall 3, rope walk 4, body slam 5) in the order
+		// of the discipline ranges they cover, two levels each: the coach starts with squats, the master
+		// with the timing trainings (rope walk, body slam).
+		static readonly int[][] s_TrainerTrainings = { new[] { 1, 2, 3, 4, 5 }, new[] { 4, 5, 1, 2, 3 } };
+
 		static JsonData TrainerTrainings()
 		{
 			JsonData list = J.Arr();
-			for (int t = 1; t <= s_TrainerNames.Length; t++)
-				for (int kind = 1; kind <= 5; kind++)
-					list.Add(J.Obj("technic_trainer_id", t, "technic_training_id", kind, "technic_training_range", 2));
+			for (int t = 0; t < s_TrainerTrainings.Length; t++)
+				foreach (int kind in s_TrainerTrainings[t])
+					list.Add(J.Obj("technic_trainer_id", t + 1, "technic_training_id", kind, "technic_training_range", 2));
 			return list;
 		}
 

@@ -59,6 +59,7 @@ namespace GameServer
 			public bool IsTag;
 			public bool Decided;
 			public bool Finished;
+			public JsonData Slot;
 
 			public Peer(MatchRelay relay, WebSocket socket, int id)
 			{
@@ -133,7 +134,8 @@ namespace GameServer
 				if (o != null)
 				{
 					m_Partner.Remove(o.Id);
-					o.SendJson(J.Obj("event", "timeout", "data", J.Obj("result", "disconnect")));
+					// A client that sent its result has ended the match, not cut it: the partner still sends its own.
+					if (!p.Finished) o.SendJson(J.Obj("event", "timeout", "data", J.Obj("result", "disconnect")));
 				}
 			}
 		}
@@ -170,9 +172,16 @@ namespace GameServer
 						}
 					case "sync":
 						{
-							// Each thing a player chooses goes to the other as a "send" event.
+							// Each thing a player chooses goes to the other as a "send" event; a turn's skill
+							// slot (type 0) goes once both have chosen theirs, so neither has one before its turn.
 							Peer o = PartnerOf(p);
-							if (o != null) o.SendJson(J.Obj("event", "send", "data", data));
+							if (o == null) break;
+							if (J.Int(data, "type") != 0) { o.SendJson(J.Obj("event", "send", "data", data)); break; }
+							p.Slot = data;
+							if (o.Slot == null) break;
+							o.SendJson(J.Obj("event", "send", "data", p.Slot));
+							p.SendJson(J.Obj("event", "send", "data", o.Slot));
+							p.Slot = o.Slot = null;
 							break;
 						}
 					case "finish": Finish(p, data); break;
@@ -206,6 +215,7 @@ namespace GameServer
 			p.IsTag = J.Bool(data, "is_tag");
 			p.Decided = false;
 			p.Finished = false;
+			p.Slot = null;
 			m_Waiting.Remove(p);
 			foreach (Peer o in m_Waiting)
 			{

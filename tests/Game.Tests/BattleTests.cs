@@ -38,23 +38,27 @@ namespace Game.Tests
 
 		// Taps on the layouts shipped under Resources/Layout (screen pixels from the top left).
 		const string VS_START = "tap 480 560";		// VsMenu start button
-		const string SKILL_1 = "tap 120 560";		// SkillIcon slot 1
+		static readonly string[] SKILLS = { "tap 120 560", "tap 280 560", "tap 440 560" };	// SkillIcon slots 1-3
 		const string CONTINUE_YES = "tap 580 420";	// BattleSelectContinue yes
 
 		/// <summary>
-		/// Runs the battle with the player choosing skill slot 1 (and closing the VS menu) until the scene
-		/// leaves Battle; returns the phases Battle went through, in order, each once.
+		/// Runs the battle with the player choosing skill slots 1 to 3 in turn (and closing the VS menu) until the scene
+		/// leaves Battle (at most fps frames a second of wall time when fps is given); returns the phases
+		/// Battle went through, in order, each once.
 		/// </summary>
-		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null)
+		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, int fps = 0)
 		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
 			Battle b = UnityEngine.Object.FindObjectOfType<Battle>();
 			var phases = new System.Collections.Generic.List<string>();
 			for (int i = 0; i < max && Engine.CurrentScene == "Battle"; i++)
 			{
 				string p = Field(b, "m_Phase").ToString();
-				if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILL_1);
+				if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILLS[i / 20 % 3]);
 				if (!phases.Contains(p)) phases.Add(p);
 				Start.Host.Step();
+				while (fps > 0 && clock.ElapsedMilliseconds * fps < 1000) System.Threading.Thread.Sleep(1);
+				clock.Restart();
 			}
 			return phases;
 		}
@@ -144,6 +148,69 @@ namespace Game.Tests
 				// user_tags/battle_finish stored the team's one win or loss.
 				LitJson.JsonData tag = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID1502));
 				Assert.Equal(1, (int)tag["win"] + (int)tag["lose"]);
+			}
+		}
+
+		// ---- job 4: an online match, two clients paired through the stand-in's match socket ----
+
+		const int FPS = 200;		// both clients' frames a second of wall time (their waits for each other count frames)
+
+		/// <summary>A wrestler of 100 stamina (a match of a few exchanges), stored on the server.</summary>
+		static UserData OnlineUser()
+		{
+			UserData user = LogIn();
+			user.StaminaPoint = user.StaminaFullPoint = 100;
+			Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
+			return user;
+		}
+
+		[Fact]
+		public void OnlineMatch_TwoClientsPairedThroughTheRelay_SyncToAResultBothStore()
+		{
+			lock (Harness.Lock)
+			{
+				// Client 2's user, saved in a data folder of its own for the start's second process.
+				UserData user2 = OnlineUser();
+				user2.Save();
+				string dir2 = Application.persistentDataPath, id2 = user2.UserId;
+				// Client 1, in this process, enters the match as the start's "VsMenu" (the online map's choice) does.
+				UserData user = OnlineUser();
+				Start.Host.SceneEntries["VsMenu"]();
+				BattleConst.Set_OnlineBattle();		// as the boot path's download sets it
+				Engine.LoadScene("Battle");
+				Until(Phase(UnityEngine.Object.FindObjectOfType<VsMenu>(), "ONLINE_MATCH_WAIT"), 400);
+				var psi = new System.Diagnostics.ProcessStartInfo("dotnet", System.IO.Path.Combine(AppContext.BaseDirectory, "Start.dll") + " VsMenu 20000")
+				{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+				psi.Environment["GAME_DATA_DIR"] = dir2;
+				psi.Environment["GAME_SERVER_URL"] = Start.Host.Server.BaseUrl;
+				psi.Environment["GAME_FPS"] = FPS.ToString();
+				using (var p2 = System.Diagnostics.Process.Start(psi))
+				try
+				{
+					var scenes2 = new System.Collections.Concurrent.ConcurrentQueue<string>();
+					p2.OutputDataReceived += (o, e) => { if (e.Data != null && e.Data.StartsWith("[scene]")) scenes2.Enqueue(e.Data); };
+					p2.BeginOutputReadLine();
+					p2.StandardInput.Write("wait 30\n" + string.Concat(System.Linq.Enumerable.Repeat("tap 120 560\nwait 9\ntap 280 560\nwait 9\ntap 440 560\nwait 9\n", 700)));
+					p2.StandardInput.Close();
+					// Client 1 waits in the relay without running frames (so no CPU fallback) until client 2 pairs with it.
+					System.Collections.Queue q = (System.Collections.Queue)Field(MonoSingleton<NetworkUtility>.instance, "m_MessageQueue");
+					for (int i = 0; i < 3000 && q.Count == 0; i++) System.Threading.Thread.Sleep(10);
+					int exceptions = Engine.Exceptions.Count;
+					var phases = Fight(8000, null, FPS);
+					for (int i = 0; i < 3000 && !System.Linq.Enumerable.Contains(scenes2, "[scene] MapOnline"); i++) System.Threading.Thread.Sleep(10);
+					System.IO.File.WriteAllText("/tmp/phases.txt", string.Join(" ", phases) + "\n" + string.Join("\n", scenes2));
+					Assert.Equal(exceptions, Engine.Exceptions.Count);
+					Assert.Equal("MapOnline", Engine.CurrentScene);
+					foreach (string p in new[] { "ONLINE_LOAD_SYNC", "ENEMY_SKILL_SELECT", "ICON_BATTLE_ONLINE_SYNC", "VIC_OR_DEF", "RESULT_WAIT" })
+						Assert.Contains(p, phases);
+					Assert.DoesNotContain("NETWORK_DISCONNECT", phases);
+					// The relay stored each client's result through users/battle_finish's rules: one won, the other lost.
+					LitJson.JsonData body2 = LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(id2))["body"];
+					Assert.Equal(1, Stored(user, "vs_win") + Stored(user, "vs_lose"));
+					Assert.Equal(Stored(user, "vs_win"), (int)body2["vs_lose"]);
+					Assert.Equal(Stored(user, "vs_lose"), (int)body2["vs_win"]);
+				}
+				finally { if (!p2.HasExited) p2.Kill(); }
 			}
 		}
 

@@ -18,8 +18,9 @@ namespace Game.Tests
 			for (int i = 0; i < max && !done(); i++) Harness.Frames(1);
 		}
 
-		// Logs a new player in as the boot path does, with a wrestler made, up to Title.
-		static void BootToTitle()
+		// Logs a new player in as the boot path does, with a wrestler made, up to Title
+		// (beforeLogIn runs when the wrestler is made, before the second log-in loads the user).
+		static void BootToTitle(Action beforeLogIn = null)
 		{
 			Harness.Boot(server: true);
 			Engine.LoadScene("PreTitle");
@@ -28,6 +29,7 @@ namespace Game.Tests
 			MonoSingleton<UserData>.instance.TutorialBattle = true;
 			MonoSingleton<UserData>.instance.InitStep = 2;
 			MonoSingleton<UserData>.instance.Save();
+			if (beforeLogIn != null) beforeLogIn();
 			Engine.LoadScene("PreTitle");		// the download sets the battle parameters (BattleConst.Set_*)
 			StepUntil(() => Engine.CurrentScene == "Title", 3000);
 			Assert.Equal("Title", Engine.CurrentScene);
@@ -82,6 +84,40 @@ namespace Game.Tests
 			}
 		}
 
+		// The master (trainer 2) starts a skill of discipline 0 on the rope walk, a timing training: the
+		// ring shrinks, a tap on the button while it is small scores, a ring let pass is a miss and ends it.
+		[Fact]
+		public void Training_TimingTrainingWithTheMaster_TapsScoreAndTheResultIsKept()
+		{
+			lock (Harness.Lock)
+			{
+				BootToTitle();
+				Training t = LoadTraining();
+				Harness.Run("wait 30", "tap 300 60", "wait 30", "tap 480 320", "wait 10", "tap 540 60", "wait 60");	// trainers, the master, back
+				Assert.Equal("SELECT_SKILL", Field(t, "m_Process").ToString());
+				Assert.Equal(2, MonoSingleton<UserData>.instance.SelectTrainerID);
+				Harness.Run("tap 720 120", "wait 60", "tap 540 300", "wait 60", "tap 180 420", "wait 60");	// the first skill, own training, start
+				Assert.Equal("TIMING_TRAINING", Field(t, "m_Process").ToString());
+				Assert.Equal(MenuServerDataMan.eTrainingKind.ROPE_WALK, (MenuServerDataMan.eTrainingKind)Field(t, "m_TrainingKind"));
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData((int)Field(t, "m_SelectSkillID"));
+
+				for (int tap = 5; tap > 1; tap--)		// four taps while the ring is small, each scored when the motion ends
+				{
+					StepUntil(() => (int)Field(t, "m_ProcessState") == 5 && !(bool)Field(t, "m_TimingPush") && (float)Field(t, "m_TimingRingScale") < 0.4f, 600);
+					Harness.Run("tap 800 500");
+					Assert.Equal("GOOD", Field(t, "m_TimingResult").ToString());
+					StepUntil(() => (int)Field(t, "m_TrainingRestTapCount") < tap, 600);
+				}
+				StepUntil(() => (int)Field(t, "m_ProcessState") != 5, 600);			// the fifth ring let pass
+				Assert.Equal("MISS", Field(t, "m_TimingResult").ToString());
+				Assert.Equal(10 + 11 + 12 + 14, (int)Field(t, "m_TrainingTotalTapPoint"));		// 8 x the ring speed, 1.2 x 1.1 a hit
+				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
+				Assert.Equal("FINISH_TRAINING", Field(t, "m_Process").ToString());
+				Assert.True(skill.DisciplinePoint > 0);
+				Assert.Equal((double)skill.DisciplinePoint, double.Parse(ServerTechnic(skill.SkillId)["enhance_exp_precise"].ToString(), System.Globalization.CultureInfo.InvariantCulture), 1);
+			}
+		}
+
 		[Fact]
 		public void Training_SpecialTrainingWithoutCoins_AsksForThePurchaseScene()
 		{
@@ -93,6 +129,45 @@ namespace Game.Tests
 				Harness.Run("tap 720 120", "wait 60", "tap 660 300", "wait 60", "tap 180 60");
 				StepUntil(() => Engine.CurrentScene != "Training", 300);
 				Assert.Equal("Purchase", Engine.CurrentScene);
+			}
+		}
+
+		// With 3 coins bought (the test's own paid billing), the special training: a tap (or the end of the
+		// time-limit flash) ends it, the server takes the coins and adds ten battles' worth of points, a level.
+		[Fact]
+		public void Training_SpecialTrainingWithCoins_PaysThemAndTheLevelUpIsKept()
+		{
+			lock (Harness.Lock)
+			{
+				BootToTitle(() =>
+				{
+					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
+					Harness.Call(NetworkUtility.eStub.ID0504, "0", "3", "test");
+				});
+				UserData user = MonoSingleton<UserData>.instance;
+				Assert.Equal(3, user.SpecialMoney);
+				Training t = LoadTraining();
+				int ap = user.ActionPoint;
+				Harness.Run("tap 720 120", "wait 60", "tap 660 300", "wait 60");			// the first skill, special training
+				Assert.Equal("CONFIRM_TRAINING", Field(t, "m_Process").ToString());
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData((int)Field(t, "m_SelectSkillID"));
+				Assert.Equal(0, skill.Discipline);
+				Harness.Run("tap 180 420", "wait 30");										// start
+				StepUntil(() => Field(t, "m_Process").ToString() == "SPECIAL_TRAINING" && (int)Field(t, "m_ProcessState") == 12, 300);
+				Harness.Run("wait 15", "tap 480 320");
+				Assert.Equal(1, (int)Field(t, "m_TrainingPlayCount"));
+				StepUntil(() => Field(t, "m_Process").ToString() == "LEVEL_UP_SKILL_START", 300);
+				Assert.Equal(1, skill.Discipline);
+				Assert.Equal(0, user.SpecialMoney);
+				Assert.Equal(ap - (int)Field(t, "m_TrainingNeedAP"), user.ActionPoint);
+				JsonData u = JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId));
+				Assert.Equal(0, (int)u["body"]["special_money"]);
+				Assert.Equal(1, (int)ServerTechnic(skill.SkillId)["enhance_level"]);
+
+				Harness.Run("wait 10", "tap 480 320", "wait 30");							// the level-up
+				Assert.Equal("LEVEL_UP_SKILL", Field(t, "m_Process").ToString());
+				Harness.Run("tap 180 540", "wait 90");										// close
+				Assert.Equal("SELECT_SKILL", Field(t, "m_Process").ToString());
 			}
 		}
 
@@ -266,58 +341,24 @@ namespace Game.Tests
 				Assert.Equal(0, result.m_SkillBeforeDiscipline);
 				Assert.Equal(1, result.m_SkillAfterDiscipline);
 
+				// The training is the selected trainer's for the skill's discipline, two levels each:
+				// the coach squats then push-ups, the master rope walk then body slam.
+				Func<int, MenuServerDataMan.eTrainingKind> kind = trainer =>
+				{
+					MonoSingleton<UserData>.instance.SelectTrainerID = trainer;
+					return (MenuServerDataMan.eTrainingKind)typeof(Training).GetMethod("GetSkillTraining", Any).Invoke(t, new object[] { 1 });
+				};
+				Assert.Equal(MenuServerDataMan.eTrainingKind.SQUAT, kind(1));
+				Assert.Equal(MenuServerDataMan.eTrainingKind.ROPE_WALK, kind(2));
+				Assert.True(train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 94.5f));
+				Assert.Equal(2, skill.Discipline);
+				Assert.Equal(MenuServerDataMan.eTrainingKind.PUSH_UP, kind(1));
+				Assert.Equal(MenuServerDataMan.eTrainingKind.BODY_SLUM, kind(2));
+
 				// Special training costs coins; a new player has none, so the server refuses and nothing changes.
 				Assert.Equal(0, MonoSingleton<UserData>.instance.SpecialMoney);
 				train((int)MenuServerDataMan.eTrainingMode.NJG, 1, 10f);
-				Assert.Equal(1, skill.Discipline);
-			}
-		}
-	
-
-		// Opens a skill item's window as the Item scene does on the item's use (TabItemSelect / WindowItemUse
-		// USE_ITEM_SKILL_*), then picks the first skill, confirms and closes the result.
-		// The use button itself stays disabled for these items: MenuServerDataMan.CheckUseConsumeItem has no case for them.
-		static void UseSkillItem(Item item, int itemId, string phase)
-		{
-			Type ePhase = item.GetType().GetNestedType("ePhase", Any);
-			item.GetType().GetField("m_ConsumeItemID", Any).SetValue(item, itemId);
-			item.GetType().GetMethod("ChangePhase", Any).Invoke(item, new[] { Enum.Parse(ePhase, phase), Enum.Parse(ePhase, "NULL") });
-			Harness.Run("wait 60", "tap 480 200", "wait 60", "tap 600 500", "wait 100", "tap 480 580", "wait 60");
-			Assert.Equal("MAIN", Field(item, "m_Phase").ToString());
-		}
-
-		[Fact]
-		public void ItemScene_CountUpAndDisciplineASkillWithItems_KeptInUserDataAndOnTheServer()
-		{
-			lock (Harness.Lock)
-			{
-				string dir = Harness.Boot(server: true);
-				Engine.LoadScene("PreTitle");
-				StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 3000);
-				UserData user = MonoSingleton<UserData>.instance;
-				user.Tutorial = true;
-				user.TutorialBattle = true;
-				user.InitStep = 2;
-				user.Save();
-				Start.Host.Boot(dir, true);
-				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
-				Assert.True(Start.Host.StartScene("Item", 3000));
-				Harness.Run("wait 200");
-				Item item = UnityEngine.Object.FindObjectOfType<Item>();
-				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
-				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
-				int count = skill.AddCount, have = items.GetHaveNum(21);
-
-				UseSkillItem(item, 21, "SKILL_COUNT_UP_ITEM");
-				Assert.Equal(count + 1, skill.AddCount);
-				Assert.Equal(have - 1, items.GetHaveNum(21));
-				Assert.Equal(count + 1, (int)ServerTechnic(1)["value"]);
-
-				int discipline = skill.Discipline;
-				UseSkillItem(item, 22, "SKILL_DISCIPLINE_ITEM");
-				Assert.Equal(discipline + 1, skill.Discipline);
-				Assert.Equal(discipline + 1, (int)ServerTechnic(1)["enhance_level"]);
-				Assert.Empty(Engine.Exceptions);
+				Assert.Equal(2, skill.Discipline);
 			}
 		}
 	}
