@@ -38,7 +38,7 @@ namespace GameServer
 		{
 			List<JsonData> list = new List<JsonData>();
 			int id = 1;
-			for (int t = 9; t <= 16; t++) list.Add(GachaItem(id++, 2, "Technic", t, 1, 10));
+			for (int t = 13; t <= 20; t++) list.Add(GachaItem(id++, 2, "Technic", t, 1, 10));
 			list.Add(GachaItem(id++, 2, "Performance", 2, 1, 5));
 			list.Add(GachaItem(id++, 2, "Voice", 4, 1, 5));
 			list.Add(GachaItem(id++, 2, "EditItem", 102, 1, 5));

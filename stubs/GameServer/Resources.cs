@@ -45,7 +45,7 @@ namespace GameServer
 				if (File.Exists(f)) { contentType = TypeOf(path); return File.ReadAllBytes(f); }
 			}
 
-			string text = SettingText(path);
+			string text = SettingText(path) ?? ComWrestler(path);
 			if (text != null) return Encoding.UTF8.GetBytes(text);
 
 			// Data/<os>/...: the pack, its list and the file versions.
@@ -114,7 +114,12 @@ namespace GameServer
 							"Level_Middle", new int[] { 0, 0, 0 },
 							"Level_High", new int[] { 0, 0, 0 }),
 						"Disp_BackButton", 0,
-						"ExtraBattle", J.Obj("EnemyLevel", 2, "EnemyPowerUp", 3, "EnemyStamina", 5, "MissionNumber", -1)).ToJson();
+						"ExtraBattle", J.Obj("EnemyLevel", 2, "EnemyPowerUp", 3, "EnemyStamina", 5, "MissionNumber", -1),
+						// The online match, a value for each of the 6 series categories: a player left alone for
+						// 5 s meets a computer opponent (AppearProb 100), one of 5 (Text/ComWrestler/).
+						"OnlineBattle", J.Obj("WaitMinSec", Six(5.0), "UseComStage", Six(true), "AppearProb", Six(100),
+							"WrestlerNum", Six(5), "MaxSkillLevel", J.Ints(1, 1, 2, 3, 4, 5), "MaxStamina", Six(9999),
+							"MaxLevel", Six(99), "MaxGuts", Six(300))).ToJson();
 				case "Text/game_setting.txt":
 					{
 						JsonData ranking = J.Arr();
@@ -139,6 +144,33 @@ namespace GameServer
 					return J.Obj("Alert", J.Obj("Bg", J.Arr())).ToJson();
 			}
 			return null;
+		}
+
+		static JsonData Six(object v)
+		{
+			JsonData a = J.Arr();
+			for (int i = 0; i < 6; i++) a.Add(J.Val(v));
+			return a;
+		}
+
+		// Text/ComWrestler/: the computer opponent an online match falls back to (VsMenu), for any stage:
+		// wrestler_data<stage>_<n>.txt holds under "User" the opponent's body made from the n-th CPU wrestler
+		// of the master, wrestler_cos_data<stage>_<n>.txt its costume (edit data with no parts).
+		static string ComWrestler(string path)
+		{
+			string name = Path.GetFileNameWithoutExtension(path);
+			int n;
+			if (!path.StartsWith("Text/ComWrestler/wrestler_") || !int.TryParse(name.Substring(name.LastIndexOf('_') + 1), out n) || n < 1) return null;
+			if (name.StartsWith("wrestler_cos_data")) return J.Obj("PartsId", new int[Master.EDIT_PARTS_TYPES], "ColorNum", new int[Master.EDIT_PARTS_TYPES]).ToJson();
+			JsonData all = Master.Wrestlers(), w = all[(n - 1) % all.Count];
+			JsonData body = J.Obj("nickname", w["wrestler_name"], "level", w["level"], "style", (n - 1) % 4,
+				"stamina_point", w["stamina_point"], "mental_point", w["mental_point"], "voice_number", w["voice_number"], "Ranking", J.Arr());
+			for (int i = 1; i <= 3; i++)
+			{
+				body["skill" + i] = w["technic" + i + "_id"];
+				body["skill_count" + i] = w["technic" + i + "_count"];
+			}
+			return J.Obj("User", body).ToJson();
 		}
 
 		// The GachaMenu pages' pickup banners (one a page: campaign, skill, special, pickup), each showing

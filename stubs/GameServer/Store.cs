@@ -99,8 +99,10 @@ namespace GameServer
 			u["edit"] = J.Obj("PartsId", DefaultParts(), "ColorNum", new int[Master.EDIT_PARTS_TYPES]);
 			u["tag_edit"] = J.Obj("PartsId", DefaultParts(), "ColorNum", new int[Master.EDIT_PARTS_TYPES]);
 			u["options"] = J.Obj();
+			// Owned from the start: the first two skills of every fight style (WrestlerMaking.InitSkill sets them
+			// in the deck and adds only the third).
 			u["technics"] = J.Arr();
-			for (int id = 1; id <= 8; id++) u["technics"].Add(NewTechnic(id));
+			for (int id = 1; id <= 12; id++) u["technics"].Add(NewTechnic(id));
 			u["performances"] = J.Arr();
 			u["performances"].Add(J.Obj("performance_id", 1, "is_new", false));
 			u["voices"] = J.Arr();

@@ -214,6 +214,38 @@ namespace Game.Tests
 			}
 		}
 
+		// ---- job 6: an online match no partner comes to: a computer opponent stands in ----
+
+		[Fact]
+		public void OnlineMatch_NoPartnerComes_AComputerOpponentFromTheServersFilesFightsToAStoredResult()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user = OnlineUser();
+				// The boot path's download of the battle parameters (the wait alone before a computer opponent).
+				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+				net.FileRead(NetworkUtility.SP_PROW_RESOURCE_URL + "Text/battle_param.txt");
+				for (int i = 0; i < 600 && !net.IsReadFile(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
+				BattleConst.SetBattleParamText();
+				BattleConst.Set_OnlineBattle();
+				Start.Host.SceneEntries["VsMenu"]();
+				Engine.LoadScene("Battle");
+				VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
+				// Alone past the wait, then the opponent's two files (Text/ComWrestler/) read from the server.
+				Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
+				Assert.True((bool)Field(vs, "m_flg_ComBattle"));
+				int exceptions = Engine.Exceptions.Count;
+				var phases = Fight(4000);
+				Assert.Equal(exceptions, Engine.Exceptions.Count);
+				Assert.True(UnityEngine.Object.FindObjectOfType<Battle>() == null);
+				Assert.Equal("MapOnline", Engine.CurrentScene);
+				foreach (string p in new[] { "SKILL_SELECT", "ENEMY_SKILL_SELECT", "ICON_BATTLE", "VIC_OR_DEF", "RESULT_WAIT" })
+					Assert.Contains(p, phases);
+				// The computer match's result went to users/battle_finish as an online match's.
+				Assert.Equal(1, Stored(user, "vs_win") + Stored(user, "vs_lose"));
+			}
+		}
+
 		// ---- the rules the battle rests on ----
 
 		/// <summary>
