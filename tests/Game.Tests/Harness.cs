@@ -67,6 +67,14 @@ namespace Game.Tests
 			return net.GetData();
 		}
 
+		/// <summary>The logged-in user's skill as the server stand-in stores it (null when not owned).</summary>
+		public static LitJson.JsonData ServerTechnic(int id)
+		{
+			LitJson.JsonData u = LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
+			foreach (LitJson.JsonData t in u["technics"]) if ((int)t["technic_id"] == id) return t;
+			return null;
+		}
+
 		/// <summary>Runs frames (input lines fed first) until done holds, at most max frames.</summary>
 		public static void Until(Func<bool> done, int max, params string[] lines)
 		{

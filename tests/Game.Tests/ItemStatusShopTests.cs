@@ -227,13 +227,6 @@ namespace Game.Tests
 		// in the skill window: the deck's first skill, the confirm OK and the result's close.
 		const string OWNED_SECOND = "tap 480 352", OWNED_THIRD = "tap 480 384", SKILL_FIRST = "tap 480 200", SKILL_OK = "tap 600 500", SKILL_CLOSE = "tap 480 580";
 
-		static JsonData ServerTechnic(int id)
-		{
-			JsonData u = JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
-			foreach (JsonData t in u["technics"]) if ((int)t["technic_id"] == id) return t;
-			return null;
-		}
-
 		[Fact]
 		public void Item_CountUpAndDisciplineASkillWithItems_KeptInUserDataAndOnTheServer()
 		{
@@ -252,13 +245,13 @@ namespace Game.Tests
 				Assert.Equal("MAIN", Field(item, "m_Phase").ToString());
 				Assert.Equal(count + 1, skill.AddCount);
 				Assert.Equal(have - 1, items.GetHaveNum(21));
-				Assert.Equal(count + 1, (int)ServerTechnic(1)["value"]);
+				Assert.Equal(count + 1, (int)Harness.ServerTechnic(1)["value"]);
 
 				// the discipline book: the same skill one level up
 				Harness.Run(OWNED_THIRD, "wait 60", CONFIRM_YES, "wait 60", SKILL_FIRST, "wait 60", SKILL_OK, "wait 100", SKILL_CLOSE, "wait 60");
 				Assert.Equal("MAIN", Field(item, "m_Phase").ToString());
 				Assert.Equal(discipline + 1, skill.Discipline);
-				Assert.Equal(discipline + 1, (int)ServerTechnic(1)["enhance_level"]);
+				Assert.Equal(discipline + 1, (int)Harness.ServerTechnic(1)["enhance_level"]);
 				Assert.Empty(Engine.Exceptions);
 			}
 		}

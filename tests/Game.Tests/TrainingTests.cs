@@ -114,7 +114,7 @@ namespace Game.Tests
 				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
 				Assert.Equal("FINISH_TRAINING", Field(t, "m_Process").ToString());
 				Assert.True(skill.DisciplinePoint > 0);
-				Assert.Equal((double)skill.DisciplinePoint, double.Parse(ServerTechnic(skill.SkillId)["enhance_exp_precise"].ToString(), System.Globalization.CultureInfo.InvariantCulture), 1);
+				Assert.Equal((double)skill.DisciplinePoint, double.Parse(Harness.ServerTechnic(skill.SkillId)["enhance_exp_precise"].ToString(), System.Globalization.CultureInfo.InvariantCulture), 1);
 			}
 		}
 
@@ -162,7 +162,7 @@ namespace Game.Tests
 				Assert.Equal(ap - (int)Field(t, "m_TrainingNeedAP"), user.ActionPoint);
 				JsonData u = JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId));
 				Assert.Equal(0, (int)u["body"]["special_money"]);
-				Assert.Equal(1, (int)ServerTechnic(skill.SkillId)["enhance_level"]);
+				Assert.Equal(1, (int)Harness.ServerTechnic(skill.SkillId)["enhance_level"]);
 
 				Harness.Run("wait 10", "tap 480 320", "wait 30");							// the level-up
 				Assert.Equal("LEVEL_UP_SKILL", Field(t, "m_Process").ToString());
@@ -221,13 +221,6 @@ namespace Game.Tests
 			return tab;
 		}
 
-		static JsonData ServerTechnic(int id)
-		{
-			JsonData u = JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
-			foreach (JsonData t in u["technics"]) if ((int)t["technic_id"] == id) return t;
-			return null;
-		}
-
 		static void Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
 		{
 			MenuServerDataMan server = MenuServerDataMan.GetComponent();
@@ -267,7 +260,7 @@ namespace Game.Tests
 				Assert.Equal(0, skill.BaseAddCount);
 				Assert.True(skill.HaveFlag);
 				Assert.Equal(money + 100, MonoSingleton<UserData>.instance.GameMoney);
-				JsonData t = ServerTechnic(id);
+				JsonData t = Harness.ServerTechnic(id);
 				Assert.NotNull(t);
 				Assert.Equal(0, (int)t["plus_attack_number"]);
 			}
