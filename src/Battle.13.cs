@@ -70,6 +70,10 @@ public partial class Battle : MonoBehaviour
 			if( w == 1 ) {
 				wc.SetMemberType( BattleConst.eMemberType.PARTNER );
 			}
+			if( m_WrestlerNum >= 2 ) {
+				// タッグ: 相手チームの２人掛け(ID5005 で受け取ったタッグのデータ)
+				wc.SetTagParam( user.OppositionTagTwoPlatoonsSkill, user.OppositionTagTwoPlatoonsSkillEnhanceLevel, user.OppositionTagBonusTechnicPoint, user.OppositionTagBonusTwoPlatoons, w == 0 ? user.OppositionTagLevel : user.OppositionLevel );
+			}
 			for( int j = 0; j < 3; j++ ) {
 				wc.SetSkillId( j, skillId[j], skillLv[j] );
 				m_WrestlerSkillIDTable[index, j] = skillId[j];

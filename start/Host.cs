@@ -287,7 +287,7 @@ namespace Start
 		/// </summary>
 		public static bool StartScene(string scene, int bootFrames)
 		{
-			if (Array.IndexOf(BootScenes, scene) >= 0 || scene == "WrestlerMaking" || !Scenes.ContainsKey(scene))
+			if (Array.IndexOf(BootScenes, scene) >= 0 || scene == "WrestlerMaking" || !Scenes.ContainsKey(scene) && !SceneEntries.ContainsKey(scene))
 			{
 				Engine.LoadScene(scene);
 				return true;
@@ -297,7 +297,7 @@ namespace Start
 			if (Engine.CurrentScene != "Title") return false;
 			Action enter;
 			if (SceneEntries.TryGetValue(scene, out enter)) enter();
-			Engine.LoadScene(scene == "VsMenu" ? "Battle" : scene);
+			Engine.LoadScene(scene.StartsWith("VsMenu") ? "Battle" : scene);
 			return true;
 		}
 
@@ -321,6 +321,15 @@ namespace Start
 			// An online match as the online map (MapOnline, whose script is not among the scripts) starts it: the
 			// Battle scene, whose VsMenu looks for the opponent (named "VsMenu" on the command line).
 			{ "VsMenu", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = 0; u.FightMode = BattleConst.eFightMode.ONLINE; u.NetworkBattle_Mode = 0; u.NetworkMatch_Mode = 0; } },
+			// An online tag match as the online tag map starts it, with the player's tag team loaded (user_tags/load).
+			{ "VsMenuTag", () =>
+			{
+				SceneEntries["VsMenu"](); MonoSingleton<UserData>.instance.NetworkMatch_Mode = 1;
+				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+				net.WwwRequest(NetworkUtility.eStub.ID1502);
+				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+				if (net.IsSuccess()) MonoSingleton<UserData>.instance.SetNetTagBody(net.GetData());
+			} },
 		};
 
 		/// <summary>

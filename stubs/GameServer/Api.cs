@@ -382,7 +382,8 @@ namespace GameServer
 			bool vs = J.Str(r, "versus") == "human";
 			string wl = win ? "win" : "lose";
 			if (vs) wl = "vs_" + wl;
-			b[wl] = J.Int(b, wl) + 1;
+			// A tag result's "User" part (the main wrestler's points) carries no result: no win or loss of its own.
+			if (result.Length > 0) b[wl] = J.Int(b, wl) + 1;
 			if (win && (result == "technic_win" || J.Int(r, "technic_win") > 0)) b["technic_win"] = J.Int(b, "technic_win") + 1;
 			if (win && (result == "comeback_win" || J.Int(r, "comeback_win") > 0)) b["comback_win"] = J.Int(b, "comback_win") + 1;
 			if (!tag && result == "perfect_win") b["perfect_win"] = J.Int(b, "perfect_win") + 1;

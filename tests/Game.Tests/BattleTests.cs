@@ -40,21 +40,27 @@ namespace Game.Tests
 		const string VS_START = "tap 480 560";		// VsMenu start button
 		static readonly string[] SKILLS = { "tap 120 560", "tap 280 560", "tap 440 560" };	// SkillIcon slots 1-3
 		const string CONTINUE_YES = "tap 580 420";	// BattleSelectContinue yes
+		const string TAG_MENU = "tap 120 400", TAG_TOUCH = "tap 280 400";	// SkillIcon tag menu (and back), its touch
 
 		/// <summary>
 		/// Runs the battle with the player choosing skill slots 1 to 3 in turn (and closing the VS menu) until the scene
 		/// leaves Battle (at most fps frames a second of wall time when fps is given); returns the phases
-		/// Battle went through, in order, each once.
+		/// Battle went through, in order, each once. Given select, each skill select taps those lines instead, one
+		/// every 10 frames from the phase's start.
 		/// </summary>
-		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, int fps = 0)
+		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, int fps = 0, string[] select = null)
 		{
 			var clock = System.Diagnostics.Stopwatch.StartNew();
 			Battle b = UnityEngine.Object.FindObjectOfType<Battle>();
 			var phases = new System.Collections.Generic.List<string>();
-			for (int i = 0; i < max && Engine.CurrentScene == "Battle"; i++)
+			string last = null;
+			for (int i = 0, since = 0; i < max && Engine.CurrentScene == "Battle"; i++)
 			{
 				string p = Field(b, "m_Phase").ToString();
-				if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILLS[i / 20 % 3]);
+				since = p == last ? since + 1 : 0;
+				last = p;
+				if (select != null && p == "SKILL_SELECT") { if (since % 10 == 0) Start.Host.Feed(select[since / 10 % select.Length]); }
+				else if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILLS[i / 20 % 3]);
 				if (!phases.Contains(p)) phases.Add(p);
 				Start.Host.Step();
 				while (fps > 0 && clock.ElapsedMilliseconds * fps < 1000) System.Threading.Thread.Sleep(1);
@@ -164,53 +170,90 @@ namespace Game.Tests
 			return user;
 		}
 
+		/// <summary>
+		/// Client 1, in this process, enters SCENE as the start names it (the online map's choice); client 2, whose
+		/// user is saved in a data folder of its own, is the start's second process on the same server, tapping
+		/// skill slots 1 to 3 in turn. Client 1 waits in the relay without running frames (so no computer opponent)
+		/// until client 2 pairs with it, then fights (Fight's select) with no exception and no disconnect; returns
+		/// client 1's phases once both are on MAP.
+		/// </summary>
+		static System.Collections.Generic.List<string> FightOnline(string scene, string map, out UserData user, out string id2, string[] select = null)
+		{
+			UserData user2 = OnlineUser();
+			user2.Save();
+			string dir2 = Application.persistentDataPath;
+			id2 = user2.UserId;
+			user = OnlineUser();
+			int exceptions = Engine.Exceptions.Count;
+			Start.Host.SceneEntries[scene]();
+			BattleConst.Set_OnlineBattle();		// as the boot path's download sets it
+			Engine.LoadScene("Battle");
+			Until(Phase(UnityEngine.Object.FindObjectOfType<VsMenu>(), "ONLINE_MATCH_WAIT"), 400);
+			var psi = new System.Diagnostics.ProcessStartInfo("dotnet", System.IO.Path.Combine(AppContext.BaseDirectory, "Start.dll") + " " + scene + " 20000")
+			{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+			psi.Environment["GAME_DATA_DIR"] = dir2;
+			psi.Environment["GAME_SERVER_URL"] = Start.Host.Server.BaseUrl;
+			psi.Environment["GAME_FPS"] = FPS.ToString();
+			using (var p2 = System.Diagnostics.Process.Start(psi))
+			try
+			{
+				var scenes2 = new System.Collections.Concurrent.ConcurrentQueue<string>();
+				p2.OutputDataReceived += (o, e) => { if (e.Data != null && e.Data.StartsWith("[scene]")) scenes2.Enqueue(e.Data); };
+				p2.BeginOutputReadLine();
+				p2.StandardInput.Write("wait 30\n" + string.Concat(System.Linq.Enumerable.Repeat("tap 120 560\nwait 9\ntap 280 560\nwait 9\ntap 440 560\nwait 9\n", 700)));
+				p2.StandardInput.Close();
+				System.Collections.Queue q = (System.Collections.Queue)Field(MonoSingleton<NetworkUtility>.instance, "m_MessageQueue");
+				for (int i = 0; i < 3000 && q.Count == 0; i++) System.Threading.Thread.Sleep(10);
+				var phases = Fight(8000, null, FPS, select);
+				for (int i = 0; i < 3000 && !System.Linq.Enumerable.Contains(scenes2, "[scene] " + map); i++) System.Threading.Thread.Sleep(10);
+				Assert.Contains("[scene] " + map, scenes2);
+				Assert.Equal(exceptions, Engine.Exceptions.Count);
+				Assert.Equal(map, Engine.CurrentScene);
+				Assert.DoesNotContain("NETWORK_DISCONNECT", phases);
+				return phases;
+			}
+			finally { if (!p2.HasExited) p2.Kill(); }
+		}
+
 		[Fact]
 		public void OnlineMatch_TwoClientsPairedThroughTheRelay_SyncToAResultBothStore()
 		{
 			lock (Harness.Lock)
 			{
-				// Client 2's user, saved in a data folder of its own for the start's second process.
-				UserData user2 = OnlineUser();
-				user2.Save();
-				string dir2 = Application.persistentDataPath, id2 = user2.UserId;
-				// Client 1, in this process, enters the match as the start's "VsMenu" (the online map's choice) does.
-				UserData user = OnlineUser();
-				Start.Host.SceneEntries["VsMenu"]();
-				BattleConst.Set_OnlineBattle();		// as the boot path's download sets it
-				Engine.LoadScene("Battle");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<VsMenu>(), "ONLINE_MATCH_WAIT"), 400);
-				var psi = new System.Diagnostics.ProcessStartInfo("dotnet", System.IO.Path.Combine(AppContext.BaseDirectory, "Start.dll") + " VsMenu 20000")
-				{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-				psi.Environment["GAME_DATA_DIR"] = dir2;
-				psi.Environment["GAME_SERVER_URL"] = Start.Host.Server.BaseUrl;
-				psi.Environment["GAME_FPS"] = FPS.ToString();
-				using (var p2 = System.Diagnostics.Process.Start(psi))
-				try
-				{
-					var scenes2 = new System.Collections.Concurrent.ConcurrentQueue<string>();
-					p2.OutputDataReceived += (o, e) => { if (e.Data != null && e.Data.StartsWith("[scene]")) scenes2.Enqueue(e.Data); };
-					p2.BeginOutputReadLine();
-					p2.StandardInput.Write("wait 30\n" + string.Concat(System.Linq.Enumerable.Repeat("tap 120 560\nwait 9\ntap 280 560\nwait 9\ntap 440 560\nwait 9\n", 700)));
-					p2.StandardInput.Close();
-					// Client 1 waits in the relay without running frames (so no CPU fallback) until client 2 pairs with it.
-					System.Collections.Queue q = (System.Collections.Queue)Field(MonoSingleton<NetworkUtility>.instance, "m_MessageQueue");
-					for (int i = 0; i < 3000 && q.Count == 0; i++) System.Threading.Thread.Sleep(10);
-					int exceptions = Engine.Exceptions.Count;
-					var phases = Fight(8000, null, FPS);
-					for (int i = 0; i < 3000 && !System.Linq.Enumerable.Contains(scenes2, "[scene] MapOnline"); i++) System.Threading.Thread.Sleep(10);
-					System.IO.File.WriteAllText("/tmp/phases.txt", string.Join(" ", phases) + "\n" + string.Join("\n", scenes2));
-					Assert.Equal(exceptions, Engine.Exceptions.Count);
-					Assert.Equal("MapOnline", Engine.CurrentScene);
-					foreach (string p in new[] { "ONLINE_LOAD_SYNC", "ENEMY_SKILL_SELECT", "ICON_BATTLE_ONLINE_SYNC", "VIC_OR_DEF", "RESULT_WAIT" })
-						Assert.Contains(p, phases);
-					Assert.DoesNotContain("NETWORK_DISCONNECT", phases);
-					// The relay stored each client's result through users/battle_finish's rules: one won, the other lost.
-					LitJson.JsonData body2 = LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(id2))["body"];
-					Assert.Equal(1, Stored(user, "vs_win") + Stored(user, "vs_lose"));
-					Assert.Equal(Stored(user, "vs_win"), (int)body2["vs_lose"]);
-					Assert.Equal(Stored(user, "vs_lose"), (int)body2["vs_win"]);
-				}
-				finally { if (!p2.HasExited) p2.Kill(); }
+				UserData user;
+				string id2;
+				var phases = FightOnline("VsMenu", "MapOnline", out user, out id2);
+				foreach (string p in new[] { "ONLINE_LOAD_SYNC", "ENEMY_SKILL_SELECT", "ICON_BATTLE_ONLINE_SYNC", "VIC_OR_DEF", "RESULT_WAIT" })
+					Assert.Contains(p, phases);
+				// The relay stored each client's result through users/battle_finish's rules: one won, the other lost.
+				LitJson.JsonData body2 = LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(id2))["body"];
+				Assert.Equal(1, Stored(user, "vs_win") + Stored(user, "vs_lose"));
+				Assert.Equal(Stored(user, "vs_win"), (int)body2["vs_lose"]);
+				Assert.Equal(Stored(user, "vs_lose"), (int)body2["vs_win"]);
+			}
+		}
+
+		// ---- job 4 in a tag match: two tag teams paired through the relay ----
+
+		[Fact]
+		public void OnlineTagMatch_TwoTeamsPairedThroughTheRelay_SyncOrderAndTouchesToATagResultBothStore()
+		{
+			lock (Harness.Lock)
+			{
+				UserData user;
+				string id2;
+				// Client 1 opens the tag menu and touches its partner when it can (bonds enough), else back to slots 1-3.
+				var phases = FightOnline("VsMenuTag", "MapOnlineTag", out user, out id2, new[] { VS_START, VS_START, VS_START, VS_START, TAG_MENU, TAG_TOUCH, TAG_MENU, SKILLS[0], SKILLS[1], SKILLS[2] });
+				foreach (string p in new[] { "ONLINE_LOAD_SYNC", "ICON_BATTLE_ONLINE_SYNC", "TAG_TOUCH_TELOP_ONLINE_SYNC", "VIC_OR_DEF", "RESULT_WAIT" })
+					Assert.Contains(p, phases);
+				// The relay stored each team's result through user_tags/battle_finish's rules: one won, the other lost.
+				LitJson.JsonData tag = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID1502));
+				LitJson.JsonData tag2 = LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(id2))["tag"];
+				Assert.Equal(1, (int)tag["vs_win"] + (int)tag["vs_lose"]);
+				Assert.Equal((int)tag["vs_win"], (int)tag2["vs_lose"]);
+				Assert.Equal((int)tag["vs_lose"], (int)tag2["vs_win"]);
+				// The result's "User" part (the main wrestler's points) counts no match of the wrestler's own.
+				Assert.Equal(0, Stored(user, "win") + Stored(user, "lose"));
 			}
 		}
 
