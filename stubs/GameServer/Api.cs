@@ -443,9 +443,7 @@ namespace GameServer
 			JsonData u = c.User;
 			int lb = J.Int(u["body"], "level"), tb = J.Int(u["tag"], "level");
 			ApplyResult(u["tag"], J.Get(c.Body, "UserTag") ?? J.Obj(), true);
-			ApplyResult(u["body"], J.Get(c.Body, "User") ?? J.Obj(), false);
-			JsonData ut = J.Get(c.Body, "UserTag");
-			if (ut != null && J.Has(ut, "game_money")) u["body"]["game_money"] = Math.Max(0, J.Int(u["body"], "game_money") + J.Int(ut, "game_money"));
+			ApplyResult(u["body"], J.Get(c.Body, "User") ?? J.Obj(), false);		// the money, once (both parts carry it)
 			return FinishAnswer(u, lb, tb);
 		}
 
