@@ -64,15 +64,7 @@ namespace Game.Tests
 		/// </summary>
 		static UserData StartPlayer(string scene, Action sent)
 		{
-			string dir = Harness.Boot(server: true);
-			Assert.False(Start.Host.StartScene(scene, 3000));
-			UserData user = MonoSingleton<UserData>.instance;
-			user.Tutorial = true;
-			user.TutorialBattle = true;
-			user.InitStep = 2;
-			user.Save();
-			sent();
-			Start.Host.Boot(dir, true);
+			Harness.NewPlayer(sent);
 			Assert.True(Start.Host.StartScene(scene, 3000));
 			return MonoSingleton<UserData>.instance;
 		}

@@ -34,16 +34,7 @@ namespace Game.Tests
 		// path.
 		static string BootPlayer(Action beforeSecondStart = null)
 		{
-			string dir = Harness.Boot(server: true);
-			Assert.False(Start.Host.StartScene("Gacha", 3000));
-			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
-			UserData ud = MonoSingleton<UserData>.instance;
-			ud.Tutorial = true;
-			ud.TutorialBattle = true;
-			ud.InitStep = 2;
-			ud.Save();
-			if (beforeSecondStart != null) beforeSecondStart();
-			Start.Host.Boot(dir, true);
+			string dir = Harness.NewPlayer(beforeSecondStart);
 			Assert.True(Start.Host.StartScene("Gacha", 3000));
 			return dir;
 		}

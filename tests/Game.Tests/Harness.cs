@@ -27,6 +27,27 @@ namespace Game.Tests
 			Frames(3);
 		}
 
+		/// <summary>
+		/// A player as the start makes one: a first run from PreTitle to WrestlerMaking, then what WrestlerMaking's
+		/// end and the tutorials leave in the device's save data; beforeSecondStart runs with the registered user,
+		/// then the start boots again on the same data folder (returned). The caller names the scene to reach.
+		/// </summary>
+		public static string NewPlayer(Action beforeSecondStart = null)
+		{
+			string dir = Boot(server: true);
+			Engine.LoadScene("PreTitle");
+			for (int i = 0; i < 3000 && Engine.CurrentScene != "WrestlerMaking"; i++) Start.Host.Step();
+			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
+			UserData user = MonoSingleton<UserData>.instance;
+			user.Tutorial = true;
+			user.TutorialBattle = true;
+			user.InitStep = 2;
+			user.Save();
+			if (beforeSecondStart != null) beforeSecondStart();
+			Start.Host.Boot(dir, true);
+			return dir;
+		}
+
 		/// <summary>A registered, logged-in user with the master data loaded, made through the client's own requests.</summary>
 		public static UserData LogIn()
 		{

@@ -15,30 +15,10 @@ namespace Game.Tests
 		/// </summary>
 		static void LogIn()
 		{
-			Harness.Boot(server: true);
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
+			Harness.LogIn();
 			new GameObject("LevelScript");
 			MenuServerDataMan.AddComponent();
-			UserData user = MonoSingleton<UserData>.instance;
-			LitJson.JsonData reg = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0101, "test", "1"));
-			user.UserId = (string)reg["User"]["username"];
-			user.Password = (string)reg["User"]["password"];
-			user.InitStep = 2;
-			Call(NetworkUtility.eStub.ID0102);
-			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
-			MonoSingleton<SkillInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1107));
-			MonoSingleton<SkillInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1006));
-			MonoSingleton<WrestlerInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1110));
-			MonoSingleton<EditPartsInfo>.instance.SetEditPartsData(Call(NetworkUtility.eStub.ID1105));
-			MonoSingleton<EditPartsInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1004));
-			MonoSingleton<ConsumeItemInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1106));
-			MonoSingleton<ConsumeItemInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1003));
-			MonoSingleton<AchievementInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1102));
 			MonoSingleton<AchievementInfo>.instance.ListSort();
-			MonoSingleton<MissionInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1401));
-			MonoSingleton<ExtraFightInfo>.instance.SetInfoData();
-			user.InitAddData();
 			// The menu scenes find the player's model that the main menu leaves (kept across loads).
 			GameObject player = Start.Host.Build("PlayerWrestler", new[] { "WrestlerController" });
 			UnityEngine.Object.DontDestroyOnLoad(player);
@@ -51,16 +31,7 @@ namespace Game.Tests
 		/// </summary>
 		static void ToScene(string scene)
 		{
-			string dir = Harness.Boot(server: true);
-			Engine.LoadScene("PreTitle");
-			for (int i = 0; i < 3000 && Engine.CurrentScene != "WrestlerMaking"; i++) Start.Host.Step();
-			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
-			UserData user = MonoSingleton<UserData>.instance;
-			user.Tutorial = true;
-			user.TutorialBattle = true;
-			user.InitStep = 2;
-			user.Save();
-			Start.Host.Boot(dir, true);
+			Harness.NewPlayer();
 			Assert.True(Start.Host.StartScene(scene, 3000));
 			Assert.Equal(scene, Engine.CurrentScene);
 		}
@@ -254,15 +225,6 @@ namespace Game.Tests
 				Assert.Equal(discipline + 1, (int)Harness.ServerTechnic(1)["enhance_level"]);
 				Assert.Empty(Engine.Exceptions);
 			}
-		}
-
-		static string Call(NetworkUtility.eStub stub, params string[] args)
-		{
-			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-			net.WwwRequest(stub, args);
-			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-			Assert.True(net.IsSuccess(), stub + ": " + net.GetError());
-			return net.GetData();
 		}
 
 		/// <summary>One request through MenuServerDataMan, as the scenes make it, waited for to its end.</summary>

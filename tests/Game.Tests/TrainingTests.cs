@@ -22,14 +22,7 @@ namespace Game.Tests
 		// (beforeLogIn runs when the wrestler is made, before the second log-in loads the user).
 		static void BootToTitle(Action beforeLogIn = null)
 		{
-			Harness.Boot(server: true);
-			Engine.LoadScene("PreTitle");
-			StepUntil(() => Engine.CurrentScene == "WrestlerMaking", 3000);
-			MonoSingleton<UserData>.instance.Tutorial = true;
-			MonoSingleton<UserData>.instance.TutorialBattle = true;
-			MonoSingleton<UserData>.instance.InitStep = 2;
-			MonoSingleton<UserData>.instance.Save();
-			if (beforeLogIn != null) beforeLogIn();
+			Harness.NewPlayer(beforeLogIn);
 			Engine.LoadScene("PreTitle");		// the download sets the battle parameters (BattleConst.Set_*)
 			StepUntil(() => Engine.CurrentScene == "Title", 3000);
 			Assert.Equal("Title", Engine.CurrentScene);
