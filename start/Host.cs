@@ -339,6 +339,11 @@ namespace Start
 		public static void Feed(string line) { if (!string.IsNullOrWhiteSpace(line)) s_Script.Enqueue(line.Trim()); }
 
 		/// <summary>Runs one frame: the next input line (unless waiting), then the player loop.</summary>
+		/// <summary>At most so many frames a second of wall time (GAME_FPS: an online match's two clients count their
+		/// waits in frames alike); 0, frames run as fast as they can.</summary>
+		public static int FramesPerSecond;
+		static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
+
 		public static void Step()
 		{
 			if (s_Release != KeyCode.None) { Input.ReleaseKey(s_Release); s_Release = KeyCode.None; }
@@ -346,6 +351,8 @@ namespace Start
 			else if (s_Wait > 0) s_Wait--;
 			else if (s_Script.Count > 0) Apply(s_Script.Dequeue());
 			Engine.Step();
+			while (FramesPerSecond > 0 && s_Clock.ElapsedMilliseconds * FramesPerSecond < 1000) System.Threading.Thread.Sleep(1);
+			s_Clock.Restart();
 		}
 
 		public static bool InputDone { get { return s_Script.Count == 0 && s_Wait == 0 && !s_TouchUp; } }

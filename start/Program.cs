@@ -29,18 +29,9 @@ namespace Start
 			if (frames < 0) frames = 3000;
 			if (!Host.StartScene(scene, 3000))
 				Console.WriteLine("[start] the boot did not reach Title (in " + Engine.CurrentScene + "); " + scene + " not loaded");
-			// GAME_FPS: at most so many frames a second of wall time (an online match's two clients count
-			// their waits in frames alike); unset, frames run as fast as they can.
-			int fps;
-			int.TryParse(Environment.GetEnvironmentVariable("GAME_FPS"), out fps);
-			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			int.TryParse(Environment.GetEnvironmentVariable("GAME_FPS"), out Host.FramesPerSecond);
 			int frame = 0;
-			for (; frame < frames && !Engine.QuitRequested; frame++)
-			{
-				Host.Step();
-				while (fps > 0 && clock.ElapsedMilliseconds * fps < 1000) Thread.Sleep(1);
-				clock.Restart();
-			}
+			for (; frame < frames && !Engine.QuitRequested; frame++) Host.Step();
 			Console.WriteLine("[start] ended after " + frame + " frames" + (Engine.QuitRequested ? " (Application.Quit)" : ""));
 			if (Host.Server != null) Host.Server.Stop();
 			return 0;

@@ -44,13 +44,12 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Runs the battle with the player choosing skill slots 1 to 3 in turn (and closing the VS menu) until the scene
-		/// leaves Battle (at most fps frames a second of wall time when fps is given); returns the phases
+		/// leaves Battle; returns the phases
 		/// Battle went through, in order, each once. Given select, each skill select taps those lines instead, one
 		/// every 10 frames from the phase's start.
 		/// </summary>
-		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, int fps = 0, string[] select = null)
+		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, string[] select = null)
 		{
-			var clock = System.Diagnostics.Stopwatch.StartNew();
 			Battle b = UnityEngine.Object.FindObjectOfType<Battle>();
 			var phases = new System.Collections.Generic.List<string>();
 			string last = null;
@@ -63,8 +62,6 @@ namespace Game.Tests
 				else if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILLS[i / 20 % 3]);
 				if (!phases.Contains(p)) phases.Add(p);
 				Start.Host.Step();
-				while (fps > 0 && clock.ElapsedMilliseconds * fps < 1000) System.Threading.Thread.Sleep(1);
-				clock.Restart();
 			}
 			return phases;
 		}
@@ -204,7 +201,8 @@ namespace Game.Tests
 				p2.StandardInput.Close();
 				System.Collections.Queue q = (System.Collections.Queue)Field(MonoSingleton<NetworkUtility>.instance, "m_MessageQueue");
 				for (int i = 0; i < 3000 && q.Count == 0; i++) System.Threading.Thread.Sleep(10);
-				var phases = Fight(8000, null, FPS, select);
+				Start.Host.FramesPerSecond = FPS;
+				var phases = Fight(8000, null, select);
 				for (int i = 0; i < 3000 && !System.Linq.Enumerable.Contains(scenes2, "[scene] " + map); i++) System.Threading.Thread.Sleep(10);
 				Assert.Contains("[scene] " + map, scenes2);
 				Assert.Equal(exceptions, Engine.Exceptions.Count);
@@ -212,7 +210,7 @@ namespace Game.Tests
 				Assert.DoesNotContain("NETWORK_DISCONNECT", phases);
 				return phases;
 			}
-			finally { if (!p2.HasExited) p2.Kill(); }
+			finally { Start.Host.FramesPerSecond = 0; if (!p2.HasExited) p2.Kill(); }
 		}
 
 		[Fact]
