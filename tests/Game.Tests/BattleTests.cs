@@ -4,6 +4,7 @@ using UnityEngine;
 using Xunit;
 
 using static Game.Tests.Harness;
+using static Game.Tests.Reflect;
 
 namespace Game.Tests
 {
@@ -28,12 +29,6 @@ namespace Game.Tests
 
 
 
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-		}
-
-		static Func<bool> Phase(MonoBehaviour scene, string phase) { return () => Field(scene, "m_Phase").ToString() == phase; }
 		static Func<bool> InScene(string scene) { return () => Engine.CurrentScene == scene; }
 
 		// Taps on the layouts shipped under Resources/Layout (screen pixels from the top left).

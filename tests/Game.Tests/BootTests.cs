@@ -6,6 +6,8 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.Reflect;
+
 namespace Game.Tests
 {
 	/// <summary>
@@ -74,11 +76,6 @@ namespace Game.Tests
 			Start(dir, null, resourceDir);
 			BootTo("Title");
 			Harness.Run("wait 60");
-		}
-
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 		}
 
 		static bool DialogShows(string text)

@@ -3,6 +3,7 @@ using UnityEngine;
 using Xunit;
 
 using static Game.Tests.Harness;
+using static Game.Tests.Reflect;
 
 namespace Game.Tests
 {
@@ -25,12 +26,6 @@ namespace Game.Tests
 		/// </summary>
 
 
-
-		static Func<bool> Phase(MonoBehaviour scene, string phase)
-		{
-			System.Reflection.FieldInfo f = scene.GetType().GetField("m_Phase", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-			return () => f.GetValue(scene).ToString() == phase;
-		}
 
 		static Func<bool> InScene(string scene) { return () => Engine.CurrentScene == scene; }
 

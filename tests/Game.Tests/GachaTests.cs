@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using LitJson;
 using UnityEngine;
 using Xunit;
+
+using static Game.Tests.Reflect;
 
 namespace Game.Tests
 {
@@ -50,7 +51,7 @@ namespace Game.Tests
 
 		static string Phase(Gacha g)
 		{
-			return typeof(Gacha).GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString();
+			return Field(g, "m_Phase").ToString();
 		}
 
 		// Whether the client's data holds the item a draw handed out.
@@ -108,13 +109,13 @@ namespace Game.Tests
 				Assert.Equal("CONFIRM_PLAY", Phase(g));
 				Harness.Run(YES_BONUS, "wait 150", ANYWHERE, "wait 30");
 				Assert.True(MenuServerDataMan.GetComponent().GetGachaData() != null);
-				Assert.Equal("NOTICE_GET_BONUS", typeof(Gacha).GetField("m_EffectTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString());
+				Assert.Equal("NOTICE_GET_BONUS", Field(g, "m_EffectTask").ToString());
 				JsonData u = StoredUser();
 				Assert.Equal(70, (int)u["body"]["special_money"]);
 				Assert.Equal(30, (int)u["gacha_bonus_point"]);
 				Assert.Equal(1, TicketsOf(u));
 				Harness.Run(BONUS_GET_CLOSE, "wait 40");
-				Assert.NotEqual("NOTICE_GET_BONUS", typeof(Gacha).GetField("m_EffectTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g).ToString());
+				Assert.NotEqual("NOTICE_GET_BONUS", Field(g, "m_EffectTask").ToString());
 
 				Start.Host.Boot(dir, true);
 				Assert.True(Start.Host.StartScene("Gacha", 3000));
@@ -163,11 +164,6 @@ namespace Game.Tests
 		const string MENU_YES = "tap 600 430";
 		const string MENU_NO = "tap 360 430";			// the retry question after a draw: no
 		const string MENU_BACK = "tap 60 40";
-
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
 
 		// The menu with its banner pages: the pickup page's single draw pays 100 game money, the
 		// drawn item is shown by ResultGachaGetItem and owned, no retry goes back to the pages,

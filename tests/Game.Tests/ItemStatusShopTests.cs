@@ -4,6 +4,8 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.Reflect;
+
 namespace Game.Tests
 {
 	/// <summary>Part H1: items, status, the coin shop and options.</summary>
@@ -42,16 +44,6 @@ namespace Game.Tests
 			foreach (GameFont f in UnityEngine.Object.FindObjectsOfType<GameFont>())
 				if (f.IsVisible() && f.GetText() == text) return true;
 			return false;
-		}
-
-		static object Field(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-				if (f != null) return f.GetValue(o);
-			}
-			throw new MissingFieldException(name);
 		}
 
 		[Fact]

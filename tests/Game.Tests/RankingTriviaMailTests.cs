@@ -3,6 +3,8 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.Reflect;
+
 namespace Game.Tests
 {
 	/// <summary>Part H2: ranking, trivia, mail, mission card, login bonus, tutorial and the debug tools.</summary>
@@ -97,11 +99,6 @@ namespace Game.Tests
 			Harness.Run("wait 90", STAMP_OK);
 			Until(MailListShown, "mail box open");
 			Harness.Run("wait 10");
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(o);
 		}
 
 		// ---- one test a job ----

@@ -4,14 +4,14 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.Reflect;
+
 namespace Game.Tests
 {
 	/// <summary>Part D: the Training scene (choose a skill and a training, play it, the result kept).</summary>
 	public class TrainingTests
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-		static object Field(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
 
 		static void StepUntil(Func<bool> done, int max)
 		{

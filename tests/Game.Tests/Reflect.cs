@@ -1,0 +1,25 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// <summary>Reads the scripts' own fields (private ones too, declared on the type or a base type) for the tests' checks.</summary>
+	public static class Reflect
+	{
+		public static object Field(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null) return f.GetValue(o);
+			}
+			throw new MissingFieldException(name);
+		}
+
+		public static T Field<T>(object o, string name) { return (T)Field(o, name); }
+
+		/// <summary>Whether a scene script's m_Phase is the named phase, for Harness.Until.</summary>
+		public static Func<bool> Phase(MonoBehaviour scene, string phase) { return () => Field(scene, "m_Phase").ToString() == phase; }
+	}
+}
