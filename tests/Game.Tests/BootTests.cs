@@ -211,21 +211,12 @@ namespace Game.Tests
 				Assert.Equal("spproClient", cookie["User-Agent"]);
 
 				// A new log-in replaces it, and the next call is the same user's.
-				net.WwwRequest(NetworkUtility.eStub.ID0102);
-				StepUntilEnd(net);
+				Harness.Call(NetworkUtility.eStub.ID0102);
 				string sid2 = (string)JsonMapper.ToObject(global::Start.Host.Server.GetUserJson(user))["sid"];
 				Assert.NotEqual(sid, sid2);
 				Assert.Equal(GameServer.Server.CookieFor(sid2), cookie["Cookie"]);
-				net.WwwRequest(NetworkUtility.eStub.ID0201);
-				Assert.True(StepUntilEnd(net));
-				Assert.Equal(user, (string)JsonMapper.ToObject(net.GetData())["username"]);
+				Assert.Equal(user, (string)JsonMapper.ToObject(Harness.Call(NetworkUtility.eStub.ID0201))["username"]);
 			}
-		}
-
-		static bool StepUntilEnd(NetworkUtility net)
-		{
-			for (int i = 0; i < 600 && !net.IsEnd(); i++) global::Start.Host.Step();
-			return net.IsSuccess();
 		}
 
 		[Fact]

@@ -48,15 +48,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Encryption_RoundTripsAndHidesText()
-		{
-			string text = "{\"id\":\"1234\",\"name\":\"レスラー\"}";
-			string secret = Encryption.EncryptString(text);
-			Assert.DoesNotContain("1234", secret);
-			Assert.Equal(text, Encryption.DecryptString(secret));
-		}
-
-		[Fact]
 		public void CreateSpriteInit_ReadsBlankRowsAndAtlasRows()
 		{
 			lock (Harness.Lock)

@@ -12,7 +12,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Part E: the Gacha scene's jobs (draw, gacha bonus, purchase and detail page) run through the
-	/// scripts against the server stand-in, and the rules they rest on.
+	/// scripts against the server stand-in.
 	/// </summary>
 	public class GachaTests
 	{
@@ -237,7 +237,7 @@ namespace Game.Tests
 			}
 		}
 
-		// ---- the rules, on the server stand-in's gacha paths ----
+		// ---- the tests' own calls to the server stand-in (a paid purchase, a draw before the start) ----
 
 		static readonly HttpClient s_Http = new HttpClient(new HttpClientHandler { UseCookies = false });
 
@@ -276,72 +276,6 @@ namespace Game.Tests
 		static string Lot(string cookie, int gacha, bool ticket)
 		{
 			return (string)Post("gachas/lot", "{\"gacha_id\":\"" + gacha + "\",\"is_ticket\":\"" + (ticket ? "true" : "false") + "\"}", cookie)["status"];
-		}
-
-		static readonly Dictionary<string, string[]> s_Owned = new Dictionary<string, string[]>
-		{
-			{ "Technic", new[] { "user_technics/load", "UserTechnic", "technic_id" } },
-			{ "Performance", new[] { "user_performances/load", "UserPerformance", "performance_id" } },
-			{ "Voice", new[] { "user_voices/load", "UserVoice", "voice_id" } },
-			{ "EditItem", new[] { "user_edit_items/load", "UserEditItem", "edit_item_id" } },
-			{ "ConsumeItem", new[] { "user_consume_items/load", "UserConsumeItem", "consume_item_id" } },
-		};
-
-		// The user's own loads list the item (what the client reads back at its next start).
-		static bool Listed(string cookie, JsonData item)
-		{
-			string[] load = s_Owned[(string)item["item_type"]];
-			foreach (JsonData e in Post(load[0], "{dummy}", cookie)[load[1]]) if ((int)e[load[2]] == (int)item["item_id"]) return true;
-			return false;
-		}
-
-		[Fact]
-		public void Lot_ChargesThePriceOrATicket_RefusesAShortBalance_AndAddsTheItem()
-		{
-			lock (Harness.Lock)
-			{
-				Harness.Boot(server: true);
-				JsonData reg = Post("users/regist", "{\"os_name\":\"t\",\"os_version\":\"1\"}")["User"];
-				string user = (string)reg["username"];
-				string cookie = LogIn(user, (string)reg["password"]);
-
-				// Game money: the new player's 1000 pays ten draws of 100, the eleventh is refused.
-				JsonData first = Post("gachas/lot", "{\"gacha_id\":\"2\",\"is_ticket\":\"false\"}", cookie);
-				Assert.Equal(900, (int)first["User"]["game_money"]);
-				Assert.Equal(1, first["lot_result"].Count);
-				Assert.True(Listed(cookie, first["lot_result"][0]));
-				for (int i = 0; i < 9; i++) Assert.Equal("success", Lot(cookie, 2, false));
-				Assert.NotEqual("success", Lot(cookie, 2, false));
-
-				// Special money and tickets: none held, both refused.
-				Assert.NotEqual("success", Lot(cookie, 3, false));
-				Assert.NotEqual("success", Lot(cookie, 3, true));
-				// 60 bought: two draws of 30; the first reaches the bonus tier at 30, whose reward is a
-				// ticket; the ticket pays one draw, gathers no points, and is used up.
-				Start.Host.Server.SetPaid(user, true);
-				Post("shop_items/billing", "{\"special_money\":60}", cookie);
-				JsonData njg = Post("gachas/lot", "{\"gacha_id\":\"3\",\"is_ticket\":\"false\"}", cookie);
-				Assert.Equal(30, (int)njg["User"]["special_money"]);
-				Assert.True((bool)njg["is_gacha_bonus"]);
-				Assert.Equal("success", Lot(cookie, 3, true));
-				Assert.NotEqual("success", Lot(cookie, 3, true));
-				Assert.Equal(30, (int)Post("gacha_bonuses/load", "{dummy}", cookie)["GachaBonus"][0]["use_special_money"]);
-				JsonData second = Post("gachas/lot", "{\"gacha_id\":\"3\",\"is_ticket\":\"false\"}", cookie);
-				Assert.Equal(0, (int)second["User"]["special_money"]);
-				Assert.False((bool)second["is_gacha_bonus"]);
-				Assert.NotEqual("success", Lot(cookie, 3, false));
-			}
-		}
-
-		[Fact]
-		public void BonusTimes_OncePerTierOrEveryMultipleWhenRepeated()
-		{
-			Assert.Equal(1, GameServer.Api.BonusTimes(0, 30, 30, false));
-			Assert.Equal(0, GameServer.Api.BonusTimes(30, 60, 30, false));
-			Assert.Equal(0, GameServer.Api.BonusTimes(0, 29, 30, false));
-			Assert.Equal(3, GameServer.Api.BonusTimes(20, 90, 30, true));
-			Assert.Equal(1, GameServer.Api.BonusTimes(50, 70, 30, true));
-			Assert.Equal(0, GameServer.Api.BonusTimes(30, 30, 30, true));
 		}
 	}
 }

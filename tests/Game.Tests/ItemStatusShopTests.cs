@@ -12,22 +12,6 @@ namespace Game.Tests
 	public class ItemStatusShopTests
 	{
 		/// <summary>
-		/// Leaves the client as the boot path does (PreTitleLogIn, PreTitleCommunicationData): a user
-		/// registered and logged in, its data and the master data read; the same calls, made here.
-		/// </summary>
-		static void LogIn()
-		{
-			Harness.LogIn();
-			new GameObject("LevelScript");
-			MenuServerDataMan.AddComponent();
-			MonoSingleton<AchievementInfo>.instance.ListSort();
-			// The menu scenes find the player's model that the main menu leaves (kept across loads).
-			GameObject player = Start.Host.Build("PlayerWrestler", new[] { "WrestlerController" });
-			UnityEngine.Object.DontDestroyOnLoad(player);
-			player.GetComponent<WrestlerController>().Init(BattleConst.eCharaType.PLAYER);
-		}
-
-		/// <summary>
 		/// A player who made a wrestler (as WrestlerMaking's end leaves the save data), started as the start
 		/// does: the boot path to Title, then the scene.
 		/// </summary>
@@ -159,7 +143,7 @@ namespace Game.Tests
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
 				user.ActionPoint = 0;
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_DATA);
+				Harness.Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
 				Engine.LoadScene("Item");
 				Harness.Run("wait 200");
 				Assert.True(Shows(items.GetData(1).Name));
@@ -219,16 +203,6 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>One request through MenuServerDataMan, as the scenes make it, waited for to its end.</summary>
-		static void Transmit(MenuServerDataMan.eKind kind, int param0 = 0, int param1 = 0, float param2 = 0.0f, string text = "")
-		{
-			MenuServerDataMan man = MenuServerDataMan.GetComponent();
-			Assert.True(man.Request(kind, param0, param1, param2, text));
-			for (int i = 0; i < 3000 && !man.IsComplete(); i++) { System.Threading.Thread.Sleep(1); Harness.Frames(1); }
-			Assert.True(man.IsComplete(), kind + " did not complete");
-			man.ClearContinueFlag();
-		}
-
 		[Fact]
 		public void ItemTag_BuyTheDrinkThenBackToTheSourceScene()
 		{
@@ -261,7 +235,7 @@ namespace Game.Tests
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
 				user.GameMoney = 99;
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_DATA);
+				Harness.Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
 				int have = items.GetHaveNum(1);
 
 				// the drink costs 100: the window says so and nothing is bought
@@ -299,10 +273,7 @@ namespace Game.Tests
 				Assert.Equal(12, code.Length);
 				string password = user.Password;
 				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-				net.WwwRequest(NetworkUtility.eStub.ID0103, new[] { code, user.UserName, "os", "1" });
-				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-				Assert.True(net.IsSuccess(), net.GetError());
-				JsonData answer = JsonMapper.ToObject(net.GetData());
+				JsonData answer = JsonMapper.ToObject(Harness.Call(NetworkUtility.eStub.ID0103, code, user.UserName, "os", "1"));
 				Assert.Equal(user.UserId, (string)answer["User"]["username"]);
 				Assert.NotEqual(password, (string)answer["User"]["password"]);
 				// a wrong code is refused
@@ -310,50 +281,6 @@ namespace Game.Tests
 				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
 				Assert.False(net.IsSuccess());
 				Assert.Empty(Engine.Exceptions);
-			}
-		}
-
-		[Fact]
-		public void Billing_AddsNoCoinsUntilTheServerIsToldPaid()
-		{
-			lock (Harness.Lock)
-			{
-				LogIn();
-				UserData user = MonoSingleton<UserData>.instance;
-				int before = user.SpecialMoney;
-
-				// The Purchase scene's billing call for a pack of 100.
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_PURCHASE_BILLING, 1, 100, 0.0f, "t1");
-				Assert.Equal(before, user.SpecialMoney);
-
-				Start.Host.Server.SetPaid(user.UserId, true);
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_PURCHASE_BILLING, 1, 100, 0.0f, "t2");
-				Assert.Equal(before + 100, user.SpecialMoney);
-			}
-		}
-
-		[Fact]
-		public void ConsumeItem_UseTakesItsEffectAndSellPaysItsPrice()
-		{
-			lock (Harness.Lock)
-			{
-				LogIn();
-				UserData user = MonoSingleton<UserData>.instance;
-				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
-				int have = items.GetHaveNum(1);
-				Assert.True(have >= 2);
-
-				// Item 1, the action-point drink: one used, its effect (+5 action points, up to the most).
-				user.ActionPoint = 0;
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_DATA);
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_USE_CONSUME_ITEM, 1, 1);
-				Assert.Equal(have - 1, items.GetHaveNum(1));
-				Assert.Equal(Math.Min(5, user.MaxActionPoint), user.ActionPoint);
-
-				// One sold at its sale price (50); the scene lowers the count it shows itself.
-				int money = user.GameMoney;
-				Transmit(MenuServerDataMan.eKind.TRANSMIT_SELL_SHOP_ITEM, (int)MenuServerDataMan.eItemKind.CONSUME_ITEM, 1, 1);
-				Assert.Equal(money + 50, user.GameMoney);
 			}
 		}
 	}

@@ -214,15 +214,17 @@ namespace Game.Tests
 			return tab;
 		}
 
-		static void Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
+		/// <summary>A request through MenuServerDataMan, as the scenes make it, run to its end; false when it did not complete.</summary>
+		static bool Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
 		{
 			MenuServerDataMan server = MenuServerDataMan.GetComponent();
 			StepUntil(() => !server.IsContinueFlag(), 100);
 			server.ClearData(kind);
 			Assert.True(server.Request(kind, p0, p1, p2));
 			StepUntil(() => server.IsComplete(), 300);
-			Assert.True(server.IsComplete());
+			bool ok = server.IsComplete();
 			server.ClearContinueFlag();
+			return ok;
 		}
 
 		[Fact]
@@ -241,8 +243,8 @@ namespace Game.Tests
 				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
 
 				// A second copy bought from the shop (shop item n sells technic n), the owned list received again.
-				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
-				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
+				Assert.True(Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2));
+				Assert.True(Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL));
 				Assert.Equal(1, skill.BaseAddCount);
 				int money = MonoSingleton<UserData>.instance.GameMoney;
 
@@ -266,7 +268,7 @@ namespace Game.Tests
 			{
 				BootToTitle();
 				MenuServerDataMan.AddComponent();
-				Request(MenuServerDataMan.eKind.RECEIVE_USER_TAG_DATA);		// the tag body, as the tag menu holds it
+				Assert.True(Request(MenuServerDataMan.eKind.RECEIVE_USER_TAG_DATA));		// the tag body, as the tag menu holds it
 				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG;			// as the tag menu sets it
 				Engine.LoadScene("SkillTag");
 				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
@@ -306,15 +308,7 @@ namespace Game.Tests
 				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
 				Assert.Equal(0, skill.Discipline);
 
-				Func<int, int, float, bool> train = (mode, id, times) =>
-				{
-					StepUntil(() => !server.IsContinueFlag(), 100);
-					Assert.True(server.Request(MenuServerDataMan.eKind.TRANSMIT_SKILL_TRAINING, mode, id, times));
-					StepUntil(() => server.IsComplete(), 300);
-					bool ok = server.IsComplete();
-					server.ClearContinueFlag();
-					return ok;
-				};
+				Func<int, int, float, bool> train = (mode, id, times) => Request(MenuServerDataMan.eKind.TRANSMIT_SKILL_TRAINING, mode, id, times);
 
 				// Own training: the points are added; 100 points make a level and the rest carries over.
 				Assert.True(train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 60.5f));
