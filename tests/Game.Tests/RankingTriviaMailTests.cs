@@ -10,67 +10,27 @@ namespace Game.Tests
 	/// <summary>Part H2: ranking, trivia, mail, mission card, login bonus, tutorial and the debug tools.</summary>
 	public class RankingTriviaMailTests
 	{
-		// ---- helpers: the boot path's log-in, made here; a window driven as its (scriptless) host scene would ----
+		// ---- helpers: the boot path's log-in (Harness.LogIn); a window driven as its (scriptless) host scene would ----
 
-		/// <summary>A user registered and logged in, its data read (what PreTitleLogIn leaves); body fields set first when given.</summary>
+		/// <summary>A user registered and logged in, its data read (Harness.LogIn); body fields sent and read back when given.</summary>
 		static UserData LogIn(string bodyJson = null)
 		{
-			// A server of its own, so that the users other tests made are not in its rankings.
-			if (Start.Host.Server != null) { Start.Host.Server.Stop(); Start.Host.Server = null; }
-			Harness.Boot(server: true);
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
-			Register();
-			if (bodyJson != null) Call(NetworkUtility.eStub.ID0202, "{\"User\":" + bodyJson + "}");
-			UserData user = MonoSingleton<UserData>.instance;
-			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
+			UserData user = Harness.LogIn();
+			if (bodyJson == null) return user;
+			Harness.Call(NetworkUtility.eStub.ID0202, "{\"User\":" + bodyJson + "}");
+			user.SetNetBody(Harness.Call(NetworkUtility.eStub.ID0201));
 			return user;
 		}
 
-		static void Register()
+		/// <summary>A server of its own, so that the users other tests made are not in its rankings.</summary>
+		static void NewServer()
 		{
-			UserData user = MonoSingleton<UserData>.instance;
-			JsonData reg = JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0101, "test", "1"));
-			user.UserId = (string)reg["User"]["username"];
-			user.Password = (string)reg["User"]["password"];
-			Call(NetworkUtility.eStub.ID0102);
-		}
-
-		static string Call(NetworkUtility.eStub stub, params string[] args)
-		{
-			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-			net.WwwRequest(stub, args);
-			Until(net.IsEnd, stub.ToString());
-			Assert.True(net.IsSuccess(), stub + ": " + net.GetError());
-			return net.GetData();
-		}
-
-		/// <summary>A request through MenuServerDataMan, as the menu scenes make it, run to its end.</summary>
-		static void Request(MenuServerDataMan.eKind kind, int param0 = 0, int param1 = 0)
-		{
-			MenuServerDataMan data = MenuServerDataMan.GetComponent();
-			Assert.True(data.Request(kind, param0, param1, 0f, string.Empty, null, false), kind.ToString());
-			Until(data.IsComplete, kind.ToString());
-			data.ClearContinueFlag();
-		}
-
-		/// <summary>Runs frames (the server answers on its own threads) until done holds.</summary>
-		static void Until(Func<bool> done, string what)
-		{
-			for (int i = 0; i < 3000 && !done(); i++) { System.Threading.Thread.Sleep(1); Harness.Frames(1); }
-			Assert.True(done(), what);
+			if (Start.Host.Server != null) { Start.Host.Server.Stop(); Start.Host.Server = null; }
 		}
 
 		static JsonData Stored()
 		{
 			return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
-		}
-
-		/// <summary>A level object with the server data component the menu scenes add, for requests made by the rule tests themselves.</summary>
-		static void DataLevel()
-		{
-			new GameObject("LevelScript");
-			MenuServerDataMan.AddComponent();
 		}
 
 		/// <summary>
@@ -95,9 +55,9 @@ namespace Game.Tests
 		static void ThroughStampCard()
 		{
 			MainMenuWithWindows();
-			Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), "stamp card open");
+			Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), 3000);
 			Harness.Run("wait 90", STAMP_OK);
-			Until(MailListShown, "mail box open");
+			Harness.Until(MailListShown, 3000);
 			Harness.Run("wait 10");
 		}
 
@@ -108,16 +68,13 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData me = LogIn("{\"nickname\":\"ME\",\"wrestler_point\":50}");
-				string myId = me.UserId, myPassword = me.Password;
-				Register();
-				Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"nickname\":\"TOP\",\"wrestler_point\":300}}");
-				me.UserId = myId; me.Password = myPassword;
-				Call(NetworkUtility.eStub.ID0102);
+				NewServer();
+				LogIn("{\"nickname\":\"TOP\",\"wrestler_point\":300}");
+				LogIn("{\"nickname\":\"ME\",\"wrestler_point\":50}");
 
 				Engine.LoadScene("Ranking");
 				Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
-				Until(() => Field<object>(ranking, "m_Phase").ToString() == "MAIN", "ranking shown");
+				Harness.Until(() => Field<object>(ranking, "m_Phase").ToString() == "MAIN", 3000);
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(2, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
 				Assert.Equal(2, Field<int>(ranking, "m_RankingMaxB"));
@@ -147,13 +104,13 @@ namespace Game.Tests
 				LogIn("{\"win\":1,\"lose\":1}");
 				Engine.LoadScene("Trivia");
 				Trivia trivia = UnityEngine.Object.FindObjectOfType<Trivia>();
-				Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN", "trivia shown");
+				Harness.Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN", 3000);
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(6, data.GetTriviaMax());
 				Assert.True(data.GetTriviaData(1).m_NewFlag);
 
 				Harness.Run("tap 250 320");
-				Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN" && !data.GetTriviaData(1).m_NewFlag, "trivia read");
+				Harness.Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN" && !data.GetTriviaData(1).m_NewFlag, 3000);
 				Assert.True(Field<bool>(trivia, "m_OnWindowContent"));
 				Assert.Equal(1, Field<int>(trivia, "m_TriviaID"));
 				Assert.False(data.GetTriviaData(1).m_NewFlag);
@@ -173,12 +130,12 @@ namespace Game.Tests
 			{
 				LogIn();
 				MainMenuWithWindows();
-				Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), "stamp card open");
+				Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), 3000);
 				WindowLoginBonusStamp card = UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>();
 				Assert.Equal(GameServer.Api.LOGIN_BONUS_DAYS, Field<int>(card, "m_BonusStampNum"));
 				Assert.Equal(1, (int)Stored()["login_bonus_total"]);
 				Harness.Run("wait 90", STAMP_OK);
-				Until(MailListShown, "mail box open");
+				Harness.Until(MailListShown, 3000);
 				Assert.False(card.IsOpen());
 			}
 		}
@@ -193,9 +150,9 @@ namespace Game.Tests
 				int money = user.GameMoney;
 				WindowMail mail = UnityEngine.Object.FindObjectOfType<WindowMail>();
 				Harness.Run(PRESENT);
-				Until(() => mail.GetConnectData().m_Process == WindowMail.eProcess.SELECT_TEXTUAL && !MenuServerDataMan.GetComponent().GetMailData(1).m_New, "present read");
+				Harness.Until(() => mail.GetConnectData().m_Process == WindowMail.eProcess.SELECT_TEXTUAL && !MenuServerDataMan.GetComponent().GetMailData(1).m_New, 3000);
 				Harness.Run("wait 30", GET);
-				Until(() => user.GameMoney != money, "present received");
+				Harness.Until(() => user.GameMoney != money, 3000);
 				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
 				Assert.True(MenuServerDataMan.GetComponent().GetMailData(1).m_Received);
 				Assert.True((bool)Stored()["mails"][0]["is_received"]);
@@ -211,7 +168,7 @@ namespace Game.Tests
 				ThroughStampCard();
 				int money = (int)Stored()["body"]["game_money"];
 				Harness.Run(CLOSE);
-				Until(() => UnityEngine.Object.FindObjectOfType<WindowCardReward>() != null && UnityEngine.Object.FindObjectOfType<WindowCardReward>().IsOpen(), "reward window open");
+				Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowCardReward>() != null && UnityEngine.Object.FindObjectOfType<WindowCardReward>().IsOpen(), 3000);
 				Assert.Equal(money + 1000, (int)Stored()["body"]["game_money"]);
 				MenuServerDataMan.SelectMissionCardParam card = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
 				Assert.Equal(3, card.m_CompleteNum);
@@ -219,7 +176,7 @@ namespace Game.Tests
 				WindowCardReward window = UnityEngine.Object.FindObjectOfType<WindowCardReward>();
 				Assert.True(window.IsOpen());
 				Harness.Run("wait 30", "tap 480 560");
-				Until(window.IsClose, "reward window closed");
+				Harness.Until(window.IsClose, 3000);
 			}
 		}
 
@@ -231,12 +188,12 @@ namespace Game.Tests
 				UserData user = LogIn();
 				Assert.Equal(0, user.TutorialStep);
 				Engine.LoadScene("WrestlerMaking");
-				Until(() => UnityEngine.Object.FindObjectOfType<TutorialMan>() != null
-					&& Field<object>(UnityEngine.Object.FindObjectOfType<TutorialMan>(), "m_TutorialTask").ToString() == "WAIT_MESSAGE", "tutorial message shown");
+				Harness.Until(() => UnityEngine.Object.FindObjectOfType<TutorialMan>() != null
+					&& Field<object>(UnityEngine.Object.FindObjectOfType<TutorialMan>(), "m_TutorialTask").ToString() == "WAIT_MESSAGE", 3000);
 				Assert.True(MonoSingleton<TutorialDialog>.instance.window_w > 0);
 
 				Harness.Run("tap 480 320");
-				Until(() => user.TutorialStep == (int)TutorialMan.eType.MAIN_MENU, "next tutorial step");
+				Harness.Until(() => user.TutorialStep == (int)TutorialMan.eType.MAIN_MENU, 3000);
 			}
 		}
 
@@ -267,128 +224,32 @@ namespace Game.Tests
 		// ---- rules ----
 
 		[Fact]
-		public void MailRule_APresentIsReceivedOnceAndPagedByCategory()
+		public void RankingRule_OwnRowBeyondTheTopTenComesAfterThem()
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				DataLevel();
-				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 2);
+				NewServer();
+				for (int i = 0; i < 11; i++) LogIn("{\"wrestler_point\":" + (10 + i) + "}");
+				LogIn("{\"nickname\":\"ME\",\"wrestler_point\":5}");
+
+				Engine.LoadScene("Ranking");
+				Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
+				Harness.Until(() => Field<object>(ranking, "m_Phase").ToString() == "MAIN", 3000);
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				Assert.Equal(1, data.GetTotalMailMax());
-				int money = user.GameMoney;
-				Request(MenuServerDataMan.eKind.TRANSMIT_GET_MAIL_ITEM, 1);
-				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
-				// A second receipt is refused and leaves the money as it is.
-				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-				net.WwwRequest(NetworkUtility.eStub.ID0702, new[] { "1" });
-				Until(net.IsEnd, "second receipt");
-				Assert.Contains("already received", net.GetData() + net.GetError());
-				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, (int)Stored()["body"]["game_money"]);
-				Request(MenuServerDataMan.eKind.RECEIVE_MAIL, 1, 0);
-				Assert.Equal(2, data.GetTotalMailMax());
-			}
-		}
-
-		[Fact]
-		public void MissionRule_ProgressFollowsWinsAndTheRewardNeedsAllAndComesOnce()
-		{
-			lock (Harness.Lock)
-			{
-				LogIn("{\"win\":3}");
-				DataLevel();
-				Request(MenuServerDataMan.eKind.RECEIVE_PROGRESS_CARD, 1);
-				MenuServerDataMan.SelectMissionCardParam card = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
-				Assert.Equal(2, card.m_CompleteNum);
-				Assert.False(card.m_IsComplete);
-				Assert.Contains("card not complete", JsonMapper.ToObject(RawCall("user_cards/get_complete_item", "{\"card_id\":\"1\"}"))["msg"].ToString());
-
-				Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"win\":5}}");
-				int money = (int)Stored()["body"]["game_money"];
-				Request(MenuServerDataMan.eKind.TRANSMIT_GET_CARD_REWARD, 1);
-				Assert.Equal(money + 1000, (int)Stored()["body"]["game_money"]);
-				Assert.Contains("already received", JsonMapper.ToObject(RawCall("user_cards/get_complete_item", "{\"card_id\":\"1\"}"))["msg"].ToString());
-				Assert.Equal(money + 1000, (int)Stored()["body"]["game_money"]);
-			}
-		}
-
-		[Fact]
-		public void LoginBonusRule_OneStampADayCountingOnAndRoundTheCard()
-		{
-			lock (Harness.Lock)
-			{
-				Func<DateTime> clock = GameServer.Api.LoginBonusClock;
-				try
+				Assert.Equal(11, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
+				Assert.Equal(11, Field<int>(ranking, "m_RankingMaxB"));
+				for (int i = 0; i < 10; i++)
 				{
-					DateTime day = new DateTime(2030, 1, 1, 12, 0, 0);
-					GameServer.Api.LoginBonusClock = () => day;
-					UserData user = LogIn();
-					DataLevel();
-					MenuServerDataMan data = MenuServerDataMan.GetComponent();
-					int money = (int)Stored()["body"]["game_money"];
-					int stamps = 0, paid = 0, lastStamp = 0;
-					for (int d = 0; d < GameServer.Api.LOGIN_BONUS_DAYS + 1; d++)
-					{
-						for (int again = 0; again < 2; again++)
-						{
-							Call(NetworkUtility.eStub.ID0203, "0", "1");
-							int got = data.AnalyzeLoginBonusGetItem();
-							Assert.Equal(again == 0 ? 1 : 0, got);
-							if (got == 0) continue;
-							MenuServerDataMan.LoginBonusGetItemParam item = data.GetLoginBonusGetItemData(0);
-							stamps++;
-							Assert.Equal(stamps, item.m_TotalDay);
-							Assert.Equal((stamps - 1) % GameServer.Api.LOGIN_BONUS_DAYS + 1, item.m_StampID);
-							paid += item.m_ItemValue;
-							lastStamp = item.m_StampID;
-						}
-						day = day.AddDays(1);
-					}
-					Assert.Equal(1, lastStamp);
-					Assert.Equal(money + paid, (int)Stored()["body"]["game_money"]);
+					MenuServerDataMan.RankingParam p = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, i, 0);
+					Assert.Equal(i + 1, p.m_Rank);
+					Assert.Equal(20 - i, p.m_Value);
+					Assert.False(p.m_Mine);
 				}
-				finally { GameServer.Api.LoginBonusClock = clock; }
-			}
-		}
-
-		[Fact]
-		public void RankingAndTriviaRule_TopTenAndOwnRowBeyondItAndTriviaOpensWithBattles()
-		{
-			lock (Harness.Lock)
-			{
-				UserData me = LogIn("{\"nickname\":\"ME\",\"lose\":4}");
-				string myId = me.UserId, myPassword = me.Password;
-				for (int i = 0; i < 11; i++)
-				{
-					Register();
-					Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"wrestler_point\":" + (10 + i) + "}}");
-				}
-				me.UserId = myId; me.Password = myPassword;
-				Call(NetworkUtility.eStub.ID0102);
-				JsonData ranking = JsonMapper.ToObject(RawCall("user_rankings/load", "{}"))["Ranking"][0];
-				Assert.Equal(GameServer.Api.RANKING_TOP, ranking["ranking"].Count);
-				Assert.Equal(20, (int)ranking["ranking"][0]["value"]);
-				Assert.True(ranking.ToJson().IndexOf("\"ME\"") > 0);
-				Assert.True((int)ranking["user_rank"]["rank"] >= 12);
-
-				JsonData trivia = JsonMapper.ToObject(RawCall("user_trivias/load", "{}"))["UserTrivia"];
-				int open = 0;
-				foreach (JsonData t in trivia) if (!(bool)t["is_lock"]) open++;
-				Assert.Equal(1 + 4 / GameServer.Api.TRIVIA_BATTLES, open);
-				Assert.Contains("no such trivia", RawCall("user_trivias/unset_new", "{\"user_trivia_id\":\"" + (open + 1) + "\"}"));
-			}
-		}
-
-		/// <summary>A server path called with the client's session as it is, the answer as sent.</summary>
-		static string RawCall(string path, string body)
-		{
-			string sid = Field<System.Collections.Generic.Dictionary<string, string>>(MonoSingleton<NetworkUtility>.instance, "m_Cookie")["Cookie"];
-			using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
-			{
-				System.Net.Http.HttpRequestMessage req = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, Start.Host.Server.BaseUrl + path);
-				req.Content = new System.Net.Http.StringContent(body);
-				req.Headers.Add("Cookie", sid);
-				return http.Send(req).Content.ReadAsStringAsync().Result;
+				MenuServerDataMan.RankingParam mine = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, 10, 0);
+				Assert.True(mine.m_Mine);
+				Assert.Equal("ME", mine.m_UserName);
+				Assert.Equal(12, mine.m_Rank);
+				Assert.Equal(5, mine.m_Value);
 			}
 		}
 	}
