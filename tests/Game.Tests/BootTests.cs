@@ -6,7 +6,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-using static Game.Tests.Reflect;
+using static Game.Tests.Read;
 
 namespace Game.Tests
 {
@@ -76,13 +76,6 @@ namespace Game.Tests
 			Start(dir, null, resourceDir);
 			BootTo("Title");
 			Harness.Run("wait 60");
-		}
-
-		static bool DialogShows(string text)
-		{
-			foreach (GameFont f in UnityEngine.Object.FindObjectsOfType<GameFont>())
-				if (f.IsVisible() && f.GetText() == text) return true;
-			return false;
 		}
 
 		//----------------------------------------------------------------------------------------
@@ -170,7 +163,7 @@ namespace Game.Tests
 				Engine.LoadScene("PreTitle");
 				Harness.Frames(200);
 				Assert.Equal("PreTitle", Engine.CurrentScene);
-				Assert.True(DialogShows(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NU_MESSAGE_COMMUNICATION_ERROR)));
+				Assert.True(Shows(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NU_MESSAGE_COMMUNICATION_ERROR)));
 				Assert.Empty(Engine.Exceptions);
 				Harness.Run(DIALOG_OK);
 				StepTo("WrestlerMaking", 1500);
@@ -181,7 +174,7 @@ namespace Game.Tests
 				global::Start.Host.Server.FailNext("users/regist", 1, "err0503");
 				BootTo("PreTitleLogIn");
 				Harness.Frames(100);
-				Assert.True(DialogShows(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NU_MESSAGE_SERVER_MAINTENANCE)));
+				Assert.True(Shows(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NU_MESSAGE_SERVER_MAINTENANCE)));
 				Assert.False(Engine.QuitRequested);
 				Harness.Run(DIALOG_OK);
 				Assert.True(Engine.QuitRequested);

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 using static Game.Tests.Harness;
-using static Game.Tests.Reflect;
+using static Game.Tests.Read;
 
 namespace Game.Tests
 {

@@ -6,7 +6,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-using static Game.Tests.Reflect;
+using static Game.Tests.Read;
 
 namespace Game.Tests
 {

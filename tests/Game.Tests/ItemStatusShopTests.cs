@@ -4,7 +4,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-using static Game.Tests.Reflect;
+using static Game.Tests.Read;
 
 namespace Game.Tests
 {
@@ -22,13 +22,6 @@ namespace Game.Tests
 			Assert.Equal(scene, Engine.CurrentScene);
 		}
 
-
-		static bool Shows(string text)
-		{
-			foreach (GameFont f in UnityEngine.Object.FindObjectsOfType<GameFont>())
-				if (f.IsVisible() && f.GetText() == text) return true;
-			return false;
-		}
 
 		[Fact]
 		public void Status_ShowsTheRecordsPointsAndAchievementsUserDataHolds()

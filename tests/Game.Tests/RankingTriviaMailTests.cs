@@ -3,7 +3,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-using static Game.Tests.Reflect;
+using static Game.Tests.Read;
 
 namespace Game.Tests
 {
@@ -45,6 +45,15 @@ namespace Game.Tests
 				Start.Host.Fill(GameObject.Find("LevelScript").AddComponent<MainMenuWindows>());
 		}
 
+		/// <summary>The Ranking scene loaded and its list shown.</summary>
+		static Ranking RankingShown()
+		{
+			Engine.LoadScene("Ranking");
+			Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
+			Harness.Until(Phase(ranking, "MAIN"), 3000);
+			return ranking;
+		}
+
 		static bool MailListShown()
 		{
 			WindowMail mail = UnityEngine.Object.FindObjectOfType<WindowMail>();
@@ -72,9 +81,7 @@ namespace Game.Tests
 				LogIn("{\"nickname\":\"TOP\",\"wrestler_point\":300}");
 				LogIn("{\"nickname\":\"ME\",\"wrestler_point\":50}");
 
-				Engine.LoadScene("Ranking");
-				Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
-				Harness.Until(() => Field<object>(ranking, "m_Phase").ToString() == "MAIN", 3000);
+				Ranking ranking = RankingShown();
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(2, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
 				Assert.Equal(2, Field<int>(ranking, "m_RankingMaxB"));
@@ -104,7 +111,7 @@ namespace Game.Tests
 				LogIn("{\"win\":1,\"lose\":1}");
 				Engine.LoadScene("Trivia");
 				Trivia trivia = UnityEngine.Object.FindObjectOfType<Trivia>();
-				Harness.Until(() => Field<object>(trivia, "m_Phase").ToString() == "MAIN", 3000);
+				Harness.Until(Phase(trivia, "MAIN"), 3000);
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(6, data.GetTriviaMax());
 				Assert.True(data.GetTriviaData(1).m_NewFlag);
@@ -232,9 +239,7 @@ namespace Game.Tests
 				for (int i = 0; i < 11; i++) LogIn("{\"wrestler_point\":" + (10 + i) + "}");
 				LogIn("{\"nickname\":\"ME\",\"wrestler_point\":5}");
 
-				Engine.LoadScene("Ranking");
-				Ranking ranking = UnityEngine.Object.FindObjectOfType<Ranking>();
-				Harness.Until(() => Field<object>(ranking, "m_Phase").ToString() == "MAIN", 3000);
+				Ranking ranking = RankingShown();
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
 				Assert.Equal(11, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
 				Assert.Equal(11, Field<int>(ranking, "m_RankingMaxB"));

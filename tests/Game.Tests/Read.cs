@@ -4,8 +4,8 @@ using UnityEngine;
 
 namespace Game.Tests
 {
-	/// <summary>Reads the scripts' own fields (private ones too, declared on the type or a base type) for the tests' checks.</summary>
-	public static class Reflect
+	/// <summary>What the tests read of the game for their checks: the scripts' own fields (private ones too, declared on the type or a base type) and the text on screen.</summary>
+	public static class Read
 	{
 		public static object Field(object o, string name)
 		{
@@ -21,5 +21,13 @@ namespace Game.Tests
 
 		/// <summary>Whether a scene script's m_Phase is the named phase, for Harness.Until.</summary>
 		public static Func<bool> Phase(MonoBehaviour scene, string phase) { return () => Field(scene, "m_Phase").ToString() == phase; }
+
+		/// <summary>Whether a visible GameFont shows the text.</summary>
+		public static bool Shows(string text)
+		{
+			foreach (GameFont f in UnityEngine.Object.FindObjectsOfType<GameFont>())
+				if (f.IsVisible() && f.GetText() == text) return true;
+			return false;
+		}
 	}
 }
