@@ -68,11 +68,6 @@ namespace Game.Tests
 			return false;
 		}
 
-		static JsonData StoredUser()
-		{
-			return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
-		}
-
 		[Fact]
 		public void Draw_PaysCoinsAndTheDrawnItemIsInUserData()
 		{
@@ -85,7 +80,7 @@ namespace Game.Tests
 				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
 				Assert.Equal(1, got.m_ItemMax);
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
-				Assert.Equal(1000 - 100, (int)StoredUser()["body"]["game_money"]);
+				Assert.Equal(1000 - 100, (int)Stored()["body"]["game_money"]);
 
 				Harness.Run("wait 90", ANYWHERE, "wait 40", NO, "wait 90");
 				Assert.Equal("SELECT_GACHA", Phase(g));
@@ -110,7 +105,7 @@ namespace Game.Tests
 				Harness.Run(YES_BONUS, "wait 150", ANYWHERE, "wait 30");
 				Assert.True(MenuServerDataMan.GetComponent().GetGachaData() != null);
 				Assert.Equal("NOTICE_GET_BONUS", Field(g, "m_EffectTask").ToString());
-				JsonData u = StoredUser();
+				JsonData u = Stored();
 				Assert.Equal(70, (int)u["body"]["special_money"]);
 				Assert.Equal(30, (int)u["gacha_bonus_point"]);
 				Assert.Equal(1, TicketsOf(u));
@@ -195,7 +190,7 @@ namespace Game.Tests
 				Assert.Equal(MenuServerDataMan.eItemKind.TECHNIC, got.m_ItemKindArray[0]);
 				Assert.InRange(got.m_ItemIDArray[0], 19, 20);
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
-				Assert.Equal(1000 - 100, (int)StoredUser()["body"]["game_money"]);
+				Assert.Equal(1000 - 100, (int)Stored()["body"]["game_money"]);
 
 				Harness.Run(ANYWHERE, "wait 60");
 				Assert.Equal("QUESTION_RETRY", Field(m, "m_EffectTask").ToString());
@@ -232,7 +227,7 @@ namespace Game.Tests
 				Assert.Equal(GameServer.Api.GACHA_TICKET_ID, (int)Field(g, "m_TicketID"));
 				Harness.Run(YES, "wait 60");
 				Assert.Equal("EFFECT_GACHA", Phase(g));
-				Assert.Equal(0, TicketsOf(StoredUser()));
+				Assert.Equal(0, TicketsOf(Stored()));
 				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
 			}
 		}

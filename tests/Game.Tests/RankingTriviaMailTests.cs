@@ -28,11 +28,6 @@ namespace Game.Tests
 			if (Start.Host.Server != null) { Start.Host.Server.Stop(); Start.Host.Server = null; }
 		}
 
-		static JsonData Stored()
-		{
-			return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
-		}
-
 		/// <summary>
 		/// The MainMenu scene with MainMenuWindows on its level object, as the start's table joins them
 		/// (added here while the table does not carry it yet).

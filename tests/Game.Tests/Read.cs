@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Game.Tests
 {
-	/// <summary>What the tests read of the game for their checks: the scripts' own fields (private ones too, declared on the type or a base type) and the text on screen.</summary>
+	/// <summary>What the tests read of the game for their checks: the scripts' own fields (private ones too, declared on the type or a base type) the text on screen, the user as the server stand-in stores it.</summary>
 	public static class Read
 	{
 		public static object Field(object o, string name)
@@ -28,6 +28,12 @@ namespace Game.Tests
 			foreach (GameFont f in UnityEngine.Object.FindObjectsOfType<GameFont>())
 				if (f.IsVisible() && f.GetText() == text) return true;
 			return false;
+		}
+
+		/// <summary>The logged-in user as the server stand-in stores it.</summary>
+		public static LitJson.JsonData Stored()
+		{
+			return LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId));
 		}
 	}
 }
