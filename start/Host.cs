@@ -66,7 +66,7 @@ namespace Start
 			// the next scene load) by another's Awake before its own prefab exists.
 			{ "Prefabs/System/GlobalScriptMan", new[] { "GlobalScriptMan", "GameScreenMan", "GameDeviceScreenMan", "GameCameraMan", "GameSpriteMan",
 				"GameFontMan", "GameButtonMan", "IconMan", "FadeScreen", "ApplicationDialog", "GameDialog", "TutorialDialog", "ProgramTextMan",
-				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug", "UnityEngine.AudioSource",
+				"GameSeMan", "GameVoiceMan", "GameBgmMan", "SystemDebug", "DebugLogMan", "UnityEngine.AudioSource",
 				"NetworkUtility", "GameDataMan", "UserData", "SkillInfo", "ConsumeItemInfo", "PerformanceInfo", "VoiceInfo", "WrestlerInfo",
 				"AchievementInfo", "MissionInfo", "RegulationBattleInfo", "EditPartsInfo", "ExtraFightInfo" } },
 			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan" } },

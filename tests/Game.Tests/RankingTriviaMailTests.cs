@@ -258,12 +258,15 @@ namespace Game.Tests
 				Harness.Run("tap 480 320", "wait 60", "tap 80 590", "wait 30");
 				Assert.Equal("PreTitle", Engine.CurrentScene);
 
-				DebugLogMan log = new GameObject("DebugLog").AddComponent<DebugLogMan>();
+				// The debug overlay sits on the managers' prefab beside SystemDebug, in every scene; M switches its mode.
+				DebugLogMan log = GameObject.Find(GlobalScriptManLoader.GLOBAL_SCRIPT_MAN_NAME).GetComponent<DebugLogMan>();
 				int first = log.AddLog("a");
 				Assert.Equal(first, log.AddLog("a"));
 				Assert.NotEqual(first, log.AddLog("b"));
 				Harness.Run("key M");
 				Assert.Equal("MEMORY", Field<object>(log, "m_Mode").ToString());
+				Harness.Run("key M");
+				Assert.Equal("NORMAL", Field<object>(log, "m_Mode").ToString());
 			}
 		}
 
