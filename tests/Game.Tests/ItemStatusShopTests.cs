@@ -127,6 +127,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Option_DividePartsOn_ItsNoticeTakesATapThenOkKeepsItAndBackLeaves()
+		{
+			lock (Harness.Lock)
+			{
+				Option.s_SourceScene = Option.eNextScene.MAIN_MENU;
+				ToScene("Option");
+				UserData user = MonoSingleton<UserData>.instance;
+				Assert.False(user.IsDressup);
+				// the settings, divide parts On: the notice it opens closes on the next tap; then OK and Back
+				Harness.Run("wait 60", "tap 100 300", "wait 60", "tap 560 390", "wait 60", "tap 480 320", "wait 30", "tap 480 560", "wait 60", "tap 60 40", "wait 120");
+				Assert.Equal("MainMenu", Engine.CurrentScene);
+				Assert.True(user.IsDressup);
+				Assert.True((bool)JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId))["body"]["is_dressup"]);
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
+		[Fact]
 		public void Purchase_AgeThenCoinPacksListedNotSoldThenBackToTheSourceScene()
 		{
 			lock (Harness.Lock)
@@ -188,6 +206,35 @@ namespace Game.Tests
 				JsonData body = JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId));
 				Assert.Equal(money - 50, (int)body["body"]["game_money"]);
 
+				Harness.Run(BACK, "wait 120");
+				Assert.Equal("MainMenu", Engine.CurrentScene);
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
+		[Fact]
+		public void Item_DrinkRefusedAtFullActionPoints_ItsNoClosesTheQuestionThenSellAndBackWork()
+		{
+			lock (Harness.Lock)
+			{
+				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
+				ToScene("Item");
+				UserData user = MonoSingleton<UserData>.instance;
+				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
+				Harness.Run("wait 200");
+				Assert.Equal(user.MaxActionPoint, user.ActionPoint);
+				int have = items.GetHaveNum(1), money = user.GameMoney;
+
+				// bought; its use refused at full points: the question stays up (taking sell and Back) until its No
+				Harness.Run(SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 60", CONFIRM_YES, "wait 100", SELL, "wait 60", BACK, "wait 60");
+				Assert.Equal(have + 1, items.GetHaveNum(1));
+				Assert.Equal("Item", Engine.CurrentScene);
+				Harness.Run("tap 360 480", "wait 60");
+
+				// then one sold from the owned items, and Back to the source scene
+				Harness.Run(OWNED_FIRST, "wait 60", SELL, "wait 60", SELL_OK, "wait 60", CONFIRM_YES, "wait 100");
+				Assert.Equal(have, items.GetHaveNum(1));
+				Assert.Equal(money - 100 + 50, (int)JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId))["body"]["game_money"]);
 				Harness.Run(BACK, "wait 120");
 				Assert.Equal("MainMenu", Engine.CurrentScene);
 				Assert.Empty(Engine.Exceptions);
