@@ -6,13 +6,6 @@ using UnityEngine;
 /// </summary>
 public partial class Battle : MonoBehaviour
 {
-	// オンラインのアイコンバトル後の返し技選択(IconBattleEndRequest の値)
-	private enum eIconReverse
-	{
-		NO_REVERSE = 0,
-		DO_REVERSE = 1,
-	}
-
 	//-------------------------------------------------
 	// このpieceで使う値
 	//-------------------------------------------------
@@ -21,7 +14,6 @@ public partial class Battle : MonoBehaviour
 	private const float ONLINE_SELECT_MIN_TIME		= 1.0f;		// オンラインで技を送るまでの最短時間
 	private const float ENEMY_SELECT_WAIT_TIME		= 0.3f;		// CPUの技選択の間
 	private const float VICTORY_TELOP_TIME			= 2.5f;		// 勝敗テロップの表示時間
-	private const float VICTORY_WAIT_MAX			= 6.0f;		// 勝敗演出の最大時間(タップで飛ばせる)
 	private const float DEATH_MODE_CHANGE_TIME		= 2.0f;		// 破壊ウォンモードへの移行演出時間
 	private const float TAG_CUT_TELOP_TIME			= 1.5f;		// カットのテロップ時間
 	private const float DISCONNECT_CHECK_INTERVAL	= 1.0f;		// 切断チェックの間隔

@@ -211,7 +211,7 @@ public partial class Battle : MonoBehaviour
 					m_SkillPower.SetPower( BattleConst.eCharaType.ENEMY, i, (int)m_Wrestler[ m_EnemyWrestlerIndex ].GetDamage( i ), MonoSingleton<SkillInfo>.instance.GetData( m_Wrestler[ m_EnemyWrestlerIndex ].GetSkillId( i ) ).AttackAttribute, false );
 				}
 				// Two-platoon power is refreshed only in this network match mode.
-				if( MonoSingleton<UserData>.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX ) {
+				if( MonoSingleton<UserData>.instance.NetworkMatch_Mode == UserData.eNetworkMatchMode.JALVIVIA_MATCH ) {
 					// 入れ替え・逃げるパワーUP回数算出
 					SwapTagTeamEscapePowerUpCount();
 					int playerDamage2 = (int)m_Wrestler[ 0 ].GetDamage( 11 );
@@ -398,16 +398,16 @@ public partial class Battle : MonoBehaviour
 					// phase.
 					if( m_AttackChara == BattleConst.eCharaType.ENEMY ) {
 						if( m_SkillIcon.IsReverse() ) {	//返し技
-							MonoSingleton<NetworkUtility>.instance.IconBattleEndRequest( (int)eIconReverse.DO_REVERSE, m_Turn );
+							MonoSingleton<NetworkUtility>.instance.IconBattleEndRequest( NetworkUtility.eIconReverse.DO_REVERSE, m_Turn );
 							m_Reverse = true;
 						}
 						else {
-							MonoSingleton<NetworkUtility>.instance.IconBattleEndRequest( (int)eIconReverse.NO_REVERSE, m_Turn );
+							MonoSingleton<NetworkUtility>.instance.IconBattleEndRequest( NetworkUtility.eIconReverse.NO_REVERSE, m_Turn );
 							m_Reverse = false;
 						}
 					}
 					else {
-						MonoSingleton<NetworkUtility>.instance.IconBattleEndRequest( (int)eIconReverse.NO_REVERSE, m_Turn );
+						MonoSingleton<NetworkUtility>.instance.IconBattleEndRequest( NetworkUtility.eIconReverse.NO_REVERSE, m_Turn );
 						m_Reverse = false;
 					}
 
@@ -582,7 +582,7 @@ public partial class Battle : MonoBehaviour
 		// With m_SuperAttackAll off, the check runs only when the player attacks in a raid boss
 		// regulation fight.
 		if( BattleConst.m_SuperAttackAll == false ) {
-			if( MonoSingleton<UserData>.instance.NetworkRegulation_Mode == (int)RaidController.RAID_REG_MODE.Boss && m_AttackChara == BattleConst.eCharaType.PLAYER ) {
+			if( MonoSingleton<UserData>.instance.NetworkRegulation_Mode == UserData.eNetworkRegulationMode.RAIDBOSS && m_AttackChara == BattleConst.eCharaType.PLAYER ) {
 				float[] res = getDamage();
 				float dmg = res[ 0 ];
 								

@@ -551,7 +551,7 @@ public partial class Gacha : MonoBehaviour
 		Vector2 pos = new Vector2(320, messagePosY);
 		m_Sprite[i].SetPosition(pos);
 		{
-			Texture texture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_TicketID, false);
+			Texture texture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_TicketID);
 			m_Sprite[i].SetTexture(texture);
 			// The UV rect covers the whole icon texture in pixels, so the full icon is shown. The
 			// same pattern is used for the result icons.
@@ -660,7 +660,7 @@ public partial class Gacha : MonoBehaviour
 		}
 
 		// ボタン表示
-		for (int i = (int)eButton.NO_BUY; i <= (int)eButton.YES_BUY; ++i)
+		for (int i = (int)eButton.YES_BUY; i <= (int)eButton.NO_BUY; ++i)
 		{
 			m_Button[i].SetVisible(true);
 		}

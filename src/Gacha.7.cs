@@ -300,8 +300,8 @@ public partial class Gacha : MonoBehaviour
 		//! 購入確認質問
 		PURCHASE_BUTTON_01 = PURCHASE_NO,
 		PURCHASE_BUTTON_02 = PURCHASE_YES,
-		NO_BUY = PURCHASE_NO,
-		YES_BUY = PURCHASE_YES,
+		YES_BUY = PURCHASE_NO,			// Gacha.5 は購入確認の2つのボタンを YES_BUY から NO_BUY までの範囲で表示する
+		NO_BUY = PURCHASE_YES,
 		NO = PURCHASE_NO,
 		OK = PURCHASE_YES,
 

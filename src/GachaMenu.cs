@@ -1677,8 +1677,8 @@ public class GachaMenu : MonoBehaviour
 
             // These flags record the item state before this draw, so the retry checks can tell
             // whether this draw completed a set.
-            m_AllGetFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_HAVE);
-            m_AllMaxFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_MAX);
+            m_AllGetFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eAddCountMax.NO);
+            m_AllMaxFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eAddCountMax.YES);
 
             m_InitPhase = true;
         }
@@ -1829,7 +1829,7 @@ public class GachaMenu : MonoBehaviour
                             }
 
                             // 取得済みフラグが有効で、リトライ状態がチケットの場合は、リトライ緩和処理.
-                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_HAVE);
+                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eAddCountMax.NO);
                             // If every technique in the offer is now owned and the set was not
                             // complete before this draw, no retry is offered. The same holds if
                             // every use-count is now at max and was not before, or if the offer
@@ -1842,7 +1842,7 @@ public class GachaMenu : MonoBehaviour
                                         break;
                                     }
                                     else {
-                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_MAX);
+                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eAddCountMax.YES);
                                         if (allMax == true && m_AllMaxFlag == false) {
                                             ChangeEffectTask(GachaMenu.eEffectTask.GATE_END);
                                             break;
@@ -1920,7 +1920,7 @@ public class GachaMenu : MonoBehaviour
                             }
 
                             // 取得済みフラグが有効の場合は、リトライ緩和処理.
-                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_HAVE);
+                            bool AllTechnicFlag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eAddCountMax.NO);
                             if (AllTechnicFlag == true) {
                                 bool ContainTechnicFlag = MenuServerDataMan.GetComponent().IsContainGachaItem(m_PlayGachaID, MenuServerDataMan.eItemKind.TECHNIC);
                                 if (ContainTechnicFlag == true) {
@@ -1929,7 +1929,7 @@ public class GachaMenu : MonoBehaviour
                                         break;
                                     }
                                     else {
-                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, ALL_GET_CHECK_MAX);
+                                        bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(m_PlayGachaID, (int)MenuServerDataMan.eAddCountMax.YES);
                                         if (allMax == true && m_AllMaxFlag == false) {
                                             ChangeEffectTask(GachaMenu.eEffectTask.GATE_END);
                                             break;
@@ -2945,14 +2945,14 @@ public class GachaMenu : MonoBehaviour
         }
 
         // 取得済みフラグが有効で、スキルをスキルのカウントMAX以下で取得して所いない場合、警告メッセージを表示して、取得を拒否する.
-        bool AllGetFLag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, ALL_GET_CHECK_HAVE);
+        bool AllGetFLag = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, (int)MenuServerDataMan.eAddCountMax.NO);
         if (AllGetFLag == true) {
             bool containsiTechnic = MenuServerDataMan.GetComponent().IsContainGachaItem(gachaParam.m_ID, MenuServerDataMan.eItemKind.TECHNIC);
             // If every technique is owned, the draw is refused once all use-counts are at max.
             // Otherwise it is allowed with a warning. An offer with no technique that is fully
             // owned is refused.
             if (containsiTechnic == true) {
-                bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, ALL_GET_CHECK_MAX);
+                bool allMax = MenuServerDataMan.GetComponent().IsAllGetGachaItem(gachaParam.m_ID, (int)MenuServerDataMan.eAddCountMax.YES);
                 if (allMax == true) {
                     m_WarningMessage = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.GM_MESSAGE_WARNING_GETABLE_ALL_SKILL_USE_COUNT_MAX);
                     enableFlag = false;
@@ -3511,9 +3511,6 @@ public class GachaMenu : MonoBehaviour
     /// Ticket IDs at or below this mean the offer takes no ticket.
     /// </summary>
     private const int DISABLE_TICKET = 0;
-    // IsAllGetGachaItem の判定種類(0:全て所持, 1:技の使用回数・強化が全て最大).
-    private const int ALL_GET_CHECK_HAVE = 0;
-    private const int ALL_GET_CHECK_MAX = 1;
     private const int PLAY_ANIME_DISABLE = -2;
 
     // ガチャアイテム一覧( P3 )

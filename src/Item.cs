@@ -2044,7 +2044,7 @@ public class Item : MonoBehaviour
         if(m_InitPhase == false){
             if(MenuServerDataMan.GetComponent().IsContinueFlag() == true){ return; }
 
-            if(MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.TRANSMIT_SELL_SHOP_ITEM, (int)MenuServerDataMan.eItemKind.CONSUME_ITEM, m_SellItemID, m_SellItemNum) == false){ return; }
+            if(MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.TRANSMIT_SELL_SHOP_ITEM, (int)MenuServerDataMan.eSellKind.ITEM, m_SellItemID, m_SellItemNum) == false){ return; }
 
             m_InitPhase = true;
         }else{

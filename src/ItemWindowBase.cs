@@ -84,11 +84,7 @@ public class ItemWindowBase : DispObject
 		public const eScroll H			= eScroll.HORIZON;
 		public const eScroll X			= eScroll.HORIZON;
 		public const eScroll SCROLL_H	= eScroll.HORIZON;
-		public const eScroll DIR_H		= eScroll.HORIZON;
-		public const eScroll VERTICAL	= eScroll.VERTICAL;
-		public const eScroll V			= eScroll.VERTICAL;
-		public const eScroll Y			= eScroll.VERTICAL;
-		public const eScroll SCROLL_V	= eScroll.VERTICAL;
+		public const eScroll LEFT		= eScroll.HORIZON;
 		public const eScroll DIR_V		= eScroll.VERTICAL;
 	}
 		

@@ -141,7 +141,7 @@ public class ItemWindowGachaTicket : ItemWindowBase
 		for(int j=0; j<m_ItemMax.y; j++) {
 			for(int i=0; i<m_ItemMax.x; i++) {
 				//スクロールに合わせたアイテムインデックスを求める
-				int item = (m_ScrollDir==eScroll.HORIZON) ? (i*m_ItemLineMax + j) : (j*m_ItemLineMax + i);
+				int item = ((int)m_ScrollDir==(int)eScrollDir.X) ? (i*m_ItemLineMax + j) : (j*m_ItemLineMax + i);
 				//表示用IDを取得
 				int item_id = (item<m_ElementNum.num) ? m_ElementList[item] : (0);
 

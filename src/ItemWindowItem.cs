@@ -140,7 +140,7 @@ public class ItemWindowItem : ItemWindowBase
 			for (int iItemH = 0; iItemH < m_ItemMax.x; iItemH++)
 			{
 				//アイテムに割り当てるデータ配列のインデックス算出
-				int	elementIndex	= m_ScrollDir == eScroll.HORIZON ?
+				int	elementIndex	= m_ScrollDir == eScrollDir.HORIZONTAL ?
 										iItemH * m_ItemLineMax + iItemV :	//横スクロール
 										iItemV * m_ItemLineMax + iItemH;	//縦スクロール
 

@@ -152,7 +152,7 @@ public class ItemWindowMail : ItemWindowBase
 			for (int iItemH = 0; iItemH < m_ItemMax.x; iItemH++)
 			{
 				//アイテムに割り当てるデータ配列のインデックス算出
-				int	elementIndex	= m_ScrollDir == eScroll.HORIZON ?
+				int	elementIndex	= m_ScrollDir == eScrollDir.HORIZONTAL ?
 										iItemH * m_ItemLineMax + iItemV :	//横スクロール
 										iItemV * m_ItemLineMax + iItemH;	//縦スクロール
 				// Cells past the end of the data get element 0, which is treated as having no

@@ -188,7 +188,7 @@ public class ItemWindowParts : ItemWindowBase
 			{
 				// With LEFT scrolling, cells map column-major, otherwise row-major. For example,
 				// with m_ItemLineMax = 4, i = 1 and j = 2 gives index 9 for LEFT and 6 otherwise.
-				int num2 = ((m_ScrollDir == eScroll.HORIZON) ? (j * m_ItemLineMax + i) : (i * m_ItemLineMax + j));
+				int num2 = ((m_ScrollDir == eScrollDir.LEFT) ? (j * m_ItemLineMax + i) : (i * m_ItemLineMax + j));
 				// Cells past the end of the element list get element 0 and are treated as empty.
 				int num3 = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
 				int num4 = num3;

@@ -208,7 +208,7 @@ public class ItemWindowRanking : ItemWindowBase
 			{
 				// Horizontal scrolling lays elements out column-major, so the index swaps its
 				// axes; with a line max of 4, slot (H=1, V=2) maps to element 1*4+2 = 6.
-				int iIndex = ((int)m_ScrollDir == (int)eScroll.HORIZON) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
+				int iIndex = ((int)m_ScrollDir == (int)eScrollDir.SCROLL_H) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
 				// Slots past the end of the element list get ID 0, which every lookup below treats
 				// as "no data" and leaves on defaults.
 				int iElementID = ((iIndex < m_ElementNum.num) ? m_ElementList[iIndex] : 0);

@@ -183,7 +183,7 @@ public class ItemWindowRegulationReward : ItemWindowBase
 			{
 				// Horizontal scrolling lays elements out column-major; for example, with a line
 				// max of 3, slot (H=2, V=1) maps to element 2*3+1 = 7.
-				int iIndex = ((int)m_ScrollDir == (int)eScroll.HORIZON) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
+				int iIndex = ((int)m_ScrollDir == (int)eScrollDir.SCROLL_H) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
 				int iElementID = ((iIndex < m_ElementNum.num) ? m_ElementList[iIndex] : 0);
 
 				// 停止中(初回は必ずオン).

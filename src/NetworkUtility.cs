@@ -252,6 +252,13 @@ public class NetworkUtility : MonoSingleton<NetworkUtility>
 	private const string USER_ELLALIO_STAGE_BOSS_LOAD = "user_ellalio_stage_vs_bosses/load";
 	private const string USER_ELLALIO_STAGE_ACHIEVEMENT_GET = "user_ellalio_stage_achievements/get";
 
+	// IconBattleEndRequest の reverse の値 (アイコンバトル後に返し技を選んだか).
+	public static class eIconReverse
+	{
+		public const int NO_REVERSE = 0;
+		public const int DO_REVERSE = 1;
+	}
+
 	public enum eStub
 	{
 		ID0001 = 0,

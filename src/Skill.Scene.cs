@@ -60,9 +60,6 @@ public partial class Skill : MonoBehaviour
 		NULL = -1
 	}
 
-	// 技(売却の種類 "Technic" は TRANSMIT_SELL_SHOP_ITEM の種類表の 4 番).
-	private const int SELL_KIND_TECHNIC = 4;
-
 	[SerializeField] private GameObject m_MainMenuInterfacePrefab;
 	[SerializeField] private GameObject m_TabSkillEditPrefab;
 	[SerializeField] private GameObject m_TabSkillEditTagPrefab;
@@ -302,7 +299,7 @@ public partial class Skill : MonoBehaviour
 	// 売却：技を指定数売り、所持一覧を受け取り直す.
 	private void RequestSell( int skillID, int num )
 	{
-		StartRequest( MenuServerDataMan.eKind.TRANSMIT_SELL_SHOP_ITEM, SELL_KIND_TECHNIC, skillID, num, true );
+		StartRequest( MenuServerDataMan.eKind.TRANSMIT_SELL_SHOP_ITEM, (int)MenuServerDataMan.eSellKind.TECHNIC, skillID, num, true );
 	}
 
 	// NEWマークの解除.

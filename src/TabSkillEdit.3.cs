@@ -25,7 +25,7 @@ public partial class TabSkillEdit : MonoBehaviour
                     && MonoSingleton<UserData>.instance.MainMenuMatchMode == UserData.eMatch.TAG))
             {
                 // 特別イベントレギュレーション
-                if ( m_SeriesEventCategory == (int)BattleConst.eSeriesCategory.REGULATION )
+                if ( m_SeriesEventCategory == SeriesEventData.Category.LEAGUE )
                 {
                     m_EnableRegulation = true;
                 }
@@ -709,7 +709,7 @@ public partial class TabSkillEdit : MonoBehaviour
             int voiceId = MonoSingleton<UserData>.instance.VoiceNumber;
             // 特殊パーツにスペシャルコンボ入っているか
             SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsDataMulti(
-                MonoSingleton<UserData>.instance.GetEditPartsParamId(), 17,
+                MonoSingleton<UserData>.instance.GetEditPartsParamId(), SpecialPartsBonusData.BonusKind.ATTACK,
                 skill_id_1, skill_id_2, skill_id_3, performanceId, voiceId );
             if( specialPartsData != null )
             {

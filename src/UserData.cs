@@ -411,6 +411,16 @@ public class UserData : MonoSingleton <UserData> {
         EventMatch = 2,
     };
 
+    // NetworkMatch_Mode の値 (BattleConst.eNetworkMatchMode の番号).
+    public static class eNetworkMatchMode {
+        public const int JALVIVIA_MATCH = (int)BattleConst.eNetworkMatchMode.PAIR_MIX;   // タッグ
+    }
+
+    // NetworkRegulation_Mode の値 (RaidController.RAID_REG_MODE の番号).
+    public static class eNetworkRegulationMode {
+        public const int RAIDBOSS = (int)RaidController.RAID_REG_MODE.Boss;   // レイドボス戦
+    }
+
     // JSON text of an object, indented when pretty is true.
     private static string ToJsonText( object obj, bool pretty )
     {
