@@ -182,10 +182,6 @@ public class ConsumeItemData
         UP_GET_WRESTLER_POINT = 250,
 
         /// <summary>
-        /// MAX works out to 42, below the explicitly numbered values such as PLAY_GACHA at 100, so
-        /// it is not an upper bound on effects.
-        /// </summary>
-        /// <summary>
         /// パーツ解放 (髪型 .. トップスのジッパー). The project holds no effect numbers for these
         /// parts-unlock items; they take the numbers after UP_GET_WRESTLER_POINT.
         /// </summary>
@@ -202,6 +198,10 @@ public class ConsumeItemData
         DISCIPLINE_1 = DISCIPLINE_USE_SKILL_ALL,
         DISCIPLINE_10 = DISCIPLINE_USE_SKILL_LV5,
 
+        /// <summary>
+        /// MAX works out to 42, below the explicitly numbered values such as PLAY_GACHA at 100, so
+        /// it is not an upper bound on effects.
+        /// </summary>
         MAX = CHANGE_STYLE_STRIKE + 15,
         /// <summary>
         /// NULL is -1 and is not the default; a new item with no effects keeps NON.

@@ -30,7 +30,8 @@ public partial class MenuServerDataMan : MonoBehaviour
 		PLAYER = 0,
 		NJG,
 		MAX,
-		NULL = -1
+		NULL = -1,
+		NORMAL = PLAYER,	// 通常(プレイヤーの)トレーニング
 	}
 
 	/// <summary>

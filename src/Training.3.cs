@@ -304,7 +304,7 @@ public partial class Training : MonoBehaviour {
 			}
 			// Normal training sends the discipline points to add, and any other mode sends the NJG
 			// battle count in the same argument.
-			if(m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER) {
+			if(m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL) {
 				if(!MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.TRANSMIT_SKILL_TRAINING, (int)m_TrainingMode, m_SelectSkillID, m_AddDisciplinePoint)) {
 					return;
 				}

@@ -520,7 +520,7 @@ public partial class Training : MonoBehaviour
                 return;
             }
 
-            //  トータルポイント未到達時は実装しません！
+            //  トータルポイント未到達時も、終了モーションの後で結果のカウントアップへ進みます
             //  タップ回数が尽きたので終了を待つ
             if (m_ProcessState >= (int)STATE.TIMING_FAILED_FINISH)
             {

@@ -132,7 +132,7 @@ public partial class Training : MonoBehaviour
 
                         var skillInfo = MonoSingleton<SkillInfo>.instance.GetData(m_SelectSkillID);
 
-                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER)
+                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL)
                         {
                             // A skill already at its max enhance level hides retry. In NORMAL
                             // mode, too few action points leave retry visible but disabled.
@@ -206,7 +206,7 @@ public partial class Training : MonoBehaviour
                         // play process.
                         m_RetryTraining = true;
                         this.ClearDrawPlayTrainingRetry();
-                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER)
+                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL)
                         {
                             MenuServerDataMan.eTrainingKind trainingKind = this.GetSkillTraining(m_SelectSkillID);
                             if (trainingKind == MenuServerDataMan.eTrainingKind.ROPE_WALK
@@ -369,7 +369,7 @@ public partial class Training : MonoBehaviour
                         }
                         MenuServerDataMan.TrainerParam trainerParam = MenuServerDataMan.GetComponent().GetTrainerData(MonoSingleton<UserData>.instance.SelectTrainerID);
 
-                        if(m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER)
+                        if(m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL)
                         {
                             string resultText = this.GetTrainerConvertText(trainerParam.m_NormalTrainingRetrySerifText, m_SelectSkillID);
                             resultText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.TG_TEXT_RETRY_CHANGE_FIGHTING_SPIRIT
@@ -426,7 +426,7 @@ public partial class Training : MonoBehaviour
 
                         var skillInfo = MonoSingleton<SkillInfo>.instance.GetData(m_SelectSkillID);
 
-                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER)
+                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL)
                         {
                             if (skillInfo.Discipline >= skillInfo.MaxEnhanceLevel)
                             {
@@ -515,7 +515,7 @@ public partial class Training : MonoBehaviour
                         m_InputEnable = false;
                         m_RetryTraining = true;
                         this.ClearDrawPlayTrainingRetry();
-                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER)
+                        if (m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL)
                         {
                             var trainingKind = this.GetSkillTraining(m_SelectSkillID);
                             if (trainingKind == MenuServerDataMan.eTrainingKind.ROPE_WALK
@@ -584,7 +584,7 @@ public partial class Training : MonoBehaviour
             this.PlayCommonAnimation();
 
             this.SetVisibleBlack(false);
-            if (m_TrainingMode == MenuServerDataMan.eTrainingMode.PLAYER)
+            if (m_TrainingMode == MenuServerDataMan.eTrainingMode.NORMAL)
             {
                 m_CancelProcessFlag[(int)eProcess.PLAY_TRAINING] = true;
                 m_CancelProcessFlag[(int)eProcess.TIMING_TRAINING] = true;
