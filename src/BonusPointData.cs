@@ -44,7 +44,7 @@ public class BonusPointData
 	private float m_WrestlerWinBonus;
 	private int m_EnemyLevelGain;
 
-	// キャンペーン(サーバから設定されたときだけ 1 以外)
+	// キャンペーン倍率とレスラー勝利ボーナスの対象 (設定する呼び出しは無く、倍率 1・対象なしのまま)
 	private float m_CampaignBonusExp;
 	private float m_CampaignBonusNJS;
 	private int[] m_WrestlerWinBonusFileID;
@@ -101,8 +101,6 @@ public class BonusPointData
 	// 技の威力(表示用の値)
 	public void SetPlayerSkillDamage( int slot, int damage ) { if( slot >= 0 && slot < 3 ) { m_PlayerSkillDamage[slot] = damage; } }
 	public void SetEnemySkillDamage( int slot, int damage ) { if( slot >= 0 && slot < 3 ) { m_EnemySkillDamage[slot] = damage; } }
-	public int GetPlayerSkillDamage( int slot ) { return ( slot >= 0 && slot < 3 ) ? m_PlayerSkillDamage[slot] : 0; }
-	public int GetEnemySkillDamage( int slot ) { return ( slot >= 0 && slot < 3 ) ? m_EnemySkillDamage[slot] : 0; }
 
 	// 決め技にしたスロット
 	public void SetPlayerUseSkillSlot( int slot ) { if( slot >= 0 && slot < SLOT_NUM ) { m_PlayerUseSkillSlot[slot] = true; } }
@@ -115,7 +113,6 @@ public class BonusPointData
 
 	// スキル全喪失(技カード０枚でスタミナ０)
 	public void SetSkillLost() { m_SkillLost = true; }
-	public bool IsSkillLost() { return m_SkillLost; }
 
 	//=================================================
 	// 決着時の記録
@@ -156,7 +153,6 @@ public class BonusPointData
 
 	// 決め技のスロット
 	public void SetLastSkill( int slot ) { m_LastSkillSlot = slot; }
-	public int GetLastSkill() { return m_LastSkillSlot; }
 
 	/// <summary>
 	/// タッグのコンビネーション: タッチ・カット・２人掛けの回数と、２人がリングにいたターン数の釣り合い.
@@ -256,15 +252,6 @@ public class BonusPointData
 	//=================================================
 
 	/// <summary>
-	/// キャンペーン倍率の設定(サーバの告知から)
-	/// </summary>
-	public void SetCampaignBonus( float exp, float njs )
-	{
-		m_CampaignBonusExp = exp > 0.0f ? exp : 1.0f;
-		m_CampaignBonusNJS = njs > 0.0f ? njs : 1.0f;
-	}
-
-	/// <summary>
 	/// 獲得経験値(得点)のキャンペーン倍率. オンライン対戦には付かない.
 	/// </summary>
 	public float GetCampaignBonusExp( int stageIdx, BattleConst.eFightMode mode, int matchMode )
@@ -284,16 +271,6 @@ public class BonusPointData
 			return 1.0f;
 		}
 		return m_CampaignBonusNJS;
-	}
-
-	/// <summary>
-	/// レスラー勝利ボーナスの対象の設定(対象レスラーの FileID、対象ステージ、ステージ毎の倍率)
-	/// </summary>
-	public void SetWrestlerWinBonusData( int[] fileIds, int[] stages, float[] expRates )
-	{
-		m_WrestlerWinBonusFileID = fileIds ?? new int[0];
-		m_WrestlerWinBonusStage = stages ?? new int[0];
-		m_WrestlerWinBonusExp = expRates ?? new float[0];
 	}
 
 	public bool IsWrestlerWinBonusFileID( int fileId )
@@ -321,6 +298,5 @@ public class BonusPointData
 	//=================================================
 	// CPU の強さ
 	//=================================================
-	public void SetEnemyLevelGain( int gain ) { m_EnemyLevelGain = gain; }
 	public int GetEnemyLevelGain() { return m_EnemyLevelGain; }
 }

@@ -65,10 +65,6 @@ public class DispObject : MonoBehaviour
 	{
 		SetPosition( pos.x, pos.y, m_ScreenPos.z );
 	}
-	public Vector3 GetScreenPos()
-	{
-		return m_ScreenPos;
-	}
 
 	//
 	//	レイヤー.

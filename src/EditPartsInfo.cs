@@ -51,27 +51,27 @@ public class EditPartsInfo : MonoSingleton<EditPartsInfo>
 			JsonData json = list[i];
 			EditPartsData data = new EditPartsData();
 			data.Index			= i;
-			data.Id				= ReadInt( json, "id", 0 );
+			data.Id				= MenuCommon.ReadJsonInt( json, "id", 0 );
 			data.Name			= ReadString( json, "name", "" );
 			data.FileName		= ReadString( json, "file_name", "" );
-			data.Category		= ReadInt( json, "category", 0 );
-			data.Unit			= ReadInt( json, "unit", 0 );
+			data.Category		= MenuCommon.ReadJsonInt( json, "category", 0 );
+			data.Unit			= MenuCommon.ReadJsonInt( json, "unit", 0 );
 			data.Comment		= ReadString( json, "description", "" );
-			data.ColorFlag		= MenuCommon.IsJsonDataContainsKey( json, "color_flag" ) ? ReadBool( json, "color_flag", false ) : ( ReadInt( json, "color_num", 0 ) > 1 );
+			data.ColorFlag		= MenuCommon.IsJsonDataContainsKey( json, "color_flag" ) ? ReadBool( json, "color_flag", false ) : ( MenuCommon.ReadJsonInt( json, "color_num", 0 ) > 1 );
 			data.DisplayFlag	= ReadBool( json, "is_condition_display", false );
 			data.IsScroll		= ReadBool( json, "is_scroll", false );
-			data.SalesType		= ReadInt( json, "sales_type", 0 );
-			data.SalePrice		= ReadInt( json, "sale_price", 0 );
+			data.SalesType		= MenuCommon.ReadJsonInt( json, "sales_type", 0 );
+			data.SalePrice		= MenuCommon.ReadJsonInt( json, "sale_price", 0 );
 			data.IsSale			= ReadBool( json, "is_sale", false );
-			data.SortBy			= ReadInt( json, "sort_by", data.Id );
-			data.TagCondStage	= ReadInt( json, "tag_cond_stage", 0 );
-			data.TagCondLevel	= ReadInt( json, "tag_cond_level", 0 );
-			data.AddStamina		= ReadInt( json, "add_stamina", 0 );
-			data.AddMental		= ReadInt( json, "add_mental", 0 );
-			data.AddNeckHp		= ReadInt( json, "add_neck_hp", 0 );
-			data.AddArmHp		= ReadInt( json, "add_arm_hp", 0 );
-			data.AddWaistHp		= ReadInt( json, "add_waist_hp", 0 );
-			data.AddLegHp		= ReadInt( json, "add_leg_hp", 0 );
+			data.SortBy			= MenuCommon.ReadJsonInt( json, "sort_by", data.Id );
+			data.TagCondStage	= MenuCommon.ReadJsonInt( json, "tag_cond_stage", 0 );
+			data.TagCondLevel	= MenuCommon.ReadJsonInt( json, "tag_cond_level", 0 );
+			data.AddStamina		= MenuCommon.ReadJsonInt( json, "add_stamina", 0 );
+			data.AddMental		= MenuCommon.ReadJsonInt( json, "add_mental", 0 );
+			data.AddNeckHp		= MenuCommon.ReadJsonInt( json, "add_neck_hp", 0 );
+			data.AddArmHp		= MenuCommon.ReadJsonInt( json, "add_arm_hp", 0 );
+			data.AddWaistHp		= MenuCommon.ReadJsonInt( json, "add_waist_hp", 0 );
+			data.AddLegHp		= MenuCommon.ReadJsonInt( json, "add_leg_hp", 0 );
 			EditPartsData before;
 			if( old != null && old.TryGetValue( data.Id, out before ) ){
 				data.HaveFlag	= before.HaveFlag;
@@ -103,14 +103,14 @@ public class EditPartsInfo : MonoSingleton<EditPartsInfo>
 		}
 		for( int i = 0; i < list.Count; i++ ){
 			JsonData json = list[i];
-			int id = ReadInt( json, "edit_item_id", 0 );
+			int id = MenuCommon.ReadJsonInt( json, "edit_item_id", 0 );
 			EditPartsData data = GetData( id );
 			if( data == null ){
 				continue;
 			}
 			data.HaveFlag = true;
 			data.NewFlag = ReadBool( json, "is_new", false );
-			data.HaveNum = ReadInt( json, "value", 1 );
+			data.HaveNum = MenuCommon.ReadJsonInt( json, "value", 1 );
 		}
 		m_InitUserFlag = true;
 	}
@@ -221,18 +221,6 @@ public class EditPartsInfo : MonoSingleton<EditPartsInfo>
 	#endregion
 
 	#region private method
-	private static int ReadInt( JsonData json, string key, int def )
-	{
-		if( !MenuCommon.IsJsonDataContainsKey( json, key ) || json[key] == null ) return def;
-		JsonData v = json[key];
-		if( v.IsInt ) return (int)v;
-		if( v.IsLong ) return (int)(long)v;
-		if( v.IsDouble ) return (int)(double)v;
-		if( v.IsBoolean ) return (bool)v ? 1 : 0;
-		int r;
-		return int.TryParse( v.ToString(), out r ) ? r : def;
-	}
-
 	private static bool ReadBool( JsonData json, string key, bool def )
 	{
 		if( !MenuCommon.IsJsonDataContainsKey( json, key ) || json[key] == null ) return def;

@@ -100,14 +100,14 @@ public class ExtraFightInfo : MonoSingleton<ExtraFightInfo>
 		for( int i = 0; i < list.Count; i++ ){
 			JsonData e = list[i];
 			ExtraFightData data = new ExtraFightData();
-			data.m_Id				= ReadInt( e, "id", 0 );
-			data.m_Stage			= ReadInt( e, "stage", 0 );
+			data.m_Id				= MenuCommon.ReadJsonInt( e, "id", 0 );
+			data.m_Stage			= MenuCommon.ReadJsonInt( e, "stage", 0 );
 			data.m_Title			= MenuCommon.IsJsonDataContainsKey( e, "title" ) ? e["title"].ToString() : string.Empty;
-			data.m_Cond				= (eCond)ReadInt( e, "cond", 0 );
-			data.m_CondValue		= ReadInt( e, "cond_value", 0 );
-			data.m_Reward			= (ExtraFightCheckData.eReward)ReadInt( e, "reward", 0 );
-			data.m_WrestlerID		= ReadInt( e, "wrestler_id", 0 );
-			data.m_RewardWrestler	= ReadInt( e, "is_reward_wrestler", 0 ) != 0;
+			data.m_Cond				= (eCond)MenuCommon.ReadJsonInt( e, "cond", 0 );
+			data.m_CondValue		= MenuCommon.ReadJsonInt( e, "cond_value", 0 );
+			data.m_Reward			= (ExtraFightCheckData.eReward)MenuCommon.ReadJsonInt( e, "reward", 0 );
+			data.m_WrestlerID		= MenuCommon.ReadJsonInt( e, "wrestler_id", 0 );
+			data.m_RewardWrestler	= MenuCommon.ReadJsonInt( e, "is_reward_wrestler", 0 ) != 0;
 			for( int n = 0; n < 3; n++ ){
 				data.m_PlayerSkillID[n] = ReadIntAt( e, "player_skill", n );
 				data.m_EnemySkillID[n] = ReadIntAt( e, "enemy_skill", n );
@@ -133,19 +133,6 @@ public class ExtraFightInfo : MonoSingleton<ExtraFightInfo>
 	{
 		ExtraFightData data = GetData( id );
 		return ( data != null ) ? data.m_Title : string.Empty;
-	}
-
-	// @brief	試合の記録に挑戦ブロックの条件(技ID, 確定報酬)を入れる
-	public void SetCheckData( ExtraFightCheckData check, int id )
-	{
-		check.Clear();
-		check.m_ExtraFightID = id;
-		ExtraFightData data = GetData( id );
-		if( data == null ){
-			return;
-		}
-		check.m_Reward = data.m_Reward;
-		check.SetSkillID( data.m_PlayerSkillID, data.m_EnemySkillID );
 	}
 
 	// @brief	クリア条件を満たしたか (挑戦ブロックが無いときは勝てば達成)
@@ -230,16 +217,6 @@ public class ExtraFightInfo : MonoSingleton<ExtraFightInfo>
 	#endregion
 
 	#region private method
-	private static int ReadInt( JsonData json, string key, int def )
-	{
-		if( !MenuCommon.IsJsonDataContainsKey( json, key ) || json[key] == null ) return def;
-		JsonData v = json[key];
-		if( v.IsInt ) return (int)v;
-		if( v.IsBoolean ) return (bool)v ? 1 : 0;
-		int r;
-		return int.TryParse( v.ToString(), out r ) ? r : def;
-	}
-
 	private static int ReadIntAt( JsonData json, string key, int index )
 	{
 		if( !MenuCommon.IsJsonDataContainsKey( json, key ) || json[key] == null || !json[key].IsArray ) return 0;

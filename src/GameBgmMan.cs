@@ -82,10 +82,4 @@ public class GameBgmMan : MonoSingleton<GameBgmMan>
 		if( source.clip != null ) return source.isPlaying;
 		return true;
 	}
-
-	// 再生中のBGM番号.
-	public eBgmNum GetPlayNum()
-	{
-		return m_Playing ? m_PlayNum : eBgmNum.NULL;
-	}
 }

@@ -19,24 +19,8 @@ public class GameFont : MonoBehaviour
 	private float		m_Size			= 1.0f;
 	private bool		m_Visible		= true;
 
-	private TextMesh GetTextMesh()
-	{
-		if( m_TextMesh == null )
-		{
-			m_TextMesh = GetComponentInChildren<TextMesh>();
-			if( m_TextMesh == null )	m_TextMesh = gameObject.AddComponent<TextMesh>();
-		}
-		return m_TextMesh;
-	}
-	private MeshRenderer GetRenderer()
-	{
-		if( m_Renderer == null )
-		{
-			m_Renderer = GetComponentInChildren<MeshRenderer>();
-			if( m_Renderer == null )	m_Renderer = gameObject.AddComponent<MeshRenderer>();
-		}
-		return m_Renderer;
-	}
+	private TextMesh GetTextMesh()	{ return Util.GetComponentOnce( this, ref m_TextMesh ); }
+	private MeshRenderer GetRenderer()	{ return Util.GetComponentOnce( this, ref m_Renderer ); }
 
 	//! このフォントのGameObject.
 	public GameObject GetInstance()
@@ -80,10 +64,6 @@ public class GameFont : MonoBehaviour
 	{
 		GetTextMesh().anchor = anchor;
 	}
-	public TextAnchor GetAnchor()
-	{
-		return GetTextMesh().anchor;
-	}
 	public void SetAlignment( TextAlignment alignment )
 	{
 		GetTextMesh().alignment = alignment;
@@ -113,10 +93,6 @@ public class GameFont : MonoBehaviour
 	public void SetLineSpacing( float spacing )
 	{
 		GetTextMesh().lineSpacing = spacing;
-	}
-	public float GetLineSpacing()
-	{
-		return GetTextMesh().lineSpacing;
 	}
 
 	public void SetColor( float r, float g, float b, float a )

@@ -53,7 +53,6 @@ public class GameSprite2D : MonoBehaviour
 	private MeshRenderer			m_Renderer		= null;
 	private Animation				m_Animation		= null;
 	private MaterialPropertyBlock	m_MatPropBlock	= null;
-	private GameSpriteMan.eMaterial	m_MaterialType	= GameSpriteMan.eMaterial.ALPHA;
 	private Material				m_Material		= null;
 	private Texture					m_Texture		= null;
 
@@ -69,7 +68,6 @@ public class GameSprite2D : MonoBehaviour
 	private Color		m_Color			= Color.white;
 	private bool		m_Visible		= true;
 	private bool		m_Render		= true;
-	private int			m_Layer			= 0;
 
 	// アニメ枠番号 -> 登録名.
 	private Dictionary<int, string>	m_AnimName	= new Dictionary<int, string>();
@@ -102,24 +100,8 @@ public class GameSprite2D : MonoBehaviour
 	//
 	//	Components.
 	//
-	private MeshRenderer GetRenderer()
-	{
-		if( m_Renderer == null )
-		{
-			m_Renderer = GetComponentInChildren<MeshRenderer>();
-			if( m_Renderer == null )	m_Renderer = gameObject.AddComponent<MeshRenderer>();
-		}
-		return m_Renderer;
-	}
-	private MeshFilter GetMeshFilter()
-	{
-		if( m_MeshFilter == null )
-		{
-			m_MeshFilter = GetComponentInChildren<MeshFilter>();
-			if( m_MeshFilter == null )	m_MeshFilter = gameObject.AddComponent<MeshFilter>();
-		}
-		return m_MeshFilter;
-	}
+	private MeshRenderer GetRenderer()	{ return Util.GetComponentOnce( this, ref m_Renderer ); }
+	private MeshFilter GetMeshFilter()	{ return Util.GetComponentOnce( this, ref m_MeshFilter ); }
 	private Animation GetAnimation()
 	{
 		if( m_Animation == null )
@@ -166,16 +148,11 @@ public class GameSprite2D : MonoBehaviour
 	//
 	public void SetMaterial( GameSpriteMan.eMaterial material )
 	{
-		m_MaterialType = material;
 		Material src = MonoSingleton<GameSpriteMan>.instance.GetMaterial( material );
 		m_Material = (src != null) ? new Material( src ) : new Material( Shader.Find( material.ToString() ) );
 		m_Material.mainTexture = m_Texture;
 		m_Material.color = m_Color;
 		GetRenderer().material = m_Material;
-	}
-	public GameSpriteMan.eMaterial GetMaterialType()
-	{
-		return m_MaterialType;
 	}
 	public Material GetMaterial()
 	{
@@ -243,14 +220,6 @@ public class GameSprite2D : MonoBehaviour
 		m_UvAnimBase = uv;
 		UpdateMesh();
 	}
-	public Rect GetUv()
-	{
-		return m_Uv;
-	}
-	public bool GetUvRot()
-	{
-		return m_UvRot;
-	}
 
 	//! 並んだコマを順に送るUVアニメ(今のUVの位置から右へ、テクスチャの右端で次の段へ).
 	//! count:コマ数 width/height:1コマのピクセル time:1コマの秒.
@@ -271,10 +240,6 @@ public class GameSprite2D : MonoBehaviour
 		m_UvAnimTimer	= 0.0f;
 		m_UvAnimFrame	= 0;
 		ApplyUvAnimFrame();
-	}
-	public bool IsUvAnim()
-	{
-		return m_UvAnimEnable;
 	}
 	private void ApplyUvAnimFrame()
 	{
@@ -540,23 +505,14 @@ public class GameSprite2D : MonoBehaviour
 		m_Render = render;
 		GetRenderer().enabled = m_Visible && m_Render;
 	}
-	public bool IsRender()
-	{
-		return m_Render;
-	}
 
 	public void SetLayer( int layer )
 	{
-		m_Layer = layer;
 		SetLayerRecursive( transform, layer );
 	}
 	public void SetLayer( GameSpriteMan.eLayer layer )
 	{
 		SetLayer( (int)layer );
-	}
-	public int GetLayer()
-	{
-		return m_Layer;
 	}
 	private static void SetLayerRecursive( Transform t, int layer )
 	{

@@ -22,15 +22,7 @@ public class GameSprite3D : MonoBehaviour
 	private bool		m_UvRot		= false;
 	private bool		m_Visible	= true;
 
-	private MeshRenderer GetRenderer()
-	{
-		if( m_Renderer == null )
-		{
-			m_Renderer = GetComponentInChildren<MeshRenderer>();
-			if( m_Renderer == null )	m_Renderer = gameObject.AddComponent<MeshRenderer>();
-		}
-		return m_Renderer;
-	}
+	private MeshRenderer GetRenderer()	{ return Util.GetComponentOnce( this, ref m_Renderer ); }
 
 	public GameObject GetGameObject()
 	{

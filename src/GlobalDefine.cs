@@ -6,7 +6,6 @@ using UnityEngine;
 public class GlobalDefine
 {
 	public const float	SCREEN_WIDTH		= GameScreenMan.GAME_SCREEN_WIDTH;	// 仮想画面の横幅.
-	public const float	SCREEN_HEIGHT		= 640.0f;							// 仮想画面の縦幅.
 
 	public const int	FONT_LAYER			= (int)GameSpriteMan.eLayer.FONT;		// フォントのレイヤー.
 	public const int	WINDOW_4_FONT_LAYER	= (int)GameSpriteMan.eLayer.WINDOW_4;	// ウィンドウ4のフォントのレイヤー.

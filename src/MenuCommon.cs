@@ -92,6 +92,19 @@ public class MenuCommon
 		return ((IDictionary)data).Contains( key );
 	}
 
+	// JSON の数値(整数・小数・真偽・文字列)を int で読む. キーが無いか読めなければ def.
+	public static int ReadJsonInt( JsonData json, string key, int def )
+	{
+		if( !IsJsonDataContainsKey( json, key ) || json[key] == null ) return def;
+		JsonData v = json[key];
+		if( v.IsInt ) return (int)v;
+		if( v.IsLong ) return (int)(long)v;
+		if( v.IsDouble ) return (int)(double)v;
+		if( v.IsBoolean ) return (bool)v ? 1 : 0;
+		int r;
+		return int.TryParse( v.ToString(), out r ) ? r : def;
+	}
+
 	// 配列確保用サイズ (0 以下でも 1 つは確保する).
 	public static int ArraySize( int num )
 	{
@@ -154,18 +167,6 @@ public class MenuCommon
 		if( c < 0x0080 ) return true;						// ASCII.
 		if( c >= 0xFF61 && c <= 0xFF9F ) return true;		// 半角カナ.
 		return false;
-	}
-
-	// 文字列の幅 (半角 1、全角 2).
-	public static int GetTextWidth( string text )
-	{
-		if( string.IsNullOrEmpty( text ) ) return 0;
-		int width = 0;
-		foreach( char c in text ) {
-			if( c == '\n' ) continue;
-			width += IsHalfWidthChar( c ) ? 1 : 2;
-		}
-		return width;
 	}
 
 	// 文字コードを調べて、一行の幅 (半角 1、全角 2) が length を超えるところで改行を入れる.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// レイド(トライアルバトル)の判定.
+/// レイド(トライアルバトル)の定義.
 /// レイドボス戦は UserData.NetworkRegulation_Mode が 4 の試合.
 /// </summary>
 public class RaidController
@@ -11,13 +11,5 @@ public class RaidController
 	{
 		None = 0,		// レイドではない
 		Boss = 4,		// レイドボス戦
-	}
-
-	/// <summary>
-	/// 今の試合がレイドボス戦か
-	/// </summary>
-	public static bool IsRaidBoss()
-	{
-		return MonoSingleton<UserData>.instance.NetworkRegulation_Mode == (int)RAID_REG_MODE.Boss;
 	}
 }

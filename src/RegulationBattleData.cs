@@ -57,12 +57,12 @@ public class RegulationBattleData
 	/// </summary>
 	public void AnalyzeJson( JsonData json )
 	{
-		EventID					= ReadInt( json, "EVENT_ID", EventID );
+		EventID					= MenuCommon.ReadJsonInt( json, "EVENT_ID", EventID );
 		Name					= MenuCommon.IsJsonDataContainsKey( json, "NAME" ) ? json["NAME"].ToString() : Name;
-		ReviseLevel				= ReadInt( json, "REVISE_LEVEL", ReviseLevel );
-		ReviseSkillDiscipline	= ReadInt( json, "REVISE_SKILL_DISCIPLINE", ReviseSkillDiscipline );
-		ReviseSkillCount		= ReadInt( json, "REVISE_SKILL_COUNT", ReviseSkillCount );
-		AttackTotal				= ReadInt( json, "ATTACK_TOTAL", AttackTotal );
+		ReviseLevel				= MenuCommon.ReadJsonInt( json, "REVISE_LEVEL", ReviseLevel );
+		ReviseSkillDiscipline	= MenuCommon.ReadJsonInt( json, "REVISE_SKILL_DISCIPLINE", ReviseSkillDiscipline );
+		ReviseSkillCount		= MenuCommon.ReadJsonInt( json, "REVISE_SKILL_COUNT", ReviseSkillCount );
+		AttackTotal				= MenuCommon.ReadJsonInt( json, "ATTACK_TOTAL", AttackTotal );
 		int[] attr = ReadIntArray( json, "REVISE_SKILL_COUNT_ATTRIBUTE" );
 		for( int i = 0; i < REVISE_SKILL_ATTRIBUTE_NUM; i++ ){
 			ReviseSkillCountAttribute[i] = ( i < attr.Length ) ? attr[i] : 0;
@@ -118,16 +118,6 @@ public class RegulationBattleData
 			}
 		}
 		return false;
-	}
-
-	private static int ReadInt( JsonData json, string key, int def )
-	{
-		if( !MenuCommon.IsJsonDataContainsKey( json, key ) || json[key] == null ) return def;
-		JsonData v = json[key];
-		if( v.IsInt ) return (int)v;
-		if( v.IsLong ) return (int)(long)v;
-		int r;
-		return int.TryParse( v.ToString(), out r ) ? r : def;
 	}
 
 	private static int[] ReadIntArray( JsonData json, string key )
