@@ -792,7 +792,8 @@ public class BossSelect : MonoBehaviour
 
 	/// <summary>
 	/// Every scene change passes through here. It waits for earlier server requests to finish
-	/// before fading out.
+	/// and, before a battle, for the battle start (users/battle_start, which spends an action
+	/// point) before fading out.
 	/// </summary>
 	void phaseCheckActCommunication()
 	{//行動力を確認
@@ -808,10 +809,26 @@ public class BossSelect : MonoBehaviour
 
 			m_MainMenuGUI.SetEnableCommunicationMainMenu (false, false);
 
+			//試合開始(行動力を使う)
+			if (m_NextScene == eNextScene.BATTLE) {
+				MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", "cpu" });
+			}
+
 			m_InitPhase = true;
 			return;
 
 		} else {
+
+			//試合開始の通信が終わるまで
+			if (m_NextScene == eNextScene.BATTLE) {
+				if (!MonoSingleton<NetworkUtility>.instance.IsEnd()) { return; }
+				if (MonoSingleton<NetworkUtility>.instance.IsSuccess()) {
+					MonoSingleton<UserData>.instance.SetNetBody(LitJson.JsonMapper.ToObject(MonoSingleton<NetworkUtility>.instance.GetData())["User"].ToJson());
+				} else {
+					if (!MonoSingleton<NetworkUtility>.instance.ErrorWait()) { return; }
+					m_NextScene = eNextScene.MAP;
+				}
+			}
 
 			ChangePhase(ePhase.FADE_OUT, ePhase.NEXT_LEVEL);
 			return;

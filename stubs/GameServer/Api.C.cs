@@ -3,7 +3,9 @@
 // names one that exists; and the three-way icon battle knows three attributes (strike, choke, flip),
 // the fourth (jump) being the two-platoons techniques' own (SkillInfo sets it for them). Techniques
 // do 20 to 98 damage, so that a trained wrestler's match lasts several exchanges. The tag
-// match's common cut technique is among them.
+// match's common cut technique is among them. A match's start (users/battle_start) spends one of the
+// user's stored action points (event action points when the post says so), recovered first as the
+// main menu recovers them (at full points, recovery then counts from now).
 using LitJson;
 
 namespace GameServer
@@ -12,6 +14,7 @@ namespace GameServer
 	{
 		partial void RegisterC()
 		{
+			m_User["users/battle_start"] = BattleStart;
 			Handler technics = m_User["technics/load"];
 			m_User["technics/load"] = c =>
 			{
@@ -35,6 +38,19 @@ namespace GameServer
 				a["Technic"].Add(cut);
 				return a;
 			};
+		}
+
+		JsonData BattleStart(Call c)
+		{
+			JsonData b = c.User["body"];
+			bool eventPoint = J.Int(c.Body, "use_event_action_point") > 0;
+			string key = eventPoint ? "event_action_point" : "action_point";
+			string max = eventPoint ? "max_event_action_point" : "max_action_point";
+			string cure = eventPoint ? "event_cure_start_at" : "cure_start_at";
+			Recover(b, key, max, cure);
+			if (J.Int(b, key) <= 0) throw new Fail("no action points left");
+			b[key] = J.Int(b, key) - 1;
+			return J.Obj("User", PublicBody(c.User));
 		}
 	}
 }

@@ -52,7 +52,6 @@ namespace GameServer
 			m_User["users/update"] = UserUpdate;
 			m_User["users/main_menu"] = MainMenu;
 			m_User["users/rest"] = Rest;
-			m_User["users/battle_start"] = BattleStart;
 			m_User["users/battle_finish"] = BattleFinish;
 			m_User["users/buy_ap"] = BuyActionPoint;
 			m_User["users/battle_continue"] = BattleContinue;
@@ -359,18 +358,6 @@ namespace GameServer
 			return J.Obj(
 				"User", J.Obj("action_point", J.Int(b, "action_point")),
 				"UserWrestler", J.Obj("hurt_category", 0, "neck_hp", 0, "arm_hp", 0, "waist_hp", 0, "leg_hp", 0));
-		}
-
-		JsonData BattleStart(Call c)
-		{
-			JsonData b = c.User["body"];
-			bool eventPoint = J.Int(c.Body, "use_event_action_point") > 0;
-			string key = eventPoint ? "event_action_point" : "action_point";
-			if (J.Int(b, key) <= 0) throw new Fail("no action points left");
-			string max = eventPoint ? "max_event_action_point" : "max_action_point";
-			if (J.Int(b, key) >= J.Int(b, max)) b[eventPoint ? "event_cure_start_at" : "cure_start_at"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-			b[key] = J.Int(b, key) - 1;
-			return J.Obj("User", PublicBody(c.User));
 		}
 
 		// Applies one battle result to a body (the user's or the tag team's).

@@ -27,56 +27,102 @@ namespace Game.Tests
 			Frames(3);
 		}
 
+		// The README's lines: the first run (the wrestler made: name, style, body, OK, Yes; on to Title); MainMenu
+		// (today's stamp card's OK, the mail box closed, the tutorial's message); Gacha (the tutorial's message);
+		// MapMenu (the tutorial's message, a tap for the stage, BossSelect's Fight, then the VS start and skill
+		// slots in turn through the battle tutorial, back on the map the second message).
+		static readonly string[] FirstRun = { "wait 260", "tap 100 620", "wait 30", "text Rikishi", "tap 550 152", "wait 15",
+			"tap 550 262", "wait 15", "tap 480 270", "wait 15", "tap 550 372", "wait 15", "tap 480 240", "wait 15", "tap 480 560",
+			"wait 60", "tap 580 380", "wait 300" };
+		static readonly string[] MainMenuTutorial = { "wait 100", "tap 480 580", "wait 60", "tap 880 600", "wait 100", "tap 480 320", "wait 30" };
+		static readonly string[] GachaTutorial = { "wait 100", "tap 480 320", "wait 30" };
+		static string[] MapTutorial()
+		{
+			var lines = new System.Collections.Generic.List<string> { "wait 60", "tap 480 320", "wait 30", "tap 480 320", "wait 300", "tap 800 560", "wait 100" };
+			for (int i = 0; i < 150; i++) lines.AddRange(new[] { "tap 480 560", "wait 9", "tap 280 560", "wait 9", "tap 440 560", "wait 9" });
+			return lines.ToArray();
+		}
+
 		/// <summary>
-		/// A player as the start makes one: a first run from PreTitle to WrestlerMaking, then what WrestlerMaking's
-		/// end and the tutorials leave in the device's save data; beforeSecondStart runs with the registered user,
-		/// then the start boots again on the same data folder (returned). The caller names the scene to reach.
+		/// A start of the program on the data folder dir, as `-- scene` with input lines: a server stand-in of its own
+		/// on dir's stored state, the boot path to the scene, then frames until done holds (at most max; lines left are
+		/// dropped, as a run's frames end).
+		/// </summary>
+		public static void Play(string dir, string scene, Func<bool> done, int max, params string[] lines)
+		{
+			if (global::Start.Host.Server != null) { global::Start.Host.Server.Stop(); global::Start.Host.Server = null; }
+			global::Start.Host.Boot(dir, true);
+			foreach (string l in lines) global::Start.Host.Feed(l);
+			Assert.True(global::Start.Host.StartScene(scene, 3000), scene);
+			for (int i = 0; i < max && !done(); i++) global::Start.Host.Step();
+			Assert.True(done(), scene);
+			Frames(3);
+		}
+
+		/// <summary>
+		/// The main tutorial played from the start, in the data folder dir, as the README's lines play it: the first run,
+		/// then `-- MainMenu` (its step), `-- Gacha` (its step), `-- MapMenu` (its step, the opponent select and the
+		/// battle tutorial, then the map's second step, which ends the tutorial). check, when given, runs after each
+		/// start with its scene name.
+		/// </summary>
+		public static void PlayTutorial(string dir, Action<string> check = null)
+		{
+			Func<UserData> user = () => MonoSingleton<UserData>.instance;
+			Play(dir, "PreTitle", () => Engine.CurrentScene == "Title", 3000, FirstRun);
+			if (check != null) check("PreTitle");
+			Play(dir, "MainMenu", () => user().TutorialStep == (int)TutorialMan.eType.GACHA, 1500, MainMenuTutorial);
+			if (check != null) check("MainMenu");
+			Play(dir, "Gacha", () => Engine.CurrentScene == "MainMenu", 1500, GachaTutorial);
+			if (check != null) check("Gacha");
+			Play(dir, "MapMenu", () => user().Tutorial, 6000, MapTutorial());
+			if (check != null) check("MapMenu");
+		}
+
+		static string s_Played;
+
+		/// <summary>
+		/// A player as the start makes one: a copy of the data folder that the main tutorial played from the start left
+		/// (made once), on a server stand-in of its own started from the copy; beforeSecondStart runs with the user
+		/// logged in (the boot path to Title), then the start boots again on the same data folder (returned). The caller
+		/// names the scene to reach.
 		/// </summary>
 		public static string NewPlayer(Action beforeSecondStart = null)
 		{
-			string dir = Boot(server: true);
-			Engine.LoadScene("PreTitle");
-			for (int i = 0; i < 3000 && Engine.CurrentScene != "WrestlerMaking"; i++) Start.Host.Step();
-			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
-			UserData user = MonoSingleton<UserData>.instance;
-			user.Tutorial = true;
-			user.TutorialBattle = true;
-			user.InitStep = 2;
-			user.Save();
-			if (beforeSecondStart != null) beforeSecondStart();
-			Start.Host.Boot(dir, true);
+			if (s_Played == null)
+			{
+				string played = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+				PlayTutorial(played);
+				global::Start.Host.Server.Stop();
+				global::Start.Host.Server = null;
+				s_Played = played;
+			}
+			string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			foreach (string f in Directory.GetFiles(s_Played, "*", SearchOption.AllDirectories))
+			{
+				string to = Path.Combine(dir, Path.GetRelativePath(s_Played, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(f, to);
+			}
+			if (global::Start.Host.Server != null) { global::Start.Host.Server.Stop(); global::Start.Host.Server = null; }
+			if (beforeSecondStart != null)
+			{
+				Play(dir, "PreTitle", () => Engine.CurrentScene == "Title", 3000);
+				beforeSecondStart();
+			}
+			global::Start.Host.Boot(dir, true);
 			return dir;
 		}
 
-		/// <summary>A registered, logged-in user with the master data loaded, made through the client's own requests.</summary>
+		/// <summary>
+		/// A new player as the start makes one on the server stand-in already running (or one of its own): the
+		/// first run (registration, the wrestler made, the boot path's log-in and master data), at Title.
+		/// </summary>
 		public static UserData LogIn()
 		{
-			Harness.Boot(server: true);
-			// Twice: the first load also builds the global prefabs' originals, which run every frame
-			// until a scene change drops them (as the boot path's scene changes do).
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
-			Engine.LoadScene("NoLevel");
-			Harness.Frames(3);
-			UserData user = MonoSingleton<UserData>.instance;
-			LitJson.JsonData reg = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0101, "test", "1"));
-			user.UserId = (string)reg["User"]["username"];
-			user.Password = (string)reg["User"]["password"];
-			user.InitStep = 2;
-			Call(NetworkUtility.eStub.ID0102);
-			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
-			MonoSingleton<SkillInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1107));
-			MonoSingleton<SkillInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1006));
-			MonoSingleton<WrestlerInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1110));
-			MonoSingleton<EditPartsInfo>.instance.SetEditPartsData(Call(NetworkUtility.eStub.ID1105));
-			MonoSingleton<EditPartsInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1004));
-			MonoSingleton<ConsumeItemInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1106));
-			MonoSingleton<ConsumeItemInfo>.instance.SetUserInfoData(Call(NetworkUtility.eStub.ID1003));
-			MonoSingleton<AchievementInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1102));
-			MonoSingleton<MissionInfo>.instance.SetInfoData(Call(NetworkUtility.eStub.ID1401));
-			MonoSingleton<ExtraFightInfo>.instance.SetInfoData();
-			user.InitAddData();
-			return user;
+			Boot(server: true);
+			Engine.LoadScene("PreTitle");
+			Until(() => Engine.CurrentScene == "Title", 3000, FirstRun);
+			return MonoSingleton<UserData>.instance;
 		}
 
 		public static string Call(NetworkUtility.eStub stub, params string[] args)
