@@ -61,17 +61,10 @@ namespace Game.Tests
 			for (int i = 0; i < frames && Engine.CurrentScene != scene && !Engine.QuitRequested; i++) global::Start.Host.Step();
 		}
 
-		// A player who made a wrestler, as WrestlerMaking's end leaves the device's save data.
+		// A player who played the main tutorial from the start (a copy of the data folder that path left).
 		static void PlayerAtTitle(string resourceDir = null)
 		{
-			string dir = Start(null, null, resourceDir);
-			BootTo("WrestlerMaking");
-			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
-			MonoSingleton<UserData>.instance.Tutorial = true;
-			MonoSingleton<UserData>.instance.TutorialBattle = true;
-			MonoSingleton<UserData>.instance.InitStep = 2;
-			MonoSingleton<UserData>.instance.Save();
-			Start(dir, null, resourceDir);
+			Start(Harness.NewPlayer(), null, resourceDir);
 			BootTo("Title");
 			Harness.Run("wait 60");
 		}

@@ -79,12 +79,13 @@ namespace Game.Tests
 			{
 				BootPlayer();
 				Gacha g = OpenGacha();
+				int money = (int)StoredUser()["body"]["game_money"];
 				Harness.Run(GROUP_NORMAL, "wait 40", YES, "wait 60");
 				Assert.Equal("EFFECT_GACHA", Phase(g));
 				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
 				Assert.Equal(1, got.m_ItemMax);
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
-				Assert.Equal(1000 - 100, (int)StoredUser()["body"]["game_money"]);
+				Assert.Equal(money - 100, (int)StoredUser()["body"]["game_money"]);
 
 				Harness.Run("wait 90", ANYWHERE, "wait 40", NO, "wait 90");
 				Assert.Equal("SELECT_GACHA", Phase(g));
@@ -182,6 +183,7 @@ namespace Game.Tests
 				Harness.Run("wait 60");
 				GachaMenu m = UnityEngine.Object.FindObjectOfType<GachaMenu>();
 				Assert.Equal("SELECT_GACHA", Field(m, "m_Phase").ToString());
+				int money = (int)StoredUser()["body"]["game_money"];
 				MenuServerDataMan.GameSettingParam setting = MenuServerDataMan.GetComponent().GetGameSettingData();
 				Assert.Equal(4, setting.m_GachaBannerDataNum);
 				Assert.True(setting.m_GachaBannerData[3].m_EnableFlag);
@@ -199,7 +201,7 @@ namespace Game.Tests
 				Assert.Equal(MenuServerDataMan.eItemKind.TECHNIC, got.m_ItemKindArray[0]);
 				Assert.InRange(got.m_ItemIDArray[0], 19, 20);
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
-				Assert.Equal(1000 - 100, (int)StoredUser()["body"]["game_money"]);
+				Assert.Equal(money - 100, (int)StoredUser()["body"]["game_money"]);
 
 				Harness.Run(ANYWHERE, "wait 60");
 				Assert.Equal("QUESTION_RETRY", Field(m, "m_EffectTask").ToString());

@@ -208,7 +208,8 @@ namespace Game.Tests
 				Harness.Run("wait 200");
 				Item item = UnityEngine.Object.FindObjectOfType<Item>();
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
-				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
+				int first = MonoSingleton<UserData>.instance.Skill1;		// the deck's first skill
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(first);
 				int count = skill.AddCount, discipline = skill.Discipline, have = items.GetHaveNum(21);
 
 				// the count-up book: used on the deck's first skill, one more use of it
@@ -216,13 +217,13 @@ namespace Game.Tests
 				Assert.Equal("MAIN", Field(item, "m_Phase").ToString());
 				Assert.Equal(count + 1, skill.AddCount);
 				Assert.Equal(have - 1, items.GetHaveNum(21));
-				Assert.Equal(count + 1, (int)Harness.ServerTechnic(1)["value"]);
+				Assert.Equal(count + 1, (int)Harness.ServerTechnic(first)["value"]);
 
 				// the discipline book: the same skill one level up
 				Harness.Run(OWNED_THIRD, "wait 60", CONFIRM_YES, "wait 60", SKILL_FIRST, "wait 60", SKILL_OK, "wait 100", SKILL_CLOSE, "wait 60");
 				Assert.Equal("MAIN", Field(item, "m_Phase").ToString());
 				Assert.Equal(discipline + 1, skill.Discipline);
-				Assert.Equal(discipline + 1, (int)Harness.ServerTechnic(1)["enhance_level"]);
+				Assert.Equal(discipline + 1, (int)Harness.ServerTechnic(first)["enhance_level"]);
 				Assert.Empty(Engine.Exceptions);
 			}
 		}
