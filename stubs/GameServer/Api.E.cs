@@ -13,11 +13,15 @@ namespace GameServer
 		// The gacha ticket (a consume item whose effect is PLAY_GACHA, 100).
 		public const int GACHA_TICKET_ID = 89;
 
+		// The main tutorial's gacha (group 8, which the Gacha tutorial leaves open): free, drawn once, listed
+		// to a user who has not drawn it.
+		public const int TUTORIAL_GACHA_ID = 12;
+
 		// gachas/load: "Gacha". price_category 1 is special money, 2 game money. A group holding one
 		// gacha is drawn from its button at once.
-		static JsonData Gachas()
+		static JsonData Gachas(JsonData u = null)
 		{
-			return J.Arr(new[] {
+			JsonData list = J.Arr(new[] {
 				J.Obj("id", 2, "group", 2, "category", 1, "name", "ノーマルガチャ", "description", "技や衣装が当たる",
 					"price_category", 2, "price", 100, "ticket_id", 0, "decision_gacha_id", 0),
 				J.Obj("id", 3, "group", 4, "category", 1, "name", "スペシャルガチャ", "description", "レアな技が当たる",
@@ -31,6 +35,10 @@ namespace GameServer
 				J.Obj("id", 5, "group", 20, "category", 1, "name", "ピックアップ5連ガチャ", "description", "ピックアップの技が5つ当たる",
 					"price_category", 2, "price", 500, "ticket_id", 0, "decision_gacha_id", 0),
 			});
+			if (u == null || !J.Bool(u, "tutorial_gacha"))
+				list.Add(J.Obj("id", TUTORIAL_GACHA_ID, "group", 8, "category", 1, "name", "はじめてのガチャ", "description", "技が必ず当たる",
+					"price_category", 2, "price", 0, "ticket_id", 0, "decision_gacha_id", 0));
+			return list;
 		}
 
 		// gacha_items/load: "GachaItem", what each gacha hands out and how often (rate).
@@ -48,6 +56,7 @@ namespace GameServer
 			list.Add(GachaItem(id++, 3, "EditItem", 202, 1, 5));
 			for (int g = 4; g <= 5; g++) for (int t = 19; t <= 20; t++) list.Add(GachaItem(id++, g, "Technic", t, 1, 10));
 			for (int t = 17; t <= 30; t++) list.Add(GachaItem(id++, 6, "Technic", t, 1, 10));
+			for (int t = 13; t <= 16; t++) list.Add(GachaItem(id++, TUTORIAL_GACHA_ID, "Technic", t, 1, 10));
 			return J.Arr(list);
 		}
 
@@ -92,7 +101,7 @@ namespace GameServer
 
 		partial void RegisterE()
 		{
-			m_User["gachas/load"] = c => J.Obj("Gacha", Gachas());
+			m_User["gachas/load"] = c => J.Obj("Gacha", Gachas(c.User));
 			m_User["gacha_items/load"] = c => J.Obj("GachaItem", GachaItems());
 			m_User["gacha_bonuses/load"] = c => J.Obj("GachaBonus", GachaBonus(c.User));
 			m_User["gachas/lot"] = GachaLotE;
@@ -121,6 +130,11 @@ namespace GameServer
 			JsonData gacha = null;
 			foreach (JsonData g in Gachas()) if ((int)g["id"] == gachaId) gacha = g;
 			if (gacha == null) throw new Fail("no such gacha");
+			if (gachaId == TUTORIAL_GACHA_ID)
+			{
+				if (J.Bool(u, "tutorial_gacha")) throw new Fail("the tutorial gacha is drawn once");
+				u["tutorial_gacha"] = true;
+			}
 
 			// Payment: one ticket of the gacha's own kind, or its price.
 			int priceCategory = J.Int(gacha, "price_category");

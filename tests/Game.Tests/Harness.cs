@@ -28,14 +28,17 @@ namespace Game.Tests
 		}
 
 		// The README's lines: the first run (the wrestler made: name, style, body, OK, Yes; on to Title); MainMenu
-		// (today's stamp card's OK, the mail box closed, the tutorial's message); Gacha (the tutorial's message);
+		// (today's stamp card's OK, the mail box closed, the tutorial's message); Gacha (the tutorial's messages, its
+		// present's notice, the tutorial gacha (group 8) drawn with the ticket, its result, the last message);
 		// MapMenu (the tutorial's message, a tap for the stage, BossSelect's Fight, then the VS start and skill
 		// slots in turn through the battle tutorial, back on the map the second message).
 		static readonly string[] FirstRun = { "wait 260", "tap 100 620", "wait 30", "text Rikishi", "tap 550 152", "wait 15",
 			"tap 550 262", "wait 15", "tap 480 270", "wait 15", "tap 550 372", "wait 15", "tap 480 240", "wait 15", "tap 480 560",
 			"wait 60", "tap 580 380", "wait 300" };
 		static readonly string[] MainMenuTutorial = { "wait 100", "tap 480 580", "wait 60", "tap 880 600", "wait 100", "tap 480 320", "wait 30" };
-		static readonly string[] GachaTutorial = { "wait 100", "tap 480 320", "wait 30" };
+		static readonly string[] GachaTutorial = { "wait 200", "tap 480 320", "wait 40", "tap 480 320", "wait 40", "tap 480 320", "wait 40",
+			"tap 480 320", "wait 40", "tap 480 320", "wait 40", "tap 480 320", "wait 40", "tap 480 320", "wait 40", "tap 480 320", "wait 40",
+			"tap 480 320", "wait 100", "tap 700 344", "wait 40", "tap 600 430", "wait 240", "tap 480 300", "wait 100", "tap 480 320", "wait 60" };
 		static string[] MapTutorial()
 		{
 			var lines = new System.Collections.Generic.List<string> { "wait 60", "tap 480 320", "wait 30", "tap 480 320", "wait 300", "tap 800 560", "wait 100" };
@@ -61,7 +64,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The main tutorial played from the start, in the data folder dir, as the README's lines play it: the first run,
-		/// then `-- MainMenu` (its step), `-- Gacha` (its step), `-- MapMenu` (its step, the opponent select and the
+		/// then `-- MainMenu` (its step), `-- Gacha` (the tutorial draw), `-- MapMenu` (its step, the opponent select and the
 		/// battle tutorial, then the map's second step, which ends the tutorial). check, when given, runs after each
 		/// start with its scene name.
 		/// </summary>
