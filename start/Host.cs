@@ -20,7 +20,7 @@ namespace Start
 			{ "PreTitleCommunicationData", new[] { "PreTitleCommunicationData", "Waiting" } },
 			{ "Title", new[] { "Title" } },
 			{ "WrestlerMaking", new[] { "WrestlerMaking" } },
-			{ "WrestlerMakingTag", new[] { "WrestlerMaking" } },
+			{ "WrestlerMakingTag", new string[0] },
 			{ "MainMenu", new[] { "MainMenuWindows" } },
 			{ "MainMenuTag", new string[0] },
 			{ "MapMenu", new[] { "MapMenu" } },
@@ -151,6 +151,8 @@ namespace Start
 			{ "BodyMake", BodyEditObjects },
 			{ "BodyMakeTag", BodyEditObjects },
 			{ "GachaMenu", () => new GameObject("MDL") },
+			{ "Skill", () => new GameObject("uGUICamera").AddComponent<Camera>() },
+			{ "SkillTag", () => new GameObject("uGUICamera").AddComponent<Camera>() },
 		};
 
 		/// <summary>The body edit's sort object, its uGUI canvas of units and arrows, and the uGUI camera (TabBodyEdit finds them).</summary>
@@ -308,8 +310,11 @@ namespace Start
 		public static readonly Dictionary<string, Action> SceneEntries = new Dictionary<string, Action>
 		{
 			{ "BossSelect", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = u.StageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 0; } },
-			{ "BossSelectTag", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = u.TagStageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 1; } },
-			{ "SkillTag", () => Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG },
+			{ "BossSelectTag", () => { UserData u = LoadTag(); u.NowStageNumber = u.TagStageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 1; } },
+			{ "SkillTag", () => { LoadTag(); Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG; } },
+			{ "BodyMakeTag", () => LoadTag() },
+			{ "ItemTag", () => LoadTag() },
+			{ "StatusTag", () => LoadTag() },
 			// A CPU match as the opponent select sets it: the first boss of the player's stage.
 			{ "Battle", () =>
 			{
@@ -322,15 +327,18 @@ namespace Start
 			// Battle scene, whose VsMenu looks for the opponent (named "VsMenu" on the command line).
 			{ "VsMenu", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = 0; u.FightMode = BattleConst.eFightMode.ONLINE; u.NetworkBattle_Mode = 0; u.NetworkMatch_Mode = 0; } },
 			// An online tag match as the online tag map starts it, with the player's tag team loaded (user_tags/load).
-			{ "VsMenuTag", () =>
-			{
-				SceneEntries["VsMenu"](); MonoSingleton<UserData>.instance.NetworkMatch_Mode = 1;
-				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-				net.WwwRequest(NetworkUtility.eStub.ID1502);
-				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
-				if (net.IsSuccess()) MonoSingleton<UserData>.instance.SetNetTagBody(net.GetData());
-			} },
+			{ "VsMenuTag", () => { SceneEntries["VsMenu"](); LoadTag().NetworkMatch_Mode = 1; } },
 		};
+
+		/// <summary>The player's tag team as the tag menu (whose script is not among the scripts) loads it first: user_tags/load.</summary>
+		static UserData LoadTag()
+		{
+			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+			net.WwwRequest(NetworkUtility.eStub.ID1502);
+			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+			if (net.IsSuccess()) MonoSingleton<UserData>.instance.SetNetTagBody(net.GetData());
+			return MonoSingleton<UserData>.instance;
+		}
 
 		/// <summary>
 		/// One line of the input script: "key NAME", "tap X Y" (screen pixels, from the top left),
