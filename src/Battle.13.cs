@@ -56,6 +56,10 @@ public partial class Battle : MonoBehaviour
 		int[] skillId = new int[] { user.OppositionSkill1, user.OppositionSkill2, user.OppositionSkill3 };
 		int[] skillLv = new int[] { user.OppositionSkillEnhanceLevel1, user.OppositionSkillEnhanceLevel2, user.OppositionSkillEnhanceLevel3 };
 		int[] skillCnt = new int[] { user.OppositionSkillCount1, user.OppositionSkillCount2, user.OppositionSkillCount3 };
+		// CPU 代役のタッグ: 相手チームのデータ(ID5005)は来ないので、代役の名前とレベル、プレイヤーのチームと同じ２人掛けのチームとする
+		if( m_WrestlerNum >= 2 && !string.IsNullOrEmpty( editData ) ) {
+			user.SetOppositionNetTagBody( LitJson.JsonMapper.ToJson( new { nickname = user.OppositionNickname, level = user.OppositionLevel, sort_by = user.TagTwoPlatoonsSkill } ) );
+		}
 
 		for( int w = 0; w < m_WrestlerNum; w++ )
 		{
