@@ -28,6 +28,14 @@ namespace Game.Tests
 
 
 
+		/// <summary>The start again on the user's data folder (saved as the device keeps it): the boot path, the scene's entry, the scene.</summary>
+		static void StartAgain(UserData user, string scene)
+		{
+			user.Save();
+			Start.Host.Boot(Application.persistentDataPath, true);
+			Assert.True(Start.Host.StartScene(scene, 3000));
+		}
+
 		static object Field(object o, string name)
 		{
 			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -79,8 +87,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				UserData user = LogIn();
-				user.NowStageNumber = user.StageNumber;
-				Engine.LoadScene("BossSelect");
+				StartAgain(user, "BossSelect");
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
 				int exceptions = Engine.Exceptions.Count;
@@ -110,9 +117,7 @@ namespace Game.Tests
 				Start.Host.Server.SetPaid(user.UserId, false);
 				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
 				int coins = user.SpecialMoney;
-				user.NowStageNumber = user.StageNumber;
-				user.FightMode = BattleConst.eFightMode.BOSS;	// the map's choice: a boss fight
-				Engine.LoadScene("BossSelect");
+				StartAgain(user, "BossSelect");
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
 				var phases = Fight(3000, CONTINUE_YES);
@@ -131,15 +136,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				user.NowStageNumber = 2;
-				user.NetworkMatch_Mode = 1;		// the tag map's choice: a tag match
-				// A tag team registered, its two-man technique chosen (as the tag skill edit sets it).
-				Call(NetworkUtility.eStub.ID1501);
-				user.SetNetTagBody(Call(NetworkUtility.eStub.ID1502));
-				user.TagTwoPlatoonsSkill = 38;
-				Call(NetworkUtility.eStub.ID1503, user.GetNetTagBodyJson());
-				Engine.LoadScene("BossSelectTag");
+				// The entry loads the team the server holds (user_tags/load).
+				StartAgain(LogIn(), "BossSelectTag");
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelectTag>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
 				int exceptions = Engine.Exceptions.Count;
@@ -287,6 +285,28 @@ namespace Game.Tests
 			}
 		}
 
+		// ---- job 6 in a tag match: the computer opponent stands in for a team ----
+
+		[Fact]
+		public void OnlineTagMatch_NoPartnerComes_TheComputerOpponentsTeamFightsToAStoredTagResult()
+		{
+			lock (Harness.Lock)
+			{
+				StartAgain(OnlineUser(), "VsMenuTag");
+				VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
+				Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
+				Assert.True((bool)Field(vs, "m_flg_ComBattle"));
+				int exceptions = Engine.Exceptions.Count;
+				var phases = Fight(4000);
+				Assert.Equal(exceptions, Engine.Exceptions.Count);
+				Assert.Equal("MapOnlineTag", Engine.CurrentScene);
+				Assert.Contains("VIC_OR_DEF", phases);
+				// user_tags/battle_finish stored the team's online win or loss.
+				LitJson.JsonData tag = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID1502));
+				Assert.Equal(1, (int)tag["vs_win"] + (int)tag["vs_lose"]);
+			}
+		}
+
 		// ---- the rules the battle rests on ----
 
 		/// <summary>
@@ -397,8 +417,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				user.FightMode = BattleConst.eFightMode.BOSS;
+				LogIn();
+				Start.Host.SceneEntries["Battle"]();		// a CPU match, as the opponent select sets it
 				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
 				int master = skill.MinPartsDamageRate;
 				skill.MinPartsDamageRate = 30;		// the master's stand-in gives 0; a skill with a floor of 30%
@@ -415,11 +435,10 @@ namespace Game.Tests
 				Assert.Equal(30, w.GetPartsDamage(BattleConst.ePartsDamage.WAIST));	// below 0, raised to the floor
 				w.AddPartsDamage(200, 0, 0, 0, 1, false);
 				Assert.Equal(250, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
-				user.FightMode = BattleConst.eFightMode.ONLINE;
+				Start.Host.SceneEntries["VsMenu"]();		// an online match, as the online map sets it
 				w.SetPartsDamage(0, 0, 0, 0);
 				w.AddPartsDamage(100, 100, 100, 100, 1, false);
 				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
-				user.FightMode = BattleConst.eFightMode.BOSS;
 				skill.MinPartsDamageRate = master;
 			}
 		}
