@@ -90,11 +90,10 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				user.NowStageNumber = 2;
-				Engine.LoadScene("BossSelectTag");
+				UserData user = StartPlayer("BossSelectTag", () => { });	// the entry loads the team's stage from the server
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelectTag>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
+				Assert.Equal(1, user.NowStageNumber);
 				// The stage's last team (index 10 of boss flag 2): id 211, wrestlers 211 and 212.
 				Assert.Equal(211, user.TagTeamId);
 				Assert.Equal(211, user.EnemyWrestlerId);
@@ -111,7 +110,7 @@ namespace Game.Tests
 				UserData user = LogIn();
 				user.StageBossCount = 7;	// stage 1 lists 3 bosses
 				Save(user);
-				user.NowStageNumber = 1;
+				Start.Host.SceneEntries["BossSelect"]();	// the player's stage, as the map sets it
 				Engine.LoadScene("BossSelect");
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);

@@ -27,11 +27,11 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A player who made a wrestler (as WrestlerMaking's end leaves the save data), started as the start
-		/// does: the boot path to Title, then the scene.
+		/// does: the boot path to Title, then the scene (sent runs with the registered user before the start).
 		/// </summary>
-		static void ToScene(string scene)
+		static void ToScene(string scene, Action sent = null)
 		{
-			Harness.NewPlayer();
+			Harness.NewPlayer(sent);
 			Assert.True(Start.Host.StartScene(scene, 3000));
 			Assert.Equal(scene, Engine.CurrentScene);
 		}
@@ -84,13 +84,9 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				ToScene("StatusTag");
+				// the team's records on the server (user_tags/update), which the start's entry loads
+				ToScene("StatusTag", () => Harness.Call(NetworkUtility.eStub.ID1503, "{\"UserTag\":{\"win\":4,\"lose\":2,\"wrestler_point\":4321,\"popular_point\":65}}"));
 				UserData user = MonoSingleton<UserData>.instance;
-				// the tag body, as the server's tag data leaves it
-				object tag = Field(user, "m_NetTagBody");
-				foreach (var v in new[] { Tuple.Create("win", 4), Tuple.Create("lose", 2), Tuple.Create("wrestler_point", 4321), Tuple.Create("popular_point", 65) })
-					tag.GetType().GetField(v.Item1).SetValue(tag, v.Item2);
-				Engine.LoadScene("StatusTag");
 				Harness.Frames(200);
 
 				Assert.Empty(Engine.Exceptions);
