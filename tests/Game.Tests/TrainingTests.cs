@@ -172,7 +172,6 @@ namespace Game.Tests
 				BootToTitle();
 				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU;
 				Engine.LoadScene("Skill");
-				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
 				TabSkillEdit tab = null;
 				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
@@ -207,7 +206,6 @@ namespace Game.Tests
 		static TabSkillEdit LoadSkill()
 		{
 			Engine.LoadScene("Skill");
-			if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
 			TabSkillEdit tab = null;
 			StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 			Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
@@ -264,12 +262,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
-				MenuServerDataMan.AddComponent();
-				Request(MenuServerDataMan.eKind.RECEIVE_USER_TAG_DATA);		// the tag body, as the tag menu holds it
-				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG;			// as the tag menu sets it
-				Engine.LoadScene("SkillTag");
-				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
+				Harness.NewPlayer();
+				Assert.True(Start.Host.StartScene("SkillTag", 3000));		// the entry loads the tag team, as the tag menu holds it
 				TabSkillEditTag tab = null;
 				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
