@@ -258,7 +258,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SkillTag_SetASkillIntoASlot_KeptInUserDataAndOnTheServer()
+		public void SkillTag_SellAnExtraCopyAndSetASkillIntoASlot_KeptInUserDataAndOnTheServer()
 		{
 			lock (Harness.Lock)
 			{
@@ -274,7 +274,19 @@ namespace Game.Tests
 				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
 				int chosen = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[1];
 				Assert.NotEqual(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
-				Harness.Run("tap 720 190", "wait 30");									// the second skill of the list
+				// A second copy of the list's first skill (bought as the single edit's sale test buys one), sold from its explain.
+				int id = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[0];
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(id);
+				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
+				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
+				int money = ud.GameMoney;
+				Harness.Run("tap 720 120", "wait 30", "tap 780 255", "wait 60");			// the first skill, sell
+				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
+				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
+				StepUntil(() => skill.BaseAddCount == 0, 300);
+				Assert.Equal(money + 100, ud.GameMoney);
+				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
+				Harness.Run("tap 300 255", "wait 30", "tap 720 190", "wait 30");			// back, the second skill of the list
 				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
 				Harness.Run("tap 660 255", "wait 60");									// equip
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
