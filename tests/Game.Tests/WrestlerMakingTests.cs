@@ -52,6 +52,27 @@ namespace Game.Tests
 			}
 		}
 
+		// The tag team's making scene carries no script the files hold (the single WrestlerMaking is not its
+		// script): the same taps there leave the single wrestler as the first run made it.
+		[Fact]
+		public void WrestlerMakingTag_LeavesTheSingleWrestlerAsItWas()
+		{
+			lock (Harness.Lock)
+			{
+				ReachWrestlerMaking();
+				Harness.Run(EndTutorial);
+				Harness.Run("text Rikishi", TapName, "wait 15", TapOk, "wait 60", TapYes);
+				for (int i = 0; i < 3000 && Engine.CurrentScene != "Title"; i++) Start.Host.Step();
+				Start.Host.Boot(Application.persistentDataPath, true);
+				Assert.True(Start.Host.StartScene("WrestlerMakingTag", 3000));
+				Harness.Run(EndTutorial);
+				Harness.Run("text Other", TapName, "wait 15", TapStyle, "wait 15", "tap 480 270", "wait 15", TapOk, "wait 60", TapYes, "wait 300");
+				Assert.Equal("WrestlerMakingTag", Engine.CurrentScene);
+				Assert.Equal("Rikishi", (string)ServerBody()["body"]["nickname"]);
+				Assert.Equal(0, (int)ServerBody()["body"]["style"]);
+			}
+		}
+
 		// The name rules: fewer than 2 characters asks for a name and saves nothing; characters the
 		// server cannot take are dropped (with a message) before the name is cut to 11; No keeps editing.
 		[Fact]
