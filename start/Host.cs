@@ -305,7 +305,8 @@ namespace Start
 
 		/// <summary>
 		/// What the scene a player comes from sets before loading a scene (the map scenes, whose scripts
-		/// are not among the scripts, set the stage, a boss fight, and single or tag for the opponent select).
+		/// are not among the scripts, set the stage, a boss fight, and single or tag for the opponent select; the
+		/// tag menu loads the player's tag team for the tag scenes).
 		/// </summary>
 		public static readonly Dictionary<string, Action> SceneEntries = new Dictionary<string, Action>
 		{
