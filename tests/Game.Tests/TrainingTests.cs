@@ -172,7 +172,6 @@ namespace Game.Tests
 				BootToTitle();
 				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU;
 				Engine.LoadScene("Skill");
-				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
 				TabSkillEdit tab = null;
 				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
@@ -207,7 +206,6 @@ namespace Game.Tests
 		static TabSkillEdit LoadSkill()
 		{
 			Engine.LoadScene("Skill");
-			if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
 			TabSkillEdit tab = null;
 			StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 			Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
@@ -262,16 +260,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SkillTag_SetASkillIntoASlot_KeptInUserDataAndOnTheServer()
+		public void SkillTag_SellAnExtraCopyAndSetASkillIntoASlot_KeptInUserDataAndOnTheServer()
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
-				MenuServerDataMan.AddComponent();
-				Assert.True(Request(MenuServerDataMan.eKind.RECEIVE_USER_TAG_DATA));		// the tag body, as the tag menu holds it
-				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG;			// as the tag menu sets it
-				Engine.LoadScene("SkillTag");
-				if (GameObject.Find("uGUICamera") == null) new GameObject("uGUICamera").AddComponent<Camera>();
+				Harness.NewPlayer();
+				Assert.True(Start.Host.StartScene("SkillTag", 3000));		// the entry loads the tag team, as the tag menu holds it
 				TabSkillEditTag tab = null;
 				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
@@ -282,7 +276,19 @@ namespace Game.Tests
 				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
 				int chosen = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[1];
 				Assert.NotEqual(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
-				Harness.Run("tap 720 190", "wait 30");									// the second skill of the list
+				// A second copy of the list's first skill (bought as the single edit's sale test buys one), sold from its explain.
+				int id = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[0];
+				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(id);
+				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
+				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
+				int money = ud.GameMoney;
+				Harness.Run("tap 720 120", "wait 30", "tap 780 255", "wait 60");			// the first skill, sell
+				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
+				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
+				StepUntil(() => skill.BaseAddCount == 0, 300);
+				Assert.Equal(money + 100, ud.GameMoney);
+				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
+				Harness.Run("tap 300 255", "wait 30", "tap 720 190", "wait 30");			// back, the second skill of the list
 				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
 				Harness.Run("tap 660 255", "wait 60");									// equip
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
