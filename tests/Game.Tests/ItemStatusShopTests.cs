@@ -186,7 +186,8 @@ namespace Game.Tests
 				ToScene("Item");
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
-				Harness.Run("wait 200");
+				// a drink bought and used fills the points the first matches spent
+				Harness.Run("wait 200", SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 60", CONFIRM_YES, "wait 100");
 				Assert.Equal(user.MaxActionPoint, user.ActionPoint);
 				int have = items.GetHaveNum(1), money = user.GameMoney;
 

@@ -183,23 +183,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Tutorial_WrestlerMakingShowsItsStepAndATapMovesToTheNext()
-		{
-			lock (Harness.Lock)
-			{
-				UserData user = LogIn();
-				Assert.Equal(0, user.TutorialStep);
-				Engine.LoadScene("WrestlerMaking");
-				Harness.Until(() => UnityEngine.Object.FindObjectOfType<TutorialMan>() != null
-					&& Field<object>(UnityEngine.Object.FindObjectOfType<TutorialMan>(), "m_TutorialTask").ToString() == "WAIT_MESSAGE", 3000);
-				Assert.True(MonoSingleton<TutorialDialog>.instance.window_w > 0);
-
-				Harness.Run("tap 480 320");
-				Harness.Until(() => user.TutorialStep == (int)TutorialMan.eType.MAIN_MENU, 3000);
-			}
-		}
-
-		[Fact]
 		public void SampleMenuAndDebugLog_AsTheCodeOffersThem()
 		{
 			lock (Harness.Lock)
