@@ -2442,6 +2442,9 @@ public static class BattleConst {
 		REPEAT_GACHA_FADEOUT,		// リピートガチャ フェードアウト
 		REPEAT_GACHA_END,			// リピートガチャ 終了
 		COMPLETE_GACHA_TITLE,		// コンプリートタイトル
+
+		GACHA_COSTUME_DORRATEC_GOODS = GACHA_COSTUME_NJWP_GOODS,	// Gacha のアニメ表での呼び名
+		GACHA_COSTUME_DORRATEC_PLAYER = GACHA_COSTUME_NJWP_PLAYER,
 	};
 	
 	// トレーニングスクリプトテーブル
@@ -2947,6 +2950,8 @@ public static class BattleConst {
 
 		NUM = MAX,						// カテゴリ数(添字 0 は未使用)
 		CIRCUS_HAT = HAIR,				// アイコンを並べ直す最初のカテゴリ
+		BELT = ACCE_HEAD,				// 頭アクセサリ(空きは SERVER_EDIT_HEAD_ACCESARY_EMPTY_ID)
+		PACK = ACCE_ARM,				// 腕アクセサリ(空きは SERVER_EDIT_ARM_ACCESARY_EMPTY_ID)
 	}
 	
 	// エディットパーツ種別

@@ -830,11 +830,11 @@ public class BodyMake : MonoBehaviour
 				// 履歴をたどる
 				if( connectData.m_OldPartsID == 0 )
 				{
-					if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.ACCE_HEAD )
+					if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.BELT )
 					{
 						partsId = 243;
 					}
-					else if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.ACCE_ARM )
+					else if( connectData.m_OldPartsCategory == (int)BattleConst.eEditPartsCategory.PACK )
 					{
 						partsId = 506;
 					}

@@ -197,6 +197,11 @@ public class ConsumeItemData
         SKILL_DISCIPLINE_END = DISCIPLINE_USE_SKILL_LV5,
         DISCIPLINE_1 = DISCIPLINE_USE_SKILL_ALL,
         DISCIPLINE_10 = DISCIPLINE_USE_SKILL_LV5,
+        // Body-change names (jr, heavy, super_heavy, sumou, macho) for the physique group.
+        CHANGE_JR = CHANGE_PHYSIQUE_JR,
+        CHANGE_BIG = CHANGE_PHYSIQUE_HEAVY,
+        CHANGE_MACHO = CHANGE_PHYSIQUE_MUSCLE,
+        CHANGE_MACHO_2 = CHANGE_PHYSIQUE_MUSCLE,
 
         /// <summary>
         /// MAX works out to 42, below the explicitly numbered values such as PLAY_GACHA at 100, so

@@ -178,10 +178,10 @@ public class DebugLogMan : MonoBehaviour {
             // Memory mode rebuilds its four lines every OnGUI call and returns before drawing, so
             // they show in the next normal-mode draw.
             ClearLog();
-            uint mono = (uint)Profiler.GetMonoUsedSize();
-            uint monoall = (uint)Profiler.GetMonoHeapSize();
-            uint all = (uint)Profiler.GetTotalAllocatedMemory();
-            uint allall = (uint)Profiler.GetTotalReservedMemory();
+            uint mono = Profiler.GetMonoUsedSize();
+            uint monoall = Profiler.GetMonoHeapSize();
+            uint all = Profiler.GetTotalAllocatedMemory();
+            uint allall = Profiler.GetTotalReservedMemory();
 
             // Peaks are kept across mode switches, since only Awake resets them.
             m_MaxMonoUsed = (mono > m_MaxMonoUsed) ? mono : m_MaxMonoUsed;

@@ -16,10 +16,10 @@ public class DispObject : MonoBehaviour
 	protected bool		m_Visible;		// 表示フラグ.
 
 	//! 表示/非表示(オブジェクトごと. 配下のスプライトそれぞれの表示状態はそのまま残る).
-	public virtual void SetVisible( bool visible )
+	public virtual void SetVisible( bool bVisible )
 	{
-		m_Visible = visible;
-		gameObject.SetActive( visible );
+		m_Visible = bVisible;
+		gameObject.SetActive( bVisible );
 	}
 	//! keep が false なら表示だけ変えて、表示フラグ(GetVisible)は元のまま.
 	public void SetVisible( bool visible, bool keep )

@@ -522,78 +522,78 @@ public class EllaLioStageRoadTo : EllaLioStageBase
         // Needs exactly eNumber.MAX entries, in eNumber order.
         NumberBase.InitParam[] initNumberParam = {
             new NumberBase.InitParam(
-                number:		1000,
-                max:		4,
+                maxNumber:		1000,
+                dispColum:		4,
                 pivot:			NumberBase.ePivot.RIGHT,
-                comma:		false,
-                empty:	false,
-                symbol:		false,
-                space:			10.0f,
-                space_c:		10.0f,
-                minus_only:			false,
-                vertical:			0.0f
+                dispEasy:		false,
+                dispDistance:	false,
+                dispLine:		false,
+                width:			10.0f,
+                diameter:		10.0f,
+                minus:			false,
+                emStep:			0.0f
                 ),
             new NumberBase.InitParam(
-                number:		300,
-                max:		4,
+                maxNumber:		300,
+                dispColum:		4,
                 pivot:			NumberBase.ePivot.RIGHT,
-                comma:		false,
-                empty:	false,
-                symbol:		false,
-                space:			10.0f,
-                space_c:		10.0f,
-                minus_only:			false,
-                vertical:			0.0f
-                ),
-
-            new NumberBase.InitParam(
-                number:		500,
-                max:		4,
-                pivot:			NumberBase.ePivot.RIGHT,
-                comma: false,
-                empty:	false,
-                symbol:		false,
-                space:			10.0f,
-                space_c:		10.0f,
-                minus_only:			false,
-                vertical:			0.0f
-                ),
-            new NumberBase.InitParam(
-                number:		1500,
-                max:		4,
-                pivot:			NumberBase.ePivot.RIGHT,
-                comma: false,
-                empty:	false,
-                symbol:		false,
-                space:			10.0f,
-                space_c:		10.0f,
-                minus_only:			false,
-                vertical:			0.0f
-                ),
-            new NumberBase.InitParam(
-                number:		1,
-                max:		2,
-                pivot:			NumberBase.ePivot.RIGHT,
-                comma:		false,
-                empty:	true,
-                symbol:		false,
-                space:			16.0f,
-                space_c:		10.0f,
-                minus_only:			false,
-                vertical:			0.0f
+                dispEasy:		false,
+                dispDistance:	false,
+                dispLine:		false,
+                width:			10.0f,
+                diameter:		10.0f,
+                minus:			false,
+                emStep:			0.0f
                 ),
 
             new NumberBase.InitParam(
-                number:		30,
-                max:		2,
+                maxNumber:		500,
+                dispColum:		4,
                 pivot:			NumberBase.ePivot.RIGHT,
-                comma:		false,
-                empty:	true,
-                symbol:		false,
-                space:			10.0f,
-                space_c:		10.0f,
-                minus_only:			false,
-                vertical:			0.0f
+                dispEasy: false,
+                dispDistance:	false,
+                dispLine:		false,
+                width:			10.0f,
+                diameter:		10.0f,
+                minus:			false,
+                emStep:			0.0f
+                ),
+            new NumberBase.InitParam(
+                maxNumber:		1500,
+                dispColum:		4,
+                pivot:			NumberBase.ePivot.RIGHT,
+                dispEasy: false,
+                dispDistance:	false,
+                dispLine:		false,
+                width:			10.0f,
+                diameter:		10.0f,
+                minus:			false,
+                emStep:			0.0f
+                ),
+            new NumberBase.InitParam(
+                maxNumber:		1,
+                dispColum:		2,
+                pivot:			NumberBase.ePivot.RIGHT,
+                dispEasy:		false,
+                dispDistance:	true,
+                dispLine:		false,
+                width:			16.0f,
+                diameter:		10.0f,
+                minus:			false,
+                emStep:			0.0f
+                ),
+
+            new NumberBase.InitParam(
+                maxNumber:		30,
+                dispColum:		2,
+                pivot:			NumberBase.ePivot.RIGHT,
+                dispEasy:		false,
+                dispDistance:	true,
+                dispLine:		false,
+                width:			10.0f,
+                diameter:		10.0f,
+                minus:			false,
+                emStep:			0.0f
                 ),
         };
 

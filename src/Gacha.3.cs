@@ -574,7 +574,7 @@ public partial class Gacha : MonoBehaviour
             WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
             switch (connectData.m_Condition)
             {
-            case WindowWebView.eCondition.CLOSE_WINDOW:
+            case WindowWebView.eCondition.CLOSE:
                 {
                     m_Sprite[(int)eSprite.WINDOW_BOUNS].gameObject.SetActive(false);
                     m_OpenBonusHtml = false;
@@ -674,7 +674,7 @@ public partial class Gacha : MonoBehaviour
         WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
         switch (connectData.m_Condition)
         {
-        case WindowWebView.eCondition.CLOSE_WINDOW:
+        case WindowWebView.eCondition.CLOSE:
             {
                 m_Sprite[(int)eSprite.WINDOW_OTHER].gameObject.SetActive(false);
                 ChangePhase( ePhase.SELECT_GACHA, ePhase.NULL );

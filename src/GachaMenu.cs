@@ -830,7 +830,7 @@ public class GachaMenu : MonoBehaviour
         for (int i = (int)eNumber.GACHA_PRICE_SINGLE; i <= (int)eNumber.GACHA_PRICE_MULTI; ++i) {
             int layout = (int)eLayout.NUMBER_HAVE_NJG + i;
             GameSpriteMan.SpriteInit[] numberSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_NumberSpriteLayout[i], -1);
-            m_Number[i] = NumberAnime.Initialize(m_SpriteInit[layout], m_Gui.transform, numberSpriteInit, numberParamTable[i], 0);
+            m_Number[i] = NumberAnime.Initialize(m_SpriteInit[layout], m_Gui.transform, numberSpriteInit, numberParamTable[i]);
             m_Number[i].SetLayer((int)GameSpriteMan.eLayer.FRONT);
         }
 
@@ -1411,7 +1411,7 @@ public class GachaMenu : MonoBehaviour
             WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
             switch (connectData.m_Condition) {
                 // はいボタン.
-                case WindowWebView.eCondition.CLOSE_WINDOW: {
+                case WindowWebView.eCondition.YES: {
                         m_Sprite[(int)GachaMenu.eSprite.CONFIRM_BONUS_OVER_BLACK].gameObject.SetActive(false);
 
                         m_BannerButtonPickupPhoto.SetDisableChangeTimer(false, 1.0f);
@@ -1619,7 +1619,7 @@ public class GachaMenu : MonoBehaviour
             WindowWebView.ConnectData connectData = m_WindowWebView.GetConnectData();
             switch (connectData.m_Condition) {
                 // 入力判定.
-                case WindowWebView.eCondition.CLOSE_WINDOW: {
+                case WindowWebView.eCondition.YES: {
                         m_Sprite[m_WebViewBackSprite].gameObject.SetActive(false);
                         m_BannerButtonPickupPhoto.SetDisableChangeTimer(false, 1.0f);
 
@@ -1790,7 +1790,7 @@ public class GachaMenu : MonoBehaviour
                             switch (connectData.m_Condition) {
                                 case ResultGachaGetItem.eCondition.INPUT: {
                                     switch (connectData.m_Input) {
-                                        case ResultGachaGetItem.eInput.FINISH: {
+                                        case ResultGachaGetItem.eInput.CLOSE: {
                                             if (m_TutorialMan != null && m_TutorialMan.IsReady() && !m_TutorialMan.IsFinish()) {
                                                 ChangeEffectTask(GachaMenu.eEffectTask.GATE_END);
                                             }

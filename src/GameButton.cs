@@ -941,9 +941,9 @@ public class GameButton : UnityEngine.MonoBehaviour
 	/// トグル時、ボタン反応無しに切り替えるかを設定
 	/// </summary>
 	//--------------------------------------------------------------------------
-	public void SetToggleReactionOff( bool flag )
+	public void SetToggleReactionOff( bool bOn )
 	{
-		m_ToggleReactionOff = flag;
+		m_ToggleReactionOff = bOn;
 	}
 	
 	//--------------------------------------------------------------------------

@@ -126,6 +126,10 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		public string	m_Name;
 		public AnimationClip[]	m_AnimeClip;
 
+		// The item windows set a SpriteInit they fill later to null, as for a class: null gives the empty one.
+		public sealed class Null { private Null() {} }
+		public static implicit operator SpriteInit( Null none ) { return new SpriteInit(); }
+
 		/// <summary>
 		/// A non-null clip must hold at least eLayoutAnime.MAX entries or the copy loop throws;
 		/// null gives an all-null clip array.

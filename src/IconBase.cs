@@ -129,7 +129,7 @@ public class IconBase : DispObject
 	/*
 	 *	生成
 	 */
-	public static IconBase Initialize( GameSpriteMan.SpriteInit spriteInitBase, Transform parent, GameSpriteMan.SpriteInit[] spriteInit, int type )
+	public static IconBase Initialize( GameSpriteMan.SpriteInit spriteInitBase, Transform parent, GameSpriteMan.SpriteInit[] spriteInit, int type = 0 )
 	{
 		GameObject		obj		= null;
 		IconBase		iconBase	= null;

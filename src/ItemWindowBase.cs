@@ -43,6 +43,10 @@ public class ItemWindowBase : DispObject
 		public int		m_ItemLineMax;		// アイテムの縦or横最大個数
 		public GameSpriteMan.eLayer	m_SpriteLayer;	// スプライトレイヤー
 
+		// The windows' create params set an InitParam they fill later to null: null gives the empty one.
+		public sealed class Null { private Null() {} }
+		public static implicit operator InitParam( Null none ) { return new InitParam(); }
+
 		public InitParam( bool all, eScroll scr, float wndWid, float wndHei, float itemWid, float itemHei
 			, int max, GameSpriteMan.eLayer layer = GameSpriteMan.eLayer.WINDOW_1 )
 		{
@@ -87,6 +91,10 @@ public class ItemWindowBase : DispObject
 		public const eScroll LEFT		= eScroll.HORIZON;
 		public const eScroll DIR_V		= eScroll.VERTICAL;
 	}
+	public static class eMenuScrollDir		{ public const eScroll HORIZONTAL = eScroll.HORIZON; }
+	public static class eItemWindowScroll	{ public const eScroll H = eScroll.HORIZON; }
+	public static class eDirection			{ public const eScroll H = eScroll.HORIZON; }
+	public enum FAVORITE_DIR				{ NORMAL = (int)eScroll.HORIZON, }
 		
 	//-------------------------------------------------------------------
 	// 変数
@@ -1382,9 +1390,9 @@ public class ItemWindowBase : DispObject
 	}
 	
 	// 入力受け付けフラグ
-	public void SetDisableInput( bool flag )
+	public void SetDisableInput( bool bDisable )
 	{
-		m_DisableInput = flag;
+		m_DisableInput = bDisable;
 	}
 			
 	// 最大スクロールサイズの取得

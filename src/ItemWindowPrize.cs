@@ -145,7 +145,7 @@ public class ItemWindowPrize : ItemWindowBase
 			{
 				int iElementIndex = 0;
 
-				if( m_ScrollDir == eScroll.HORIZON )
+				if( m_ScrollDir == eMenuScrollDir.HORIZONTAL )
 					iElementIndex = iItemH * m_ItemLineMax + iItemV;				// 表示する要素
 				else
 					iElementIndex = iItemV * m_ItemLineMax + iItemH;				// 表示する要素

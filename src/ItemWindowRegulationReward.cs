@@ -44,11 +44,11 @@ public class ItemWindowRegulationReward : ItemWindowBase
 	public class CreateParam
 	{
 		// メンバ.
-		public GameSpriteMan.SpriteInit m_SpriteInitBase = new GameSpriteMan.SpriteInit();
+		public GameSpriteMan.SpriteInit m_SpriteInitBase = null;
 		public GameSpriteMan.SpriteInit[] m_SpriteInitReward = null;
 		public Transform m_Parent = null;
 		public CsvToArray m_CsvToArray = null;
-		public InitParam m_InitParam = new InitParam();
+		public InitParam m_InitParam = null;
 		public int[] m_IDList = null;
 		public int m_IDNum = 0;
 

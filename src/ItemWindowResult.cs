@@ -93,9 +93,9 @@ public class ItemWindowResult : ItemWindowBase
 
 
 
-	protected GameSpriteMan.SpriteInit m_SpriteInitMission = new GameSpriteMan.SpriteInit();
-	protected GameSpriteMan.SpriteInit m_SpriteInitTitle = new GameSpriteMan.SpriteInit();
-	protected GameSpriteMan.SpriteInit m_SpriteInitLine = new GameSpriteMan.SpriteInit();
+	protected GameSpriteMan.SpriteInit m_SpriteInitMission = null;
+	protected GameSpriteMan.SpriteInit m_SpriteInitTitle = null;
+	protected GameSpriteMan.SpriteInit m_SpriteInitLine = null;
 	protected GameSprite2D[] m_FixSprite = null;
 	protected GameFont[] m_ResultText = null;
 
@@ -292,7 +292,7 @@ public class ItemWindowResult : ItemWindowBase
 				{
 					// Horizontal scrolling lays elements column-first, vertical scrolling
 					// row-first.
-					int indexElement = (m_ScrollDir == eScroll.HORIZON) ? (x * m_ItemLineMax + y) : (y * m_ItemLineMax + x);
+					int indexElement = (m_ScrollDir == eItemWindowScroll.H) ? (x * m_ItemLineMax + y) : (y * m_ItemLineMax + x);
 
 					// Sprite slots past the element count get id 0, so no championship data is
 					// looked up and the texts stay empty.

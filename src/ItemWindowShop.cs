@@ -206,7 +206,7 @@ public class ItemWindowShop : ItemWindowBase
 		for( int iItemH  = 0 ; iItemH  < m_ItemMax.x ; iItemH ++ ){
 			// Horizontal scrolling fills the grid column-major and vertical scrolling fills it
 			// row-major, so iIndex is the element list position shown in this cell.
-			int		iIndex		= ( m_ScrollDir == eScroll.HORIZON ) ? (iItemH * m_ItemLineMax + iItemV ) : (iItemV * m_ItemLineMax + iItemH ) ;
+			int		iIndex		= ( m_ScrollDir == eDirection.H ) ? (iItemH * m_ItemLineMax + iItemV ) : (iItemV * m_ItemLineMax + iItemH ) ;
 			// Cells past the end of the element list get element 0, so every sprite slot is still
 			// created and can be reused later as the list scrolls.
 			int		element		= ( iIndex  < m_ElementNum.num ) ? m_ElementList[ iIndex ] : 0 ;

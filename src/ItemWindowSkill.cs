@@ -10,7 +10,7 @@ public class ItemWindowSkill : ItemWindowBase
     //============================================================
     //  メンバー変数
     //============================================================
-    protected GameSpriteMan.SpriteInit      m_SpriteInitDisableFrame = default(GameSpriteMan.SpriteInit);    // 使用不可（枠）
+    protected GameSpriteMan.SpriteInit      m_SpriteInitDisableFrame = null;    // 使用不可（枠）
 
     protected GameSpriteMan.SpriteInit[]    m_SpriteInitIconNew = null;         // NEW表記
     protected GameSpriteMan.SpriteInit[]    m_SpriteInitIconSale = null;        // セール表示
@@ -53,15 +53,15 @@ public class ItemWindowSkill : ItemWindowBase
     //------------------------------------------------------------
     public class CreateParam
     {
-        public GameSpriteMan.SpriteInit m_SpriteInitBase = default(GameSpriteMan.SpriteInit);
-        public GameSpriteMan.SpriteInit m_SpriteInitDisableFrame = default(GameSpriteMan.SpriteInit);
+        public GameSpriteMan.SpriteInit m_SpriteInitBase = null;
+        public GameSpriteMan.SpriteInit m_SpriteInitDisableFrame = null;
         public GameSpriteMan.SpriteInit[]   m_SpriteInitIconNew = null;
         public GameSpriteMan.SpriteInit[]   m_SpriteInitIconSale = null;
         public GameSpriteMan.SpriteInit[]       m_SpriteInitIconNewRelease = null;  // 新規発売表示
         public GameSpriteMan.SpriteInit[]       m_SpriteInitIconNewAppear = null;   // 新規出現表示
         public Transform    m_Parent = null;
         public CsvToArray   m_CsvToArray = null;
-        public InitParam    m_InitParam = default(InitParam);
+        public InitParam    m_InitParam = null;
         public int[]        m_IDList = null;
         public int          m_IDNum = 0;
         public bool         m_ForceDisableFlag = false;     // スキル強制無効フラグ

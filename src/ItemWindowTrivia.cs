@@ -187,7 +187,7 @@ public class ItemWindowTrivia : ItemWindowBase
                 int elementIndex;
 
                 // スクロール方向に応じた並び順
-                elementIndex = (int)m_ScrollDir == (int)eScroll.HORIZON ? x * m_ItemLineMax + y : y * m_ItemLineMax + x;
+                elementIndex = (int)m_ScrollDir == (int)FAVORITE_DIR.NORMAL ? x * m_ItemLineMax + y : y * m_ItemLineMax + x;
 
                 // Slots past the end of m_ElementList get element 0, so a short list still fills
                 // every cell, and id 0 is looked up like any other id.

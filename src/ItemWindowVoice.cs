@@ -34,8 +34,8 @@ public class ItemWindowVoice : ItemWindowBase {
       m_IDNum = idNum;
     }
 
-    public GameSpriteMan.SpriteInit m_SpriteInitBase = default(GameSpriteMan.SpriteInit);
-    public GameSpriteMan.SpriteInit m_SpriteInitDisableFrame = default(GameSpriteMan.SpriteInit);
+    public GameSpriteMan.SpriteInit m_SpriteInitBase = null;
+    public GameSpriteMan.SpriteInit m_SpriteInitDisableFrame = null;
     public GameSpriteMan.SpriteInit[] m_SpriteInitVoice = null;
     public GameSpriteMan.SpriteInit[] m_SpriteInitIconNew = null;
     public GameSpriteMan.SpriteInit[] m_SpriteInitIconSale = null;
@@ -43,7 +43,7 @@ public class ItemWindowVoice : ItemWindowBase {
     public GameSpriteMan.SpriteInit[] m_SpriteInitIconNewAppear = null;
     public Transform m_Parent = null;
     public CsvToArray m_CsvToArray = null;
-    public InitParam m_InitParam = default(InitParam);
+    public InitParam m_InitParam = null;
     public int[] m_IDList = null;
     public int m_IDNum = 0;
   }
@@ -89,7 +89,7 @@ public class ItemWindowVoice : ItemWindowBase {
   //------------------------------------------------
   // Field
   //------------------------------------------------
-  protected GameSpriteMan.SpriteInit m_SpriteInitDisableFrame = default(GameSpriteMan.SpriteInit);
+  protected GameSpriteMan.SpriteInit m_SpriteInitDisableFrame = null;
   protected GameSpriteMan.SpriteInit[] m_SpriteInitVoice = null;
   protected GameSpriteMan.SpriteInit[] m_SpriteInitIconNew = null;
   protected GameSpriteMan.SpriteInit[] m_SpriteInitIconSale = null;

@@ -79,7 +79,8 @@ public partial class MenuServerDataMan : MonoBehaviour
 		VOICE,
 		TRIVIA,
 
-		MAX
+		MAX,
+		NUM_NULL	= MONEY,	// a gacha/extra reward counted as game money
 	};
 
 	public enum eItemMeans : int
@@ -270,7 +271,8 @@ public partial class MenuServerDataMan : MonoBehaviour
 		TRANSMIT_CHECK_SHARE_SERIAL_CODE,
 
 		MAX,
-		NULL		= -1
+		NULL		= -1,
+		RECEIVE_TECHNIC_LIST	= TRANSMIT_SKILL_TRAINING,	// its answer holds the technic (discipline) list
 	};
 
 	/// <summary>

@@ -1376,8 +1376,8 @@ public partial class MenuServerDataMan : MonoBehaviour
 					p.HaveFlag = true;
 					p.NewFlag = true;
 					m_GetGachaData.m_New = true;
-				}else if( m_GetGachaData.m_ItemKind == eItemKind.MONEY ){
-					// MONEY results are treated as game money and added to the current total.
+				}else if( m_GetGachaData.m_ItemKind == eItemKind.NUM_NULL ){
+					// NUM_NULL results are treated as game money and added to the current total.
 					MonoSingleton<UserData>.instance.GameMoney += m_GetGachaData.m_Value;
 					m_GetGachaData.m_New = false;
 				}else if( m_GetGachaData.m_ItemKind == eItemKind.GOLD ){
@@ -1463,7 +1463,7 @@ public partial class MenuServerDataMan : MonoBehaviour
 					p.HaveFlag = true;
 					p.NewFlag = true;
 					Debug.Log( "Gacha get Parts kind[" + m_GetExtraRewardData.m_ItemID + "] have[" + p.HaveFlag + "] new[" + p.NewFlag + "]" );
-				}else if( m_GetExtraRewardData.m_ItemKind == eItemKind.MONEY ){
+				}else if( m_GetExtraRewardData.m_ItemKind == eItemKind.NUM_NULL ){
 					MonoSingleton<UserData>.instance.GameMoney += m_GetExtraRewardData.m_Value;
 				}else if( m_GetExtraRewardData.m_ItemKind == eItemKind.GOLD ){
 					MonoSingleton<UserData>.instance.SpecialMoney += m_GetExtraRewardData.m_Value;

@@ -728,7 +728,7 @@ public partial class MenuServerDataMan : MonoBehaviour
 	/// </summary>
 	public SkillDisciplineParam GetSkillDisciplineData()
 	{
-		if (m_EnableFlag[(int)DefaultRequest.TRANSMIT_SKILL_TRAINING] == false)
+		if (m_EnableFlag[(int)DefaultRequest.RECEIVE_TECHNIC_LIST] == false)
 		{
 			return null;
 		}

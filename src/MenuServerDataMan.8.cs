@@ -119,19 +119,19 @@ public partial class MenuServerDataMan : MonoBehaviour
 			}
 			// Checks that appear further down assign use directly rather than OR-ing into it, so
 			// they replace the result of the stat checks above.
-			if ((int)ConsumeItemData.eItemEffect.CHANGE_PHYSIQUE_JR <= (int)data.ItemEffect &&
-				ConsumeItemData.eItemEffect.CHANGE_PHYSIQUE_MUSCLE >= data.ItemEffect)
+			if ((int)ConsumeItemData.eItemEffect.CHANGE_BIG <= (int)data.ItemEffect &&
+				ConsumeItemData.eItemEffect.CHANGE_MACHO >= data.ItemEffect)
 			{
 				use = true;
 			}
-			if ((int)ConsumeItemData.eItemEffect.CHANGE_PHYSIQUE_JR <= (int)data.ItemEffect &&
-				ConsumeItemData.eItemEffect.CHANGE_PHYSIQUE_MUSCLE >= data.ItemEffect)
+			if ((int)ConsumeItemData.eItemEffect.CHANGE_JR <= (int)data.ItemEffect &&
+				ConsumeItemData.eItemEffect.CHANGE_MACHO_2 >= data.ItemEffect)
 			{
-				// Ordered to match the CHANGE_PHYSIQUE_JR to CHANGE_PHYSIQUE_MUSCLE effects, so JR + 2
+				// Ordered to match the CHANGE_JR to CHANGE_MACHO_2 effects, so CHANGE_JR + 2
 				// selects "super_heavy"; the muscle values feed only the log.
 				string[] bodyType = { "jr", "heavy", "super_heavy", "sumou", "macho" };
 				int[] muscle = { 2, 2, 0, 1, 2 };
-				int index = (int)data.ItemEffect - (int)ConsumeItemData.eItemEffect.CHANGE_PHYSIQUE_JR;
+				int index = (int)data.ItemEffect - (int)ConsumeItemData.eItemEffect.CHANGE_JR;
 				// A body change is allowed only when it would change the current shape.
 				use = (MonoSingleton<UserData>.instance.ShapeName != bodyType[index]) ? true : false;
 				Debug.Log("Check use item change body : item[" + itemID + "] eff[" + data.ItemEffect + "] index[" + index + "] before[" + MonoSingleton<UserData>.instance.ShapeName + ", " + MonoSingleton<UserData>.instance.MuscleCategory + "] after[" + bodyType[index] + ", " + muscle[index] + "] enable[" + use + "]");

@@ -1307,7 +1307,7 @@ public class MissionInfo : MonoSingleton<MissionInfo> {
 				if( cond == false ) break;
 
 				completeCount++;
-				if( data.m_TechnicCountSign == MissionInfoData.eCondSign.NON )
+				if( data.m_TechnicCountSign == MissionInfoData.eCondSign.NOT_SPECIFIED )
 				{
 					// With no count rule the remainder drops by one per pass, so the loop ends
 					// once IsConditionCountTechnic rejects the smaller remainder; a rule that
@@ -1374,7 +1374,7 @@ public class MissionInfo : MonoSingleton<MissionInfo> {
 				if( cond == false ) break;
 
 				completeCount++;
-				if( data.m_TechnicCountSign == MissionInfoData.eCondSign.NON )
+				if( data.m_TechnicCountSign == MissionInfoData.eCondSign.NOT_SPECIFIED )
 				{
 					remByCount--;
 				}else if( data.m_TechnicCountSign == MissionInfoData.eCondSign.EQUAL )

@@ -51,7 +51,8 @@ public class MissionInfoData
 		OR_LESS,
 		OR_MORE,
 		NOT_EQUAL,
-		MAX
+		MAX,
+		NOT_SPECIFIED = NON,	// no count rule
 	}
 
 	public enum eCondTechnic

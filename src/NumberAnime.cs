@@ -86,7 +86,7 @@ public class NumberAnime : NumberBase
 	/// <summary>
     /// 初期設定
     /// </summary>
-    public static NumberAnime Initialize(GameSpriteMan.SpriteInit spriteInitBase, Transform parent, GameSpriteMan.SpriteInit[] spriteInit, InitParam initParam, int initPattern)
+    public static NumberAnime Initialize(GameSpriteMan.SpriteInit spriteInitBase, Transform parent, GameSpriteMan.SpriteInit[] spriteInit, InitParam initParam, int initPattern = 0)
 	{
 		GameObject parentChildObj = null;
 		NumberAnime numberObj = null;

@@ -30,6 +30,9 @@ public class NumberBase : DispObject {
 			m_UseSymbolMinusOnly = minus_only;
 			m_VerticalMove = vertical;
 		}
+		// The stage screens name every value (in the order above): the same parameters by those names.
+		public InitParam(ePivot pivot, int maxNumber, int dispColum, bool dispEasy, bool dispDistance, bool dispLine, float width, float diameter, bool minus, float emStep)
+			: this(maxNumber, dispColum, pivot, dispEasy, dispDistance, dispLine, width, diameter, minus, emStep) {}
 	};
 
 	/// <summary>

@@ -580,6 +580,18 @@ public class ProgramTextMan : MonoSingleton<ProgramTextMan> {
 
 	//=========================================================================
 	/// <summary>
+	/// テキスト取得(値を配列で渡す形). Each value goes to the overload of its type: one int, one
+	/// string, or an int then a string.
+	/// </summary>
+	public string GetText(eTarget target, object[] param)
+	{
+		if (param.Length == 2) return GetText(target, (int)param[0], (string)param[1]);
+		if (param[0] is int) return GetText(target, (int)param[0]);
+		return GetText(target, (string)param[0]);
+	}
+
+	//=========================================================================
+	/// <summary>
 	/// テキスト取得.
 	/// </summary>
 	/// <param name="target"></param>

@@ -73,6 +73,7 @@ public class ResultGachaGetItem : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+		CLOSE = FINISH,	// GachaMenu names the finishing tap the window's close.
 	}
 	public enum eCondition
 	{
@@ -1067,7 +1068,7 @@ public class ResultGachaGetItem : MonoBehaviour
 						m_Sprite[i].AnimSample();	// 見えないときにアニメが始まっても見えないので非表示
 					}
 					
-					Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_ShowGetItemID, true);
+					Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(m_ShowGetItemID);
 					// The UV rectangle covers the whole texture in pixels, so the full icon image
 					// is shown. The same pattern is used for each texture-based item kind.
 					Rect setUv = new Rect(0, 0, setTexture.width, setTexture.height);
@@ -1217,7 +1218,7 @@ public class ResultGachaGetItem : MonoBehaviour
 					break;
 				case MenuServerDataMan.eItemKind.CONSUME_ITEM:
 					{
-						Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(gachaData.m_ItemIDArray[i], true);
+						Texture setTexture = MonoSingleton<ConsumeItemInfo>.instance.GetDataIconTexture(gachaData.m_ItemIDArray[i]);
 						Rect setUv = new Rect(0, 0, setTexture.width, setTexture.height);
 						m_SpriteResult[i].SetTexture(setTexture);
 						m_SpriteResult[i].SetUv(setUv);

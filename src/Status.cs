@@ -42,6 +42,12 @@ public class Status : MonoBehaviour
 		NULL	= -1
 	}
 
+	// スキル一覧のレベル絞り込み(0..5 が各レベル、6 が全レベル: Training の並べ替えの段階).
+	public enum SKILL_MARK
+	{
+		FREEDOM = 6,	// 絞り込みなし(全レベル)
+	}
+
 	private enum ePhase
 	{
 		COMMUNICATION, // 通信待ち.

@@ -743,7 +743,7 @@ public class TabItemSelect : MonoBehaviour {
       // 選択完了.
       case WindowConfirmItem.eCondition.INPUT_BUTTON:
       {
-        if (data.m_Input == WindowConfirmItem.eInput.BUY_MONEY) {
+        if (data.m_Input == WindowConfirmItem.eInput.BUY_DIAMOND) {
           m_Connect.m_Condition = eCondition.BUY_ITEM;
 
           m_Connect.m_BuyShopItemID = data.m_ShopItemID;
@@ -886,7 +886,7 @@ public class TabItemSelect : MonoBehaviour {
       // 選択完了.
       case WindowSellItem.eCondition.INPUT_BUTTON:
       {
-        if (data.m_Input == WindowSellItem.eInput.SELL_OK) {
+        if (data.m_Input == WindowSellItem.eInput.SELL_YES) {
           m_Connect.m_SellItemID = data.m_ItemID;
           m_Connect.m_SellItemNum = data.m_ItemNum;
           Debug.Log( "Sell consume item : item id[" + m_SelectItem + "] sell num[" + m_Connect.m_SellItemNum + "]" );

@@ -225,11 +225,11 @@ public partial class TabSkillEdit : MonoBehaviour
 		// Buttons 15 and 25 are the two sort toggles whose layout offsets were saved above.
 		for (int i = 15; i <= 15; i++)
 		{
-			m_Button[i].SetToggleReactionOff(true);
+			m_Button[i].SetToggleReactionOff(bOn: true);
 		}
 		for (int i = 25; i <= 25; i++)
 		{
-			m_Button[i].SetToggleReactionOff(true);
+			m_Button[i].SetToggleReactionOff(bOn: true);
 		}
 		// The slot index doubles as a button index, so it must fall in the range of slot buttons,
 		// 0..4, for the reskin to hit a slot plate.
@@ -326,7 +326,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Icon[i].SetLayer(21);
 		}
 		// The large power-up icon starts hidden.
-		m_Icon[5].SetVisible(false);
+		m_Icon[5].SetVisible(bVisible: false);
 		GameSpriteMan.SpriteInit[] powerUpSSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_IconSpriteLayoutPowerUpS, -1);
 		for (int i = 6; i <= 8; i++)
 		{
@@ -363,7 +363,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_ItemWindow[skillWindow].InitTouchCursor(m_SpriteInit[56]);
 		// All three lists begin with input off. Each one takes touches only after it is enabled
 		// elsewhere.
-		m_ItemWindow[skillWindow].SetDisableInput(true);
+		m_ItemWindow[skillWindow].SetDisableInput(bDisable: true);
 		int performanceWindow = 1;
 		int performanceItemSprite = 54;
 		Vector2 performanceItemSize = new Vector2(m_SpriteInit[performanceItemSprite].m_Rect.width, m_SpriteInit[performanceItemSprite].m_Rect.height + 10f);
@@ -373,8 +373,8 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_ItemWindow[performanceWindow] = ItemWindowPerformance.Initialize(param2);
 		m_ItemWindow[performanceWindow].InitCursor(m_SpriteInit[57], 0, true);
 		m_ItemWindow[performanceWindow].InitTouchCursor(m_SpriteInit[57]);
-		m_ItemWindow[performanceWindow].SetDisableInput(true);
-		((ItemWindowPerformance)m_ItemWindow[performanceWindow]).SetEnableCompMark(true);
+		m_ItemWindow[performanceWindow].SetDisableInput(bDisable: true);
+		((ItemWindowPerformance)m_ItemWindow[performanceWindow]).SetEnableCompMark(enable: true);
 		int voiceWindow = 2;
 		int voiceItemSprite = 55;
 		Vector2 voiceItemSize = new Vector2(m_SpriteInit[voiceItemSprite].m_Rect.width, m_SpriteInit[voiceItemSprite].m_Rect.height + 10f);
@@ -384,8 +384,8 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_ItemWindow[voiceWindow] = ItemWindowVoice.Initialize(param3);
 		m_ItemWindow[voiceWindow].InitCursor(m_SpriteInit[58], 0, true);
 		m_ItemWindow[voiceWindow].InitTouchCursor(m_SpriteInit[58]);
-		m_ItemWindow[voiceWindow].SetDisableInput(true);
-		((ItemWindowVoice)m_ItemWindow[voiceWindow]).SetEnableCompMark(true);
+		m_ItemWindow[voiceWindow].SetDisableInput(bDisable: true);
+		((ItemWindowVoice)m_ItemWindow[voiceWindow]).SetEnableCompMark(enable: true);
 		m_ScrollButton = new ScrollButtonBase[3];
 		GameSpriteMan.SpriteInit[] animBase = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout, 6);
 		for (int i = 0; i < 3; i++)

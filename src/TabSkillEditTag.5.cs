@@ -197,7 +197,7 @@ public partial class TabSkillEditTag : MonoBehaviour
                     if (CloseMessage() == true)
                     {
                         // Skill attack calling text fade
-                        SetSkillAttackFade(false);
+                        SetSkillAttackFade();
                         // Play menu cancel sound effect
                         MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_001);
                     }

@@ -639,7 +639,7 @@ public partial class TabSkillEditTag : MonoBehaviour
 		public const eType BACK = eType.NORMAL;
 	}
 
-	private void SetSkillAttackFade( bool enable )
+	private void SetSkillAttackFade( bool enable = false )
 	{
 		if( m_SkillAttackFade != enable )
 		{

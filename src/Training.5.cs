@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
+// The periodic-update check asks the menu server manager under its game-start name.
+using GameStart = MenuServerDataMan;
 
 /// <summary>
 /// Training
@@ -831,7 +833,7 @@ public partial class Training : MonoBehaviour
 		// トレーニング開始
 		if( ( m_ProcessState > 0 ) || ( MonoSingleton<FadeScreen>.instance.FadeOut() == true ) ) {
 			// 定期更新中は待機する
-			MenuServerDataMan	app = MenuServerDataMan.GetComponent();
+			GameStart	app = MenuServerDataMan.GetComponent();
 			// Training does not start while periodic update is active; this check repeats every
 			// frame until it ends.
 			if( app.IsContinueFlag() == true ) {

@@ -96,8 +96,8 @@ public partial class Training : MonoBehaviour
 			MenuServerDataMan.eTrainingKind kind = GetSkillTraining(m_SelectSkillID);
             PlayTrainingAnimation(kind);    // モーション再生
 
-            m_PlayerController[(int)eChara.PLAYER].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
-            m_PlayerController[(int)eChara.ENEMY].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
+            m_PlayerController[(int)Battler.eBattler.PLAYER].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
+            m_PlayerController[(int)Battler.eBattler.ENEMY].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
 
             SetRopeAnimationSpeed(m_PlayAnimeSpeed);            // ロープのアニメーションの再生速度設定
             SetCameraAnimationSpeed(m_PlayAnimeSpeed);          // カメラのアニメーションの再生速度設定
@@ -502,8 +502,8 @@ public partial class Training : MonoBehaviour
                 }
                 m_PlayAnimeSpeed = beforeSpeed;
 
-                m_PlayerController[(int)eChara.PLAYER].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
-                m_PlayerController[(int)eChara.ENEMY].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
+                m_PlayerController[(int)Battler.eBattler.PLAYER].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
+                m_PlayerController[(int)Battler.eBattler.ENEMY].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
 
                 SetRopeAnimationSpeed(m_PlayAnimeSpeed);        // ロープのアニメーションの再生速度変更
                 SetCameraAnimationSpeed(m_PlayAnimeSpeed);      // カメラのアニメーションの再生速度変更
@@ -588,9 +588,9 @@ public partial class Training : MonoBehaviour
             else
             {
                 // 表示プレイヤーのモーションが終了したら、次のモーションを再生させる
-                if (false == m_PlayerController[(int)eChara.PLAYER].IsCommon()
-                && false == m_PlayerController[(int)eChara.PLAYER].IsTraining()
-                && false == m_PlayerController[(int)eChara.PLAYER].IsSkill())
+                if (false == m_PlayerController[(int)Battler.eBattler.PLAYER].IsCommon()
+                && false == m_PlayerController[(int)Battler.eBattler.PLAYER].IsTraining()
+                && false == m_PlayerController[(int)Battler.eBattler.PLAYER].IsSkill())
                 {
                     // スキルの種類ごとのモーションを再生させる
                     m_TrainingNowMotionCount++;
@@ -603,8 +603,8 @@ public partial class Training : MonoBehaviour
                         // モーションが再生終わったタイミングで停止させる
                         m_PlayAnimeSpeed = 0.0f;
 
-                        m_PlayerController[(int)eChara.PLAYER].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
-                        m_PlayerController[(int)eChara.ENEMY].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
+                        m_PlayerController[(int)Battler.eBattler.PLAYER].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
+                        m_PlayerController[(int)Battler.eBattler.ENEMY].SetAnimationPlaySpeed(m_PlayAnimeSpeed);
 
                         SetRopeAnimationSpeed(m_PlayAnimeSpeed);        // ロープのアニメーションの再生速度変更
                         SetCameraAnimationSpeed(m_PlayAnimeSpeed);      // カメラのアニメーションの再生速度変更

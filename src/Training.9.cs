@@ -414,6 +414,11 @@ public partial class Training : MonoBehaviour
         MAX,
         NULL = -1,
     }
+    // The motion pieces name the two shown wrestlers as battlers (same numbers as eChara).
+    class Battler
+    {
+        public enum eBattler { PLAYER = (int)eChara.PLAYER, ENEMY = (int)eChara.ENEMY, }
+    }
     /// <summary>
     /// Values line up one-to-one with SORT_SKILL_LEVEL_00..SORT_SKILL_LEVEL_ALL in eButton.
     /// </summary>

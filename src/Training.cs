@@ -208,9 +208,9 @@ public partial class Training : MonoBehaviour
 		m_TrainingNeedNJG	= 3;
 		m_YesFlag			= false;
 		m_SortSkillType		= 0;
-		// Starts with the level filter at LEVEL_ALL; the old-sort fields are -1 so the first
+		// Starts with the level filter at FREEDOM; the old-sort fields are -1 so the first
 		// comparison against them always counts as a change.
-		m_SortSkillLevel	= (int)eSortLevel.LEVEL_ALL;
+		m_SortSkillLevel	= (int)Status.SKILL_MARK.FREEDOM;
 		m_OldSortSkillType	= -1;
 		m_OldSortSkillLevel	= -1;
 

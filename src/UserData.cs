@@ -2062,7 +2062,7 @@ public class UserData : MonoSingleton <UserData> {
         get { return m_Body.m_SelectServer; }
         set { m_Body.m_SelectServer = value; }
     }
-    public void SetEditPartsId( BattleConst.eEditPartsType type, int partsId, int color ) {
+    public void SetEditPartsId( BattleConst.eEditPartsType type, int partsId, int color = 0 ) {
         m_TempBody.EditPartsId[(int)type] = partsId;
         m_TempBody.EditPartsIdColorNum[(int)type] = color;
     }

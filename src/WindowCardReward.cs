@@ -561,7 +561,10 @@ public class WindowCardReward : MonoBehaviour
 			switch (selectMissionCardData.m_ItemKind[num2])
             {
             case MenuServerDataMan.eItemKind.MONEY:
-                text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJS, selectMissionCardData.m_ItemValue[num2]);
+                text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJS, new object[]
+                {
+                    selectMissionCardData.m_ItemValue[num2]
+                });
                 normalIconFix = true;
                 {
                     // The sum is an int, so a very large held amount plus the reward could
@@ -576,7 +579,10 @@ public class WindowCardReward : MonoBehaviour
                 }
                 break;
             case MenuServerDataMan.eItemKind.GOLD:
-                text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJG, selectMissionCardData.m_ItemValue[num2]);
+                text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJG, new object[]
+                {
+                    selectMissionCardData.m_ItemValue[num2]
+                });
                 normalIconFix = true;
                 {
                     int num6 = MonoSingleton<UserData>.instance.SpecialMoney + selectMissionCardData.m_ItemValue[num2];
@@ -590,12 +596,19 @@ public class WindowCardReward : MonoBehaviour
             case MenuServerDataMan.eItemKind.CONSUME_ITEM:
                 {
                     ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(num3);
-                    text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, selectMissionCardData.m_ItemValue[num2], data.Name);
+                    text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, new object[]
+                    {
+                    selectMissionCardData.m_ItemValue[num2],
+                    data.Name
+                    });
                     normalIconFix = true;
                     int num7 = data.HaveNum + selectMissionCardData.m_ItemValue[num2];
                     // Consumables show the after-receipt count up to 99; above that the "not get"
                     // note replaces it, e.g. 98 held plus 3 gives 101.
-                    text3 = ((num7 <= 99) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_AFTER_COUNT, num7) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET));
+                    text3 = ((num7 <= 99) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_AFTER_COUNT, new object[]
+                    {
+                    num7
+                    }) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET));
                     break;
                 }
             case MenuServerDataMan.eItemKind.EDIT_PARTS:
@@ -633,8 +646,14 @@ public class WindowCardReward : MonoBehaviour
                             // "＋3" is shown; a result below 1 shows no bonus at all.
                             int i = (num9 + data3.AddCount <= 99) ? data3.AddCount : (data3.AddCount - 1);
                             string arg = (i >= 1) ? ("＋" + i) : string.Empty;
-                            string param = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, num9 + arg);
-                            text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_GET_AFTER_SKILL_USE_COUNT, param);
+                            string param = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, new object[]
+                            {
+                            num9 + arg
+                            });
+                            text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_GET_AFTER_SKILL_USE_COUNT, new object[]
+                            {
+                            param
+                            });
                             size = 0.5f;
                         }
                     }

@@ -1536,7 +1536,8 @@ public class WindowConfirmItem : MonoBehaviour
 		PURCHASE_NO,
 		PURCHASE_YES,
 		MAX,
-		NULL = -1
+		NULL = -1,
+		BUY_DIAMOND = BUY_MONEY,	// アイテム選択タブでの呼び名
 	}
 
 	public class ConnectData

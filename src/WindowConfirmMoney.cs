@@ -87,6 +87,7 @@ public class WindowConfirmMoney : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+		BUY = BUY_MONEY,	// コイン購入画面での呼び名
 	}
 
 	[SerializeField]

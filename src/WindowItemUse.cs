@@ -734,7 +734,7 @@ public class WindowItemUse : MonoBehaviour
 		switch(connect.m_Condition) {
 		case WindowSellItem.eCondition.INPUT_BUTTON:
 	        // 売却ボタン
-	        if(connect.m_Input == WindowSellItem.eInput.SELL_OK) {
+	        if(connect.m_Input == WindowSellItem.eInput.SELL) {
 				m_Connect.m_SellItemID  = connect.m_ItemID;
 				m_Connect.m_SellItemNum = connect.m_ItemNum;
 				m_Connect.m_Condition   = eCondition.SELL_ITEM;

@@ -753,7 +753,7 @@ public class WindowPurchaseCoin : MonoBehaviour
 		WindowConfirmMoney.ConnectData connect = m_WindowConfirmMoney.GetConnectData();
 		switch (connect.m_Condition) {
 		case WindowConfirmMoney.eCondition.INPUT_BUTTON:
-			if (connect.m_Input == WindowConfirmMoney.eInput.BUY_MONEY) {
+			if (connect.m_Input == WindowConfirmMoney.eInput.BUY) {
 				m_Connect.m_Condition = eCondition.BUY_MONEY;
 				m_Connect.m_CoinKind = m_SelectCoinID;
 				m_Connect.m_BuyItemID = connect.m_ShopItemID;

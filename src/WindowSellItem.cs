@@ -97,6 +97,8 @@ public class WindowSellItem : MonoBehaviour
 
 		MAX,
 		NULL = -1,
+		SELL = SELL_OK,		// 売却(アイテム使用画面での呼び名)
+		SELL_YES = SELL_OK,	// 売却(アイテム選択タブでの呼び名)
 	}
 
 	// 入力条件　.
@@ -406,7 +408,7 @@ public class WindowSellItem : MonoBehaviour
 			//データの取得.
 			var icon_data = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_IconSpriteLayout);
 			//生成処理.
-			m_Icon[0] = IconBase.Initialize(m_SpriteInit[offset_no], m_Gui.transform, icon_data, 0);
+			m_Icon[0] = IconBase.Initialize(m_SpriteInit[offset_no], m_Gui.transform, icon_data);
 			m_Icon[0].SetLayer((int)GameDefine.eLayer.UI_GAME_WINDOW_4);
 			m_Icon[0].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
 			m_Icon[0].StartAnime(0.25f);

@@ -23,6 +23,9 @@ public class WindowWebView : MonoBehaviour
 		NULL = -1,
 		// The page was left through the window's close: the caller may go on (Title's information).
 		SUCCESS = CLOSE_WINDOW,
+		// The gacha scenes name the same close by the window's close button.
+		CLOSE = CLOSE_WINDOW,
+		YES = CLOSE_WINDOW,
 	}
 	public enum eProcess
 	{

@@ -4362,7 +4362,7 @@ public class WrestlerMaking : MonoBehaviour
 		
 		for ( int i = 0 ; i < 17 ; i++ )
 		{
-			MonoSingleton<UserData>.instance.SetEditPartsId( ( BattleConst.eEditPartsType )i , editPartsID[myWrestler , i] , 0 );
+			MonoSingleton<UserData>.instance.SetEditPartsId( ( BattleConst.eEditPartsType )i , editPartsID[myWrestler , i] );
 		}
 		
 		// Rows follow eBody order with 16 values in eEditPartsCategory order. Only the sumo row

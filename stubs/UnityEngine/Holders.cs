@@ -565,12 +565,12 @@ namespace UnityEngine.Profiling
 	{
 		public static long usedHeapSize { get { return GC.GetTotalMemory(false); } }
 		public static long usedHeapSizeLong { get { return GC.GetTotalMemory(false); } }
-		public static long GetMonoHeapSize() { return GC.GetTotalMemory(false); }
-		public static long GetMonoUsedSize() { return GC.GetTotalMemory(false); }
+		public static uint GetMonoHeapSize() { return (uint)GC.GetTotalMemory(false); }
+		public static uint GetMonoUsedSize() { return (uint)GC.GetTotalMemory(false); }
 		public static long GetMonoHeapSizeLong() { return GC.GetTotalMemory(false); }
 		public static long GetMonoUsedSizeLong() { return GC.GetTotalMemory(false); }
-		public static long GetTotalAllocatedMemory() { return GC.GetTotalMemory(false); }
-		public static long GetTotalReservedMemory() { return GC.GetTotalMemory(false); }
+		public static uint GetTotalAllocatedMemory() { return (uint)GC.GetTotalMemory(false); }
+		public static uint GetTotalReservedMemory() { return (uint)GC.GetTotalMemory(false); }
 		public static long GetTotalAllocatedMemoryLong() { return GC.GetTotalMemory(false); }
 		public static long GetTotalReservedMemoryLong() { return GC.GetTotalMemory(false); }
 		public static void BeginSample(string name) { }
