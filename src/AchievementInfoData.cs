@@ -24,14 +24,15 @@ public class AchievementInfoData
         VS_LOSE,
 		HAVE_SKILL,
 		ENHANCE_SKILL,
-        CONTINUE_WIN,           // 連勝 (Value2 を使う)
-        CONTINUE_WIN_ALL_TIME,  // 通算の連勝 (Value2 を使う)
 
         /// <summary>
         /// MAX aliases the last real category rather than one past it, so a loop bound on MAX must
         /// be inclusive.
         /// </summary>
-        MAX = CONTINUE_WIN_ALL_TIME,
+        MAX = ENHANCE_SKILL,
+
+        CONTINUE_WIN = ENHANCE_SKILL + 1, // 連勝 (Value2 を使う)
+        CONTINUE_WIN_ALL_TIME,  // 通算の連勝 (Value2 を使う)
 
         // 1回勝つ: ステージクリアと同じ (Value はステージ番号).
         ONCE_WIN = STAGE_CLEAR,

@@ -611,7 +611,10 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 			message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WC_NAME_INJURY_SMALL);
 			break;
 		}
-		message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WC_TEXT_POST_GET_INJURY, message);
+		message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WC_TEXT_POST_GET_INJURY, new string[]
+		{
+			message
+		});
 		// Both text objects are created together on first use, so checking one covers both.
 		if (this.m_InjuryText2 == null)
 		{
