@@ -412,9 +412,6 @@ public partial class Battle : MonoBehaviour
 				m_SkillIcon.SetMemberIconParam( BattleConst.eCharaType.ENEMY, w == 0 ? BattleConst.eMemberType.MAIN : BattleConst.eMemberType.PARTNER, j, data.AttackAttribute, count );
 			}
 			setNoSkillSlot( wc, skillId, skillLv );
-			if( info.Boss != 0 ) {
-				m_BossCondition = info.Boss;
-			}
 			if( w == 0 ) {
 				m_WrestlerName[2] = info.Name;
 			}

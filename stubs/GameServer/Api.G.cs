@@ -10,7 +10,7 @@ namespace GameServer
 	public partial class Api
 	{
 		// Bosses a stage lists (BossSelect shows BattleConst.GetStageBossCharaCount of them; stages
-		// past 5 show stage 5's). Wrestler 8 of the master is stage 1's first boss.
+		// past 5 show stage 5's). Wrestler 1 of the master, the weakest, is stage 1's first boss.
 		static readonly int[] s_StageBosses = { 0, 3, 19, 13, 10, 11 };
 
 		// Tag boss teams of stages 2 to 5 (GetTagStageBossCharaCount: 11 a stage; stage 1 has none).
@@ -36,9 +36,12 @@ namespace GameServer
 			m_User["users/battle_finish"] = c => { JsonData answer = finish(c); EllaLioResult(c); SeriesEventResult(c); return answer; };
 		}
 
-		// ---- regulation battles: an event's points, SERIES_WIN_POINT a battle won and
-		// SERIES_LOSE_POINT one lost (Battle sends the open event's id with the result), and its
-		// rewards, each reached at its points.
+		// ---- regulation battles: one series event is open (users/main_menu names it, category 2,
+		// REGULATION); its points, SERIES_WIN_POINT a battle won and SERIES_LOSE_POINT one lost (a
+		// result counts towards the event id it carries, or the open one when it carries none), and
+		// its rewards, each reached at its points and paid into the user's data once, when the
+		// reward window reads them.
+		public const int SERIES_EVENT_ID = 1, SERIES_EVENT_CATEGORY = 2;
 		const int SERIES_WIN_POINT = 3, SERIES_LOSE_POINT = 1;
 		static readonly int[] s_SeriesRewardPoints = { 3, 6, 10 };
 
@@ -51,8 +54,9 @@ namespace GameServer
 		void SeriesEventResult(Call c)
 		{
 			int eventId = J.Int(c.Body, "series_event_id");
+			if (eventId <= 0) eventId = SERIES_EVENT_ID;
 			string result = J.Str(c.Body, "result");
-			if (eventId <= 0 || result.Length == 0) return;
+			if (result.Length == 0) return;
 			bool win = result != "lose" && result != "0";
 			int point = SeriesPoint(c.User, eventId) + (win ? SERIES_WIN_POINT : SERIES_LOSE_POINT);
 			c.User["series_points"][eventId.ToString()] = point;
@@ -61,9 +65,16 @@ namespace GameServer
 		static JsonData SeriesEventPoints(JsonData u, int eventId)
 		{
 			int mine = SeriesPoint(u, eventId);
+			if (!J.Has(u, "series_paid")) u["series_paid"] = J.Obj();
 			JsonData rewards = J.Arr();
 			for (int i = 0; i < s_SeriesRewardPoints.Length; i++)
 			{
+				string paid = eventId + "_" + i;
+				if (mine >= s_SeriesRewardPoints[i] && !J.Bool(u["series_paid"], paid))
+				{
+					u["series_paid"][paid] = true;
+					u["body"]["game_money"] = J.Int(u["body"], "game_money") + 100 * (i + 1);
+				}
 				JsonData items = J.Arr();
 				items.Add(J.Obj("item_type", "NumberItem", "item_id", 2, "value", 100 * (i + 1)));
 				rewards.Add(J.Obj("point", s_SeriesRewardPoints[i], "is_complete", mine >= s_SeriesRewardPoints[i], "items", items));

@@ -115,10 +115,10 @@ namespace GameServer
 			return J.Obj();
 		}
 
-		// ---- mail: a welcome present and a notice are put in each user's box on the first load ----
+		// ---- mail: two presents, a welcome and a login bonus (category 16), are put in each user's box on the first load ----
 
 		public const int MAIL_PAGE = 10;
-		public const int WELCOME_MONEY = 500;
+		public const int WELCOME_MONEY = 500, LOGIN_MONEY = 300;
 
 		static void MailSeed(JsonData u)
 		{
@@ -129,8 +129,10 @@ namespace GameServer
 			bonus.Add(J.Obj("item_type", "NumberItem", "item_id", 2, "value", WELCOME_MONEY));
 			u["mails"].Add(J.Obj("id", 1, "category", 2, "target_id", 0, "is_new", true, "is_received", false, "created", now,
 				"information", J.Obj("title", "ようこそ！", "description", "プレゼントを受け取ってください。", "bonus", bonus)));
-			u["mails"].Add(J.Obj("id", 2, "category", 0, "target_id", 0, "is_new", true, "is_received", false, "created", now,
-				"information", J.Obj("title", "お知らせ", "description", "毎日ログインするとボーナスがもらえます。", "bonus", J.Arr())));
+			JsonData login = J.Arr();
+			login.Add(J.Obj("item_type", "NumberItem", "item_id", 2, "value", LOGIN_MONEY));
+			u["mails"].Add(J.Obj("id", 2, "category", 16, "target_id", 0, "is_new", true, "is_received", false, "created", now,
+				"information", J.Obj("title", "ログインボーナス", "description", "毎日ログインするとボーナスがもらえます。", "bonus", login)));
 		}
 
 		// page_no counts from 1; sort_category 0 is every category, another value that category only.

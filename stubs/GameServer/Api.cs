@@ -121,7 +121,7 @@ namespace GameServer
 			m_User["user_series_event_points/load"] = c => J.Obj("rewards", J.Arr(), "my_point", 0);
 
 			m_User["information/load"] = c => J.Obj("Information", J.Arr());
-			m_User["achievements/load"] = c => J.Obj("Achievement", Master.Achievements());
+			m_User["achievements/load"] = c => { JsonData a = Master.Achievements(); foreach (JsonData l in Master.Levels()) a.Add(l); return J.Obj("Achievement", a); };
 			m_User["ngwords/load"] = c => J.Obj("NgWord", J.Arr());
 			m_User["gacha_items/load"] = c => J.Obj("GachaItem", J.Arr());
 			m_User["edit_items/load"] = c => J.Obj("EditItem", Master.EditItems());
@@ -276,7 +276,8 @@ namespace GameServer
 		}
 
 		// A device change: the stored user whose name and change code (its password or its public
-		// code) match gets a new password, handed to the new device.
+		// code) match gets a new password, handed to the new device, which it is logged in on (the client
+		// loads the user's data next).
 		JsonData ChangeDevice(Call c)
 		{
 			JsonData u = m_Store.Find(J.Str(c.Body, "username"));
@@ -284,7 +285,8 @@ namespace GameServer
 			if (u == null || code.Length == 0 || (code != J.Str(u, "password") && code != J.Str(u, "public_code")))
 				throw new Fail("the change code does not match", "err3004");
 			u["password"] = Store.Token(12);
-			u["sid"] = "";
+			u["sid"] = Store.Token(16);
+			c.SetCookie = Server.CookieFor(J.Str(u, "sid"));
 			return J.Obj("User", J.Obj("username", J.Str(u, "username"), "password", J.Str(u, "password")));
 		}
 
@@ -347,7 +349,8 @@ namespace GameServer
 			JsonData b = c.User["body"];
 			int rest = Recover(b, "action_point", "max_action_point", "cure_start_at");
 			int eventRest = Recover(b, "event_action_point", "max_event_action_point", "event_cure_start_at");
-			JsonData answer = J.Obj("User", PublicBody(c.User), "recovery_time", rest, "event_recovery_time", eventRest);
+			JsonData answer = J.Obj("User", PublicBody(c.User), "recovery_time", rest, "event_recovery_time", eventRest,
+				"series_event_id", SERIES_EVENT_ID, "series_event_category", SERIES_EVENT_CATEGORY);
 			if (J.Bool(b, "is_regist_tag") || c.Path.StartsWith("user_tags/")) answer["UserTag"] = J.Copy(c.User["tag"]);
 			return answer;
 		}

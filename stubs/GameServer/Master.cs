@@ -71,7 +71,7 @@ namespace GameServer
 					"style", s_Style[k % 4],
 					"level", 1 + k * 2,
 					"appearance_ratio", 10,
-					"boss_flag", id == 8 ? 1 : 0,
+					"boss_flag", id == 1 ? 1 : 0,
 					"corrected_value", 0,
 					"stamina_point", 100 + 20 * k,
 					"mental_point", 10 + k,
@@ -175,6 +175,20 @@ namespace GameServer
 		{
 			foreach (JsonData e in EditItems()) if ((int)e["id"] == id) return e;
 			return null;
+		}
+
+		// The level table that achievements/load sends too (category 1, LEVEL_UP; single and tag): level n from
+		// (n - 1) * 100 wrestler points, as the server counts levels (Api.ApplyResult).
+		public const int LEVEL_MAX = 99;
+
+		public static JsonData Levels()
+		{
+			List<JsonData> list = new List<JsonData>();
+			for (int tag = 0; tag <= 1; tag++)
+				for (int n = 1; n <= LEVEL_MAX; n++)
+					list.Add(J.Obj("id", 1000 * (tag + 1) + n, "is_tag", tag, "title", "Lv" + n, "sort_by", n, "category", 1,
+						"value", (n - 1) * 100, "value2", 0, "bonus", J.Arr()));
+			return J.Arr(list);
 		}
 
 		// achievements/load: "Achievement": win 5, 10, ... 25 matches (category 4 is WIN).

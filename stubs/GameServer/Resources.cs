@@ -135,7 +135,7 @@ namespace GameServer
 						"RegulationBattle", J.Arr(),
 						"Parts", J.Arr(),
 						"SubRegulation", J.Obj("Button", J.Arr()),
-						"Gps", J.Obj("Button", J.Arr())).ToJson();
+						"Gps", J.Obj("Button", J.Arr(new[] { GpsWindow() }))).ToJson();
 				case "Text/tos_ver.txt":
 					return J.Obj("Version", 1).ToJson();
 				case "Text/tos.txt":
@@ -144,6 +144,13 @@ namespace GameServer
 					return J.Obj("Alert", J.Obj("Bg", J.Arr())).ToJson();
 			}
 			return null;
+		}
+
+		// The GPS window the Title's GPS button is offered in: open from a day before now to thirty days after.
+		static JsonData GpsWindow()
+		{
+			DateTime now = DateTime.Now;
+			return J.Obj("START_DATE", now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"), "END_DATE", now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss"));
 		}
 
 		static JsonData Six(object v)

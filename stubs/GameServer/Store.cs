@@ -80,12 +80,13 @@ namespace GameServer
 		}
 
 		// users/regist: a new user with its own id, password and public code, and what a new
-		// player owns.
+		// player owns. The id is 12 characters, as many as WrestlerMaking lets a player type for a
+		// transfer (MAX_USER_ID_NUM).
 		public JsonData CreateUser(string osName, string osVersion)
 		{
 			int n = (int)m_State["next_user"];
 			m_State["next_user"] = n + 1;
-			string username = "u" + n.ToString("000000") + Token(4);
+			string username = "u" + n.ToString("0000000") + Token(2);
 			JsonData u = J.Obj();
 			u["username"] = username;
 			u["password"] = Token(12);

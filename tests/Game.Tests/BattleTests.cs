@@ -102,7 +102,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				UserData user = LogIn();
-				// A new wrestler (100 stamina) against the stage boss, with coins bought for a continue.
+				// A new wrestler (100 stamina) against stage 5's boss, with coins bought for a continue.
 				user.StaminaPoint = user.StaminaFullPoint = 100;
 				Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
 				Start.Host.Server.SetPaid(user.UserId, true);
@@ -110,7 +110,7 @@ namespace Game.Tests
 				Start.Host.Server.SetPaid(user.UserId, false);
 				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
 				int coins = user.SpecialMoney;
-				user.NowStageNumber = user.StageNumber;
+				user.NowStageNumber = 5;
 				user.FightMode = BattleConst.eFightMode.BOSS;	// the map's choice: a boss fight
 				Engine.LoadScene("BossSelect");
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);

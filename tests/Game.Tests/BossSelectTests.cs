@@ -80,7 +80,7 @@ namespace Game.Tests
 				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
 				Until(InScene("Battle"), 200, FIGHT);
 				// Stage 1's first boss as the server lists them (boss_flag 1, lowest id first).
-				Assert.Equal(8, user.EnemyWrestlerId);
+				Assert.Equal(1, user.EnemyWrestlerId);
 				Assert.Equal(0, user.NowStageBossIndex);
 			}
 		}

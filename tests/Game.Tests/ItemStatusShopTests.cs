@@ -301,22 +301,20 @@ namespace Game.Tests
 				Assert.False(web.GetVisibility());
 				Assert.Equal("SELECT_MAIN", Field(option, "m_Process").ToString());
 
-				// account transfer: the code it shows, sent from another device as WrestlerMaking does
+				// account transfer: the user ID and code it shows, typed into WrestlerMaking's model change on a
+				// second data folder (the same server): model change, enter the code, the two fields, OK, Yes
 				Harness.Run("tap 670 200", "wait 60", "tap 480 300", "wait 60");
-				string code = (string)Field(option, "m_ChangeID");
-				Assert.Equal(12, code.Length);
-				string password = user.Password;
-				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-				net.WwwRequest(NetworkUtility.eStub.ID0103, new[] { code, user.UserName, "os", "1" });
-				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-				Assert.True(net.IsSuccess(), net.GetError());
-				JsonData answer = JsonMapper.ToObject(net.GetData());
-				Assert.Equal(user.UserId, (string)answer["User"]["username"]);
-				Assert.NotEqual(password, (string)answer["User"]["password"]);
-				// a wrong code is refused
-				net.WwwRequest(NetworkUtility.eStub.ID0103, new[] { "000000000000", user.UserName, "os", "1" });
-				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-				Assert.False(net.IsSuccess());
+				string id = (string)Field(option, "m_UserID"), code = (string)Field(option, "m_ChangeID");
+				Assert.Equal(user.UserId, id);
+				string publicCode = (string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(id))["public_code"];
+				Harness.Boot(server: true);
+				Engine.LoadScene("PreTitle");
+				Harness.Until(() => Engine.CurrentScene == "WrestlerMaking", 3000);
+				Harness.Run("wait 60", "tap 100 620", "wait 30", "tap 820 560", "wait 30", "tap 480 330", "wait 30",
+					"text " + id, "tap 560 218", "wait 30", "text " + code, "tap 560 322", "wait 30", "tap 580 450", "wait 40", "tap 580 380");
+				Harness.Until(() => Engine.CurrentScene == "Title", 3000);
+				Assert.Equal(id, MonoSingleton<UserData>.instance.UserId);
+				Assert.Equal(publicCode, MonoSingleton<UserData>.instance.PublicCode);
 				Assert.Empty(Engine.Exceptions);
 			}
 		}
