@@ -4,8 +4,9 @@ using UnityEngine;
 /// MapRegulation シーン.
 /// Its level script is not among the scripts; this is the small host its callers imply for the
 /// regulation battles' rewards: the header and the reward window (WindowRegulationReward) listing
-/// the open event's rewards read through MenuServerDataMan. The other scenes use s_SourceScene to
-/// say which scene they were entered from before loading it.
+/// the open event's rewards read through MenuServerDataMan, once the header's users/main_menu has
+/// said which event is open. The other scenes use s_SourceScene to say which scene they were
+/// entered from before loading it.
 /// </summary>
 public class MapRegulation : MonoBehaviour
 {
@@ -28,6 +29,8 @@ public class MapRegulation : MonoBehaviour
 
 	private MainMenuInterface m_MainMenuGUI = null;
 	private WindowRegulationReward m_Reward = null;
+	private bool m_MainMenuUpdate = false;
+	private bool m_Requested = false;
 	private bool m_Received = false;
 
 	void Start()
@@ -39,13 +42,28 @@ public class MapRegulation : MonoBehaviour
 		m_MainMenuGUI = MenuCommon.CreateMainMenuInterface(m_MainMenuInterfacePrefab);
 
 		m_Reward = ((GameObject)Object.Instantiate(m_WindowRegulationRewardPrefab)).GetComponent<WindowRegulationReward>();
-
-		//	開催中のイベントのポイントと報酬.
-		MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.RECEIVE_SERIES_EVENT_POINT, MonoSingleton<RegulationBattleInfo>.instance.GetOpenSeriesEventID());
 	}
 
 	void Update()
 	{
+		//	開催中のイベントはヘッダーの通信(users/main_menu)で決まる: その後にポイントと報酬.
+		if( !m_Requested )
+		{
+			if( !m_MainMenuUpdate )
+			{
+				m_MainMenuGUI.SetEnableCommunicationMainMenu(true, true);
+				m_MainMenuUpdate = m_MainMenuGUI.IsCommunicationMainMenu();
+				return;
+			}
+			if( m_MainMenuGUI.IsCommunicationMainMenu() )
+			{
+				return;
+			}
+			MenuServerDataMan.GetComponent().ClearContinueFlag();
+			MenuServerDataMan.GetComponent().Request(MenuServerDataMan.eKind.RECEIVE_SERIES_EVENT_POINT, MonoSingleton<RegulationBattleInfo>.instance.GetOpenSeriesEventID());
+			m_Requested = true;
+			return;
+		}
 		if( !m_Received )
 		{
 			if( !MenuServerDataMan.GetComponent().IsComplete() )

@@ -120,6 +120,49 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>WrestlerMaking's lines for a new wrestler (the README's first run: name, style, body, OK, Yes).</summary>
+		static readonly string[] MakeWrestler = { "wait 60", "tap 100 620", "wait 30", "text Rikishi", "tap 550 152", "wait 15", "tap 550 262",
+			"wait 15", "tap 480 270", "wait 15", "tap 550 372", "wait 15", "tap 480 240", "wait 15", "tap 480 560", "wait 60", "tap 580 380", "wait 300" };
+
+		/// <summary>
+		/// A match from the start against the opponent BossSelect offers: Fight, then the VS start button, and at each
+		/// skill select the strongest skill (slot 3, WrestlerMaking's third), slots 1 and 2 once it has no uses left.
+		/// The opponent's id.
+		/// </summary>
+		static int Match()
+		{
+			Assert.True(Start.Host.StartScene("BossSelect", 3000));
+			Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
+			Until(InScene("Battle"), 200, FIGHT);
+			int enemy = MonoSingleton<UserData>.instance.EnemyWrestlerId;
+			Func<bool> select = Phase(UnityEngine.Object.FindObjectOfType<Battle>(), "SKILL_SELECT");
+			for (int i = 0, since = 0; i < 6000 && Engine.CurrentScene == "Battle"; i++)
+			{
+				since = select() ? since + 1 : 0;
+				if (since % 10 == 1) Start.Host.Feed(new[] { "tap 440 560", "tap 120 560", "tap 280 560" }[since / 10 % 3]);
+				else if (since == 0 && i % 10 == 0) Start.Host.Feed("tap 480 560");
+				Start.Host.Step();
+			}
+			Assert.Equal("MapMenu", Engine.CurrentScene);
+			return enemy;
+		}
+
+		static LitJson.JsonData Stored() { return LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId)); }
+
+		/// <summary>A new wrestler can beat stage 1's first opponent (within a few matches, while its skills have uses left); BossSelect then offers the second.</summary>
+		[Fact]
+		public void BossSelect_ANewWrestlerBeatsStage1sFirstOpponentThenMeetsTheSecond()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.NewPlayer(() => Harness.Run(MakeWrestler));
+				for (int n = 0; n < 3 && (int)Stored()["body"]["win"] == 0; n++)
+					Assert.Equal(1, Match());
+				Assert.Equal(1, (int)Stored()["body"]["win"]);
+				Assert.Equal(101, Match());
+			}
+		}
+
 		// ---- job 2: the event stage road ----
 
 		/// <summary>A battle result sent as Battle sends it (users/battle_finish): p[index] = value pairs set.</summary>
@@ -188,32 +231,37 @@ namespace Game.Tests
 		// ---- job 3: regulation battles' rewards ----
 
 		/// <summary>
-		/// The regulation reward window lists the open event's rewards the server sends; a reward is
-		/// marked reached once the points from the event's battles (3 a win, 1 a loss) come to its
-		/// points (3, 6, 10): one win and one loss make 4, the first reached only.
+		/// The server's open series event (users/main_menu names it) counts the player's matches, 3 a win and 1 a
+		/// loss; MapRegulation's reward window lists its rewards (3, 6, 10 points), marks those the points reach
+		/// and pays them into the user's data.
 		/// </summary>
 		[Fact]
-		public void MapRegulation_ListsTheRewardsAndMarksThoseThePointsReach()
+		public void MapRegulation_MatchesCountAndTheWindowPaysTheRewardsThePointsReach()
 		{
 			lock (Harness.Lock)
 			{
-				StartPlayer("MapRegulation", () => { Result("win", "1", "human", "20", "20", "24", "1"); Result("lose", "1", "human", "20", "20", "24", "1"); });
-				// Event 1 open, as the header sets it when the server names it; the scene entered again.
-				MonoSingleton<RegulationBattleInfo>.instance.SetOpenSeriesEventID(1, 0, 0);
-				Engine.LoadScene("MapRegulation");
-				Harness.Frames(60);
-				WindowRegulationReward window = UnityEngine.Object.FindObjectOfType<WindowRegulationReward>();
-				Assert.True(window.IsOpen());
+				Harness.NewPlayer(() => Harness.Run(MakeWrestler));
+				while (J(Stored(), "series_points", "1") < 3) Match();
+				int points = J(Stored(), "series_points", "1"), money = (int)Stored()["body"]["game_money"];
+				Assert.True(Start.Host.StartScene("MapRegulation", 3000));
+				WindowRegulationReward window = null;
+				Until(() => (window = UnityEngine.Object.FindObjectOfType<WindowRegulationReward>()) != null && window.IsOpen(), 300);
 				var F = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 				Assert.Equal(3, (int)typeof(WindowRegulationReward).GetField("m_RewardMax", F).GetValue(window));
-				Assert.Equal(4, (int)typeof(WindowRegulationReward).GetField("m_UserPoint", F).GetValue(window));
+				Assert.Equal(points, (int)typeof(WindowRegulationReward).GetField("m_UserPoint", F).GetValue(window));
 				ItemWindowRegulationReward list = (ItemWindowRegulationReward)((ItemWindowBase[])typeof(WindowRegulationReward).GetField("m_ItemWindow", F).GetValue(window))[0];
 				GameSprite2D[] reached = (GameSprite2D[])typeof(ItemWindowRegulationReward).GetField("m_ItemParamRewardSpriteComplete", F).GetValue(list);
-				Assert.True(reached[0].IsVisible());
-				Assert.False(reached[1].IsVisible());
-				Assert.False(reached[2].IsVisible());
+				int paid = 0;
+				for (int i = 0; i < 3; i++)
+				{
+					Assert.Equal(points >= new[] { 3, 6, 10 }[i], reached[i].IsVisible());
+					if (reached[i].IsVisible()) paid += 100 * (i + 1);
+				}
+				Assert.Equal(money + paid, (int)Stored()["body"]["game_money"]);
 			}
 		}
+
+		static int J(LitJson.JsonData d, string key, string sub) { return d.ContainsKey(key) && d[key].ContainsKey(sub) ? (int)d[key][sub] : 0; }
 
 		// ---- job 4: the header ----
 
