@@ -394,5 +394,63 @@ namespace Game.Tests
 				return http.Send(req).Content.ReadAsStringAsync().Result;
 			}
 		}
+
+		// ---- what the server offers a new player, from the start ----
+
+		/// <summary>The server offers an open GPS window: Title shows its button to a player past the tutorial, and it leads to Option.</summary>
+		[Fact]
+		public void Title_TheGpsButtonOfTheServersOpenWindowLeadsToOption()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.NewPlayer();
+				Engine.LoadScene("PreTitle");
+				Harness.Until(() => Engine.CurrentScene == "Title", 3000);
+				Harness.Until(() => Engine.CurrentScene == "Option", 600, "wait 120", "tap 870 70");
+			}
+		}
+
+		/// <summary>
+		/// A player with no wrestler points leaves Ranking and Trivia with the header's Back; the header's level gauge
+		/// stands at 0 between the server's level table's first two levels (0 and 100 points).
+		/// </summary>
+		[Fact]
+		public void RankingAndTrivia_BackLeavesThemWithNoPoints()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.NewPlayer();
+				foreach (string scene in new[] { "Ranking", "Trivia" })
+				{
+					Assert.True(Start.Host.StartScene(scene, 3000));
+					Harness.Run("wait 200");
+					Assert.Equal(0, MonoSingleton<UserData>.instance.WrestlerPointTotal);
+					MainMenuInterface header = UnityEngine.Object.FindObjectOfType<MainMenuInterface>();
+					Assert.Equal(0f, (float)typeof(MainMenuInterface).GetField("m_LevelUpProg", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(header));
+					Harness.Until(() => Engine.CurrentScene == "MainMenu", 600, "tap 60 40");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The mail box's two presents (the newest, the login bonus, first in the list): each read, received with Get
+		/// (then Back to the list) adds its money.
+		/// </summary>
+		[Fact]
+		public void Mail_BothPresentsAreReceived()
+		{
+			lock (Harness.Lock)
+			{
+				Harness.NewPlayer();
+				Assert.True(Start.Host.StartScene("MainMenu", 3000));
+				UserData user = MonoSingleton<UserData>.instance;
+				Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowMail>() != null && UnityEngine.Object.FindObjectOfType<WindowMail>().GetConnectData() != null
+					&& UnityEngine.Object.FindObjectOfType<WindowMail>().GetConnectData().m_Process == WindowMail.eProcess.SELECT_LIST, 1000, "wait 90", STAMP_OK);
+				int money = user.GameMoney;
+				Harness.Until(() => user.GameMoney == money + GameServer.Api.LOGIN_MONEY, 600, "wait 10", "tap 300 165", "wait 30", GET);
+				Harness.Until(() => user.GameMoney == money + GameServer.Api.LOGIN_MONEY + GameServer.Api.WELCOME_MONEY, 600, "wait 30", "tap 640 600", "wait 30", PRESENT, "wait 30", GET);
+				foreach (JsonData m in JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId))["mails"]) Assert.True((bool)m["is_received"]);
+			}
+		}
 	}
 }
