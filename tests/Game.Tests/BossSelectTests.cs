@@ -120,9 +120,13 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>WrestlerMaking's lines for a new wrestler (the README's first run: name, style, body, OK, Yes).</summary>
-		static readonly string[] MakeWrestler = { "wait 60", "tap 100 620", "wait 30", "text Rikishi", "tap 550 152", "wait 15", "tap 550 262",
-			"wait 15", "tap 480 270", "wait 15", "tap 550 372", "wait 15", "tap 480 240", "wait 15", "tap 480 560", "wait 60", "tap 580 380", "wait 300" };
+		/// <summary>A new wrestler made in WrestlerMaking, where the player is left there (the README's first run: name, style, body, OK, Yes).</summary>
+		static void MakeWrestler()
+		{
+			if (Engine.CurrentScene == "WrestlerMaking")
+				Harness.Run("wait 60", "tap 100 620", "wait 30", "text Rikishi", "tap 550 152", "wait 15", "tap 550 262", "wait 15", "tap 480 270",
+					"wait 15", "tap 550 372", "wait 15", "tap 480 240", "wait 15", "tap 480 560", "wait 60", "tap 580 380", "wait 300");
+		}
 
 		/// <summary>
 		/// A match from the start against the opponent BossSelect offers: Fight, then the VS start button, and at each
@@ -155,7 +159,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer(() => Harness.Run(MakeWrestler));
+				Harness.NewPlayer(MakeWrestler);
 				for (int n = 0; n < 3 && (int)Stored()["body"]["win"] == 0; n++)
 					Assert.Equal(1, Match());
 				Assert.Equal(1, (int)Stored()["body"]["win"]);
@@ -240,9 +244,10 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer(() => Harness.Run(MakeWrestler));
-				while (J(Stored(), "series_points", "1") < 3) Match();
-				int points = J(Stored(), "series_points", "1"), money = (int)Stored()["body"]["game_money"];
+				Harness.NewPlayer(MakeWrestler);
+				for (int n = 0; n < 3 && SeriesPoints() < 3; n++) Match();
+				int points = SeriesPoints(), money = (int)Stored()["body"]["game_money"];
+				Assert.True(points >= 3);
 				Assert.True(Start.Host.StartScene("MapRegulation", 3000));
 				WindowRegulationReward window = null;
 				Until(() => (window = UnityEngine.Object.FindObjectOfType<WindowRegulationReward>()) != null && window.IsOpen(), 300);
@@ -261,7 +266,12 @@ namespace Game.Tests
 			}
 		}
 
-		static int J(LitJson.JsonData d, string key, string sub) { return d.ContainsKey(key) && d[key].ContainsKey(sub) ? (int)d[key][sub] : 0; }
+		/// <summary>The user's points in the server's open series event (1).</summary>
+		static int SeriesPoints()
+		{
+			LitJson.JsonData u = Stored();
+			return u.ContainsKey("series_points") && u["series_points"].ContainsKey("1") ? (int)u["series_points"]["1"] : 0;
+		}
 
 		// ---- job 4: the header ----
 
