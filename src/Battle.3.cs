@@ -24,11 +24,8 @@ public partial class Battle : MonoBehaviour
 			m_BattleCamera.AddSkillAnimation( ati_skill_id );
 			// The counter skill is loaded as DEFENSE on the same wrestler, so every chosen move
 			// comes with its counter animation.
-			if( d.RevSkillId > 0 )
-			{
-				m_Wrestler[ 0 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
-				m_BattleCamera.AddSkillAnimation( d.RevSkillId );
-			}
+			m_Wrestler[ 0 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
+			m_BattleCamera.AddSkillAnimation( d.RevSkillId );
 			
 			addRopeAnimationSkill( ati_skill_id, BattleConst.eAction.ATTACK );
 		}
@@ -49,11 +46,8 @@ public partial class Battle : MonoBehaviour
 				
 				m_Wrestler[ 1 ].AddSkillAnimation( ati_skill_id, BattleConst.eAction.ATTACK );	
 				m_BattleCamera.AddSkillAnimation( ati_skill_id );
-				if( d.RevSkillId > 0 )
-				{
-					m_Wrestler[ 1 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
-					m_BattleCamera.AddSkillAnimation( d.RevSkillId );
-				}
+				m_Wrestler[ 1 ].AddSkillAnimation( d.RevSkillId, BattleConst.eAction.DEFENSE );	
+				m_BattleCamera.AddSkillAnimation( d.RevSkillId );
 				
 				addRopeAnimationSkill( ati_skill_id, BattleConst.eAction.ATTACK );
 			}
@@ -79,11 +73,8 @@ public partial class Battle : MonoBehaviour
 			m_Wrestler[ 0 ].AddSkillAnimation( dropskill_id, BattleConst.eAction.SUPORT );		
 
 			// 防御側側アニメ登録.
-			if( skillinfodatarev != null )
-			{
-				m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
-				m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
-			}
+			m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
+			m_Wrestler[ 0 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
 
 			// 防御側側アニメ登録.
 			if( misid > 0 )
@@ -99,11 +90,8 @@ public partial class Battle : MonoBehaviour
 			m_Wrestler[ 1 ].AddSkillAnimation( dropskill_id, BattleConst.eAction.SUPORT );		
 
 			// 防御側側アニメ登録.
-			if( skillinfodatarev != null )
-			{
-				m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
-				m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
-			}
+			m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.DEFENSE );	
+			m_Wrestler[ 1 ].AddSkillAnimation( revid, BattleConst.eAction.SUPORT );		
 
 			// 防御側側アニメ登録.
 			if( misid > 0 )
@@ -114,10 +102,7 @@ public partial class Battle : MonoBehaviour
 			
 			// カメラ登録.
 			m_BattleCamera.AddSkillAnimation( dropskill_id );
-			if( skillinfodatarev != null )
-			{
-				m_BattleCamera.AddSkillAnimation( revid );
-			}
+			m_BattleCamera.AddSkillAnimation( revid       );
 			if( misid > 0 )
 			{
 				m_BattleCamera.AddSkillAnimation( misid );

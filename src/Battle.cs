@@ -497,10 +497,6 @@ public partial class Battle : MonoBehaviour
 		m_BattleResult = gameObject.GetComponent<BattleResult>();
 		// The rope Animation comes from m_Rope, not from this object.
 		m_RopeAnimation = m_Rope.GetComponent<Animation>();
-		if( m_RopeAnimation == null ) {
-			// A rope object without its Animation gets an empty one, so the rope clips still register.
-			m_RopeAnimation = m_Rope.AddComponent<Animation>();
-		}
         m_BattlePowerup = gameObject.GetComponent<Battle_Powerup>();
         m_Battle_FingerGesture = gameObject.GetComponent<Battle_FingerGesture>();
 

@@ -40,8 +40,6 @@ public class GameButtonMan : MonoSingleton<GameButtonMan>
 
 		// 基本コンポーネンツチェック
 		b	= obj.GetComponent<GameButton>();
-		// A prefab without the script (e.g. a blank placeholder) still gets a working button.
-		if( b == null )	b	= obj.AddComponent<GameButton>();
 		
 		GameSprite2D	inActiveSprite	= null;
 		GameSprite2D	activeSprite	= null;
@@ -73,7 +71,6 @@ public class GameButtonMan : MonoSingleton<GameButtonMan>
 
 		// 基本コンポーネンツチェック
 		b = obj.GetComponent<GameButton>();
-		if( b == null )	b = obj.AddComponent<GameButton>();
 		
 		GameSprite2D	inActiveSprite	= null;
 		GameSprite2D	activeSprite	= null;
@@ -109,7 +106,6 @@ public class GameButtonMan : MonoSingleton<GameButtonMan>
 
 		// 基本コンポーネンツチェック
 		b = obj.GetComponent<GameButton>();
-		if( b == null )	b = obj.AddComponent<GameButton>();
 		
 		GameSprite2D	inActiveSprite	= null;
 		GameSprite2D	activeSprite	= null;
@@ -140,7 +136,6 @@ public class GameButtonMan : MonoSingleton<GameButtonMan>
 
 		// 基本コンポーネンツチェック
 		b = obj.GetComponent<GameButton>();
-		if( b == null )	b = obj.AddComponent<GameButton>();
 		
 		GameSprite2D	inActiveSprite	= null;
 		GameSprite2D	activeSprite	= null;
@@ -170,7 +165,6 @@ public class GameButtonMan : MonoSingleton<GameButtonMan>
 
 		// 基本コンポーネンツチェック
 		b = obj.GetComponent<GameButton>();
-		if( b == null )	b = obj.AddComponent<GameButton>();
 		// No sprites are attached, so this button is only an invisible touch area.
 		b.SetButton( rect, null, null, null );
 

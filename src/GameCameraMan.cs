@@ -42,9 +42,6 @@ public class GameCameraMan : MonoSingleton<GameCameraMan>
 		// Parenting under the global script object ties the camera rig's lifetime to that object.
 		m_GameCamera.transform.parent = GlobalScriptMan.instance.transform;
 
-		// A rig prefab missing some of its cameras (e.g. a blank placeholder) gets them made here.
-		EnsureRig( m_GameCamera.transform );
-
 		m_Camera = new Camera[(int)eCamera.MAX];
 		m_Camera[(int)eCamera.SKYBOX] = m_GameCamera.transform.Find( "CameraSkybox" ).GetComponent<Camera>();
 		m_Camera[(int)eCamera.FRAME] = m_GameCamera.transform.Find( "Frame" ).GetComponent<Camera>();
@@ -89,46 +86,6 @@ public class GameCameraMan : MonoSingleton<GameCameraMan>
 		}
 	}
 	
-	/// <summary>
-	/// Makes the rig's camera objects that the prefab does not hold: each path below gets a
-	/// Camera (orthographic for the 2D ones), Camera3D/Animation an Animation.
-	/// </summary>
-	private static void EnsureRig( Transform root )
-	{
-		string[] paths = { "CameraSkybox", "Frame", "Sprite2D_Back", "Camera3D/Animation/Camera",
-							"Camera3D/Animation/CameraEffect", "Sprite2D_Front", "Sprite3D", "CameraFont",
-							"CameraWindow_1", "CameraWindow_2", "CameraFade" };
-		foreach( string path in paths )
-		{
-			Transform t = EnsurePath( root, path );
-			if( t.GetComponent<Camera>() == null )
-			{
-				Camera camera = t.gameObject.AddComponent<Camera>();
-				camera.orthographic = !path.StartsWith( "Camera3D" );
-			}
-		}
-		Transform anim = EnsurePath( root, "Camera3D/Animation" );
-		if( anim.GetComponent<Animation>() == null )	anim.gameObject.AddComponent<Animation>();
-	}
-
-	private static Transform EnsurePath( Transform root, string path )
-	{
-		Transform t = root;
-		foreach( string name in path.Split( '/' ) )
-		{
-			Transform child = t.Find( name );
-			if( child == null )
-			{
-				GameObject go = new GameObject( name );
-				go.transform.parent = t;
-				go.transform.localPosition = Vector3.zero;
-				child = go.transform;
-			}
-			t = child;
-		}
-		return t;
-	}
-
 	public Camera GetCamera( eCamera index )
 	{
 		return m_Camera[(int)index];

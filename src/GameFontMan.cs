@@ -99,11 +99,6 @@ public class GameFontMan : MonoSingleton<GameFontMan>
 
 		// Each font prefab must carry a GameFont component.
 		GameFont gf = go.GetComponent<GameFont>();
-		// A prefab without the script (e.g. a blank placeholder) still gets a working font.
-		if( gf == null )
-		{
-			gf = go.AddComponent<GameFont>();
-		}
 		// The camera comes from Init, so Create must run after Init or the font gets a null
 		// camera.
 		gf.SetCamera( m_2dCamera );

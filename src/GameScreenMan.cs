@@ -332,8 +332,6 @@ public class GameScreenMan : MonoSingleton<GameScreenMan> {
 		pos.z = depth;
 
 		Camera camera = MonoSingleton<GameCameraMan>.instance.GetCamera( GameCameraMan.eCamera.SPRITE_2D_BACK );
-		// Without the 2D camera, the same placement as a camera at the origin (100 pixels per unit).
-		if( camera == null ) return GameSprite2D.VirtualToWorld( null, x, y, depth );
 		return camera.ScreenToWorldPoint( pos );
 	}
 	
@@ -352,7 +350,6 @@ public class GameScreenMan : MonoSingleton<GameScreenMan> {
 		pos.z = depth;
 
 		Camera camera = MonoSingleton<GameCameraMan>.instance.GetCamera( GameCameraMan.eCamera.SPRITE_2D_BACK );
-		if( camera == null ) return GameSprite2D.VirtualToWorld( null, x, y, depth );
 		return camera.ScreenToWorldPoint( pos ); 
 	}
 

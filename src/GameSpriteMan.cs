@@ -223,8 +223,6 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		// Mesh data init.
 		//
 		spr	= obj.GetComponent<GameSprite2D>();
-		// A prefab without the script (e.g. a blank placeholder) still gets a working sprite.
-		if(spr == null)			spr = obj.AddComponent<GameSprite2D>();
 
 		spr.SetCamera( m_Sprite2dBackCamera );
 		spr.SetMeshFilter( obj.GetComponentInChildren<MeshFilter>() );
@@ -304,7 +302,6 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 		// Mesh data init.
 		//
 		spr	= obj.GetComponent<GameSprite3D>();
-		if(spr == null)			spr = obj.AddComponent<GameSprite3D>();
 
 		spr.SetCamera( m_Sprite3dCamera );
 		spr.SetMeshFilter( obj.GetComponentInChildren<MeshFilter>() );
@@ -635,8 +632,6 @@ public class GameSpriteMan : MonoSingleton<GameSpriteMan>
 	public Material	GetMaterial(	eMaterial	mat )
 	{
 		// Indexes by enum value, so the Inspector material array must follow eMaterial order.
-		// No material set for that slot gives null (the sprite then makes its own).
-		if( m_Material == null || (int)mat < 0 || (int)mat >= m_Material.Length )	return null;
 		return m_Material[(int)mat];
 	}
 

@@ -196,8 +196,8 @@ public class ItemWindowPerformance : ItemWindowBase{
         element = (idx<m_ElementNum.num) ? m_ElementList[idx] : 0;
         int         perfId      = element;
         // 存在確認.
-        bool hasPerformance     = ( perfId >= 1 ) && MenuServerDataMan.GetComponent().IsHavePerformance( perfId );
-        PerformanceInfoData perfData  = ( perfId >= 1 ) ? MonoSingleton<PerformanceInfo>.instance.GetData( perfId ) : null;
+        bool hasPerformance     = MenuServerDataMan.GetComponent().IsHavePerformance( perfId );
+        PerformanceInfoData perfData  = MonoSingleton<PerformanceInfo>.instance.GetData( perfId );
         MenuServerDataMan.ShopItemParam shopPerfData = MenuServerDataMan.GetComponent().GetShopItemPerformanceData( perfId );
         // An entry is disabled only when it is not owned, has shop data, and both prices are 0 or
         // below. A missing shop entry never disables the slot.

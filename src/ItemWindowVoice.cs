@@ -237,8 +237,8 @@ public class ItemWindowVoice : ItemWindowBase {
         int voiceId = element;   // voiceId == shopPossilbeIdはイコール.
 
         // 所持しているかどうか.
-        bool isHave = (voiceId >= 1) && MenuServerDataMan.GetComponent().IsHaveVoice(voiceId);
-        VoiceInfoData voiceData = (voiceId >= 1) ? MonoSingleton<VoiceInfo>.instance.GetData(voiceId) : null;
+        bool isHave = MenuServerDataMan.GetComponent().IsHaveVoice(voiceId);
+        VoiceInfoData voiceData = MonoSingleton<VoiceInfo>.instance.GetData(voiceId);
         MenuServerDataMan.ShopItemParam shopData =
             MenuServerDataMan.GetComponent().GetShopItemVoiceData(voiceId);
         // Voices with no info data fall back to battle id 0 for the regulation and comp lookups.

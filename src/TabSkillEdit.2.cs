@@ -666,10 +666,6 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_WindowSortSkill.Init(GameSpriteMan.eLayer.WINDOW_2, false, -1f);
 
 		m_SortWindow = base.gameObject.GetComponent<SortWindow>();
-		if (m_SortWindow == null)
-		{
-			m_SortWindow = base.gameObject.AddComponent<SortWindow>();
-		}
 		AnimationClip animeIn = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
 		AnimationClip animeOut = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
 		GameObject messageObject = Object.Instantiate(m_WindowCommonPrefab);

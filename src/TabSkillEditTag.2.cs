@@ -1053,10 +1053,6 @@ public partial class TabSkillEditTag : MonoBehaviour
 
 		// コンポーネントに結びつけられたソートウィンドウ
 		m_SortWindow = gameObject.GetComponent<SortWindow>();
-		if (m_SortWindow == null)
-		{
-			m_SortWindow = base.gameObject.AddComponent<SortWindow>();
-		}
 
 		//ここからメッセージ表示系
 		AnimationClip msg_in = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");

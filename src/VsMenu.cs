@@ -832,13 +832,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
     public void StartVsMenu()
     {
         this.m_DirLight.transform.localRotation = Quaternion.Euler(50f, 50f, 0f);
-        Light dirLight = this.m_DirLight.GetComponent<Light>();
-        if (dirLight == null)
-        {
-            // A light object without its Light component gets one, so the colour is kept.
-            dirLight = this.m_DirLight.AddComponent<Light>();
-        }
-        dirLight.color = new Color(0.784f, 0.784f, 0.784f, 1f);
+        this.m_DirLight.GetComponent<Light>().color = new Color(0.784f, 0.784f, 0.784f, 1f);
         this.init();
         // Offline modes show the start button at once. Online modes never show it and move to
         // matchmaking from START.

@@ -197,15 +197,14 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		// A missing data file (no art data shipped) reads as a table with no keys.
-		CsvToArray csvToArray = (text != null) ? new CsvToArray(text) : null;
+		CsvToArray csvToArray = new CsvToArray(text);
 		List<WrestlerController.EffAnimData> list = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list2 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list3 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list4 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list5 = new List<WrestlerController.EffAnimData>();
 		List<WrestlerController.EffAnimData> list6 = new List<WrestlerController.EffAnimData>();
-		for (int i = 0; i < (csvToArray != null ? csvToArray.GetLineCount() : 0); i++)
+		for (int i = 0; i < csvToArray.GetLineCount(); i++)
 		{
 			string[] array = csvToArray.GetArray(i);
 			if (array[2] == "SE")
@@ -315,8 +314,8 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	/// </summary>
 	private int[] getEffAnimItemDataList(UnityEngine.TextAsset text)
 	{
-		CsvToArray csvToArray = (text != null) ? new CsvToArray(text) : null;
-		int lineCount = (csvToArray != null) ? csvToArray.GetLineCount() : 0;
+		CsvToArray csvToArray = new CsvToArray(text);
+		int lineCount = csvToArray.GetLineCount();
 		int[] array = new int[8];
 		int num = 0;
 		for (int i = 0; i < 8; i++)

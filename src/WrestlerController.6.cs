@@ -467,10 +467,8 @@ public partial class WrestlerController : MonoBehaviour {
         List<FaceHandAnimData> facedataList = new List<FaceHandAnimData>() ;
         List<FaceHandAnimData> handdataList = new List<FaceHandAnimData>() ;
 
-        // A missing data file (no art data shipped) reads as a table with no keys.
-        CsvToArray csv = ( text != null ) ? new CsvToArray( text ) : null ;
-        int lineCount = ( csv != null ) ? csv.GetLineCount() : 0 ;
-        for( int i = 0 ; i < lineCount ; i++ ) {
+        CsvToArray csv = new CsvToArray( text ) ;
+        for( int i = 0 ; i < csv.GetLineCount() ; i++ ) {
             string [] csv_txt = csv.GetArray( i ) ;
             // Each CSV row is time, type and index. Any type other than "FACE" is stored as a hand
             // key.

@@ -209,7 +209,7 @@ public partial class WrestlerController : MonoBehaviour
                 // Keys must be sorted by Time because the cursor only moves forward. When several
                 // keys pass in one frame, all of them are applied and the last one wins. Data must
                 // hold at least one key.
-                while (animInfo.Data.Count > 0 && playTime > animInfo.Data[animInfo.KeyNum].Time)
+                while (playTime > animInfo.Data[animInfo.KeyNum].Time)
                 {
                     // メッシュ表示初期化.
                     for (int i = 0; i < 7; i++)
@@ -243,7 +243,7 @@ public partial class WrestlerController : MonoBehaviour
             }
             else
             {
-                while (animInfo.Data.Count > 0 && playTime > animInfo.Data[animInfo.KeyNum].Time)
+                while (playTime > animInfo.Data[animInfo.KeyNum].Time)
                 {
                     m_WrestlerEditParts.changeFaceMoveBone(animInfo.Data[animInfo.KeyNum].MeshNumber);
                     moveBoneIndex = animInfo.Data[animInfo.KeyNum].MeshNumber;
@@ -277,7 +277,7 @@ public partial class WrestlerController : MonoBehaviour
 
             // A finished non-looping hand track is set to -1 and skipped entirely, unlike the face
             // track. The hand meshes last shown stay as they are.
-            if (handInfo.KeyNum != -1 && handInfo.Data.Count > 0)
+            if (handInfo.KeyNum != -1)
             {
                 while (playTime > handInfo.Data[handInfo.KeyNum].Time)
                 {

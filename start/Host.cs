@@ -81,12 +81,40 @@ namespace Start
 				new KeyValuePair<string, string[]>("TagWrestler", new[] { "WrestlerController" }) } },
 		};
 
-		/// <summary>Prefabs a scene sets whose script the field's name does not tell: "Class.field": the script each (element's) prefab carries.</summary>
+		/// <summary>Prefabs a scene sets whose script the field's name does not tell: "Class.field": the scripts the prefab carries (an array's: one each).</summary>
 		public static readonly Dictionary<string, string[]> PrefabArrays = new Dictionary<string, string[]>
 		{
 			{ "IconMan.m_IconPrefab", new[] { "IconCommunication" } },
 			{ "Training.m_InterfaceFingerGesturePrefab", new[] { "Battle_FingerGesture" } },
+			{ "GameFontMan.m_AsciiFont", new[] { "GameFont" } },
+			{ "GameFontMan.m_JapaneseFont", new[] { "GameFont" } },
+			{ "GameFontMan.m_EnglishFont", new[] { "GameFont" } },
+			{ "Skill.m_TabSkillEditPrefab", new[] { "TabSkillEdit", "SortWindow" } },
+			{ "Skill.m_TabSkillEditTagPrefab", new[] { "TabSkillEditTag", "SortWindow" } },
 		};
+
+		/// <summary>
+		/// The camera rig prefab GameCameraMan instantiates: a Camera on each object it finds (orthographic
+		/// but for the 3D ones), the camera animation's Animation on Camera3D/Animation.
+		/// </summary>
+		static GameObject CameraRig()
+		{
+			GameObject rig = new GameObject("GameCameraPrefab");
+			foreach (string path in new[] { "CameraSkybox", "Frame", "Sprite2D_Back", "Camera3D/Animation/Camera", "Camera3D/Animation/CameraEffect",
+				"Sprite2D_Front", "Sprite3D", "CameraFont", "CameraWindow_1", "CameraWindow_2", "CameraFade" })
+			{
+				Transform t = rig.transform;
+				foreach (string name in path.Split('/'))
+				{
+					Transform child = t.Find(name);
+					if (child == null) { child = new GameObject(name).transform; child.SetParent(t, false); }
+					t = child;
+				}
+				t.gameObject.AddComponent<Camera>().orthographic = !path.StartsWith("Camera3D");
+			}
+			rig.transform.Find("Camera3D/Animation").gameObject.AddComponent<Animation>();
+			return rig;
+		}
 
 		static readonly Assembly s_Game = typeof(GlobalScriptManLoader).Assembly;
 		static readonly Queue<string> s_Script = new Queue<string>();
@@ -217,6 +245,7 @@ namespace Start
 						for (TextAsset a; (a = Resources.Load<TextAsset>("Layout/" + key + "." + list.Count)) != null;) list.Add(a);
 						if (list.Count > 0) v = list.ToArray();
 					}
+					else if (key == "GameCameraMan.m_GameCameraPrefab") v = Engine.BuildPrefab(CameraRig);
 					else if (f.FieldType == typeof(GameObject) && PrefabArrays.ContainsKey(key))
 						v = Engine.BuildPrefab(() => Build(PrefabArrays[key][0], PrefabArrays[key]));
 					else if (f.FieldType == typeof(GameObject)) v = ObjectFor(c, f.Name);
@@ -259,8 +288,9 @@ namespace Start
 				// A camera prefab (m_WindowCamera3Prefab, ...) carries a Camera.
 				return Engine.BuildPrefab(() => name.Contains("Camera") ? Build(name, new[] { "UnityEngine.Camera" }) : new GameObject(name));
 			}
-			// An object of the scene (a model such as the ring's ropes carries an Animation).
+			// An object of the scene (a model such as the ring's ropes carries an Animation; a light, its Light).
 			GameObject go = new GameObject(name, typeof(Animation));
+			if (name.EndsWith("Light")) go.AddComponent<Light>();
 			go.transform.SetParent(owner.transform, false);
 			return go;
 		}

@@ -30,7 +30,7 @@ namespace GameServer
 					"attack_attribute", s_Attribute[k % 4],
 					"fall_type", s_FallType[k % 3],
 					"damage_part_when_attacked", s_DamagePart[k % 5],
-					"reverse_skill", 0,
+					"reverse_skill", id,
 					"damage", 100 + 10 * k,
 					"add_injury", k % 3,
 					"cut_skill", 0,
@@ -103,11 +103,11 @@ namespace GameServer
 			return J.Arr(list);
 		}
 
-		// performances/load: "Performance".
+		// performances/load: "Performance"; id 0 is no performance (a list's empty slots look it up).
 		public static JsonData Performances()
 		{
 			List<JsonData> list = new List<JsonData>();
-			for (int id = 1; id <= 6; id++)
+			for (int id = 0; id <= 6; id++)
 			{
 				list.Add(J.Obj(
 					"id", id,

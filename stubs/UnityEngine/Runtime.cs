@@ -233,6 +233,10 @@ namespace UnityEngine
 				return go;
 			}
 			string file = FindFile(path);
+			// Art data that no file holds (a motion's key table: its art is not here) loads as the blank
+			// table of its folder or a folder above it, where one ships as "_blank".
+			for (string dir = Path.GetDirectoryName(path); file == null && type == typeof(TextAsset) && !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+				file = FindFile(Path.Combine(dir, "_blank"));
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (type == typeof(TextAsset) || (type == typeof(Object) && file != null)) return null;
