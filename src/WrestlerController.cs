@@ -374,7 +374,8 @@ public partial class WrestlerController:MonoBehaviour{
 		for (int no = 0; no < (int)BattleConst.ePartsNode.MAX; no++ ) {
 			m_Animations[no] = m_WrestlerEditParts.GetPartsNodeAnimation((BattleConst.ePartsNode)no);
 			// The head, bust and leg nodes are read without null checks (the lower body, index 2,
-			// times every animation). A body with no part model loaded yet gets a plain node that
+			// times every animation). A body whose costume no script here loads (the player's own,
+			// dressed by the main menu's level script, which no file holds) gets a plain node that
 			// carries the animation, so clips still register and play.
 			if(m_Animations[no] == null && no >= (int)BattleConst.eNodeListNum.NODE_LIST_FACE && no <= (int)BattleConst.eNodeListNum.NODE_LIST_WAIST) {
 				GameObject node = new GameObject("AnimNode" + no);
