@@ -375,8 +375,8 @@ public partial class WrestlerController:MonoBehaviour{
 			m_Animations[no] = m_WrestlerEditParts.GetPartsNodeAnimation((BattleConst.ePartsNode)no);
 			// The head, bust and leg nodes are read without null checks (the lower body, index 2,
 			// times every animation). A body whose costume no script here loads (the player's own,
-			// dressed by the main menu's level script, which no file holds) gets a plain node that
-			// carries the animation, so clips still register and play.
+			// dressed by the main menu's level script, which no file holds; the tag partner Battle
+			// makes bare) gets a plain node that carries the animation, so clips still register and play.
 			if(m_Animations[no] == null && no >= (int)BattleConst.eNodeListNum.NODE_LIST_FACE && no <= (int)BattleConst.eNodeListNum.NODE_LIST_WAIST) {
 				GameObject node = new GameObject("AnimNode" + no);
 				node.transform.parent = this.transform;
