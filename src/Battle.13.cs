@@ -600,9 +600,14 @@ public partial class Battle : MonoBehaviour
 			}
 		}
 
-		// タッグのカット
+		// タッグのカット、２人掛けを受ける側(受け手と巻き込まれる控え)
 		if( m_WrestlerNum >= 2 ) {
 			for( int i = 0; i < 4; i++ ) {
+				int twoPlatoons = ( i < 2 ) ? m_EnemyTwoPlatoonsSkillID : MonoSingleton<UserData>.instance.TagTwoPlatoonsSkill;
+				if( twoPlatoons > 0 ) {
+					m_Wrestler[i].AddSkillAnimation( twoPlatoons, BattleConst.eAction.DEFENSE );
+					m_Wrestler[i].AddSkillAnimation( twoPlatoons, BattleConst.eAction.VICTIM );
+				}
 				m_Wrestler[i].AddSkillAnimation( BattleConst.COMMON_CUT_SKILL_ID, BattleConst.eAction.ATTACK );
 				m_Wrestler[i].AddSkillAnimation( BattleConst.COMMON_CUT_SKILL_ID, BattleConst.eAction.DEFENSE );
 			}
@@ -1057,14 +1062,14 @@ public partial class Battle : MonoBehaviour
 			return;
 		}
 		WrestlerController wc = m_Wrestler[m_EnemyWrestlerIndex];
-		// CPU のタッグ技は絆が足りないときは通常技に
+		// CPU のタッグ技は絆が足りないときは通常技に(タッグのチュートリアルで台本が出させる２人掛けはそのまま)
 		if( !online && slot == (int)BattleConst.eSelectSkillIndex.ESCAPE ) {
 			int sub = getNextWrestlerIndex( BattleConst.eCharaType.ENEMY );
 			if( m_WrestlerNum < 2 || wc.GetBondsPoint() < BattleConst.TAG_TOUCH_USE_BONDS || m_Wrestler[sub].GetStamina() <= 0.0f ) {
 				slot = pickEnemyNormalSlot();
 			}
 		}
-		else if( !online && slot == (int)BattleConst.eSelectSkillIndex.TWO_PLATOONS ) {
+		else if( !online && !m_flg_Tutorial && slot == (int)BattleConst.eSelectSkillIndex.TWO_PLATOONS ) {
 			if( m_WrestlerNum < 2 || m_EnemyTwoPlatoonsSkillID <= 0 || wc.GetBondsPoint() < BattleConst.TAG_TWO_PLATOONS_USE_BONDS ) {
 				slot = pickEnemyNormalSlot();
 				m_EnemySkillSuccess = true;
@@ -1380,12 +1385,18 @@ public partial class Battle : MonoBehaviour
 			m_EnemyEscapePhase = 0;
 			m_EnemyEscapeTime = 0.0f;
 			m_TagCutPhase = 0;
+			// タッグのチュートリアルは台本の最後(プレイヤーのカット)で終わり: リザルトを出さずに次の画面へ
+			bool tutorialEnd = m_flg_Tutorial && m_TagCutChara == BattleConst.eCharaType.PLAYER;
 			m_TagCutChara = BattleConst.eCharaType.NULL;
 
 			refreshPowerDisplay();
 			setSubWrestlerPosition();
 			m_GrapLoopAnim = 0;
-			if( m_ChangeEnemyDeathTurnFlag ) {
+			if( tutorialEnd ) {
+				m_Phase = ePhase.TUTORIAL_FADEOUT;
+				m_NextPhase = ePhase.NEXT_LEVEL;
+			}
+			else if( m_ChangeEnemyDeathTurnFlag ) {
 				m_Phase = ePhase.CHANGE_DEATH_MODE;
 			}
 			else {
