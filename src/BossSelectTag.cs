@@ -1072,9 +1072,25 @@ private enum ePhase{
 			// 行動回復確認をチェック
 			m_MainMenuGUI.SetEnableCommunicationMainMenu( false );
 
+			//試合開始(行動力を使う)
+			if (m_NextScene == eNextScene.BATTLE) {
+				MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", "cpu" });
+			}
+
 			m_InitPhase = true;
 			return;
 		} else {
+			//試合開始の通信が終わるまで
+			if (m_NextScene == eNextScene.BATTLE) {
+				if (!MonoSingleton<NetworkUtility>.instance.IsEnd()) { return; }
+				if (MonoSingleton<NetworkUtility>.instance.IsSuccess()) {
+					MonoSingleton<UserData>.instance.SetNetBody(LitJson.JsonMapper.ToObject(MonoSingleton<NetworkUtility>.instance.GetData())["User"].ToJson());
+				} else {
+					if (!MonoSingleton<NetworkUtility>.instance.ErrorWait()) { return; }
+					m_NextScene = eNextScene.MAP;
+				}
+			}
+
 			// 次へ
 			ChangePhase( ePhase.FADE_OUT, ePhase.NEXT_LEVEL );
 		}

@@ -41,7 +41,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MatchStart_SpendsAnActionPointOnTheServer_ADrinkFromItemRaisesIt()
+		public void MatchStart_SpendsAnActionPointOnTheServer_TagToo_ADrinkFromItemRaisesIt()
 		{
 			lock (Harness.Lock)
 			{
@@ -50,6 +50,8 @@ namespace Game.Tests
 				int spent = StoredActionPoint();
 				Assert.Equal(User().MaxActionPoint - 2, spent);		// the battle tutorial's and this one
 				Assert.Equal(spent, User().ActionPoint);
+				Harness.Play(dir, "BossSelectTag", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
+				Assert.Equal(spent - 1, StoredActionPoint());		// a tag match's start spends one too
 				// Item: the shop's drink bought, then used (+5 action points, up to the most).
 				Harness.Play(dir, "Item", () => StoredActionPoint() > spent, 1000, "wait 200", "tap 700 130", "wait 60", "tap 600 480", "wait 60", "tap 600 480", "wait 100");
 				Assert.Equal(User().MaxActionPoint, StoredActionPoint());
