@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Net.Http;
-using System.Text;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -29,23 +26,11 @@ namespace Game.Tests
 		const string WEBVIEW_CLOSE = "tap 870 80";
 		const string ANYWHERE = "tap 480 300";
 
-		// A new player boots from the start (PreTitle) to WrestlerMaking; with what WrestlerMaking's
-		// end and the training tutorial leave in the device's save data (UserData.Tutorial is kept on
-		// the device, not sent by the server), the start then reaches the Gacha scene through the boot
-		// path.
-		static string BootPlayer(Action beforeSecondStart = null)
+		// The start's `-- Gacha` on the player's data folder, up to the gacha select.
+		static Gacha OpenGacha(string dir)
 		{
-			string dir = Harness.NewPlayer(beforeSecondStart);
-			Assert.True(Start.Host.StartScene("Gacha", 3000));
-			return dir;
-		}
-
-		static Gacha OpenGacha()
-		{
-			Assert.Equal("Gacha", Engine.CurrentScene);
-			Harness.Run("wait 40");
-			Gacha g = UnityEngine.Object.FindObjectOfType<Gacha>();
-			Assert.Equal("SELECT_GACHA", Phase(g));
+			Gacha g = null;
+			Harness.Play(dir, "Gacha", () => (g = UnityEngine.Object.FindObjectOfType<Gacha>()) != null && Phase(g) == "SELECT_GACHA", 300);
 			return g;
 		}
 
@@ -73,8 +58,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootPlayer();
-				Gacha g = OpenGacha();
+				Gacha g = OpenGacha(Harness.NewPlayer());
 				int money = (int)Stored()["body"]["game_money"];
 				Harness.Run(GROUP_NORMAL, "wait 40", YES, "wait 60");
 				Assert.Equal("EFFECT_GACHA", Phase(g));
@@ -96,9 +80,9 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				string dir = BootPlayer(() => BuySpecialMoney(100));
+				string dir = Harness.NewPlayer(() => BuySpecialMoney(100));
+				Gacha g = OpenGacha(dir);
 				Assert.Equal(100, MonoSingleton<UserData>.instance.SpecialMoney);
-				Gacha g = OpenGacha();
 				Harness.Run(GROUP_SPECIAL, "wait 40", BONUS_GUIDE, "wait 30");
 				Assert.Equal("CONFIRM_BONUS", Phase(g));
 				Harness.Run(BONUS_CLOSE, "wait 40");
@@ -113,9 +97,7 @@ namespace Game.Tests
 				Harness.Run(BONUS_GET_CLOSE, "wait 40");
 				Assert.NotEqual("NOTICE_GET_BONUS", Field(g, "m_EffectTask").ToString());
 
-				Start.Host.Boot(dir, true);
-				Assert.True(Start.Host.StartScene("Gacha", 3000));
-				g = OpenGacha();
+				g = OpenGacha(dir);
 				Assert.Equal(1, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
 				Harness.Run(GROUP_SPECIAL, "wait 40");
 				Assert.Equal("CONFIRM_TICKET", Phase(g));
@@ -124,13 +106,8 @@ namespace Game.Tests
 				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
 				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
-				UserData ud = MonoSingleton<UserData>.instance;
-				string cookie = LogIn(ud.UserId, ud.Password);
-				Assert.Equal(70, (int)Post("users/load", "{}", cookie)["special_money"]);
-				int tickets = -1;
-				foreach (JsonData c in Post("user_consume_items/load", "{dummy}", cookie)["UserConsumeItem"])
-					if ((int)c["consume_item_id"] == GameServer.Api.GACHA_TICKET_ID) tickets = (int)c["value"];
-				Assert.Equal(0, tickets);
+				Assert.Equal(70, (int)Stored()["body"]["special_money"]);
+				Assert.Equal(0, TicketsOf(Stored()));
 			}
 		}
 
@@ -139,8 +116,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootPlayer();
-				Gacha g = OpenGacha();
+				Gacha g = OpenGacha(Harness.NewPlayer());
 				Harness.Run(DETAIL_NORMAL, "wait 20");
 				Assert.Equal("WEB_VIEW", Phase(g));
 				Harness.Run(WEBVIEW_CLOSE, "wait 40");
@@ -169,11 +145,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootPlayer();
-				Assert.True(Start.Host.StartScene("GachaMenu", 3000));
-				Harness.Run("wait 60");
-				GachaMenu m = UnityEngine.Object.FindObjectOfType<GachaMenu>();
-				Assert.Equal("SELECT_GACHA", Field(m, "m_Phase").ToString());
+				GachaMenu m = null;
+				Harness.Play(Harness.NewPlayer(), "GachaMenu", () => (m = UnityEngine.Object.FindObjectOfType<GachaMenu>()) != null && Field(m, "m_Phase").ToString() == "SELECT_GACHA", 300);
 				int money = (int)Stored()["body"]["game_money"];
 				MenuServerDataMan.GameSettingParam setting = MenuServerDataMan.GetComponent().GetGameSettingData();
 				Assert.Equal(4, setting.m_GachaBannerDataNum);
@@ -206,21 +179,18 @@ namespace Game.Tests
 		const string TICKET_LIST = "tap 890 590";		// the ticket list window (ItemWindowGachaTicket)
 		const string TICKET_LIST_FIRST = "tap 450 200";	// its first entry
 
-		// A player holding a gacha ticket (the bonus reward of a 30 special money draw made on the
-		// server before the start) opens the ticket list, chooses the ticket, and it pays the
-		// special gacha whose ticket it is.
+		// A player holding a gacha ticket (the bonus reward of a 30 special money draw, bought by the
+		// test's own paid billing and drawn at a first start) opens the ticket list at the next start,
+		// chooses the ticket, and it pays the special gacha whose ticket it is.
 		[Fact]
 		public void TicketList_ChoosingTheTicket_PaysItsGacha()
 		{
 			lock (Harness.Lock)
 			{
-				BootPlayer(() =>
-				{
-					BuySpecialMoney(30);
-					UserData u = MonoSingleton<UserData>.instance;
-					Assert.Equal("success", Lot(LogIn(u.UserId, u.Password), 3, false));
-				});
-				Gacha g = OpenGacha();
+				string dir = Harness.NewPlayer(() => BuySpecialMoney(30));
+				OpenGacha(dir);
+				Harness.Until(() => TicketsOf(Stored()) == 1, 300, GROUP_SPECIAL, "wait 40", YES_BONUS, "wait 150");
+				Gacha g = OpenGacha(dir);
 				Assert.Equal(1, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
 				Harness.Run(TICKET_LIST, "wait 30");
 				Assert.True((bool)Field(g, "m_OnWindowTicket"));
@@ -234,45 +204,17 @@ namespace Game.Tests
 			}
 		}
 
-		// ---- the tests' own calls to the server stand-in (a paid purchase, a draw before the start) ----
-
-		static readonly HttpClient s_Http = new HttpClient(new HttpClientHandler { UseCookies = false });
-
-		static JsonData Post(string path, string body, string cookie = null)
-		{
-			HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, Start.Host.Server.BaseUrl + path) { Content = new StringContent(body, Encoding.UTF8) };
-			if (cookie != null) req.Headers.Add("Cookie", cookie);
-			HttpResponseMessage res = s_Http.Send(req);
-			string text = res.Content.ReadAsStringAsync().Result;
-			JsonData d = JsonMapper.ToObject(text);
-			IEnumerable<string> set;
-			if (res.Headers.TryGetValues("Set-Cookie", out set)) foreach (string s in set) d["cookie"] = s.Split(';')[0];
-			return d;
-		}
-
-		static string LogIn(string user, string password)
-		{
-			return (string)Post("users/login", "{\"User\":{\"username\":\"" + user + "\",\"password\":\"" + password + "\"}}")["cookie"];
-		}
-
-		// The test's own paid purchase of special money for the booted player.
+		// The test's own paid purchase of special money for the logged-in player.
 		static void BuySpecialMoney(int amount)
 		{
-			UserData ud = MonoSingleton<UserData>.instance;
-			Start.Host.Server.SetPaid(ud.UserId, true);
-			string cookie = LogIn(ud.UserId, ud.Password);
-			Assert.Equal("success", (string)Post("shop_items/billing", "{\"special_money\":" + amount + "}", cookie)["status"]);
+			Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
+			Harness.Call(NetworkUtility.eStub.ID0504, "0", amount.ToString(), "test");
 		}
 
 		static int TicketsOf(JsonData u)
 		{
 			foreach (JsonData c in u["consume_items"]) if ((int)c["consume_item_id"] == GameServer.Api.GACHA_TICKET_ID) return (int)c["value"];
 			return 0;
-		}
-
-		static string Lot(string cookie, int gacha, bool ticket)
-		{
-			return (string)Post("gachas/lot", "{\"gacha_id\":\"" + gacha + "\",\"is_ticket\":\"" + (ticket ? "true" : "false") + "\"}", cookie)["status"];
 		}
 	}
 }
