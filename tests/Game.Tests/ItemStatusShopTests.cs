@@ -11,24 +11,12 @@ namespace Game.Tests
 	/// <summary>Part H1: items, status, the coin shop and options.</summary>
 	public class ItemStatusShopTests
 	{
-		/// <summary>
-		/// A player who made a wrestler (as WrestlerMaking's end leaves the save data), started as the start
-		/// does: the boot path to Title, then the scene (sent runs with the registered user before the start).
-		/// </summary>
-		static void ToScene(string scene, Action sent = null)
-		{
-			Harness.NewPlayer(sent);
-			Assert.True(Start.Host.StartScene(scene, 3000));
-			Assert.Equal(scene, Engine.CurrentScene);
-		}
-
-
 		[Fact]
 		public void Status_ShowsTheRecordsPointsAndAchievementsUserDataHolds()
 		{
 			lock (Harness.Lock)
 			{
-				ToScene("Status");
+				Harness.Play(Harness.NewPlayer(), "Status", () => Engine.CurrentScene == "Status", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				user.WinCount = 7;
 				user.LoseCount = 3;
@@ -54,7 +42,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				// the team's records on the server (user_tags/update), which the start's entry loads
-				ToScene("StatusTag", () => Harness.Call(NetworkUtility.eStub.ID1503, "{\"UserTag\":{\"win\":4,\"lose\":2,\"wrestler_point\":4321,\"popular_point\":65}}"));
+				Harness.Play(Harness.NewPlayer(() => Harness.Call(NetworkUtility.eStub.ID1503, "{\"UserTag\":{\"win\":4,\"lose\":2,\"wrestler_point\":4321,\"popular_point\":65}}")), "StatusTag", () => Engine.CurrentScene == "StatusTag", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				Harness.Frames(200);
 
@@ -75,7 +63,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Option.s_SourceScene = Option.eNextScene.MAIN_MENU;
-				ToScene("Option");
+				Harness.Play(Harness.NewPlayer(), "Option", () => Engine.CurrentScene == "Option", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				Assert.True(user.BGM);
 				// the settings button, BGM off, OK
@@ -97,7 +85,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Option.s_SourceScene = Option.eNextScene.MAIN_MENU;
-				ToScene("Option");
+				Harness.Play(Harness.NewPlayer(), "Option", () => Engine.CurrentScene == "Option", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				Assert.False(user.IsDressup);
 				// the settings, divide parts On: the notice it opens closes on the next tap; then OK and Back
@@ -115,7 +103,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Purchase.s_SourceScene = Purchase.eNextScene.STATUS;
-				ToScene("Purchase");
+				Harness.Play(Harness.NewPlayer(), "Purchase", () => Engine.CurrentScene == "Purchase", 1);
 				int coins = MonoSingleton<UserData>.instance.SpecialMoney;
 				Harness.Run("wait 200");
 				Assert.True(Shows("100 NJG"));
@@ -146,13 +134,14 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
-				ToScene("Item");
+				// four match starts spend the points the battle tutorial left (4 of 5)
+				string dir = Harness.NewPlayer();
+				for (int i = 0; i < 4; i++) Harness.Play(dir, "BossSelect", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
+				Harness.Play(dir, "Item", () => Engine.CurrentScene == "Item", 1);
+				Harness.Run("wait 200");
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
-				user.ActionPoint = 0;
-				Harness.Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
-				Engine.LoadScene("Item");
-				Harness.Run("wait 200");
+				Assert.Equal(0, user.ActionPoint);
 				Assert.True(Shows(items.GetData(1).Name));
 				int have = items.GetHaveNum(1), money = user.GameMoney;
 
@@ -183,7 +172,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
-				ToScene("Item");
+				Harness.Play(Harness.NewPlayer(), "Item", () => Engine.CurrentScene == "Item", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
 				// a drink bought and used fills the points the first matches spent
@@ -217,7 +206,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
-				ToScene("Item");
+				Harness.Play(Harness.NewPlayer(), "Item", () => Engine.CurrentScene == "Item", 1);
 				Harness.Run("wait 200");
 				Item item = UnityEngine.Object.FindObjectOfType<Item>();
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
@@ -247,7 +236,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				ItemTag.s_SourceScene = ItemTag.eNextScene.MAIN_MENU;
-				ToScene("ItemTag");
+				Harness.Play(Harness.NewPlayer(), "ItemTag", () => Engine.CurrentScene == "ItemTag", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
 				Harness.Run("wait 200");
@@ -268,20 +257,21 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				ToScene("Item");
+				Harness.Play(Harness.NewPlayer(), "Item", () => Engine.CurrentScene == "Item", 1);
 				Harness.Run("wait 200");
 				UserData user = MonoSingleton<UserData>.instance;
 				ConsumeItemInfo items = MonoSingleton<ConsumeItemInfo>.instance;
-				user.GameMoney = 99;
-				Harness.Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
-				int have = items.GetHaveNum(1);
+				// the money spent on drinks, 100 each (their use declined), until less than one more is left
+				for (int i = 0; i < 20 && user.GameMoney >= 100; i++) Harness.Run(SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 60", "tap 360 480", "wait 60");
+				int have = items.GetHaveNum(1), money = user.GameMoney;
+				Assert.InRange(money, 0, 99);
 
 				// the drink costs 100: the window says so and nothing is bought
 				Harness.Run(SHOP_FIRST, "wait 60", CONFIRM_YES, "wait 100");
-				Assert.Equal(99, user.GameMoney);
+				Assert.Equal(money, user.GameMoney);
 				Assert.Equal(have, items.GetHaveNum(1));
 				JsonData body = JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId));
-				Assert.Equal(99, (int)body["body"]["game_money"]);
+				Assert.Equal(money, (int)body["body"]["game_money"]);
 				Assert.Equal(have, (int)body["consume_items"][0]["value"]);
 			}
 		}
@@ -292,7 +282,7 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Option.s_SourceScene = Option.eNextScene.MAIN_MENU;
-				ToScene("Option");
+				Harness.Play(Harness.NewPlayer(), "Option", () => Engine.CurrentScene == "Option", 1);
 				UserData user = MonoSingleton<UserData>.instance;
 				WebViewObject web = UnityEngine.Object.FindObjectOfType<WebViewObject>();
 				WindowOption option = UnityEngine.Object.FindObjectOfType<WindowOption>();
