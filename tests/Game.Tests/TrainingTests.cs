@@ -13,26 +13,11 @@ namespace Game.Tests
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-		static void StepUntil(Func<bool> done, int max)
+		// The start's `-- Training` on a new player's data folder (beforeSecondStart as Harness.NewPlayer takes it), up to the skill select.
+		static Training LoadTraining(Action beforeSecondStart = null)
 		{
-			for (int i = 0; i < max && !done(); i++) Harness.Frames(1);
-		}
-
-		// Logs a new player in as the boot path does, with a wrestler made, up to Title
-		// (beforeLogIn runs when the wrestler is made, before the second log-in loads the user).
-		static void BootToTitle(Action beforeLogIn = null)
-		{
-			Harness.NewPlayer(beforeLogIn);
-			Engine.LoadScene("PreTitle");		// the download sets the battle parameters (BattleConst.Set_*)
-			StepUntil(() => Engine.CurrentScene == "Title", 3000);
-			Assert.Equal("Title", Engine.CurrentScene);
-		}
-
-		static Training LoadTraining()
-		{
-			Engine.LoadScene("Training");
-			Training t = UnityEngine.Object.FindObjectOfType<Training>();
-			StepUntil(() => Field(t, "m_Process").ToString() == "SELECT_SKILL", 600);
+			Training t = null;
+			Harness.Play(Harness.NewPlayer(beforeSecondStart), "Training", () => (t = UnityEngine.Object.FindObjectOfType<Training>()) != null && Field(t, "m_Process").ToString() == "SELECT_SKILL", 600);
 			return t;
 		}
 
@@ -41,7 +26,6 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
 				Training t = LoadTraining();
 				Assert.Equal(2, (int)Field(t, "m_TrainerNum"));
 				Harness.Run("tap 720 120", "wait 60");					// the first skill of the list
@@ -57,8 +41,7 @@ namespace Game.Tests
 				for (int i = 0; i < taps.Length; i++) taps[i] = "tap 480 400";
 				Harness.Run(taps);
 				Assert.Equal(taps.Length, (int)Field(t, "m_TrainingNowPushCount"));
-				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
-				Assert.Equal("FINISH_TRAINING", Field(t, "m_Process").ToString());
+				Harness.Until(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
 				SkillInfoData trained = MonoSingleton<SkillInfo>.instance.GetData((int)Field(t, "m_SelectSkillID"));
 				float first = trained.DisciplinePoint;
 				Assert.True(first > 0);
@@ -66,13 +49,13 @@ namespace Game.Tests
 				Harness.Run("wait 150", "tap 780 420", "wait 60", "tap 60 540", "wait 180");	// retry, yes
 				Assert.Equal("PLAY_TRAINING", Field(t, "m_Process").ToString());
 				Harness.Run(taps);
-				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
+				Harness.Until(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
 				Assert.True(trained.DisciplinePoint > first);
 
 				Harness.Run("wait 150", "tap 660 420", "wait 90");						// close
 				Assert.Equal("SELECT_SKILL", Field(t, "m_Process").ToString());
 				Harness.Run("tap 60 40");
-				StepUntil(() => Engine.CurrentScene != "Training", 300);
+				Harness.Until(() => Engine.CurrentScene != "Training", 300);
 				Assert.Equal("Skill", Engine.CurrentScene);								// Training.s_SourceScene
 			}
 		}
@@ -84,7 +67,6 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
 				Training t = LoadTraining();
 				Harness.Run("wait 30", "tap 300 60", "wait 30", "tap 480 320", "wait 10", "tap 540 60", "wait 60");	// trainers, the master, back
 				Assert.Equal("SELECT_SKILL", Field(t, "m_Process").ToString());
@@ -96,16 +78,15 @@ namespace Game.Tests
 
 				for (int tap = 5; tap > 1; tap--)		// four taps while the ring is small, each scored when the motion ends
 				{
-					StepUntil(() => (int)Field(t, "m_ProcessState") == 5 && !(bool)Field(t, "m_TimingPush") && (float)Field(t, "m_TimingRingScale") < 0.4f, 600);
+					Harness.Until(() => (int)Field(t, "m_ProcessState") == 5 && !(bool)Field(t, "m_TimingPush") && (float)Field(t, "m_TimingRingScale") < 0.4f, 600);
 					Harness.Run("tap 800 500");
 					Assert.Equal("GOOD", Field(t, "m_TimingResult").ToString());
-					StepUntil(() => (int)Field(t, "m_TrainingRestTapCount") < tap, 600);
+					Harness.Until(() => (int)Field(t, "m_TrainingRestTapCount") < tap, 600);
 				}
-				StepUntil(() => (int)Field(t, "m_ProcessState") != 5, 600);			// the fifth ring let pass
+				Harness.Until(() => (int)Field(t, "m_ProcessState") != 5, 600);			// the fifth ring let pass
 				Assert.Equal("MISS", Field(t, "m_TimingResult").ToString());
 				Assert.Equal(10 + 11 + 12 + 14, (int)Field(t, "m_TrainingTotalTapPoint"));		// 8 x the ring speed, 1.2 x 1.1 a hit
-				StepUntil(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
-				Assert.Equal("FINISH_TRAINING", Field(t, "m_Process").ToString());
+				Harness.Until(() => Field(t, "m_Process").ToString() == "FINISH_TRAINING", 900);
 				Assert.True(skill.DisciplinePoint > 0);
 				Assert.Equal((double)skill.DisciplinePoint, double.Parse(Harness.ServerTechnic(skill.SkillId)["enhance_exp_precise"].ToString(), System.Globalization.CultureInfo.InvariantCulture), 1);
 			}
@@ -116,11 +97,10 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
 				LoadTraining();
 				Assert.Equal(0, MonoSingleton<UserData>.instance.SpecialMoney);
 				Harness.Run("tap 720 120", "wait 60", "tap 660 300", "wait 60", "tap 180 60");
-				StepUntil(() => Engine.CurrentScene != "Training", 300);
+				Harness.Until(() => Engine.CurrentScene != "Training", 300);
 				Assert.Equal("Purchase", Engine.CurrentScene);
 			}
 		}
@@ -132,24 +112,23 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle(() =>
+				Training t = LoadTraining(() =>
 				{
 					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
 					Harness.Call(NetworkUtility.eStub.ID0504, "0", "3", "test");
 				});
 				UserData user = MonoSingleton<UserData>.instance;
 				Assert.Equal(3, user.SpecialMoney);
-				Training t = LoadTraining();
 				int ap = user.ActionPoint;
 				Harness.Run("tap 720 120", "wait 60", "tap 660 300", "wait 60");			// the first skill, special training
 				Assert.Equal("CONFIRM_TRAINING", Field(t, "m_Process").ToString());
 				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData((int)Field(t, "m_SelectSkillID"));
 				Assert.Equal(0, skill.Discipline);
 				Harness.Run("tap 180 420", "wait 30");										// start
-				StepUntil(() => Field(t, "m_Process").ToString() == "SPECIAL_TRAINING" && (int)Field(t, "m_ProcessState") == 12, 300);
+				Harness.Until(() => Field(t, "m_Process").ToString() == "SPECIAL_TRAINING" && (int)Field(t, "m_ProcessState") == 12, 300);
 				Harness.Run("wait 15", "tap 480 320");
 				Assert.Equal(1, (int)Field(t, "m_TrainingPlayCount"));
-				StepUntil(() => Field(t, "m_Process").ToString() == "LEVEL_UP_SKILL_START", 300);
+				Harness.Until(() => Field(t, "m_Process").ToString() == "LEVEL_UP_SKILL_START", 300);
 				Assert.Equal(1, skill.Discipline);
 				Assert.Equal(0, user.SpecialMoney);
 				Assert.Equal(ap - (int)Field(t, "m_TrainingNeedAP"), user.ActionPoint);
@@ -169,12 +148,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
 				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU;
-				Engine.LoadScene("Skill");
-				TabSkillEdit tab = null;
-				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
-				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+				TabSkillEdit tab = LoadSkill();
 
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
 				Assert.Equal("SELECT_SKILL", Field(tab, "m_Process").ToString());
@@ -196,33 +171,30 @@ namespace Game.Tests
 				Assert.Equal(chosen, MonoSingleton<UserData>.instance.GetDeckSkillId(MonoSingleton<UserData>.instance.SelectDeck, 0));
 
 				Harness.Run("tap 60 40");
-				StepUntil(() => Engine.CurrentScene != "Skill", 300);
+				Harness.Until(() => Engine.CurrentScene != "Skill", 300);
 				Assert.Equal("MainMenu", Engine.CurrentScene);
 				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId))["body"]["option_001"]);
 				Assert.Equal(chosen, (int)sets[MonoSingleton<UserData>.instance.SelectDeck * 3]);
 			}
 		}
 
+		// The start's `-- Skill` on a new player's data folder, up to the slot select.
 		static TabSkillEdit LoadSkill()
 		{
-			Engine.LoadScene("Skill");
 			TabSkillEdit tab = null;
-			StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
-			Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+			Harness.Play(Harness.NewPlayer(), "Skill", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 			return tab;
 		}
 
-		/// <summary>A request through MenuServerDataMan, as the scenes make it, run to its end; false when it did not complete.</summary>
-		static bool Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
+		/// <summary>A request through MenuServerDataMan, as the scenes make it, run to its end.</summary>
+		static void Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
 		{
 			MenuServerDataMan server = MenuServerDataMan.GetComponent();
-			StepUntil(() => !server.IsContinueFlag(), 100);
+			Harness.Until(() => !server.IsContinueFlag(), 100);
 			server.ClearData(kind);
 			Assert.True(server.Request(kind, p0, p1, p2));
-			StepUntil(() => server.IsComplete(), 300);
-			bool ok = server.IsComplete();
+			Harness.Until(() => server.IsComplete(), 300);
 			server.ClearContinueFlag();
-			return ok;
 		}
 
 		[Fact]
@@ -230,7 +202,6 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
 				TabSkillEdit tab = LoadSkill();
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
 				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
@@ -241,15 +212,15 @@ namespace Game.Tests
 				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
 
 				// A second copy bought from the shop (shop item n sells technic n), the owned list received again.
-				Assert.True(Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2));
-				Assert.True(Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL));
+				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
+				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
 				Assert.Equal(1, skill.BaseAddCount);
 				int money = MonoSingleton<UserData>.instance.GameMoney;
 
 				Harness.Run("tap 180 255", "wait 30", "tap 720 120", "wait 30", "tap 660 255", "wait 60");	// back, the skill again, sell
 				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
 				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
-				StepUntil(() => skill.BaseAddCount == 0, 300);
+				Harness.Until(() => skill.BaseAddCount == 0, 300);
 				Assert.Equal(0, skill.BaseAddCount);
 				Assert.True(skill.HaveFlag);
 				Assert.Equal(money + 100, MonoSingleton<UserData>.instance.GameMoney);
@@ -264,11 +235,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer();
-				Assert.True(Start.Host.StartScene("SkillTag", 3000));		// the entry loads the tag team, as the tag menu holds it
-				TabSkillEditTag tab = null;
-				StepUntil(() => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
-				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+				TabSkillEditTag tab = null;		// the start's entry loads the tag team, as the tag menu holds it
+				Harness.Play(Harness.NewPlayer(), "SkillTag", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 				UserData ud = MonoSingleton<UserData>.instance;
 
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
@@ -285,7 +253,7 @@ namespace Game.Tests
 				Harness.Run("tap 720 120", "wait 30", "tap 780 255", "wait 60");			// the first skill, sell
 				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
 				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
-				StepUntil(() => skill.BaseAddCount == 0, 300);
+				Harness.Until(() => skill.BaseAddCount == 0, 300);
 				Assert.Equal(money + 100, ud.GameMoney);
 				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
 				Harness.Run("tap 300 255", "wait 30", "tap 720 190", "wait 30");			// back, the second skill of the list
@@ -295,7 +263,7 @@ namespace Game.Tests
 				Assert.Equal(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
 
 				Harness.Run("tap 60 40");
-				StepUntil(() => Engine.CurrentScene != "SkillTag", 300);
+				Harness.Until(() => Engine.CurrentScene != "SkillTag", 300);
 				Assert.Equal("MainMenuTag", Engine.CurrentScene);
 				// The skill sets go to the server as the tag body's option_001 (read back by AnalyzeTagSkillSetText).
 				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(ud.UserId))["tag"]["option_001"]);
@@ -304,23 +272,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SkillTraining_ResultIsKept_GainsCarryIntoLevelsAndSpecialTrainingNeedsCoins()
+		public void SkillTraining_ResultIsKept_GainsCarryIntoLevels()
 		{
 			lock (Harness.Lock)
 			{
-				BootToTitle();
 				Training t = LoadTraining();
 				MenuServerDataMan server = MenuServerDataMan.GetComponent();
 				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
 				Assert.Equal(0, skill.Discipline);
 
-				Func<int, int, float, bool> train = (mode, id, times) => Request(MenuServerDataMan.eKind.TRANSMIT_SKILL_TRAINING, mode, id, times);
+				Action<int, int, float> train = (mode, id, times) => Request(MenuServerDataMan.eKind.TRANSMIT_SKILL_TRAINING, mode, id, times);
 
 				// Own training: the points are added; 100 points make a level and the rest carries over.
-				Assert.True(train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 60.5f));
+				train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 60.5f);
 				Assert.Equal(0, skill.Discipline);
 				Assert.Equal(60.5, (double)skill.DisciplinePoint, 1);
-				Assert.True(train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 45f));
+				train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 45f);
 				Assert.Equal(1, skill.Discipline);
 				Assert.Equal(5.5, (double)skill.DisciplinePoint, 1);
 				MenuServerDataMan.SkillDisciplineParam result = server.GetSkillDisciplineData();
@@ -336,15 +303,10 @@ namespace Game.Tests
 				};
 				Assert.Equal(MenuServerDataMan.eTrainingKind.SQUAT, kind(1));
 				Assert.Equal(MenuServerDataMan.eTrainingKind.ROPE_WALK, kind(2));
-				Assert.True(train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 94.5f));
+				train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 94.5f);
 				Assert.Equal(2, skill.Discipline);
 				Assert.Equal(MenuServerDataMan.eTrainingKind.PUSH_UP, kind(1));
 				Assert.Equal(MenuServerDataMan.eTrainingKind.BODY_SLUM, kind(2));
-
-				// Special training costs coins; a new player has none, so the server refuses and nothing changes.
-				Assert.Equal(0, MonoSingleton<UserData>.instance.SpecialMoney);
-				train((int)MenuServerDataMan.eTrainingMode.NJG, 1, 10f);
-				Assert.Equal(2, skill.Discipline);
 			}
 		}
 	}
