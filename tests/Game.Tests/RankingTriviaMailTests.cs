@@ -247,9 +247,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer();
-				Engine.LoadScene("PreTitle");
-				Harness.Until(() => Engine.CurrentScene == "Title", 3000);
+				Harness.Play(Harness.NewPlayer(), "PreTitle", () => Engine.CurrentScene == "Title", 3000);
 				Harness.Until(() => Engine.CurrentScene == "Option", 600, "wait 120", "tap 870 70");
 			}
 		}
@@ -263,10 +261,10 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer();
+				string dir = Harness.NewPlayer();
 				foreach (string scene in new[] { "Ranking", "Trivia" })
 				{
-					Assert.True(Start.Host.StartScene(scene, 3000));
+					Harness.Play(dir, scene, () => Engine.CurrentScene == scene, 1);
 					Harness.Run("wait 200");
 					Assert.Equal(0, MonoSingleton<UserData>.instance.WrestlerPointTotal);
 					MainMenuInterface header = UnityEngine.Object.FindObjectOfType<MainMenuInterface>();
@@ -285,11 +283,9 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer();
-				Assert.True(Start.Host.StartScene("MainMenu", 3000));
+				Harness.Play(Harness.NewPlayer(), "MainMenu", () => Engine.CurrentScene == "MainMenu", 1);
 				UserData user = MonoSingleton<UserData>.instance;
-				Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowMail>() != null && UnityEngine.Object.FindObjectOfType<WindowMail>().GetConnectData() != null
-					&& UnityEngine.Object.FindObjectOfType<WindowMail>().GetConnectData().m_Process == WindowMail.eProcess.SELECT_LIST, 1000, "wait 90", STAMP_OK);
+				Harness.Until(MailListShown, 1000, "wait 90", STAMP_OK);
 				int money = user.GameMoney;
 				Harness.Until(() => user.GameMoney == money + GameServer.Api.LOGIN_MONEY, 600, "wait 10", "tap 300 165", "wait 30", GET);
 				Harness.Until(() => user.GameMoney == money + GameServer.Api.LOGIN_MONEY + GameServer.Api.WELCOME_MONEY, 600, "wait 30", "tap 640 600", "wait 30", PRESENT, "wait 30", GET);
