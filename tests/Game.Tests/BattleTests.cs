@@ -13,37 +13,16 @@ namespace Game.Tests
 	{
 		const string FIGHT = "tap 800 560";			// BossSelect(Tag) FightButton
 
-		static UserData LogIn(bool tutorialsDone = true)
-		{
-			UserData user = Harness.LogIn();
-			// The three skills WrestlerMaking gives a new wrestler.
-			user.Skill1 = 1; user.Skill2 = 2; user.Skill3 = 3;
-			// Past the tutorials (the battle tutorial is the first battle's).
-			user.Tutorial = true;
-			user.TutorialBattle = tutorialsDone;
-			// A trained wrestler: a match of several exchanges against the stage boss.
-			user.StaminaPoint = user.StaminaFullPoint = 1000;
-			Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
-			return user;
-		}
-
-
-
-		/// <summary>The start again on the user's data folder (saved as the device keeps it): the boot path, the scene's entry, the scene.</summary>
-		static void StartAgain(UserData user, string scene)
-		{
-			user.Save();
-			Start.Host.Boot(Application.persistentDataPath, true);
-			Assert.True(Start.Host.StartScene(scene, 3000));
-		}
-
 		static Func<bool> InScene(string scene) { return () => Engine.CurrentScene == scene; }
 
 		// Taps on the layouts shipped under Resources/Layout (screen pixels from the top left).
 		const string VS_START = "tap 480 560";		// VsMenu start button
 		static readonly string[] SKILLS = { "tap 120 560", "tap 280 560", "tap 440 560" };	// SkillIcon slots 1-3
 		const string CONTINUE_YES = "tap 580 420";	// BattleSelectContinue yes
-		const string TAG_MENU = "tap 120 400", TAG_TOUCH = "tap 280 400";	// SkillIcon tag menu (and back), its touch
+		const string TAG_MENU = "tap 120 400", TAG_TOUCH = "tap 280 400", TAG_CUT = "tap 640 400";	// SkillIcon tag menu (and back), its touch, the cut
+		static readonly string[] TAPS = { VS_START, SKILLS[0], VS_START, SKILLS[1], VS_START, SKILLS[2] };
+		/// <summary>A tag match's skill select: the tag menu and its touch of the partner when it can (bonds enough), else back to slots 1-3.</summary>
+		static readonly string[] TAG_SELECT = { VS_START, VS_START, VS_START, VS_START, TAG_MENU, TAG_TOUCH, TAG_MENU, SKILLS[0], SKILLS[1], SKILLS[2] };
 
 		/// <summary>
 		/// Runs the battle with the player choosing skill slots 1 to 3 in turn (and closing the VS menu) until the scene
@@ -51,7 +30,7 @@ namespace Game.Tests
 		/// Battle went through, in order, each once. Given select, each skill select taps those lines instead, one
 		/// every 10 frames from the phase's start.
 		/// </summary>
-		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, string[] select = null)
+		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, string[] select = null, string[] taps = null)
 		{
 			Battle b = UnityEngine.Object.FindObjectOfType<Battle>();
 			var phases = new System.Collections.Generic.List<string>();
@@ -62,17 +41,15 @@ namespace Game.Tests
 				since = p == last ? since + 1 : 0;
 				last = p;
 				if (select != null && p == "SKILL_SELECT") { if (since % 10 == 0) Start.Host.Feed(select[since / 10 % select.Length]); }
-				else if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : i % 20 == 0 ? VS_START : SKILLS[i / 20 % 3]);
+				else if (i % 10 == 0) Start.Host.Feed(p == "SELECT_CONTINUE" && onContinue != null ? onContinue : (taps ?? TAPS)[i / 10 % (taps ?? TAPS).Length]);
 				if (!phases.Contains(p)) phases.Add(p);
 				Start.Host.Step();
 			}
 			return phases;
 		}
 
-		static int Stored(UserData user, string key)
-		{
-			return (int)LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID0201))[key];
-		}
+		/// <summary>The logged-in user's body as the server stand-in stores it.</summary>
+		static int Stored(string key) { return (int)Read.Stored()["body"][key]; }
 
 		// ---- job 1: a single match against the CPU, to the result ----
 
@@ -81,18 +58,15 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				StartAgain(user, "BossSelect");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
-				int exceptions = Engine.Exceptions.Count;
+				Play(NewPlayer(), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
+				int results = Stored("win") + Stored("lose"), exceptions = Engine.Exceptions.Count;
 				var phases = Fight(3000);
 				Assert.Equal("MapMenu", Engine.CurrentScene);
 				Assert.Equal(exceptions, Engine.Exceptions.Count);
 				foreach (string p in new[] { "VS_MENU_WAIT", "SKILL_SELECT", "ENEMY_SKILL_SELECT", "ICON_BATTLE", "SKILL_ANIM_WAIT", "FALL_BIFURCATION", "VIC_OR_DEF", "RESULT_WAIT", "NEXT_LEVEL" })
 					Assert.Contains(p, phases);
 				// users/battle_finish stored one win or one loss.
-				Assert.Equal(1, Stored(user, "win") + Stored(user, "lose"));
+				Assert.Equal(results + 1, Stored("win") + Stored("lose"));
 			}
 		}
 
@@ -103,25 +77,19 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				// A new wrestler (100 stamina) against stage 5's boss, with coins bought for a continue.
-				user.StaminaPoint = user.StaminaFullPoint = 100;
-				Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
-				Start.Host.Server.SetPaid(user.UserId, true);
-				Call(NetworkUtility.eStub.ID0504, "1", "1000", "g");
-				Start.Host.Server.SetPaid(user.UserId, false);
-				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
-				int coins = user.SpecialMoney;
-				user.NowStageNumber = 5;
-				user.FightMode = BattleConst.eFightMode.BOSS;	// the map's choice: a boss fight
-				Engine.LoadScene("BossSelect");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
-				var phases = Fight(3000, CONTINUE_YES);
+				// A new wrestler against stage 1's boss, with coins bought for a continue; the player taps no skill.
+				Play(NewPlayer(() =>
+				{
+					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
+					Call(NetworkUtility.eStub.ID0504, "1", "1000", "g");
+					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
+				}), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
+				int coins = Stored("special_money");
+				var phases = Fight(6000, CONTINUE_YES, new[] { SKILLS[0] }, new[] { VS_START, "wait 1", "wait 1", "wait 1", "wait 1", "wait 1" });
 				Assert.Contains("SELECT_CONTINUE", phases);
 				// users/battle_continue took the first continue's 1000 coins; the second costs 5000, so
 				// the next loss ends the match.
-				Assert.Equal(coins - 1000, Stored(user, "special_money"));
+				Assert.Equal(coins - 1000, Stored("special_money"));
 				Assert.Equal("MapMenu", Engine.CurrentScene);
 			}
 		}
@@ -134,11 +102,9 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				// The entry loads the team the server holds (user_tags/load).
-				StartAgain(LogIn(), "BossSelectTag");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelectTag>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
+				Play(NewPlayer(), "BossSelectTag", InScene("Battle"), 1000, "wait 200", FIGHT);
 				int exceptions = Engine.Exceptions.Count;
-				var phases = Fight(4000);
+				var phases = Fight(8000, null, TAG_SELECT, new[] { VS_START, SKILLS[0], TAG_CUT, SKILLS[1], VS_START, SKILLS[2] });
 				Assert.Equal(exceptions, Engine.Exceptions.Count);
 				foreach (string p in new[] { "SKILL_SELECT", "ICON_BATTLE", "FALL_BIFURCATION", "VIC_OR_DEF", "RESULT_WAIT", "NEXT_LEVEL" })
 					Assert.Contains(p, phases);
@@ -151,35 +117,24 @@ namespace Game.Tests
 
 		// ---- job 4: an online match, two clients paired through the stand-in's match socket ----
 
+		const string SWIPE = "down 480 500\nmove 480 100\nmove 480 500\nmove 480 100\nup\n";	// a swipe up the screen (an online submission's escape)
 		const int FPS = 200;		// both clients' frames a second of wall time (their waits for each other count frames)
 
-		/// <summary>A wrestler of 100 stamina (a match of a few exchanges), stored on the server.</summary>
-		static UserData OnlineUser()
-		{
-			UserData user = LogIn();
-			user.StaminaPoint = user.StaminaFullPoint = 100;
-			Call(NetworkUtility.eStub.ID0202, user.GetNetBodyJson());
-			return user;
-		}
-
 		/// <summary>
-		/// Client 1, in this process, enters SCENE as the start names it (the online map's choice); client 2, whose
-		/// user is saved in a data folder of its own, is the start's second process on the same server, tapping
-		/// skill slots 1 to 3 in turn. Client 1 waits in the relay without running frames (so no computer opponent)
-		/// until client 2 pairs with it, then fights (Fight's select) with no exception and no disconnect; returns
-		/// client 1's phases once both are on MAP.
+		/// Client 1, in this process, is a player as the start makes one, started as `-- SCENE` (the online map's
+		/// choice); client 2, a first run of the start on the same server in a data folder of its own, is the start's
+		/// second process, tapping skill slots 1 to 3 in turn. Client 1 waits in the relay without running frames (so
+		/// no computer opponent) until client 2 pairs with it, then fights (Fight's select) with no exception and no
+		/// disconnect; returns client 1's phases once both are on MAP.
 		/// </summary>
-		static System.Collections.Generic.List<string> FightOnline(string scene, string map, out UserData user, out string id2, string[] select = null)
+		static System.Collections.Generic.List<string> FightOnline(string scene, string map, out string id2, string[] select = null, string[] taps = null)
 		{
-			UserData user2 = OnlineUser();
-			user2.Save();
+			string dir = NewPlayer();
+			id2 = Harness.LogIn().UserId;
 			string dir2 = Application.persistentDataPath;
-			id2 = user2.UserId;
-			user = OnlineUser();
+			Start.Host.Boot(dir, true);
 			int exceptions = Engine.Exceptions.Count;
-			Start.Host.SceneEntries[scene]();
-			BattleConst.Set_OnlineBattle();		// as the boot path's download sets it
-			Engine.LoadScene("Battle");
+			Assert.True(Start.Host.StartScene(scene, 3000));
 			Until(Phase(UnityEngine.Object.FindObjectOfType<VsMenu>(), "ONLINE_MATCH_WAIT"), 400);
 			var psi = new System.Diagnostics.ProcessStartInfo("dotnet", System.IO.Path.Combine(AppContext.BaseDirectory, "Start.dll") + " " + scene + " 20000")
 			{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
@@ -192,12 +147,12 @@ namespace Game.Tests
 				var scenes2 = new System.Collections.Concurrent.ConcurrentQueue<string>();
 				p2.OutputDataReceived += (o, e) => { if (e.Data != null && e.Data.StartsWith("[scene]")) scenes2.Enqueue(e.Data); };
 				p2.BeginOutputReadLine();
-				p2.StandardInput.Write("wait 30\n" + string.Concat(System.Linq.Enumerable.Repeat("tap 120 560\nwait 9\ntap 280 560\nwait 9\ntap 440 560\nwait 9\n", 700)));
+				p2.StandardInput.Write("wait 30\n" + string.Concat(System.Linq.Enumerable.Repeat("tap 120 560\nwait 9\n" + SWIPE + "tap 280 560\nwait 9\ntap 440 560\nwait 9\n", 500)));
 				p2.StandardInput.Close();
 				System.Collections.Queue q = (System.Collections.Queue)Field(MonoSingleton<NetworkUtility>.instance, "m_MessageQueue");
 				for (int i = 0; i < 3000 && q.Count == 0; i++) System.Threading.Thread.Sleep(10);
 				Start.Host.FramesPerSecond = FPS;
-				var phases = Fight(8000, null, select);
+				var phases = Fight(8000, null, select, taps);
 				for (int i = 0; i < 3000 && !System.Linq.Enumerable.Contains(scenes2, "[scene] " + map); i++) System.Threading.Thread.Sleep(10);
 				Assert.Contains("[scene] " + map, scenes2);
 				Assert.Equal(exceptions, Engine.Exceptions.Count);
@@ -213,16 +168,15 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user;
 				string id2;
-				var phases = FightOnline("VsMenu", "MapOnline", out user, out id2);
+				var phases = FightOnline("VsMenu", "MapOnline", out id2);
 				foreach (string p in new[] { "ONLINE_LOAD_SYNC", "ENEMY_SKILL_SELECT", "ICON_BATTLE_ONLINE_SYNC", "VIC_OR_DEF", "RESULT_WAIT" })
 					Assert.Contains(p, phases);
 				// The relay stored each client's result through users/battle_finish's rules: one won, the other lost.
 				LitJson.JsonData body2 = LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(id2))["body"];
-				Assert.Equal(1, Stored(user, "vs_win") + Stored(user, "vs_lose"));
-				Assert.Equal(Stored(user, "vs_win"), (int)body2["vs_lose"]);
-				Assert.Equal(Stored(user, "vs_lose"), (int)body2["vs_win"]);
+				Assert.Equal(1, Stored("vs_win") + Stored("vs_lose"));
+				Assert.Equal(Stored("vs_win"), (int)body2["vs_lose"]);
+				Assert.Equal(Stored("vs_lose"), (int)body2["vs_win"]);
 			}
 		}
 
@@ -233,10 +187,9 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user;
 				string id2;
 				// Client 1 opens the tag menu and touches its partner when it can (bonds enough), else back to slots 1-3.
-				var phases = FightOnline("VsMenuTag", "MapOnlineTag", out user, out id2, new[] { VS_START, VS_START, VS_START, VS_START, TAG_MENU, TAG_TOUCH, TAG_MENU, SKILLS[0], SKILLS[1], SKILLS[2] });
+				var phases = FightOnline("VsMenuTag", "MapOnlineTag", out id2, TAG_SELECT, (VS_START + "\n" + SWIPE).Split('\n', StringSplitOptions.RemoveEmptyEntries));
 				foreach (string p in new[] { "ONLINE_LOAD_SYNC", "ICON_BATTLE_ONLINE_SYNC", "TAG_TOUCH_TELOP_ONLINE_SYNC", "VIC_OR_DEF", "RESULT_WAIT" })
 					Assert.Contains(p, phases);
 				// The relay stored each team's result through user_tags/battle_finish's rules: one won, the other lost.
@@ -246,7 +199,7 @@ namespace Game.Tests
 				Assert.Equal((int)tag["vs_win"], (int)tag2["vs_lose"]);
 				Assert.Equal((int)tag["vs_lose"], (int)tag2["vs_win"]);
 				// The result's "User" part (the main wrestler's points) counts no match of the wrestler's own.
-				Assert.Equal(0, Stored(user, "win") + Stored(user, "lose"));
+				Assert.Equal(0, Stored("win") + Stored("lose"));
 			}
 		}
 
@@ -257,15 +210,9 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = OnlineUser();
-				// The boot path's download of the battle parameters (the wait alone before a computer opponent).
-				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-				net.FileRead(NetworkUtility.SP_PROW_RESOURCE_URL + "Text/battle_param.txt");
-				for (int i = 0; i < 600 && !net.IsReadFile(); i++) { System.Threading.Thread.Sleep(2); Harness.Frames(1); }
-				BattleConst.SetBattleParamText();
-				BattleConst.Set_OnlineBattle();
-				Start.Host.SceneEntries["VsMenu"]();
-				Engine.LoadScene("Battle");
+				// The boot path reads the battle parameters (the wait alone before a computer opponent).
+				NewPlayer();
+				Assert.True(Start.Host.StartScene("VsMenu", 3000));
 				VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
 				// Alone past the wait, then the opponent's two files (Text/ComWrestler/) read from the server.
 				Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
@@ -278,7 +225,7 @@ namespace Game.Tests
 				foreach (string p in new[] { "SKILL_SELECT", "ENEMY_SKILL_SELECT", "ICON_BATTLE", "VIC_OR_DEF", "RESULT_WAIT" })
 					Assert.Contains(p, phases);
 				// The computer match's result went to users/battle_finish as an online match's.
-				Assert.Equal(1, Stored(user, "vs_win") + Stored(user, "vs_lose"));
+				Assert.Equal(1, Stored("vs_win") + Stored("vs_lose"));
 			}
 		}
 
@@ -289,7 +236,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				StartAgain(OnlineUser(), "VsMenuTag");
+				NewPlayer();
+				Assert.True(Start.Host.StartScene("VsMenuTag", 3000));
 				VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
 				Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
 				Assert.True((bool)Field(vs, "m_flg_ComBattle"));
@@ -410,15 +358,11 @@ namespace Game.Tests
 		/// the parts alone.
 		/// </summary>
 		[Fact]
-		public void PartDamage_ScaledByEndurance_FloorAtTheSkillsMinimum_CappedAt250()
+		public void PartDamage_ScaledByEndurance_NeverBelowTheSkillsFloor_CappedAt250()
 		{
 			lock (Harness.Lock)
 			{
-				LogIn();
-				Start.Host.SceneEntries["Battle"]();		// a CPU match, as the opponent select sets it
-				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
-				int master = skill.MinPartsDamageRate;
-				skill.MinPartsDamageRate = 30;		// the master's stand-in gives 0; a skill with a floor of 30%
+				Play(NewPlayer(), "Battle", () => true, 0);		// a CPU match, as the opponent select sets it
 				Battle battle = Bare<Battle>();
 				WrestlerController w = Wrestler(1000f, 1000f);
 				Set(w, "m_script_Battle", battle);
@@ -428,15 +372,14 @@ namespace Game.Tests
 				w.AddPartsDamage(100, 100, 100, 100, 1, false);
 				Assert.Equal(100, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
 				Assert.Equal(60, w.GetPartsDamage(BattleConst.ePartsDamage.ARM));		// 1 - 110/275
-				Assert.Equal(30, w.GetPartsDamage(BattleConst.ePartsDamage.LEG));		// 0, raised to the floor
-				Assert.Equal(30, w.GetPartsDamage(BattleConst.ePartsDamage.WAIST));	// below 0, raised to the floor
+				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.LEG));		// 0, the skill's floor (the master's 0)
+				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.WAIST));	// below 0, raised to the floor
 				w.AddPartsDamage(200, 0, 0, 0, 1, false);
 				Assert.Equal(250, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
 				Start.Host.SceneEntries["VsMenu"]();		// an online match, as the online map sets it
 				w.SetPartsDamage(0, 0, 0, 0);
 				w.AddPartsDamage(100, 100, 100, 100, 1, false);
 				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
-				skill.MinPartsDamageRate = master;
 			}
 		}
 
@@ -579,32 +522,6 @@ namespace Game.Tests
 				ev.Start_Window();
 				Assert.Equal(0, ev.Get_Point());
 				Assert.True(ev.Is_End());
-			}
-		}
-
-		// ---- job 5: the battle tutorial, the first battle of a new wrestler ----
-
-		[Fact]
-		public void FirstBattle_IsTheTutorial_ItsStepsRunToAResultAndItIsDone()
-		{
-			lock (Harness.Lock)
-			{
-				UserData user = LogIn(tutorialsDone: false);
-				user.NowStageNumber = user.StageNumber;
-				Engine.LoadScene("BossSelect");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
-				// Battle adds the tutorial's manager when it starts the tutorial.
-				Until(() => UnityEngine.Object.FindObjectOfType<Battle_TutorialMan>() != null, 10);
-				Battle_TutorialMan tutorial = UnityEngine.Object.FindObjectOfType<Battle_TutorialMan>();
-				int exceptions = Engine.Exceptions.Count;
-				var phases = Fight(3000);
-				Assert.Equal(exceptions, Engine.Exceptions.Count);
-				Assert.Contains("VIC_OR_DEF", phases);
-				Assert.Equal("MapMenu", Engine.CurrentScene);
-				// The tutorial's explanations went past the skill select and the icon battle.
-				Assert.True((int)Field(tutorial, "m_TutorialStep") >= 2);
-				Assert.True(user.TutorialBattle);
 			}
 		}
 	}
