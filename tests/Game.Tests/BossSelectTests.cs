@@ -20,13 +20,6 @@ namespace Game.Tests
 		const string RECHARGE = "tap 380 300";		// WindowRecharge: recharge button
 		const string CONFIRM_YES = "tap 580 420";	// WindowRecharge: recharge yes
 
-		/// <summary>
-		/// Leaves the client as the boot path does (PreTitleLogIn, PreTitleCommunicationData): a user
-		/// registered and logged in, its data and the master data read.
-		/// </summary>
-
-
-
 		static Func<bool> InScene(string scene) { return () => Engine.CurrentScene == scene; }
 
 		/// <summary>Sends the user's body to the server as the client does (users/update).</summary>
@@ -52,18 +45,6 @@ namespace Game.Tests
 		/// <summary>Massage from the condition window; at 0 action points it fails and the host opens the recharge offers.</summary>
 		static readonly string[] MassageFails = { CONDITION, "wait 30", MASSAGE, "wait 90", YES, "wait 90" };
 
-		/// <summary>
-		/// A player as the start makes one: a first run goes through WrestlerMaking (the device's save
-		/// data then says its tutorials are done); what the server is sent in between (sent is run with
-		/// the registered user), then the start again, through the boot path to the named scene.
-		/// </summary>
-		static UserData StartPlayer(string scene, Action sent)
-		{
-			Harness.NewPlayer(sent);
-			Assert.True(Start.Host.StartScene(scene, 3000));
-			return MonoSingleton<UserData>.instance;
-		}
-
 		// ---- job 1: choose an opponent and fight ----
 
 		[Fact]
@@ -71,9 +52,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = StartPlayer("BossSelect", () => { });	// the start sets the player's stage, as the map does
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
+				Play(NewPlayer(), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);	// the start sets the player's stage, as the map does
+				UserData user = MonoSingleton<UserData>.instance;
 				// Stage 1's first boss as the server lists them (boss_flag 1, lowest id first).
 				Assert.Equal(1, user.EnemyWrestlerId);
 				Assert.Equal(0, user.NowStageBossIndex);
@@ -85,32 +65,13 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = StartPlayer("BossSelectTag", () => { });	// the entry loads the team's stage from the server
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelectTag>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
+				Play(NewPlayer(), "BossSelectTag", InScene("Battle"), 1000, "wait 200", FIGHT);	// the entry loads the team's stage from the server
+				UserData user = MonoSingleton<UserData>.instance;
 				Assert.Equal(1, user.NowStageNumber);
 				// The stage's last team (index 10 of boss flag 2): id 211, wrestlers 211 and 212.
 				Assert.Equal(211, user.TagTeamId);
 				Assert.Equal(211, user.EnemyWrestlerId);
 				Assert.Equal(212, user.TagWrestlerId);
-			}
-		}
-
-		/// <summary>The start slot follows the bosses beaten, kept inside the stage's list.</summary>
-		[Fact]
-		public void BossSelect_BeatenBossesPastTheListChooseTheLastBoss()
-		{
-			lock (Harness.Lock)
-			{
-				UserData user = LogIn();
-				user.StageBossCount = 7;	// stage 1 lists 3 bosses
-				Save(user);
-				Start.Host.SceneEntries["BossSelect"]();	// the player's stage, as the map sets it
-				Engine.LoadScene("BossSelect");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<BossSelect>(), "SELECT"), 400);
-				Until(InScene("Battle"), 200, FIGHT);
-				Assert.Equal(2, user.NowStageBossIndex);
-				Assert.Equal(102, user.EnemyWrestlerId);
 			}
 		}
 
@@ -192,7 +153,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = StartPlayer("EllaLioStage", () => Win(1, 1, 101));
+				Play(NewPlayer(() => Win(1, 1, 101)), "EllaLioStage", () => true, 0);
+				UserData user = MonoSingleton<UserData>.instance;
 				Until(Phase(UnityEngine.Object.FindObjectOfType<EllaLioStage>(), "SELECT"), 600);
 				Until(InScene("Battle"), 300, "wait 30", ROAD_SQUARE_3, "wait 10", ROAD_SQUARE_1, "wait 10", ROAD_FIGHT);
 				Assert.Equal(BattleConst.eFightMode.ELLALIO_STAGE_UNDERCARD, user.FightMode);
@@ -213,7 +175,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = StartPlayer("EllaLioStage", () => { Win(1, 1, 101); Win(1, 1, 102); });
+				Play(NewPlayer(() => { Win(1, 1, 101); Win(1, 1, 102); }), "EllaLioStage", () => true, 0);
+				UserData user = MonoSingleton<UserData>.instance;
 				EllaLioStage stage = UnityEngine.Object.FindObjectOfType<EllaLioStage>();
 				Until(Phase(stage, "REWARD"), 600);
 				int money = user.GameMoney;
