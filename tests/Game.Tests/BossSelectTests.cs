@@ -257,9 +257,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				UserData user = LogIn();
-				Engine.LoadScene("Trivia");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
+				Play(NewPlayer(), "Trivia", () => Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN")(), 400);
+				UserData user = MonoSingleton<UserData>.instance;
 				Harness.Run(NAME_PLATE, "wait 60", YES, "wait 60", "text ニューネーム", "tap 480 300", "wait 10",
 					"tap 580 480", "wait 60", YES, "wait 90");
 				Assert.Equal("ニューネーム", user.NickName);
