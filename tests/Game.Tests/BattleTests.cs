@@ -28,7 +28,7 @@ namespace Game.Tests
 		/// Runs the battle with the player choosing skill slots 1 to 3 in turn (and closing the VS menu) until the scene
 		/// leaves Battle; returns the phases
 		/// Battle went through, in order, each once. Given select, each skill select taps those lines instead, one
-		/// every 10 frames from the phase's start.
+		/// every 10 frames from the phase's start; given taps, the other phases take those lines in turn.
 		/// </summary>
 		static System.Collections.Generic.List<string> Fight(int max, string onContinue = null, string[] select = null, string[] taps = null)
 		{
@@ -77,7 +77,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				// A new wrestler against stage 1's boss, with coins bought for a continue; the player taps no skill.
+				// A new wrestler against stage 1's boss, with coins bought for a continue; the player takes slot 1 only and taps little (a loss).
 				Play(NewPlayer(() =>
 				{
 					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
@@ -101,7 +101,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				// The entry loads the team the server holds (user_tags/load).
+				// The entry loads the team the server holds (user_tags/load); a new player's first tag match is the tag
+				// tutorial's (its pinned player waits for the cut, its skill select for the tag menu).
 				Play(NewPlayer(), "BossSelectTag", InScene("Battle"), 1000, "wait 200", FIGHT);
 				int exceptions = Engine.Exceptions.Count;
 				var phases = Fight(8000, null, TAG_SELECT, new[] { VS_START, SKILLS[0], TAG_CUT, SKILLS[1], VS_START, SKILLS[2] });
