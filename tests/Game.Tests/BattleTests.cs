@@ -77,15 +77,22 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				// A new wrestler against stage 1's boss, with coins bought for a continue; the player takes slot 1 only and taps little (a loss).
-				Play(NewPlayer(() =>
+				// A new wrestler against the boss BossSelect offers, with coins bought for a continue; the player takes slot 1
+				// only and taps little, a match again (the next, stronger boss after a win) until one is lost.
+				string dir = NewPlayer(() =>
 				{
 					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
 					Call(NetworkUtility.eStub.ID0504, "1", "1000", "g");
 					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
-				}), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
-				int coins = Stored("special_money");
-				var phases = Fight(6000, CONTINUE_YES, new[] { SKILLS[0] }, new[] { VS_START, "wait 1", "wait 1", "wait 1", "wait 1", "wait 1" });
+				});
+				var phases = new System.Collections.Generic.List<string>();
+				int coins = 0;
+				for (int n = 0; n < 3 && !phases.Contains("SELECT_CONTINUE"); n++)
+				{
+					Play(dir, "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
+					coins = Stored("special_money");
+					phases = Fight(6000, CONTINUE_YES, new[] { SKILLS[0] }, new[] { VS_START, "wait 1", "wait 1", "wait 1", "wait 1", "wait 1" });
+				}
 				Assert.Contains("SELECT_CONTINUE", phases);
 				// users/battle_continue took the first continue's 1000 coins; the second costs 5000, so
 				// the next loss ends the match.
