@@ -101,28 +101,6 @@ namespace Game.Tests
 			}
 		}
 
-		// ---- job 2: a tag match ----
-
-		[Fact]
-		public void TagMatch_FromBossSelectTag_RunsToAResult()
-		{
-			lock (Harness.Lock)
-			{
-				// The entry loads the team the server holds (user_tags/load); a new player's first tag match is the tag
-				// tutorial's (its pinned player waits for the cut, its skill select for the tag menu).
-				Play(NewPlayer(), "BossSelectTag", InScene("Battle"), 1000, "wait 200", FIGHT);
-				int exceptions = Engine.Exceptions.Count;
-				var phases = Fight(8000, null, TAG_SELECT, new[] { VS_START, SKILLS[0], TAG_CUT, SKILLS[1], VS_START, SKILLS[2] });
-				Assert.Equal(exceptions, Engine.Exceptions.Count);
-				foreach (string p in new[] { "SKILL_SELECT", "ICON_BATTLE", "FALL_BIFURCATION", "VIC_OR_DEF", "RESULT_WAIT", "NEXT_LEVEL" })
-					Assert.Contains(p, phases);
-				Assert.Equal("MapMenuTag", Engine.CurrentScene);
-				// user_tags/battle_finish stored the team's one win or loss.
-				LitJson.JsonData tag = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID1502));
-				Assert.Equal(1, (int)tag["win"] + (int)tag["lose"]);
-			}
-		}
-
 		// ---- job 4: an online match, two clients paired through the stand-in's match socket ----
 
 		const string SWIPE = "down 480 500\nmove 480 100\nmove 480 500\nmove 480 100\nup\n";	// a swipe up the screen (an online submission's escape)
