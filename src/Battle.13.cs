@@ -58,11 +58,21 @@ public partial class Battle : MonoBehaviour
 			int index = 2 + w;
 			WrestlerController wc = m_Wrestler[index];
 			wc.Init( BattleConst.eCharaType.ENEMY );
-			wc.SetWrestlerType( (BattleConst.eWrestlerType)Mathf.Clamp( user.OppositionStyle, 0, (int)BattleConst.eWrestlerType.MAX - 1 ) );
-			wc.SetLevel( user.OppositionLevel );
-			wc.SetBaseStamina( user.OppositionStaminaPoint > 0 ? user.OppositionStaminaPoint : 1000 );
-			wc.SetPartsDamage( user.OppositionNeckDamage, user.OppositionArmDamage, user.OppositionLegDamage, user.OppositionWaistDamage );
-			wc.SetLastingPoint( user.OppositionNeckLastingPoint, user.OppositionArmLastingPoint, user.OppositionLegLastingPoint, user.OppositionWaistLastingPoint );
+			// 相手チームのパートナーは ID5005 のタッグのデータ(相手の画面でのプレイヤーのパートナーと同じ)。CPU 代役は先発と同じ
+			bool tag = ( w == 1 && string.IsNullOrEmpty( editData ) );
+			int[] id = tag ? new int[] { user.OppositionTagSkill1, user.OppositionTagSkill2, user.OppositionTagSkill3 } : skillId;
+			int[] lv = tag ? new int[] { user.OppositionTagSkillEnhanceLevel1, user.OppositionTagSkillEnhanceLevel2, user.OppositionTagSkillEnhanceLevel3 } : skillLv;
+			wc.SetWrestlerType( (BattleConst.eWrestlerType)Mathf.Clamp( tag ? user.OppositionTagStyle : user.OppositionStyle, 0, (int)BattleConst.eWrestlerType.MAX - 1 ) );
+			wc.SetLevel( tag ? user.OppositionTagLevel : user.OppositionLevel );
+			int stamina = tag ? user.OppositionTagStaminaPoint : user.OppositionStaminaPoint;
+			wc.SetBaseStamina( stamina > 0 ? stamina : 1000 );
+			if( tag ) {
+				wc.SetPartsDamage( user.OppositionTagNeckDamage, user.OppositionTagArmDamage, user.OppositionTagLegDamage, user.OppositionTagWaistDamage );
+			}
+			else {
+				wc.SetPartsDamage( user.OppositionNeckDamage, user.OppositionArmDamage, user.OppositionLegDamage, user.OppositionWaistDamage );
+				wc.SetLastingPoint( user.OppositionNeckLastingPoint, user.OppositionArmLastingPoint, user.OppositionLegLastingPoint, user.OppositionWaistLastingPoint );
+			}
 			if( w == 1 ) {
 				wc.SetMemberType( BattleConst.eMemberType.PARTNER );
 			}
@@ -71,11 +81,11 @@ public partial class Battle : MonoBehaviour
 				wc.SetTagParam( user.OppositionTagTwoPlatoonsSkill, user.OppositionTagTwoPlatoonsSkillEnhanceLevel, user.OppositionTagBonusTechnicPoint, user.OppositionTagBonusTwoPlatoons, w == 0 ? user.OppositionTagLevel : user.OppositionLevel );
 			}
 			for( int j = 0; j < 3; j++ ) {
-				wc.SetSkillId( j, skillId[j], skillLv[j] );
-				m_WrestlerSkillIDTable[index, j] = skillId[j];
+				wc.SetSkillId( j, id[j], lv[j] );
+				m_WrestlerSkillIDTable[index, j] = id[j];
 			}
-			setNoSkillSlot( wc, skillId, skillLv );
-			wc.SetCryVoice( user.OppositionVoiceNumber );
+			setNoSkillSlot( wc, id, lv );
+			wc.SetCryVoice( tag ? user.OppositionTagVoiceNumber : user.OppositionVoiceNumber );
 		}
 		if( !string.IsNullOrEmpty( editData ) ) {
 			m_Wrestler[2].SetEditPartsSaveData( editData, user.ShapeName );
