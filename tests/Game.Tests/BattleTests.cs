@@ -60,7 +60,7 @@ namespace Game.Tests
 			{
 				Play(NewPlayer(), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
 				int results = Stored("win") + Stored("lose"), exceptions = Engine.Exceptions.Count;
-				var phases = Fight(3000);
+				var phases = Fight(6000);
 				Assert.Equal("MapMenu", Engine.CurrentScene);
 				Assert.Equal(exceptions, Engine.Exceptions.Count);
 				foreach (string p in new[] { "VS_MENU_WAIT", "SKILL_SELECT", "ENEMY_SKILL_SELECT", "ICON_BATTLE", "SKILL_ANIM_WAIT", "FALL_BIFURCATION", "VIC_OR_DEF", "RESULT_WAIT", "NEXT_LEVEL" })

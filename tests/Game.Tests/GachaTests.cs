@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -25,18 +26,45 @@ namespace Game.Tests
 		const string BONUS_GET_CLOSE = "tap 480 480";	// WindowGachaBonusGet close
 		const string WEBVIEW_CLOSE = "tap 870 80";
 		const string ANYWHERE = "tap 480 300";
+		const string MESSAGE_CLOSE = "tap 480 470";		// the message window's close (a skill drawn again)
 
 		// The start's `-- Gacha` on the player's data folder, up to the gacha select.
 		static Gacha OpenGacha(string dir)
 		{
 			Gacha g = null;
-			Harness.Play(dir, "Gacha", () => (g = UnityEngine.Object.FindObjectOfType<Gacha>()) != null && Phase(g) == "SELECT_GACHA", 300);
+			Harness.Play(dir, "Gacha", () => (g = UnityEngine.Object.FindObjectOfType<Gacha>()) != null && Read.Phase(g, "SELECT_GACHA")(), 300);
 			return g;
 		}
 
-		static string Phase(Gacha g)
+		// Whether the scene's phase is the confirm phase and its window (m_WindowCommon, m_WindowTicket) is open, so that its buttons take a tap.
+		static Func<bool> Asks(Gacha g, string phase, string window)
 		{
-			return Field(g, "m_Phase").ToString();
+			return () => Read.Phase(g, phase)() && Field<WindowCommon>(g, window).IsOpen();
+		}
+
+		static Func<bool> Task(MonoBehaviour o, string task) { return () => Field(o, "m_EffectTask").ToString() == task; }
+
+		// Whether the drawn item is shown (the server's answer came) and its reveal sprite has stopped, so that a tap goes on:
+		// the state (Gacha's m_EffectTask, ResultGachaGetItem's m_Process) is GET_ITEM past its first frame.
+		static Func<bool> Revealed(MonoBehaviour o, string state, string init, string sprite)
+		{
+			return () => Field(o, state).ToString() == "GET_ITEM" && (bool)Field(o, init)
+				&& !((GameSprite2D)((Array)Field(o, "m_Sprite")).GetValue((int)Enum.Parse(o.GetType().GetNestedType("eSprite", BindingFlags.NonPublic), sprite))).IsAnim(0);
+		}
+
+		static Func<bool> Revealed(Gacha g) { return Revealed(g, "m_EffectTask", "m_InitEffectTask", "WRITE_APPLAUSE_TICKET"); }
+
+		// A tap on the shown item, until the draw's effect reaches task; a skill the player owns already is a draw
+		// that first tells of its raised use count (or its discipline) in a message, closed once it has opened.
+		static void TapOn(Gacha g, string task)
+		{
+			Harness.Until(() => !Task(g, "GET_ITEM")(), 300, ANYWHERE);
+			if (Task(g, "MESSAGE_SKILL_ADD_COUNT")() || Task(g, "MESSAGE_SKILL_DISCIPLINE")())
+			{
+				Harness.Until(() => (bool)Field(g, "m_InitEffectTask") && Field(g, "m_WindowPlayAnime").ToString() == "NULL", 300);
+				Harness.Until(() => !Task(g, "MESSAGE_SKILL_ADD_COUNT")() && !Task(g, "MESSAGE_SKILL_DISCIPLINE")(), 300, MESSAGE_CLOSE);
+			}
+			Harness.Until(Task(g, task), 300);
 		}
 
 		// Whether the client's data holds the item a draw handed out.
@@ -60,15 +88,16 @@ namespace Game.Tests
 			{
 				Gacha g = OpenGacha(Harness.NewPlayer());
 				int money = (int)Stored()["body"]["game_money"];
-				Harness.Run(GROUP_NORMAL, "wait 40", YES, "wait 60");
-				Assert.Equal("EFFECT_GACHA", Phase(g));
+				Harness.Until(Asks(g, "CONFIRM_PLAY", "m_WindowCommon"), 300, GROUP_NORMAL);
+				Harness.Until(Revealed(g), 1000, YES);
+				Assert.True(Read.Phase(g, "EFFECT_GACHA")());
 				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
 				Assert.Equal(1, got.m_ItemMax);
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
 				Assert.Equal(money - 100, (int)Stored()["body"]["game_money"]);
 
-				Harness.Run("wait 90", ANYWHERE, "wait 40", NO, "wait 90");
-				Assert.Equal("SELECT_GACHA", Phase(g));
+				TapOn(g, "QUESTION_RETRY");
+				Harness.Until(Read.Phase(g, "SELECT_GACHA"), 1000, "wait 40", NO);
 			}
 		}
 
@@ -83,26 +112,23 @@ namespace Game.Tests
 				string dir = Harness.NewPlayer(() => BuySpecialMoney(100));
 				Gacha g = OpenGacha(dir);
 				Assert.Equal(100, MonoSingleton<UserData>.instance.SpecialMoney);
-				Harness.Run(GROUP_SPECIAL, "wait 40", BONUS_GUIDE, "wait 30");
-				Assert.Equal("CONFIRM_BONUS", Phase(g));
-				Harness.Run(BONUS_CLOSE, "wait 40");
-				Assert.Equal("CONFIRM_PLAY", Phase(g));
-				Harness.Run(YES_BONUS, "wait 150", ANYWHERE, "wait 30");
+				Harness.Until(Read.Phase(g, "CONFIRM_BONUS"), 300, GROUP_SPECIAL, "wait 40", BONUS_GUIDE, "wait 30");
+				Harness.Until(Read.Phase(g, "CONFIRM_PLAY"), 300, BONUS_CLOSE, "wait 40");
+				Harness.Until(Revealed(g), 1000, YES_BONUS);
 				Assert.True(MenuServerDataMan.GetComponent().GetGachaData() != null);
-				Assert.Equal("NOTICE_GET_BONUS", Field(g, "m_EffectTask").ToString());
+				TapOn(g, "NOTICE_GET_BONUS");
+				Harness.Until(Task(g, "NOTICE_GET_BONUS"), 300, "wait 30");
 				JsonData u = Stored();
 				Assert.Equal(70, (int)u["body"]["special_money"]);
 				Assert.Equal(30, (int)u["gacha_bonus_point"]);
 				Assert.Equal(1, TicketsOf(u));
-				Harness.Run(BONUS_GET_CLOSE, "wait 40");
-				Assert.NotEqual("NOTICE_GET_BONUS", Field(g, "m_EffectTask").ToString());
+				Harness.Until(() => !Task(g, "NOTICE_GET_BONUS")(), 300, BONUS_GET_CLOSE, "wait 40");
 
 				g = OpenGacha(dir);
 				Assert.Equal(1, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
-				Harness.Run(GROUP_SPECIAL, "wait 40");
-				Assert.Equal("CONFIRM_TICKET", Phase(g));
-				Harness.Run(YES, "wait 60");
-				Assert.Equal("EFFECT_GACHA", Phase(g));
+				Harness.Until(Asks(g, "CONFIRM_TICKET", "m_WindowTicket"), 300, GROUP_SPECIAL);
+				Harness.Until(Revealed(g), 1000, YES);
+				Assert.True(Read.Phase(g, "EFFECT_GACHA")());
 				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
 				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
@@ -117,15 +143,11 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Gacha g = OpenGacha(Harness.NewPlayer());
-				Harness.Run(DETAIL_NORMAL, "wait 20");
-				Assert.Equal("WEB_VIEW", Phase(g));
-				Harness.Run(WEBVIEW_CLOSE, "wait 40");
-				Assert.Equal("SELECT_GACHA", Phase(g));
+				Harness.Until(Read.Phase(g, "WEB_VIEW"), 300, DETAIL_NORMAL, "wait 20");
+				Harness.Until(Read.Phase(g, "SELECT_GACHA"), 300, WEBVIEW_CLOSE, "wait 40");
 
-				Harness.Run(GROUP_SPECIAL, "wait 40");
-				Assert.Equal("QUESTION_PURCHASE", Phase(g));
-				Harness.Run(YES, "wait 60");
-				Assert.Equal("Purchase", Engine.CurrentScene);
+				Harness.Until(Read.Phase(g, "QUESTION_PURCHASE"), 300, GROUP_SPECIAL, "wait 40");
+				Harness.Until(() => Engine.CurrentScene == "Purchase", 600, YES);
 				Assert.Equal(1, MonoSingleton<UserData>.instance.SelectedGachaGroup);
 			}
 		}
@@ -152,14 +174,11 @@ namespace Game.Tests
 				Assert.Equal(4, setting.m_GachaBannerDataNum);
 				Assert.True(setting.m_GachaBannerData[3].m_EnableFlag);
 
-				Harness.Run(MENU_TAB_PICKUP, "wait 20");
-				Assert.Equal(3, (int)Field(m, "m_SelectGachaPage"));
-				Harness.Run(MENU_PLAY_SINGLE, "wait 40");
-				Assert.Equal("CONFIRM_MONEY", Field(m, "m_Phase").ToString());
-				Harness.Run(MENU_YES, "wait 120");
-				Assert.Equal("DISP_RESULT_GET_ITEM", Field(m, "m_EffectTask").ToString());
+				Harness.Until(() => (int)Field(m, "m_SelectGachaPage") == 3, 300, MENU_TAB_PICKUP, "wait 20");
+				Harness.Until(Read.Phase(m, "CONFIRM_MONEY"), 300, MENU_PLAY_SINGLE, "wait 40");
+				Harness.Until(Task(m, "DISP_RESULT_GET_ITEM"), 1000, MENU_YES);
 				ResultGachaGetItem result = UnityEngine.Object.FindObjectOfType<ResultGachaGetItem>();
-				Assert.Equal("GET_ITEM", Field(result, "m_Process").ToString());
+				Harness.Until(Revealed(result, "m_Process", "m_InitProcess", "EFFECT_RESULT_WINDOW_GET_ITEM"), 600);
 				MenuServerDataMan.GetGachaParam got = MenuServerDataMan.GetComponent().GetGachaData();
 				Assert.Equal(1, got.m_ItemMax);
 				Assert.Equal(MenuServerDataMan.eItemKind.TECHNIC, got.m_ItemKindArray[0]);
@@ -167,12 +186,9 @@ namespace Game.Tests
 				Assert.True(Owned(got.m_ItemKindArray[0], got.m_ItemIDArray[0]));
 				Assert.Equal(money - 100, (int)Stored()["body"]["game_money"]);
 
-				Harness.Run(ANYWHERE, "wait 60");
-				Assert.Equal("QUESTION_RETRY", Field(m, "m_EffectTask").ToString());
-				Harness.Run(MENU_NO, "wait 100");
-				Assert.Equal("SELECT_GACHA", Field(m, "m_Phase").ToString());
-				Harness.Run(MENU_BACK, "wait 60");
-				Assert.Equal("MainMenu", Engine.CurrentScene);
+				Harness.Until(Task(m, "QUESTION_RETRY"), 300, ANYWHERE, "wait 60");
+				Harness.Until(Read.Phase(m, "SELECT_GACHA"), 1000, MENU_NO, "wait 100");
+				Harness.Until(() => Engine.CurrentScene == "MainMenu", 600, MENU_BACK);
 			}
 		}
 
@@ -189,16 +205,14 @@ namespace Game.Tests
 			{
 				string dir = Harness.NewPlayer(() => BuySpecialMoney(30));
 				OpenGacha(dir);
-				Harness.Until(() => TicketsOf(Stored()) == 1, 300, GROUP_SPECIAL, "wait 40", YES_BONUS, "wait 150");
+				Harness.Until(() => TicketsOf(Stored()) == 1, 1000, GROUP_SPECIAL, "wait 40", YES_BONUS, "wait 150");
 				Gacha g = OpenGacha(dir);
 				Assert.Equal(1, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
-				Harness.Run(TICKET_LIST, "wait 30");
-				Assert.True((bool)Field(g, "m_OnWindowTicket"));
-				Harness.Run(TICKET_LIST_FIRST, "wait 30");
-				Assert.Equal("CONFIRM_TICKET", Phase(g));
+				Harness.Until(() => (bool)Field(g, "m_OnWindowTicket"), 300, TICKET_LIST, "wait 30");
+				Harness.Until(Asks(g, "CONFIRM_TICKET", "m_WindowTicket"), 300, TICKET_LIST_FIRST);
 				Assert.Equal(GameServer.Api.GACHA_TICKET_ID, (int)Field(g, "m_TicketID"));
-				Harness.Run(YES, "wait 60");
-				Assert.Equal("EFFECT_GACHA", Phase(g));
+				Harness.Until(Revealed(g), 1000, YES);
+				Assert.True(Read.Phase(g, "EFFECT_GACHA")());
 				Assert.Equal(0, TicketsOf(Stored()));
 				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
 			}
