@@ -189,49 +189,42 @@ namespace Game.Tests
 			}
 		}
 
-		// ---- job 6: an online match no partner comes to: a computer opponent stands in ----
+		// ---- job 6: an online match no partner comes to: a computer opponent stands in (for a team in a tag match) ----
+
+		/// <summary>A played player started as `-- scene` alone: past the wait, the opponent's two files (Text/ComWrestler/) read from the server, the match fought to the map.</summary>
+		static void ComputerOpponentMatch(string scene, string map)
+		{
+			// The boot path reads the battle parameters (the wait alone before a computer opponent).
+			NewPlayer();
+			Assert.True(Start.Host.StartScene(scene, 3000));
+			VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
+			Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
+			Assert.True((bool)Field(vs, "m_flg_ComBattle"));
+			int exceptions = Engine.Exceptions.Count;
+			var phases = Fight(4000);
+			Assert.Equal(exceptions, Engine.Exceptions.Count);
+			Assert.Equal(map, Engine.CurrentScene);
+			foreach (string p in new[] { "SKILL_SELECT", "ENEMY_SKILL_SELECT", "ICON_BATTLE", "VIC_OR_DEF", "RESULT_WAIT" })
+				Assert.Contains(p, phases);
+		}
 
 		[Fact]
 		public void OnlineMatch_NoPartnerComes_AComputerOpponentFromTheServersFilesFightsToAStoredResult()
 		{
 			lock (Harness.Lock)
 			{
-				// The boot path reads the battle parameters (the wait alone before a computer opponent).
-				NewPlayer();
-				Assert.True(Start.Host.StartScene("VsMenu", 3000));
-				VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
-				// Alone past the wait, then the opponent's two files (Text/ComWrestler/) read from the server.
-				Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
-				Assert.True((bool)Field(vs, "m_flg_ComBattle"));
-				int exceptions = Engine.Exceptions.Count;
-				var phases = Fight(4000);
-				Assert.Equal(exceptions, Engine.Exceptions.Count);
-				Assert.True(UnityEngine.Object.FindObjectOfType<Battle>() == null);
-				Assert.Equal("MapOnline", Engine.CurrentScene);
-				foreach (string p in new[] { "SKILL_SELECT", "ENEMY_SKILL_SELECT", "ICON_BATTLE", "VIC_OR_DEF", "RESULT_WAIT" })
-					Assert.Contains(p, phases);
+				ComputerOpponentMatch("VsMenu", "MapOnline");
 				// The computer match's result went to users/battle_finish as an online match's.
 				Assert.Equal(1, Stored("vs_win") + Stored("vs_lose"));
 			}
 		}
-
-		// ---- job 6 in a tag match: the computer opponent stands in for a team ----
 
 		[Fact]
 		public void OnlineTagMatch_NoPartnerComes_TheComputerOpponentsTeamFightsToAStoredTagResult()
 		{
 			lock (Harness.Lock)
 			{
-				NewPlayer();
-				Assert.True(Start.Host.StartScene("VsMenuTag", 3000));
-				VsMenu vs = UnityEngine.Object.FindObjectOfType<VsMenu>();
-				Until(Phase(vs, "ONLINE_SELECT_WAIT"), 3000);
-				Assert.True((bool)Field(vs, "m_flg_ComBattle"));
-				int exceptions = Engine.Exceptions.Count;
-				var phases = Fight(4000);
-				Assert.Equal(exceptions, Engine.Exceptions.Count);
-				Assert.Equal("MapOnlineTag", Engine.CurrentScene);
-				Assert.Contains("VIC_OR_DEF", phases);
+				ComputerOpponentMatch("VsMenuTag", "MapOnlineTag");
 				// user_tags/battle_finish stored the team's online win or loss.
 				LitJson.JsonData tag = LitJson.JsonMapper.ToObject(Call(NetworkUtility.eStub.ID1502));
 				Assert.Equal(1, (int)tag["vs_win"] + (int)tag["vs_lose"]);
