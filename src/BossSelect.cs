@@ -811,7 +811,7 @@ public class BossSelect : MonoBehaviour
 
 			//試合開始(行動力を使う)
 			if (m_NextScene == eNextScene.BATTLE) {
-				MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", "cpu" });
+				MenuCommon.RequestBattleStart();
 			}
 
 			m_InitPhase = true;
@@ -821,13 +821,9 @@ public class BossSelect : MonoBehaviour
 
 			//試合開始の通信が終わるまで
 			if (m_NextScene == eNextScene.BATTLE) {
-				if (!MonoSingleton<NetworkUtility>.instance.IsEnd()) { return; }
-				if (MonoSingleton<NetworkUtility>.instance.IsSuccess()) {
-					MonoSingleton<UserData>.instance.SetNetBody(LitJson.JsonMapper.ToObject(MonoSingleton<NetworkUtility>.instance.GetData())["User"].ToJson());
-				} else {
-					if (!MonoSingleton<NetworkUtility>.instance.ErrorWait()) { return; }
-					m_NextScene = eNextScene.MAP;
-				}
+				bool success;
+				if (!MenuCommon.IsEndBattleStart(out success)) { return; }
+				if (!success) { m_NextScene = eNextScene.MAP; }
 			}
 
 			ChangePhase(ePhase.FADE_OUT, ePhase.NEXT_LEVEL);

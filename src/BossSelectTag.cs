@@ -1074,7 +1074,7 @@ private enum ePhase{
 
 			//試合開始(行動力を使う)
 			if (m_NextScene == eNextScene.BATTLE) {
-				MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", "cpu" });
+				MenuCommon.RequestBattleStart();
 			}
 
 			m_InitPhase = true;
@@ -1082,13 +1082,9 @@ private enum ePhase{
 		} else {
 			//試合開始の通信が終わるまで
 			if (m_NextScene == eNextScene.BATTLE) {
-				if (!MonoSingleton<NetworkUtility>.instance.IsEnd()) { return; }
-				if (MonoSingleton<NetworkUtility>.instance.IsSuccess()) {
-					MonoSingleton<UserData>.instance.SetNetBody(LitJson.JsonMapper.ToObject(MonoSingleton<NetworkUtility>.instance.GetData())["User"].ToJson());
-				} else {
-					if (!MonoSingleton<NetworkUtility>.instance.ErrorWait()) { return; }
-					m_NextScene = eNextScene.MAP;
-				}
+				bool success;
+				if (!MenuCommon.IsEndBattleStart(out success)) { return; }
+				if (!success) { m_NextScene = eNextScene.MAP; }
 			}
 
 			// 次へ

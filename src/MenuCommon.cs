@@ -680,4 +680,28 @@ public class MenuCommon
 		menu.ChangeDisp(MainMenuInterface.eMode.DEFAULT);
 		return menu;
 	}
+
+	/// <summary>
+	/// 試合開始(users/battle_start: 行動力を使う)を送る. 対戦選択が試合へ向かう時.
+	/// </summary>
+	public static void RequestBattleStart()
+	{
+		MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", "cpu" });
+	}
+
+	/// <summary>
+	/// 試合開始の通信が終わったか. 成功ならユーザーデータを更新して success = true, 失敗ならエラー表示の後 success = false.
+	/// </summary>
+	public static bool IsEndBattleStart( out bool success )
+	{
+		NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+		success = false;
+		if( !net.IsEnd() ) { return false; }
+		if( net.IsSuccess() ) {
+			MonoSingleton<UserData>.instance.SetNetBody(JsonMapper.ToObject(net.GetData())["User"].ToJson());
+			success = true;
+			return true;
+		}
+		return net.ErrorWait();
+	}
 }
