@@ -277,7 +277,7 @@ public class AnimCheck : MonoBehaviour {
 			for( int i=0;i<MonoSingleton<SkillInfo>.instance.GetListDataMax();i++ )
 			{
 				m_SkillNameList[num] = i + " : " + MonoSingleton<SkillInfo>.instance.GetListData(i).SkillName;
-				m_SkillIndexList[num] = i;
+				m_SkillIndexList[num] = MonoSingleton<SkillInfo>.instance.GetListData(i).SkillId;
 				num++;
 				Debug.Log( MonoSingleton<SkillInfo>.instance.GetListData(i).SkillName );
 

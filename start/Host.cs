@@ -57,6 +57,7 @@ namespace Start
 			{ "BossSelectTag", new[] { "BossSelectTag" } },
 			{ "VsMenu", new[] { "VsMenu" } },
 			{ "SampleMenu", new[] { "SampleMenu" } },
+			{ "AnimCheck", new[] { "AnimCheck" } },
 		};
 
 		/// <summary>Prefab path: the scripts its object carries (GlobalScriptManLoader loads these).</summary>
@@ -319,7 +320,7 @@ namespace Start
 		/// </summary>
 		public static bool StartScene(string scene, int bootFrames)
 		{
-			if (Array.IndexOf(BootScenes, scene) >= 0 || scene == "WrestlerMaking" || !Scenes.ContainsKey(scene) && !SceneEntries.ContainsKey(scene))
+			if (Array.IndexOf(BootScenes, scene) >= 0 || scene == "WrestlerMaking" || scene == "AnimCheck" || !Scenes.ContainsKey(scene) && !SceneEntries.ContainsKey(scene))
 			{
 				Engine.LoadScene(scene);
 				return true;

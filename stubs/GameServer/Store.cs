@@ -31,6 +31,8 @@ namespace GameServer
 			if (m_State == null || !m_State.IsObject) m_State = J.Obj();
 			if (!J.Has(m_State, "users")) m_State["users"] = J.Obj();
 			if (!J.Has(m_State, "next_user")) m_State["next_user"] = 1;
+			// Its seed state: the test account the developer scene (AnimCheck) logs in with, as a development server holds it.
+			if (Find("testuser_1") == null) CreateUser("", "", "testuser_1", "hoge");
 		}
 
 		public JsonData Users { get { return m_State["users"]; } }
@@ -79,17 +81,17 @@ namespace GameServer
 			return J.Hex(b);
 		}
 
-		// users/regist: a new user with its own id, password and public code, and what a new
-		// player owns. The id is 12 characters, as many as WrestlerMaking lets a player type for a
-		// transfer (MAX_USER_ID_NUM).
-		public JsonData CreateUser(string osName, string osVersion)
+		// users/regist: a new user with its own id, password and public code (a seed account: its given id
+		// and password), and what a new player owns. The id is 12 characters, as many as WrestlerMaking
+		// lets a player type for a transfer (MAX_USER_ID_NUM).
+		public JsonData CreateUser(string osName, string osVersion, string name = null, string password = null)
 		{
 			int n = (int)m_State["next_user"];
 			m_State["next_user"] = n + 1;
-			string username = "u" + n.ToString("0000000") + Token(2);
+			string username = name ?? "u" + n.ToString("0000000") + Token(2);
 			JsonData u = J.Obj();
 			u["username"] = username;
-			u["password"] = Token(12);
+			u["password"] = password ?? Token(12);
 			u["public_code"] = (100000000 + n).ToString();
 			u["sid"] = "";
 			u["os_name"] = osName ?? "";

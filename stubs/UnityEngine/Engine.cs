@@ -1,5 +1,5 @@
 // Engine stand-in: the player loop. It keeps the scene's objects, sends Awake, OnEnable, Start,
-// Update, LateUpdate, OnDisable and OnDestroy by reflection as Unity does, steps coroutines and
+// Update, LateUpdate, OnGUI, OnDisable and OnDestroy by reflection as Unity does, steps coroutines and
 // Invoke timers, destroys what Destroy queued, and on Application.LoadLevel destroys every object
 // not kept by DontDestroyOnLoad and asks the host (SceneLoader) to build the named scene.
 using System;
@@ -183,7 +183,7 @@ namespace UnityEngine
 
 		static bool Live(Component c) { return !c.m_Destroyed && c.gameObject != null && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).m_Enabled); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke timers, LateUpdate, destroys, a pending level load.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke timers, LateUpdate, OnGUI, destroys, a pending level load.</summary>
 		public static void Step()
 		{
 			Time.Advance();
@@ -198,6 +198,7 @@ namespace UnityEngine
 			StepCoroutines();
 			StepInvokes();
 			foreach (Component c in live) if (s_Started.Contains(c) && Live(c)) Send(c, "LateUpdate");
+			foreach (Component c in live) if (s_Started.Contains(c) && Live(c)) Send(c, "OnGUI");
 			foreach (GameObject go in s_Objects.ToArray())
 				if (go.activeInHierarchy)
 					foreach (Component c in go.m_Components.ToArray())

@@ -1,5 +1,5 @@
 // Engine stand-in: drawing, sound, animation, fonts, GUI and asset bundles as plain holders that
-// keep what is set on them and draw or play nothing.
+// keep what is set on them and draw or play nothing; GUI's buttons and selection grids answer a tap.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -521,9 +521,24 @@ namespace UnityEngine
 		public string text;
 		public GUIContent(string text) { this.text = text; }
 	}
-	/// <summary>Immediate-mode GUI: nothing is drawn and no button is ever pressed.</summary>
+	/// <summary>
+	/// Immediate-mode GUI: nothing is drawn; a button or a selection grid answers a tap (the touch let go this
+	/// frame) inside its rect, in screen pixels from the top left, inside a scroll view its offset.
+	/// </summary>
 	public static class GUI
 	{
+		static readonly Rect s_Screen = new Rect(0, 0, float.MaxValue, float.MaxValue);
+		static Rect s_Clip = s_Screen;
+		static Vector2 s_Offset;
+
+		/// <summary>Where a tap let go this frame falls in the GUI's space; false when none, or outside the scroll view.</summary>
+		static bool Tap(out Vector2 p)
+		{
+			Vector2 screen = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+			p = screen + s_Offset;
+			return Input.GetMouseButtonUp(0) && s_Clip.Contains(screen);
+		}
+
 		public static Color color { get; set; } = Color.white;
 		public static Color backgroundColor { get; set; } = Color.white;
 		public static int depth { get; set; }
@@ -532,13 +547,27 @@ namespace UnityEngine
 		public static void Label(Rect r, string text, GUIStyle style) { }
 		public static void Box(Rect r, string text) { }
 		public static void DrawTexture(Rect r, Texture t) { }
-		public static bool Button(Rect r, string text) { return false; }
-		public static bool Button(Rect r, string text, GUIStyle style) { return false; }
-		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) { return selected; }
-		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) { return selected; }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysH, bool alwaysV) { return scrollPosition; }
-		public static void EndScrollView() { }
+		public static bool Button(Rect r, string text) { Vector2 p; return Tap(out p) && r.Contains(p); }
+		public static bool Button(Rect r, string text, GUIStyle style) { return Button(r, text); }
+		/// <summary>The cell tapped (xCount cells a row, the rows sharing r's height), else the selection handed in.</summary>
+		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount)
+		{
+			Vector2 p;
+			if (!Tap(out p) || !r.Contains(p)) return selected;
+			int rows = (texts.Length + xCount - 1) / xCount;
+			int cell = (int)((p.y - r.y) * rows / r.height) * xCount + (int)((p.x - r.x) * xCount / r.width);
+			return cell < texts.Length ? cell : selected;
+		}
+		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) { return SelectionGrid(r, selected, texts, xCount); }
+		/// <summary>Until EndScrollView, only taps inside position count, and the view's point viewRect's corner plus scrollPosition sits at position's corner.</summary>
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
+		{
+			s_Clip = position;
+			s_Offset = scrollPosition + viewRect.position - position.position;
+			return scrollPosition;
+		}
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysH, bool alwaysV) { return BeginScrollView(position, scrollPosition, viewRect); }
+		public static void EndScrollView() { s_Clip = s_Screen; s_Offset = Vector2.zero; }
 		public static string TextField(Rect r, string text) { return text; }
 	}
 

@@ -78,8 +78,9 @@ namespace Game.Tests
 
 				Ranking ranking = RankingShown();
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				Assert.Equal(2, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
-				Assert.Equal(2, Field<int>(ranking, "m_RankingMaxB"));
+				// TOP, ME and the server's seed test account.
+				Assert.Equal(3, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
+				Assert.Equal(3, Field<int>(ranking, "m_RankingMaxB"));
 
 				MenuServerDataMan.RankingParam first = null, mine = null;
 				for (int i = 0; i < data.GetRankingMax(); i++)
@@ -204,6 +205,8 @@ namespace Game.Tests
 				Assert.NotEqual(first, log.AddLog("b"));
 				Harness.Run("key M");
 				Assert.Equal("MEMORY", Field<object>(log, "m_Mode").ToString());
+				Assert.StartsWith("mono:", log.GetLog(0));
+				Assert.Equal("PreTitle", log.GetLog(3));
 				Harness.Run("key M");
 				Assert.Equal("NORMAL", Field<object>(log, "m_Mode").ToString());
 			}
