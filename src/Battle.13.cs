@@ -1433,8 +1433,6 @@ public partial class Battle : MonoBehaviour
 			int ed = (int)m_Wrestler[m_EnemyWrestlerIndex].GetDamage( i );
 			m_SkillPower.SetPower( BattleConst.eCharaType.PLAYER, i, pd, MonoSingleton<SkillInfo>.instance.GetData( m_Wrestler[m_PlayerWrestlerIndex].GetSkillId( i ) ).AttackAttribute, false );
 			m_SkillPower.SetPower( BattleConst.eCharaType.ENEMY, i, ed, MonoSingleton<SkillInfo>.instance.GetData( m_Wrestler[m_EnemyWrestlerIndex].GetSkillId( i ) ).AttackAttribute, false );
-			m_BonusPointData.SetPlayerSkillDamage( i, pd );
-			m_BonusPointData.SetEnemySkillDamage( i, ed );
 			m_PlayerTotalDamage += pd;
 			m_EnemyTotalDamage += ed;
 		}

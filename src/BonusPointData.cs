@@ -37,19 +37,8 @@ public class BonusPointData
 	private int m_LastSkillSlot;
 	private bool[] m_PlayerUseSkillSlot;			// 0〜2:通常技 3:技無し 4:返し 10:タッチ 11:２人掛け 12:カット
 	private bool[] m_PlayerTagUseSkillSlot;
-	private bool[] m_EnemyUseSkillSlot;
-	private int[] m_PlayerSkillDamage;
-	private int[] m_EnemySkillDamage;
 	private int m_CombinationPoint;
 	private float m_WrestlerWinBonus;
-	private int m_EnemyLevelGain;
-
-	// キャンペーン倍率とレスラー勝利ボーナスの対象 (設定する呼び出しは無く、倍率 1・対象なしのまま)
-	private float m_CampaignBonusExp;
-	private float m_CampaignBonusNJS;
-	private int[] m_WrestlerWinBonusFileID;
-	private int[] m_WrestlerWinBonusStage;
-	private float[] m_WrestlerWinBonusExp;
 
 	private const int SLOT_NUM = (int)BattleConst.eSelectSkillIndex.MAX;
 
@@ -57,20 +46,11 @@ public class BonusPointData
 	{
 		m_PlayerUseSkillSlot = new bool[SLOT_NUM];
 		m_PlayerTagUseSkillSlot = new bool[SLOT_NUM];
-		m_EnemyUseSkillSlot = new bool[SLOT_NUM];
-		m_PlayerSkillDamage = new int[3];
-		m_EnemySkillDamage = new int[3];
-		m_CampaignBonusExp = 1.0f;
-		m_CampaignBonusNJS = 1.0f;
-		m_WrestlerWinBonusFileID = new int[0];
-		m_WrestlerWinBonusStage = new int[0];
-		m_WrestlerWinBonusExp = new float[0];
-		m_EnemyLevelGain = ENEMY_LEVEL_GAIN;
 		Clear();
 	}
 
 	/// <summary>
-	/// 試合の記録を消す(キャンペーン設定は残す)
+	/// 試合の記録を消す
 	/// </summary>
 	public void Clear()
 	{
@@ -84,11 +64,6 @@ public class BonusPointData
 		for( int i = 0; i < SLOT_NUM; i++ ) {
 			m_PlayerUseSkillSlot[i] = false;
 			m_PlayerTagUseSkillSlot[i] = false;
-			m_EnemyUseSkillSlot[i] = false;
-		}
-		for( int i = 0; i < 3; i++ ) {
-			m_PlayerSkillDamage[i] = 0;
-			m_EnemySkillDamage[i] = 0;
 		}
 		m_CombinationPoint = 0;
 		m_WrestlerWinBonus = 1.0f;
@@ -98,14 +73,14 @@ public class BonusPointData
 	// 試合中の記録
 	//=================================================
 
-	// 技の威力(表示用の値)
-	public void SetPlayerSkillDamage( int slot, int damage ) { if( slot >= 0 && slot < 3 ) { m_PlayerSkillDamage[slot] = damage; } }
-	public void SetEnemySkillDamage( int slot, int damage ) { if( slot >= 0 && slot < 3 ) { m_EnemySkillDamage[slot] = damage; } }
+	// 技の威力、CPU の決め技(得点には数えない)
+	public void SetPlayerSkillDamage( int slot, int damage ) {}
+	public void SetEnemySkillDamage( int slot, int damage ) {}
+	public void SetEnemyUseSkillSlot( int slot ) {}
 
 	// 決め技にしたスロット
 	public void SetPlayerUseSkillSlot( int slot ) { if( slot >= 0 && slot < SLOT_NUM ) { m_PlayerUseSkillSlot[slot] = true; } }
 	public void SetPlayerTagUseSkillSlot( int slot ) { if( slot >= 0 && slot < SLOT_NUM ) { m_PlayerTagUseSkillSlot[slot] = true; } }
-	public void SetEnemyUseSkillSlot( int slot ) { if( slot >= 0 && slot < SLOT_NUM ) { m_EnemyUseSkillSlot[slot] = true; } }
 
 	// プレイヤーがフォール・ギブアップを返した
 	public void AddPinFallReverse() { m_PinFallReverseCount++; }
@@ -248,55 +223,16 @@ public class BonusPointData
 	}
 
 	//=================================================
-	// キャンペーン
+	// キャンペーン (設定する呼び出しは無く、倍率 1・対象なし)
 	//=================================================
-
-	/// <summary>
-	/// 獲得経験値(得点)のキャンペーン倍率. オンライン対戦には付かない.
-	/// </summary>
-	public float GetCampaignBonusExp( int stageIdx, BattleConst.eFightMode mode, int matchMode )
-	{
-		if( mode == BattleConst.eFightMode.ONLINE || stageIdx < 0 ) {
-			return 1.0f;
-		}
-		return m_CampaignBonusExp;
-	}
-
-	/// <summary>
-	/// 獲得ゲームマネーのキャンペーン倍率. オンライン対戦には付かない.
-	/// </summary>
-	public float GetCampaignBonusNJS( int stageIdx, BattleConst.eFightMode mode, int matchMode )
-	{
-		if( mode == BattleConst.eFightMode.ONLINE || stageIdx < 0 ) {
-			return 1.0f;
-		}
-		return m_CampaignBonusNJS;
-	}
-
-	public bool IsWrestlerWinBonusFileID( int fileId )
-	{
-		return System.Array.IndexOf( m_WrestlerWinBonusFileID, fileId ) >= 0;
-	}
-
-	/// <summary>
-	/// レスラー勝利ボーナスの対象ステージか(デイリーチャンピオンはステージ 0 として登録)
-	/// </summary>
-	public bool IsWrestlerWinBonusStage( int stage, bool dailyChampion )
-	{
-		int target = dailyChampion ? 0 : stage;
-		return System.Array.IndexOf( m_WrestlerWinBonusStage, target ) >= 0;
-	}
-
-	public float GetWrestlerWinBonusExp( int stageIdx )
-	{
-		if( stageIdx >= 0 && stageIdx < m_WrestlerWinBonusExp.Length ) {
-			return m_WrestlerWinBonusExp[stageIdx];
-		}
-		return 1.0f;
-	}
+	public float GetCampaignBonusExp( int stageIdx, BattleConst.eFightMode mode, int matchMode ) { return 1.0f; }
+	public float GetCampaignBonusNJS( int stageIdx, BattleConst.eFightMode mode, int matchMode ) { return 1.0f; }
+	public bool IsWrestlerWinBonusFileID( int fileId ) { return false; }
+	public bool IsWrestlerWinBonusStage( int stage, bool dailyChampion ) { return false; }
+	public float GetWrestlerWinBonusExp( int stageIdx ) { return 1.0f; }
 
 	//=================================================
 	// CPU の強さ
 	//=================================================
-	public int GetEnemyLevelGain() { return m_EnemyLevelGain; }
+	public int GetEnemyLevelGain() { return ENEMY_LEVEL_GAIN; }
 }

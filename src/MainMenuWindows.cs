@@ -125,7 +125,6 @@ public class MainMenuWindows : MonoBehaviour
 	}
 
 	/// <summary>
-	/// <summary>
 	/// ログインボーナス: 今日の分があればスタンプカード、閉じたらメールボックスへ.
 	/// </summary>
 	void phaseLoginBonus()

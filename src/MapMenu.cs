@@ -114,13 +114,20 @@ public class MapMenu : MonoBehaviour
 	/// </summary>
 	void phaseNextLevel()
 	{
+		SetStageBossFight();
+		MonoSingleton<GameDataMan>.instance.CacheClear();
+		Application.LoadLevel("BossSelect");
+	}
+
+	/// <summary>
+	/// ボス選択の設定: プレイヤーのステージのボス戦(シングル).
+	/// </summary>
+	public static void SetStageBossFight()
+	{
 		UserData user = MonoSingleton<UserData>.instance;
 		user.NowStageNumber		= user.StageNumber;
 		user.FightMode			= BattleConst.eFightMode.BOSS;
 		user.NetworkMatch_Mode	= 0;
-
-		MonoSingleton<GameDataMan>.instance.CacheClear();
-		Application.LoadLevel("BossSelect");
 	}
 
 	/// <summary>

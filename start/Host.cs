@@ -340,7 +340,7 @@ namespace Start
 		/// </summary>
 		public static readonly Dictionary<string, Action> SceneEntries = new Dictionary<string, Action>
 		{
-			{ "BossSelect", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = u.StageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 0; } },
+			{ "BossSelect", MapMenu.SetStageBossFight },
 			{ "BossSelectTag", () => { UserData u = LoadTag(); u.NowStageNumber = u.TagStageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 1; } },
 			{ "SkillTag", () => { LoadTag(); Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU_TAG; } },
 			{ "BodyMakeTag", () => LoadTag() },
@@ -377,12 +377,12 @@ namespace Start
 		/// </summary>
 		public static void Feed(string line) { if (!string.IsNullOrWhiteSpace(line)) s_Script.Enqueue(line.Trim()); }
 
-		/// <summary>Runs one frame: the next input line (unless waiting), then the player loop.</summary>
 		/// <summary>At most so many frames a second of wall time (GAME_FPS: an online match's two clients count their
 		/// waits in frames alike); 0, frames run as fast as they can.</summary>
 		public static int FramesPerSecond;
 		static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
 
+		/// <summary>Runs one frame: the next input line (unless waiting), then the player loop.</summary>
 		public static void Step()
 		{
 			if (s_Release != KeyCode.None) { Input.ReleaseKey(s_Release); s_Release = KeyCode.None; }
