@@ -58,7 +58,10 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Play(NewPlayer(), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
+				Play(NewPlayer(), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);	// the start sets the player's stage, as the map does
+				// Stage 1's first boss as the server lists them (boss_flag 1, lowest id first).
+				Assert.Equal(1, MonoSingleton<UserData>.instance.EnemyWrestlerId);
+				Assert.Equal(0, MonoSingleton<UserData>.instance.NowStageBossIndex);
 				int results = Stored("win") + Stored("lose"), exceptions = Engine.Exceptions.Count;
 				var phases = Fight(6000);
 				Assert.Equal("MapMenu", Engine.CurrentScene);

@@ -18,7 +18,6 @@ namespace Game.Tests
 	{
 		// Screen points of Resources/Layout/Title.m_BtnSpriteLayout.txt and GameDialog's OK button.
 		const string START_SINGLE = "tap 300 500";
-		const string GPS = "tap 870 70";
 		const string DIALOG_OK = "tap 480 350";
 
 		static readonly List<string> s_Scenes = new List<string>();
@@ -26,10 +25,10 @@ namespace Game.Tests
 
 		// Starts (or restarts, as a second start of the program would) on the data folder dir: the
 		// engine, then a server stand-in of its own on dir whose pack is made from packDir (the
-		// shipped Resources/Pack when null) and which serves resourceDir's files as they are.
+		// shipped Resources/Pack when null).
 		// Until the start's table carries them (reported), the master data kept across scenes
 		// (EditPartsInfo, ExtraFightInfo on GlobalGameMan) is added here.
-		static string Start(string dir = null, string packDir = null, string resourceDir = null)
+		static string Start(string dir = null, string packDir = null)
 		{
 			if (dir == null) dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			if (global::Start.Host.Server != null) { global::Start.Host.Server.Stop(); global::Start.Host.Server = null; }
@@ -37,7 +36,7 @@ namespace Game.Tests
 			if (Array.IndexOf(gameMan, "EditPartsInfo") < 0)
 				global::Start.Host.Prefabs["Prefabs/System/GlobalGameMan"] = new List<string>(gameMan) { "EditPartsInfo", "ExtraFightInfo" }.ToArray();
 			global::Start.Host.Boot(dir, false);
-			global::Start.Host.Server = new GameServer.Server(Path.Combine(dir, "server"), packDir ?? Path.Combine(Engine.ResourcesPath, "Pack"), resourceDir);
+			global::Start.Host.Server = new GameServer.Server(Path.Combine(dir, "server"), packDir ?? Path.Combine(Engine.ResourcesPath, "Pack"));
 			global::Start.Host.Server.Start();
 			Environment.SetEnvironmentVariable(NetworkUtility.SERVER_URL_SETTING, global::Start.Host.Server.BaseUrl);
 			s_Scenes.Clear();
@@ -64,9 +63,9 @@ namespace Game.Tests
 		}
 
 		// A player who played the main tutorial from the start (a copy of the data folder that path left).
-		static void PlayerAtTitle(string resourceDir = null)
+		static void PlayerAtTitle()
 		{
-			Start(Harness.NewPlayer(), null, resourceDir);
+			Start(Harness.NewPlayer());
 			BootTo("Title");
 			Harness.Run("wait 60");
 		}
@@ -118,29 +117,6 @@ namespace Game.Tests
 				PlayerAtTitle();
 				Harness.Run(START_SINGLE, "wait 60");
 				Assert.Equal("MainMenu", Engine.CurrentScene);
-			}
-		}
-
-		[Fact]
-		public void Title_GpsButton_OpensOptionFromTitle()
-		{
-			lock (Harness.Lock)
-			{
-				// The server offers the GPS jump now (regulation_battle_param.txt's Gps.Button window).
-				string served = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-				Directory.CreateDirectory(Path.Combine(served, "Text"));
-				JsonData gps = new JsonData();
-				gps["START_DATE"] = DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss");
-				gps["END_DATE"] = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
-				File.WriteAllText(Path.Combine(served, "Text", "regulation_battle_param.txt"),
-					"{\"RegulationBattle\":[],\"Parts\":[],\"SubRegulation\":{\"Button\":[]},\"Gps\":{\"Button\":[" + gps.ToJson() + "]}}");
-				Option.s_SourceScene = Option.eNextScene.NULL;
-
-				PlayerAtTitle(served);
-				Harness.Run(GPS, "wait 60");
-
-				Assert.Equal("Option", Engine.CurrentScene);
-				Assert.Equal(Option.eNextScene.TITLE, Option.s_SourceScene);
 			}
 		}
 

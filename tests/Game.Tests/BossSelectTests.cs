@@ -48,19 +48,6 @@ namespace Game.Tests
 		// ---- job 1: choose an opponent and fight ----
 
 		[Fact]
-		public void BossSelect_FightLoadsBattleWithTheStageBoss()
-		{
-			lock (Harness.Lock)
-			{
-				Play(NewPlayer(), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);	// the start sets the player's stage, as the map does
-				UserData user = MonoSingleton<UserData>.instance;
-				// Stage 1's first boss as the server lists them (boss_flag 1, lowest id first).
-				Assert.Equal(1, user.EnemyWrestlerId);
-				Assert.Equal(0, user.NowStageBossIndex);
-			}
-		}
-
-		[Fact]
 		public void BossSelectTag_FightLoadsBattleWithTheServersTeam()
 		{
 			lock (Harness.Lock)
@@ -73,14 +60,6 @@ namespace Game.Tests
 				Assert.Equal(211, user.EnemyWrestlerId);
 				Assert.Equal(212, user.TagWrestlerId);
 			}
-		}
-
-		/// <summary>A new wrestler made in WrestlerMaking, where the player is left there (the README's first run: name, style, body, OK, Yes).</summary>
-		static void MakeWrestler()
-		{
-			if (Engine.CurrentScene == "WrestlerMaking")
-				Harness.Run("wait 60", "tap 100 620", "wait 30", "text Rikishi", "tap 550 152", "wait 15", "tap 550 262", "wait 15", "tap 480 270",
-					"wait 15", "tap 550 372", "wait 15", "tap 480 240", "wait 15", "tap 480 560", "wait 60", "tap 580 380", "wait 300");
 		}
 
 		/// <summary>
@@ -106,17 +85,15 @@ namespace Game.Tests
 			return enemy;
 		}
 
-		static LitJson.JsonData Stored() { return LitJson.JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId)); }
-
 		/// <summary>A new wrestler can beat stage 1's first opponent (within a few matches, while its skills have uses left); BossSelect then offers the second.</summary>
 		[Fact]
 		public void BossSelect_ANewWrestlerBeatsStage1sFirstOpponentThenMeetsTheSecond()
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer(MakeWrestler);
-				for (int n = 0; n < 3 && (int)Stored()["body"]["win"] == 0; n++)
-					Assert.Equal(1, Match());
+				Harness.NewPlayer();
+				int n = 0;
+				do Assert.Equal(1, Match()); while ((int)Stored()["body"]["win"] == 0 && ++n < 3);
 				Assert.Equal(1, (int)Stored()["body"]["win"]);
 				Assert.Equal(101, Match());
 			}
@@ -201,8 +178,9 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Harness.NewPlayer(MakeWrestler);
-				for (int n = 0; n < 3 && SeriesPoints() < 3; n++) Match();
+				Harness.NewPlayer();
+				int n = 0;
+				do Match(); while (SeriesPoints() < 3 && ++n < 3);
 				int points = SeriesPoints(), money = (int)Stored()["body"]["game_money"];
 				Assert.True(points >= 3);
 				Assert.True(Start.Host.StartScene("MapRegulation", 3000));
@@ -233,26 +211,6 @@ namespace Game.Tests
 		// ---- job 4: the header ----
 
 		[Fact]
-		public void Header_MassageWithoutActionPointsRechargesWithADrinkThenMassages()
-		{
-			lock (Harness.Lock)
-			{
-				UserData user = LogIn();
-				Tired(user);
-				int drinks = MonoSingleton<ConsumeItemInfo>.instance.GetData(1).HaveNum;
-				Engine.LoadScene("Trivia");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
-				Harness.Run(MassageFails);
-				Harness.Run(YES, "wait 150");	// use a drink
-				Assert.Equal(drinks - 1, MonoSingleton<ConsumeItemInfo>.instance.GetData(1).HaveNum);
-				// The drink filled the action points and the massage then took one and the damage.
-				Assert.Equal(user.MaxActionPoint - 1, user.ActionPoint);
-				Assert.Equal(0, user.NeckDamage);
-				Assert.Equal("Trivia", Engine.CurrentScene);
-			}
-		}
-
-		[Fact]
 		public void Header_RenameSendsTheNewName()
 		{
 			lock (Harness.Lock)
@@ -268,33 +226,41 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The recharge cost check: without the coins a recharge costs, the offer is to buy coins and
-		/// leads to Purchase; with them, the recharge window spends its price and fills the points.
+		/// A massage at 0 action points fails and the host offers a drink, then a recharge with coins. The recharge cost
+		/// check: with the coin a recharge costs, the recharge window spends it and fills the points; without it, the
+		/// offer is to buy coins and leads to Purchase. A drink fills the points and the massage then takes one and the damage.
 		/// </summary>
 		[Fact]
-		public void Header_CoinRechargeNeedsTheCoins()
+		public void Header_MassageWithoutActionPoints_RechargesWithTheCoinItCostsOrADrink()
 		{
 			lock (Harness.Lock)
 			{
 				UserData user = LogIn();
-				Tired(user);
-				Engine.LoadScene("Trivia");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
-				Harness.Run(MassageFails);
+				Action massageFails = () =>
+				{
+					Tired(user);
+					Engine.LoadScene("Trivia");
+					Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
+					Harness.Run("wait 120");	// the header's own start
+					Harness.Run(MassageFails);
+				};
+				Coins(user, 1);
+				massageFails();
+				Harness.Run(NO, "wait 120", YES, "wait 120", RECHARGE, "wait 100", CONFIRM_YES, "wait 150");
+				Assert.Equal(0, user.SpecialMoney);
+				Assert.Equal(user.MaxActionPoint, user.ActionPoint);
+
+				int drinks = MonoSingleton<ConsumeItemInfo>.instance.GetData(1).HaveNum;
+				massageFails();
+				Harness.Run(YES, "wait 150");	// use a drink
+				Assert.Equal(drinks - 1, MonoSingleton<ConsumeItemInfo>.instance.GetData(1).HaveNum);
+				// The drink filled the action points and the massage then took one and the damage.
+				Assert.Equal(user.MaxActionPoint - 1, user.ActionPoint);
+				Assert.Equal(0, user.NeckDamage);
+
+				massageFails();
 				Until(InScene("Purchase"), 400, NO, "wait 120", YES);	// no drink; buy coins
 				Assert.Equal(0, user.ActionPoint);
-			}
-			lock (Harness.Lock)
-			{
-				UserData user = LogIn();
-				Tired(user);
-				Coins(user, 3);
-				Engine.LoadScene("Trivia");
-				Until(Phase(UnityEngine.Object.FindObjectOfType<Trivia>(), "MAIN"), 400);
-				Harness.Run(MassageFails);
-				Harness.Run(NO, "wait 120", YES, "wait 120", RECHARGE, "wait 100", CONFIRM_YES, "wait 150");
-				Assert.Equal(2, user.SpecialMoney);
-				Assert.Equal(user.MaxActionPoint, user.ActionPoint);
 			}
 		}
 	}

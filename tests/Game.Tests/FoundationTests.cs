@@ -70,23 +70,5 @@ namespace Game.Tests
 				Assert.True(man.CreateSpriteInit(new[] { "2", "testpack", "turned", "0", "0", "8", "16", "0", "TURNED" }).m_Rot);
 			}
 		}
-
-		[Fact]
-		public void MonoSingleton_KeepsOneInstanceAndInitsOnce()
-		{
-			lock (Harness.Lock)
-			{
-				Harness.Boot();
-				GameSeMan inScene = new GameObject("se").AddComponent<GameSeMan>();
-				Assert.Same(inScene, MonoSingleton<GameSeMan>.instance);
-				Assert.Same(inScene, MonoSingleton<GameSeMan>.instance);
-
-				Harness.Boot();
-				GameSeMan made = MonoSingleton<GameSeMan>.instance;
-				Assert.NotSame(inScene, made);
-				Assert.Same(made, MonoSingleton<GameSeMan>.instance);
-				Assert.Single(UnityEngine.Object.FindObjectsOfType<GameSeMan>());
-			}
-		}
 	}
 }

@@ -223,6 +223,7 @@ namespace Game.Tests
 		{
 			Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
 			Harness.Call(NetworkUtility.eStub.ID0504, "0", amount.ToString(), "test");
+			Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
 		}
 
 		static int TicketsOf(JsonData u)

@@ -134,9 +134,15 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
-				// four match starts spend the points the battle tutorial left (4 of 5)
+				// four match starts (the last a tag match's) spend the points the battle tutorial left (4 of 5), each
+				// on the server as it leaves the opponent select (users/battle_start)
 				string dir = Harness.NewPlayer();
-				for (int i = 0; i < 4; i++) Harness.Play(dir, "BossSelect", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
+				for (int i = 0; i < 4; i++)
+				{
+					Harness.Play(dir, i < 3 ? "BossSelect" : "BossSelectTag", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
+					Assert.Equal(3 - i, (int)Stored()["body"]["action_point"]);
+					Assert.Equal(3 - i, MonoSingleton<UserData>.instance.ActionPoint);
+				}
 				Harness.Play(dir, "Item", () => Engine.CurrentScene == "Item", 1);
 				Harness.Run("wait 200");
 				UserData user = MonoSingleton<UserData>.instance;
@@ -151,6 +157,7 @@ namespace Game.Tests
 				Assert.Equal(have + 1, items.GetHaveNum(1));
 				Harness.Run(CONFIRM_YES, "wait 100");
 				Assert.Equal(5, user.ActionPoint);
+				Assert.Equal(5, (int)Stored()["body"]["action_point"]);
 				Assert.Equal(have, items.GetHaveNum(1));
 
 				// one sold from the owned items for its sale price, 50

@@ -10,35 +10,7 @@ namespace Game.Tests
 	/// <summary>Part H2: ranking, trivia, mail, mission card, login bonus, tutorial and the debug tools.</summary>
 	public class RankingTriviaMailTests
 	{
-		// ---- helpers: the boot path's log-in (Harness.LogIn); a window driven as its (scriptless) host scene would ----
-
-		/// <summary>A user registered and logged in, its data read (Harness.LogIn); body fields sent and read back when given.</summary>
-		static UserData LogIn(string bodyJson = null)
-		{
-			UserData user = Harness.LogIn();
-			if (bodyJson == null) return user;
-			Harness.Call(NetworkUtility.eStub.ID0202, "{\"User\":" + bodyJson + "}");
-			user.SetNetBody(Harness.Call(NetworkUtility.eStub.ID0201));
-			return user;
-		}
-
-		/// <summary>A server of its own, so that the users other tests made are not in its rankings.</summary>
-		static void NewServer()
-		{
-			if (Start.Host.Server != null) { Start.Host.Server.Stop(); Start.Host.Server = null; }
-		}
-
-		/// <summary>
-		/// The MainMenu scene with MainMenuWindows on its level object, as the start's table joins them
-		/// (added here while the table does not carry it yet).
-		/// </summary>
-		static void MainMenuWithWindows()
-		{
-			string[] scripts = Start.Host.Scenes["MainMenu"];
-			Engine.LoadScene("MainMenu");
-			if (Array.IndexOf(scripts, "MainMenuWindows") < 0)
-				Start.Host.Fill(GameObject.Find("LevelScript").AddComponent<MainMenuWindows>());
-		}
+		// ---- helpers: users log in through Harness.LogIn (body fields sent as users/update sends them); the scenes' windows ----
 
 		/// <summary>The Ranking scene loaded and its list shown.</summary>
 		static Ranking RankingShown()
@@ -58,7 +30,7 @@ namespace Game.Tests
 		/// <summary>The menu entered: today's stamp card shown and closed with its OK, the mail box open.</summary>
 		static void ThroughStampCard()
 		{
-			MainMenuWithWindows();
+			Engine.LoadScene("MainMenu");
 			Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), 3000);
 			Harness.Run("wait 90", STAMP_OK);
 			Harness.Until(MailListShown, 3000);
@@ -67,31 +39,40 @@ namespace Game.Tests
 
 		// ---- one test a job ----
 
+		/// <summary>
+		/// The ranking of every user by points, on a server of its own (so that the users other tests made are not in it):
+		/// the top ten in order, then the player's own row beyond them with its place; the tab switch.
+		/// </summary>
 		[Fact]
-		public void Ranking_ShowsEveryUserByPointsWithOwnPlaceAndSwitchesTabs()
+		public void Ranking_ShowsTheTopTenByPointsThenOwnPlaceAndSwitchesTabs()
 		{
 			lock (Harness.Lock)
 			{
-				NewServer();
-				LogIn("{\"nickname\":\"TOP\",\"wrestler_point\":300}");
-				LogIn("{\"nickname\":\"ME\",\"wrestler_point\":50}");
+				if (Start.Host.Server != null) { Start.Host.Server.Stop(); Start.Host.Server = null; }
+				for (int i = 0; i < 12; i++)
+				{
+					Harness.LogIn();
+					string name = i == 10 ? "TOP" : i == 11 ? "ME" : "U" + i;
+					Harness.Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"nickname\":\"" + name + "\",\"wrestler_point\":" + (i == 11 ? 5 : 10 + i) + "}}");
+				}
 
 				Ranking ranking = RankingShown();
 				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				Assert.Equal(2, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
-				Assert.Equal(2, Field<int>(ranking, "m_RankingMaxB"));
-
-				MenuServerDataMan.RankingParam first = null, mine = null;
-				for (int i = 0; i < data.GetRankingMax(); i++)
+				Assert.Equal(11, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
+				Assert.Equal(11, Field<int>(ranking, "m_RankingMaxB"));
+				for (int i = 0; i < 10; i++)
 				{
 					MenuServerDataMan.RankingParam p = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, i, 0);
-					if (p == null || !p.m_Enable) continue;
-					if (p.m_Rank == 1) first = p;
-					if (p.m_Mine) mine = p;
+					Assert.Equal(i + 1, p.m_Rank);
+					Assert.Equal(20 - i, p.m_Value);
+					Assert.False(p.m_Mine);
 				}
-				Assert.Equal("TOP", first.m_UserName);
-				Assert.Equal(2, mine.m_Rank);
-				Assert.Equal(50, mine.m_Value);
+				Assert.Equal("TOP", data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, 0, 0).m_UserName);
+				MenuServerDataMan.RankingParam mine = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, 10, 0);
+				Assert.True(mine.m_Mine);
+				Assert.Equal("ME", mine.m_UserName);
+				Assert.Equal(12, mine.m_Rank);
+				Assert.Equal(5, mine.m_Value);
 
 				Harness.Run("tap 270 400", "wait 5");
 				Assert.Equal(6, Field<int>(ranking, "m_SelectRankingB"));
@@ -103,7 +84,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				LogIn("{\"win\":1,\"lose\":1}");
+				Harness.LogIn();
+				Harness.Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"win\":1,\"lose\":1}}");
 				Engine.LoadScene("Trivia");
 				Trivia trivia = UnityEngine.Object.FindObjectOfType<Trivia>();
 				Harness.Until(Phase(trivia, "MAIN"), 3000);
@@ -130,8 +112,8 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				LogIn();
-				MainMenuWithWindows();
+				Harness.LogIn();
+				Engine.LoadScene("MainMenu");
 				Harness.Until(() => UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>() != null && UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>().IsOpen(), 3000);
 				WindowLoginBonusStamp card = UnityEngine.Object.FindObjectOfType<WindowLoginBonusStamp>();
 				Assert.Equal(GameServer.Api.LOGIN_BONUS_DAYS, Field<int>(card, "m_BonusStampNum"));
@@ -143,30 +125,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Mail_ReceivingThePresentAddsItsMoneyToUserData()
-		{
-			lock (Harness.Lock)
-			{
-				UserData user = LogIn();
-				ThroughStampCard();
-				int money = user.GameMoney;
-				WindowMail mail = UnityEngine.Object.FindObjectOfType<WindowMail>();
-				Harness.Run(PRESENT);
-				Harness.Until(() => mail.GetConnectData().m_Process == WindowMail.eProcess.SELECT_TEXTUAL && !MenuServerDataMan.GetComponent().GetMailData(1).m_New, 3000);
-				Harness.Run("wait 30", GET);
-				Harness.Until(() => user.GameMoney != money, 3000);
-				Assert.Equal(money + GameServer.Api.WELCOME_MONEY, user.GameMoney);
-				Assert.True(MenuServerDataMan.GetComponent().GetMailData(1).m_Received);
-				Assert.True((bool)Stored()["mails"][0]["is_received"]);
-			}
-		}
-
-		[Fact]
 		public void MissionCard_ACompleteCardsRewardIsTakenAndShownAfterTheMailBox()
 		{
 			lock (Harness.Lock)
 			{
-				LogIn("{\"win\":5}");
+				Harness.LogIn();
+				Harness.Call(NetworkUtility.eStub.ID0202, "{\"User\":{\"win\":5}}");
 				ThroughStampCard();
 				int money = (int)Stored()["body"]["game_money"];
 				Harness.Run(CLOSE);
@@ -187,7 +151,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				LogIn();
+				Harness.LogIn();
 				Engine.LoadScene("SampleMenu");
 				SampleMenu menu = UnityEngine.Object.FindObjectOfType<SampleMenu>();
 				Harness.Run("wait 40", "tap 660 320", "wait 5", "tap 300 320", "wait 5", "tap 300 320", "wait 5");
@@ -209,39 +173,9 @@ namespace Game.Tests
 			}
 		}
 
-		// ---- rules ----
-
-		[Fact]
-		public void RankingRule_OwnRowBeyondTheTopTenComesAfterThem()
-		{
-			lock (Harness.Lock)
-			{
-				NewServer();
-				for (int i = 0; i < 11; i++) LogIn("{\"wrestler_point\":" + (10 + i) + "}");
-				LogIn("{\"nickname\":\"ME\",\"wrestler_point\":5}");
-
-				Ranking ranking = RankingShown();
-				MenuServerDataMan data = MenuServerDataMan.GetComponent();
-				Assert.Equal(11, data.GetRankingNum(MenuServerDataMan.eRanking.TOTAL, 0));
-				Assert.Equal(11, Field<int>(ranking, "m_RankingMaxB"));
-				for (int i = 0; i < 10; i++)
-				{
-					MenuServerDataMan.RankingParam p = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, i, 0);
-					Assert.Equal(i + 1, p.m_Rank);
-					Assert.Equal(20 - i, p.m_Value);
-					Assert.False(p.m_Mine);
-				}
-				MenuServerDataMan.RankingParam mine = data.GetRankingDataForIndex(MenuServerDataMan.eRanking.TOTAL, 10, 0);
-				Assert.True(mine.m_Mine);
-				Assert.Equal("ME", mine.m_UserName);
-				Assert.Equal(12, mine.m_Rank);
-				Assert.Equal(5, mine.m_Value);
-			}
-		}
-
 		// ---- what the server offers a new player, from the start ----
 
-		/// <summary>The server offers an open GPS window: Title shows its button to a player past the tutorial, and it leads to Option.</summary>
+		/// <summary>The server offers an open GPS window: Title shows its button to a player past the tutorial, and it leads to Option, entered from Title.</summary>
 		[Fact]
 		public void Title_TheGpsButtonOfTheServersOpenWindowLeadsToOption()
 		{
@@ -249,6 +183,7 @@ namespace Game.Tests
 			{
 				Harness.Play(Harness.NewPlayer(), "PreTitle", () => Engine.CurrentScene == "Title", 3000);
 				Harness.Until(() => Engine.CurrentScene == "Option", 600, "wait 120", "tap 870 70");
+				Assert.Equal(Option.eNextScene.TITLE, Option.s_SourceScene);
 			}
 		}
 
@@ -290,6 +225,12 @@ namespace Game.Tests
 				Harness.Until(() => user.GameMoney == money + GameServer.Api.LOGIN_MONEY, 600, "wait 10", "tap 300 165", "wait 30", GET);
 				Harness.Until(() => user.GameMoney == money + GameServer.Api.LOGIN_MONEY + GameServer.Api.WELCOME_MONEY, 600, "wait 30", "tap 640 600", "wait 30", PRESENT, "wait 30", GET);
 				foreach (JsonData m in JsonMapper.ToObject(Start.Host.Server.GetUserJson(user.UserId))["mails"]) Assert.True((bool)m["is_received"]);
+				// the mail box's own list: each read (no longer new) and received
+				foreach (int id in new[] { 1, 2 })
+				{
+					Assert.False(MenuServerDataMan.GetComponent().GetMailData(id).m_New);
+					Assert.True(MenuServerDataMan.GetComponent().GetMailData(id).m_Received);
+				}
 			}
 		}
 	}

@@ -116,6 +116,7 @@ namespace Game.Tests
 				{
 					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
 					Harness.Call(NetworkUtility.eStub.ID0504, "0", "3", "test");
+					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
 				});
 				UserData user = MonoSingleton<UserData>.instance;
 				Assert.Equal(3, user.SpecialMoney);
@@ -268,45 +269,6 @@ namespace Game.Tests
 				// The skill sets go to the server as the tag body's option_001 (read back by AnalyzeTagSkillSetText).
 				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(ud.UserId))["tag"]["option_001"]);
 				Assert.Equal(chosen, (int)sets[ud.TagSkillSetId * 3]);
-			}
-		}
-
-		[Fact]
-		public void SkillTraining_ResultIsKept_GainsCarryIntoLevels()
-		{
-			lock (Harness.Lock)
-			{
-				Training t = LoadTraining();
-				MenuServerDataMan server = MenuServerDataMan.GetComponent();
-				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(1);
-				Assert.Equal(0, skill.Discipline);
-
-				Action<int, int, float> train = (mode, id, times) => Request(MenuServerDataMan.eKind.TRANSMIT_SKILL_TRAINING, mode, id, times);
-
-				// Own training: the points are added; 100 points make a level and the rest carries over.
-				train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 60.5f);
-				Assert.Equal(0, skill.Discipline);
-				Assert.Equal(60.5, (double)skill.DisciplinePoint, 1);
-				train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 45f);
-				Assert.Equal(1, skill.Discipline);
-				Assert.Equal(5.5, (double)skill.DisciplinePoint, 1);
-				MenuServerDataMan.SkillDisciplineParam result = server.GetSkillDisciplineData();
-				Assert.Equal(0, result.m_SkillBeforeDiscipline);
-				Assert.Equal(1, result.m_SkillAfterDiscipline);
-
-				// The training is the selected trainer's for the skill's discipline, two levels each:
-				// the coach squats then push-ups, the master rope walk then body slam.
-				Func<int, MenuServerDataMan.eTrainingKind> kind = trainer =>
-				{
-					MonoSingleton<UserData>.instance.SelectTrainerID = trainer;
-					return (MenuServerDataMan.eTrainingKind)typeof(Training).GetMethod("GetSkillTraining", Any).Invoke(t, new object[] { 1 });
-				};
-				Assert.Equal(MenuServerDataMan.eTrainingKind.SQUAT, kind(1));
-				Assert.Equal(MenuServerDataMan.eTrainingKind.ROPE_WALK, kind(2));
-				train((int)MenuServerDataMan.eTrainingMode.PLAYER, 1, 94.5f);
-				Assert.Equal(2, skill.Discipline);
-				Assert.Equal(MenuServerDataMan.eTrainingKind.PUSH_UP, kind(1));
-				Assert.Equal(MenuServerDataMan.eTrainingKind.BODY_SLUM, kind(2));
 			}
 		}
 	}

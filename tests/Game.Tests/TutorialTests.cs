@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -8,13 +7,11 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The main tutorial played from the start (the MainMenu, Gacha and map hosts' steps, the battle tutorial between
-	/// the map's two), and what a match's start spends.
+	/// the map's two).
 	/// </summary>
 	public class TutorialTests
 	{
 		static UserData User() { return MonoSingleton<UserData>.instance; }
-
-		static int StoredActionPoint() { return (int)JsonMapper.ToObject(Start.Host.Server.GetUserJson(User().UserId))["body"]["action_point"]; }
 
 		[Fact]
 		public void Tutorial_PlayedFromTheStart_EachSceneTakesItsStepAndTheMapsSecondEndsIt()
@@ -37,24 +34,6 @@ namespace Game.Tests
 				Harness.Run("wait 60");
 				Assert.Equal("SELECT_GACHA", typeof(Gacha).GetField("m_Phase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<Gacha>()).ToString());
 				Assert.Empty(Engine.Exceptions);
-			}
-		}
-
-		[Fact]
-		public void MatchStart_SpendsAnActionPointOnTheServer_TagToo_ADrinkFromItemRaisesIt()
-		{
-			lock (Harness.Lock)
-			{
-				string dir = Harness.NewPlayer();
-				Harness.Play(dir, "BossSelect", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
-				int spent = StoredActionPoint();
-				Assert.Equal(User().MaxActionPoint - 2, spent);		// the battle tutorial's and this one
-				Assert.Equal(spent, User().ActionPoint);
-				Harness.Play(dir, "BossSelectTag", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
-				Assert.Equal(spent - 1, StoredActionPoint());		// a tag match's start spends one too
-				// Item: the shop's drink bought, then used (+5 action points, up to the most).
-				Harness.Play(dir, "Item", () => StoredActionPoint() > spent, 1000, "wait 200", "tap 700 130", "wait 60", "tap 600 480", "wait 60", "tap 600 480", "wait 100");
-				Assert.Equal(User().MaxActionPoint, StoredActionPoint());
 			}
 		}
 	}

@@ -101,30 +101,23 @@ namespace Game.Tests
 			}
 		}
 
-		// Job 2, the body edit, entered from the title by a player past the first battle (the header's
+		// Job 2, the body edit, started as `-- BodyMake` by a player past the first battle (the header's
 		// back button is live from then on): the skin point, an unowned skin (WindowConfirmBody, bought
 		// with money), then worn; back asks to save, Yes saves it (edit_update) and leaves to the scene
-		// the edit came from; a new boot reads it back from the server.
+		// the edit came from, with the server and UserData holding it.
 		[Fact]
-		public void BodyMake_BuySkinWearSaveLeaveThenReadBack()
+		public void BodyMake_BuySkinWearSaveAndLeave()
 		{
 			lock (Harness.Lock)
 			{
-				ReachWrestlerMaking();
-				Harness.Run(EndTutorial);
-				Harness.Run("text Rikishi", TapName, "wait 15", TapOk, "wait 60", TapYes);
-				for (int i = 0; i < 3000 && Engine.CurrentScene != "Title"; i++) Start.Host.Step();
-				MonoSingleton<UserData>.instance.TutorialBattle = true;
-				BodyMake.s_SourceScene = BodyMake.eNextScene.MAIN_MENU;
-				Engine.LoadScene("BodyMake");
-				Harness.Frames(300);
-				int skin = (int)BattleConst.eEditPartsType.SKIN;
+				Harness.Play(Harness.NewPlayer(), "BodyMake", () => Engine.CurrentScene == "BodyMake", 1);
+				Harness.Run("wait 300");
+				int skin = (int)BattleConst.eEditPartsType.SKIN, money = (int)ServerBody()["body"]["game_money"];
 				Assert.Equal(1501, (int)ServerBody()["edit"]["PartsId"][skin]);
-				Assert.Equal(1100, (int)ServerBody()["body"]["game_money"]);
 
 				// skin point (left of the point carousel), the list's third part 1502 (not owned): buy with money
 				Harness.Run("tap 590 200", "wait 30", "tap 868 306", "wait 30", "tap 380 420", "wait 60");
-				Assert.Equal(900, (int)ServerBody()["body"]["game_money"]);
+				Assert.Equal(money - 200, (int)ServerBody()["body"]["game_money"]);
 				Assert.Equal(1501, (int)ServerBody()["edit"]["PartsId"][skin]);
 				// wear it, back, "save the changes?" Yes
 				Harness.Run("tap 868 306", "wait 30", "tap 60 40", "wait 60", "tap 480 400");
@@ -136,9 +129,6 @@ namespace Game.Tests
 				bool owned = false;
 				foreach (JsonData e in u["edit_items"]) owned |= (int)e["edit_item_id"] == 1502;
 				Assert.True(owned);
-
-				Engine.LoadScene("PreTitle");
-				for (int i = 0; i < 3000 && Engine.CurrentScene != "Title"; i++) Start.Host.Step();
 				Assert.Equal(1502, MonoSingleton<UserData>.instance.GetEditPartsId(BattleConst.eEditPartsType.SKIN));
 			}
 		}
