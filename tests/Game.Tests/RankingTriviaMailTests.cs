@@ -168,6 +168,8 @@ namespace Game.Tests
 				Assert.NotEqual(first, log.AddLog("b"));
 				Harness.Run("key M");
 				Assert.Equal("MEMORY", Field<object>(log, "m_Mode").ToString());
+				Assert.StartsWith("mono:", log.GetLog(0));
+				Assert.Equal("PreTitle", log.GetLog(3));
 				Harness.Run("key M");
 				Assert.Equal("NORMAL", Field<object>(log, "m_Mode").ToString());
 			}
