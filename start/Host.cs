@@ -329,7 +329,7 @@ namespace Start
 			if (Engine.CurrentScene != "Title") return false;
 			Action enter;
 			if (SceneEntries.TryGetValue(scene, out enter)) enter();
-			Engine.LoadScene(scene.StartsWith("VsMenu") ? "Battle" : scene);
+			if (Engine.CurrentScene == "Title") Engine.LoadScene(scene.StartsWith("VsMenu") ? "Battle" : scene);
 			return true;
 		}
 
@@ -346,13 +346,24 @@ namespace Start
 			{ "BodyMakeTag", () => LoadTag() },
 			{ "ItemTag", () => LoadTag() },
 			{ "StatusTag", () => LoadTag() },
-			// A CPU match as the opponent select sets it: the first boss of the player's stage.
+			// A CPU match as the opponent select sets it: the first boss of the player's stage, and the battle start sent
+			// and waited for (users/battle_start spends an action point); when it fails (none left), the map instead.
 			{ "Battle", () =>
 			{
 				UserData u = MonoSingleton<UserData>.instance;
 				u.NowStageNumber = u.StageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 0;
 				u.EnemyWrestlerId = MenuCommon.GetBossCharaWrestlerID(MenuCommon.GetBossCharaTotalIndex(u.StageNumber, 0));
 				u.NowStageBossIndex = 0;
+				// Title's own requests (MenuServerDataMan) done first: it waits for taps (MAIN), as a player leaves it.
+				Title title = UnityEngine.Object.FindObjectOfType<Title>();
+				FieldInfo phase = typeof(Title).GetField("m_Phase", BindingFlags.Instance | BindingFlags.NonPublic);
+				for (int i = 0; i < 3000 && phase.GetValue(title).ToString() != "MAIN"; i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+				MenuCommon.RequestBattleStart();
+				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+				bool started = false;
+				if (net.IsSuccess()) MenuCommon.IsEndBattleStart(out started);
+				if (!started) { Console.WriteLine("[start] users/battle_start: " + net.GetError() + "; the map instead"); Engine.LoadScene("MapMenu"); }
 			} },
 			// An online match as the online map (MapOnline, whose script is not among the scripts) starts it: the
 			// Battle scene, whose VsMenu looks for the opponent (named "VsMenu" on the command line).
@@ -409,7 +420,7 @@ namespace Start
 				case "down": Input.TouchDown(X(w[1]), Y(w[2])); break;
 				case "move": Input.TouchMove(X(w[1]), Y(w[2])); break;
 				case "up": Input.TouchUp(); break;
-				case "text": TouchScreenKeyboard.NextText = line.Substring(5); break;
+				case "text": TouchScreenKeyboard.NextText = line.Length > 5 ? line.Substring(5) : ""; break;
 				case "wait": s_Wait = int.Parse(w[1]) - 1; break;
 				default: Console.WriteLine("[input] unknown line: " + line); break;
 			}

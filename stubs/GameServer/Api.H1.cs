@@ -1,4 +1,4 @@
-// Stands in for the game's server: part H1's paths (the account transfer the option screen offers, the tag achievements).
+// Stands in for the game's server: part H1's paths (the account transfer code the option screen shows, the tag achievements).
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -15,14 +15,6 @@ namespace GameServer
 
 		partial void RegisterH1()
 		{
-			Handler change = m_Open["users/change_device"];
-			m_Open["users/change_device"] = c =>
-			{
-				JsonData u = m_Store.Find(J.Str(c.Body, "username"));
-				if (u != null && J.Str(c.Body, "change_code").Length == CHANGE_CODE_LENGTH && J.Str(c.Body, "change_code") == ChangeCode(J.Str(u, "public_code")))
-					c.Body["change_code"] = J.Str(u, "public_code");
-				return change(c);
-			};
 			// The tag achievements the tag status screen lists (win 5 to 25 tag matches, as many as the single ones; category 4 is WIN).
 			Handler achievements = m_User["achievements/load"];
 			m_User["achievements/load"] = c =>

@@ -274,14 +274,14 @@ namespace GameServer
 			return J.Obj("User", J.Obj("username", name, "public_code", J.Str(u, "public_code")));
 		}
 
-		// A device change: the stored user whose name and change code (its password or its public
-		// code) match gets a new password, handed to the new device, which it is logged in on (the client
-		// loads the user's data next).
+		// A device change: the stored user whose name and change code (the transfer code the option
+		// screen shows for that user, ChangeCode) match gets a new password, handed to the new device, which
+		// it is logged in on (the client loads the user's data next).
 		JsonData ChangeDevice(Call c)
 		{
 			JsonData u = m_Store.Find(J.Str(c.Body, "username"));
 			string code = J.Str(c.Body, "change_code");
-			if (u == null || code.Length == 0 || (code != J.Str(u, "password") && code != J.Str(u, "public_code")))
+			if (u == null || code.Length == 0 || code != ChangeCode(J.Str(u, "public_code")))
 				throw new Fail("the change code does not match", "err3004");
 			u["password"] = Store.Token(12);
 			u["sid"] = Store.Token(16);
