@@ -351,8 +351,8 @@ namespace Start
 			// and waited for (users/battle_start spends an action point); when it fails (none left), the map instead.
 			{ "Battle", () =>
 			{
+				MapMenu.SetStageBossFight();
 				UserData u = MonoSingleton<UserData>.instance;
-				u.NowStageNumber = u.StageNumber; u.FightMode = BattleConst.eFightMode.BOSS; u.NetworkMatch_Mode = 0;
 				u.EnemyWrestlerId = MenuCommon.GetBossCharaWrestlerID(MenuCommon.GetBossCharaTotalIndex(u.StageNumber, 0));
 				u.NowStageBossIndex = 0;
 				// Title's own requests (MenuServerDataMan) done first: it waits for taps (MAIN), as a player leaves it.
