@@ -13,8 +13,8 @@ public class MenuCommon
 	// レスラーを画面外に隠すときの座標.
 	public static readonly Vector3 WRESTLER_HIDE_POSITION = new Vector3( 0.0f, -10000.0f, 0.0f );
 
-	// ボイスIDの並び (キャラクターID * VOICE_ID_BASE + 1 〜 がそのキャラクターのボイス).
-	public const int VOICE_ID_BASE = 100;
+	// ボイスIDの並び (1キャラ3つのボイス: キャラクターID * VOICE_ID_BASE + 1 〜 がそのキャラクターのボイス, キャラクターIDは0から).
+	public const int VOICE_ID_BASE = 3;
 
 	// ウィンドウアニメーション番号.
 	public enum eAnimState
@@ -260,13 +260,13 @@ public class MenuCommon
 	public static int GetVoiceCharacterID( int voiceID )
 	{
 		if( voiceID <= 0 ) return 0;
-		return voiceID / VOICE_ID_BASE;
+		return ( voiceID - 1 ) / VOICE_ID_BASE;
 	}
 
 	// キャラクターID → そのキャラクターの先頭ボイスID.
 	public static int GetCharacterVoiceID( int characterID )
 	{
-		if( characterID <= 0 ) return 0;
+		if( characterID < 0 ) return 0;
 		return characterID * VOICE_ID_BASE + 1;
 	}
 

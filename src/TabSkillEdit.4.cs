@@ -128,7 +128,7 @@ public partial class TabSkillEdit : MonoBehaviour
 					m_InputEnable = false;
 					m_SelectSlot = i;
 					SetWindowCameraRect( true, false );
-					SetDrawWaitEffect( eProcess.SELECT_SKILL );
+					SetDrawWaitEffect( eProcess.SELECT_SKILL, true );
 					CloseMessage();
 					SetSkillAttackFade( false );
 					MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_001);

@@ -197,77 +197,93 @@ namespace Game.Tests
 			server.ClearContinueFlag();
 		}
 
+		// `-- GachaMenu` on the player's data folder: the pickup page's single draw (technics 19 and 20 only), Yes, the
+		// result, No to another, until one of them is drawn again (three draws at most); the server keeps the extra copy
+		// as plus_attack_number 1. Returns its id.
+		static int DrawACopy(string dir)
+		{
+			var lines = new System.Collections.Generic.List<string> { "wait 100", "tap 750 120" };
+			for (int i = 0; i < 3; i++) lines.AddRange(new[] { "wait 100", "tap 330 560", "wait 40", "tap 600 430", "wait 250", "tap 480 300", "wait 60", "tap 360 430" });
+			Func<JsonData> copy = () =>
+			{
+				if (Engine.CurrentScene == "GachaMenu") foreach (JsonData t in Stored()["technics"]) if ((int)t["plus_attack_number"] > 0) return t;
+				return null;
+			};
+			Harness.Play(dir, "GachaMenu", () => copy() != null, 3000, lines.ToArray());
+			return (int)copy()["technic_id"];
+		}
+
+		// In the open skill list (rows 70 high from y 90), drags of at most 280 until the skill's row is the top one or
+		// the list's end is reached, then a tap on that row opens its explain.
+		static void DragToAndOpen(MonoBehaviour tab, int id)
+		{
+			ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
+			int row = Array.IndexOf((int[])Field(list, "m_ElementList"), id);
+			int scroll = Math.Min(70 * row, (int)list.GetMaxScrollY());
+			for (int left = scroll; left > 0; left -= 280) Harness.Run("down 720 380", "move 720 " + (380 - Math.Min(280, left)), "wait 5", "up", "wait 5");
+			Assert.Equal(-scroll, ((float[])Field(tab, "m_Scroll"))[0]);
+			Harness.Run("tap 720 " + (125 + 70 * row - scroll), "wait 30");
+			Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
+		}
+
+		// A copy drawn by the gacha, sold from its explain (sell one, Yes) after a drag down the list: money raised, the
+		// copy gone on the server; the skill equipped into slot 1, leaving stores the set and the wrestler's voice as it was.
 		[Fact]
-		public void SkillEdit_SellAnExtraCopy_KeepsTheSkillAndPaysMoney()
+		public void SkillEdit_DragToAGachaDrawnCopy_SellsItAndEquipsIt_VoiceKept()
 		{
 			lock (Harness.Lock)
 			{
-				TabSkillEdit tab = LoadSkill();
+				string dir = Harness.NewPlayer();
+				int id = DrawACopy(dir);
+				TabSkillEdit tab = null;
+				Harness.Play(dir, "Skill", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
+				int money = MonoSingleton<UserData>.instance.GameMoney, voice = (int)Stored()["body"]["voice_number"];
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
-				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
-				int id = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[0];
-				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(id);
-				Assert.True(skill.HaveFlag);
-				Harness.Run("tap 720 120", "wait 30", "tap 660 255", "wait 30");			// the first skill: sale is off with no copy
-				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
-
-				// A second copy bought from the shop (shop item n sells technic n), the owned list received again.
-				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
-				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
-				Assert.Equal(1, skill.BaseAddCount);
-				int money = MonoSingleton<UserData>.instance.GameMoney;
-
-				Harness.Run("tap 180 255", "wait 30", "tap 720 120", "wait 30", "tap 660 255", "wait 60");	// back, the skill again, sell
-				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
-				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
-				Harness.Until(() => skill.BaseAddCount == 0, 300);
-				Assert.Equal(0, skill.BaseAddCount);
-				Assert.True(skill.HaveFlag);
+				DragToAndOpen(tab, id);
+				Harness.Run("tap 660 255", "wait 60", "tap 480 520", "wait 60", "tap 600 460", "wait 120");	// sell, one, Yes
+				Harness.Until(() => MonoSingleton<SkillInfo>.instance.GetData(id).BaseAddCount == 0, 300);
 				Assert.Equal(money + 100, MonoSingleton<UserData>.instance.GameMoney);
-				JsonData t = Harness.ServerTechnic(id);
-				Assert.NotNull(t);
-				Assert.Equal(0, (int)t["plus_attack_number"]);
+				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
+
+				Harness.Run("tap 540 255", "wait 60");									// equip
+				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
+
+				Harness.Run("tap 60 40");
+				Harness.Until(() => Engine.CurrentScene == "MainMenu", 600);
+				JsonData body = Stored()["body"];
+				Assert.Equal(id, (int)JsonMapper.ToObject((string)body["option_001"])[MonoSingleton<UserData>.instance.SelectDeck * 3]);
+				Assert.Equal(voice, (int)body["voice_number"]);
 			}
 		}
 
+		// The same for the tag team in `-- SkillTag` (the sets go to the tag body's option_001, read back by
+		// AnalyzeTagSkillSetText).
 		[Fact]
-		public void SkillTag_SellAnExtraCopyAndSetASkillIntoASlot_KeptInUserDataAndOnTheServer()
+		public void SkillTag_DragToAGachaDrawnCopy_SellsItAndEquipsIt_VoiceKept()
 		{
 			lock (Harness.Lock)
 			{
+				string dir = Harness.NewPlayer();
+				int id = DrawACopy(dir);
 				TabSkillEditTag tab = null;		// the start's entry loads the tag team, as the tag menu holds it
-				Harness.Play(Harness.NewPlayer(), "SkillTag", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
+				Harness.Play(dir, "SkillTag", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEditTag>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 				UserData ud = MonoSingleton<UserData>.instance;
-
+				int money = ud.GameMoney, voice = (int)Stored()["tag"]["voice_number"];
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
-				Assert.Equal("SELECT_SKILL", Field(tab, "m_Process").ToString());
-				ItemWindowBase list = ((ItemWindowBase[])Field(tab, "m_ItemWindow"))[0];
-				int chosen = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[1];
-				Assert.NotEqual(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
-				// A second copy of the list's first skill (bought as the single edit's sale test buys one), sold from its explain.
-				int id = ((int[])typeof(ItemWindowBase).GetField("m_ElementList", Any).GetValue(list))[0];
-				SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(id);
-				Request(MenuServerDataMan.eKind.TRANSMIT_BUY_SHOP_ITEM, id, 2);
-				Request(MenuServerDataMan.eKind.RECEIVE_HAVE_SKILL);
-				int money = ud.GameMoney;
-				Harness.Run("tap 720 120", "wait 30", "tap 780 255", "wait 60");			// the first skill, sell
-				Assert.Equal("CONFIRM_SELL_SKILL", Field(tab, "m_Process").ToString());
-				Harness.Run("tap 480 520", "wait 60", "tap 600 460", "wait 120");			// sell one, yes
-				Harness.Until(() => skill.BaseAddCount == 0, 300);
+				DragToAndOpen(tab, id);
+				Harness.Run("tap 780 255", "wait 60", "tap 480 520", "wait 60", "tap 600 460", "wait 120");	// sell, one, Yes
+				Harness.Until(() => MonoSingleton<SkillInfo>.instance.GetData(id).BaseAddCount == 0, 300);
 				Assert.Equal(money + 100, ud.GameMoney);
 				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
-				Harness.Run("tap 300 255", "wait 30", "tap 720 190", "wait 30");			// back, the second skill of the list
-				Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
 				Harness.Run("tap 660 255", "wait 60");									// equip
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
-				Assert.Equal(chosen, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
+				Assert.Equal(id, ud.GetTagDeckSkillId(ud.TagSkillSetId, 0));
 
 				Harness.Run("tap 60 40");
-				Harness.Until(() => Engine.CurrentScene != "SkillTag", 300);
-				Assert.Equal("MainMenuTag", Engine.CurrentScene);
-				// The skill sets go to the server as the tag body's option_001 (read back by AnalyzeTagSkillSetText).
-				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(ud.UserId))["tag"]["option_001"]);
-				Assert.Equal(chosen, (int)sets[ud.TagSkillSetId * 3]);
+				Harness.Until(() => Engine.CurrentScene == "MainMenuTag", 600);
+				JsonData tag = Stored()["tag"];
+				Assert.Equal(id, (int)JsonMapper.ToObject((string)tag["option_001"])[ud.TagSkillSetId * 3]);
+				Assert.Equal(voice, (int)tag["voice_number"]);
 			}
 		}
 
