@@ -183,16 +183,45 @@ namespace Start
 			{ "SkillTag", () => new GameObject("uGUICamera").AddComponent<Camera>() },
 		};
 
-		/// <summary>The body edit's sort object, its uGUI canvas of units and arrows, and the uGUI camera (TabBodyEdit finds them).</summary>
+		/// <summary>
+		/// The body edit's sort object, its uGUI canvas of units and arrows, and the uGUI camera (TabBodyEdit finds them),
+		/// with the scene's event system. Each unit's Button calls UnitSort.PartsSortUnit with its unit (the units in
+		/// TabBodyEdit's grid, m_ButtonPosition, over the right-hand window); an arrow held down calls ArrowLeftDown or
+		/// ArrowRightDown, let go ArrowLeftUp or ArrowRightUp.
+		/// </summary>
 		static void BodyEditObjects()
 		{
-			Build("UnitSortObject", new[] { "UnitSort" });
+			UnitSort sort = Build("UnitSortObject", new[] { "UnitSort" }).GetComponent<UnitSort>();
 			GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(UnityEngine.UI.CanvasScaler));
-			GameObject unit = new GameObject("Unit", typeof(RectTransform));
-			unit.transform.SetParent(canvas.transform, false);
-			for (int i = 0; i < (int)TabBodyEdit.eUnit.MAX; i++) new GameObject("Unit" + i, typeof(RectTransform)).transform.SetParent(unit.transform, false);
-			foreach (string arrow in new[] { "LeftArrow", "RightArrow" }) new GameObject(arrow, typeof(RectTransform)).transform.SetParent(canvas.transform, false);
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			Transform unit = UiRect("Unit", canvas.transform, new Vector2(240, 0), Vector2.zero);
+			for (int i = 0; i < (int)TabBodyEdit.eUnit.MAX; i++)
+			{
+				int u = i;
+				UiRect("Unit" + i, unit, new Vector2(i / 4 * 240, 85 - i % 4 * 60), new Vector2(220, 50)).gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => sort.PartsSortUnit(u));
+			}
+			UnityEngine.Events.UnityAction[] arrowCalls = { sort.ArrowLeftDown, sort.ArrowLeftUp, sort.ArrowRightDown, sort.ArrowRightUp };
+			for (int i = 0; i < 2; i++)
+			{
+				var trigger = UiRect(i == 0 ? "LeftArrow" : "RightArrow", canvas.transform, new Vector2(100 + i * 350, -150), new Vector2(60, 60)).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+				for (int k = 0; k < 2; k++)
+				{
+					var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = k == 0 ? UnityEngine.EventSystems.EventTriggerType.PointerDown : UnityEngine.EventSystems.EventTriggerType.PointerUp };
+					entry.callback.AddListener(arrowCalls[i * 2 + k]);
+					trigger.triggers.Add(entry);
+				}
+			}
 			new GameObject("uGUICamera").AddComponent<Camera>();
+		}
+
+		static RectTransform UiRect(string name, Transform parent, Vector2 position, Vector2 size)
+		{
+			RectTransform t = (RectTransform)new GameObject(name, typeof(RectTransform)).transform;
+			t.SetParent(parent, false);
+			t.anchoredPosition = position;
+			t.sizeDelta = size;
+			t.pivot = new Vector2(0.5f, 0.5f);
+			return t;
 		}
 
 		/// <summary>An object carrying the named scripts, their serialized fields filled as a scene would, then woken.</summary>

@@ -143,6 +143,27 @@ namespace Game.Tests
 			}
 		}
 
+		// `-- BodyMakeTag` on a played player's folder: a tap on a unit's uGUI button (unit 1, the units' grid over the
+		// right-hand window) opens its parts list; the list's second part (1602: in tag mode a part with no stage or
+		// level condition counts as owned) is worn by the team; back stores it as the tag body's package.
+		[Fact]
+		public void BodyMakeTag_UnitButtonOpensThePartsList_APartIsWornAndStored()
+		{
+			lock (Harness.Lock)
+			{
+				TabBodyEditTag tab = null;
+				Harness.Play(Harness.NewPlayer(), "BodyMakeTag", () => (tab = UnityEngine.Object.FindObjectOfType<TabBodyEditTag>()) != null && Read.Field(tab, "m_Process").ToString() == "SELECT_UNIT", 900);
+				Harness.Run("tap 720 295", "wait 60");
+				Assert.Equal("SELECT_PARTS", Read.Field(tab, "m_Process").ToString());
+				Assert.Equal(1, (int)Read.Field(tab, "m_SelectUnit"));
+				Harness.Run("tap 768 418", "wait 60");
+				Assert.Equal(1602, MonoSingleton<UserData>.instance.TagPackage);
+				Harness.Run("tap 60 40");
+				Harness.Until(() => Engine.CurrentScene == "MainMenuTag", 600);
+				Assert.Equal(1602, (int)Read.Stored()["tag"]["package"]);
+			}
+		}
+
 		// The body edit's carousel: items laid out around a wrap-around strip, in order from the left.
 		static int[] Order(RotationCalculator rc, int n)
 		{
