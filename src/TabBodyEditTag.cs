@@ -1241,7 +1241,7 @@ public class TabBodyEditTag : MonoBehaviour
     switch (buyCondition)
     {
 			case WindowConfirmBody.eCondition.INPUT_BUTTON:
-        // The part saved by SetTryWear, restored on cancel and reported as the old part on
+        // The part saved by SetTryWear, restored on cancel or buy and reported as the old part on
         // purchase.
         int oldParts = m_BeforeParts;
         switch (buyConDat.m_Input)
@@ -1252,7 +1252,7 @@ public class TabBodyEditTag : MonoBehaviour
           Debug.Log(
             "Buy parts money : parts id[" + m_TempSelectItem + "]"
             + " shop id[" + m_Connect.m_BuyItemID + "]");
-          break;
+          goto case WindowConfirmBody.eInput.BUY_CANCEL;
 
           case WindowConfirmBody.eInput.BUY_GOLD://gold
           m_Connect.m_Condition = eCondition.BUY_PARTS;
@@ -1260,7 +1260,7 @@ public class TabBodyEditTag : MonoBehaviour
           Debug.Log(
             "Buy parts gold : parts id[" + m_TempSelectItem + "]"
             + " shop id[" + m_Connect.m_BuyItemID + "]");
-          break;
+          goto case WindowConfirmBody.eInput.BUY_CANCEL;
 
           case WindowConfirmBody.eInput.BUY_CANCEL:
           default:

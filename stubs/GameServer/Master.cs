@@ -144,7 +144,8 @@ namespace GameServer
 		}
 
 		// edit_items/load: "EditItem", the wrestler's body/costume parts: two parts of each of the
-		// 17 parts types, id = type * 100 + number.
+		// 17 parts types, id = type * 100 + number. The second (the shop's) is for the tag team only
+		// from stage 2 (tag_cond_stage), so a new team buys it.
 		public static JsonData EditItems()
 		{
 			List<JsonData> list = new List<JsonData>();
@@ -165,6 +166,7 @@ namespace GameServer
 						"sale_price", 100,
 						"is_sale", true,
 						"sort_by", id,
+						"tag_cond_stage", n == 2 ? 2 : 0,
 						"is_condition_display", true));
 				}
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -134,18 +135,23 @@ namespace Game.Tests
 		}
 
 		// `-- BodyMakeTag` on a played player's folder: a tap on a unit's uGUI button (unit 1, the units' grid over the
-		// right-hand window) opens its parts list; the list's second part (1602: in tag mode a part with no stage or
-		// level condition counts as owned) is worn by the team; back stores it as the tag body's package.
+		// right-hand window) opens its parts list; the list's second part (1602, for the team from stage 2 only) opens
+		// the purchase window, bought with money (200 spent on the server, the part owned) and back to the list; a
+		// second tap has the team wear it; back stores it as the tag body's package.
 		[Fact]
-		public void BodyMakeTag_UnitButtonOpensThePartsList_APartIsWornAndStored()
+		public void BodyMakeTag_UnitButtonOpensThePartsList_APartIsBoughtWornAndStored()
 		{
 			lock (Harness.Lock)
 			{
 				TabBodyEditTag tab = null;
 				Harness.Play(Harness.NewPlayer(), "BodyMakeTag", () => (tab = UnityEngine.Object.FindObjectOfType<TabBodyEditTag>()) != null && Read.Field(tab, "m_Process").ToString() == "SELECT_UNIT", 900);
+				int money = (int)Read.Stored()["body"]["game_money"];
 				Harness.Run("tap 720 295", "wait 60");
-				Assert.Equal("SELECT_PARTS", Read.Field(tab, "m_Process").ToString());
 				Assert.Equal(1, (int)Read.Field(tab, "m_SelectUnit"));
+				Harness.Run("tap 768 418", "wait 60", "tap 380 420", "wait 60");
+				Assert.Equal(money - 200, (int)Read.Stored()["body"]["game_money"]);
+				Assert.Contains(Read.Stored()["edit_items"].Cast<JsonData>(), e => (int)e["edit_item_id"] == 1602);
+				Assert.Equal("SELECT_PARTS", Read.Field(tab, "m_Process").ToString());
 				Harness.Run("tap 768 418", "wait 60");
 				Assert.Equal(1602, MonoSingleton<UserData>.instance.TagPackage);
 				Harness.Run("tap 60 40");
