@@ -137,7 +137,7 @@ namespace Game.Tests
 		// `-- BodyMakeTag` on a played player's folder: a tap on a unit's uGUI button (unit 1, the units' grid over the
 		// right-hand window) opens its parts list; the list's second part (1602, for the team from stage 2 only) opens
 		// the purchase window, bought with money (200 spent on the server, the part owned) and back to the list; a
-		// second tap has the team wear it; back stores it as the tag body's package.
+		// second tap has the team wear it; back asks to save the changed model, and Yes stores it as the tag body's package.
 		[Fact]
 		public void BodyMakeTag_UnitButtonOpensThePartsList_APartIsBoughtWornAndStored()
 		{
@@ -154,7 +154,7 @@ namespace Game.Tests
 				Assert.Equal("SELECT_PARTS", Read.Field(tab, "m_Process").ToString());
 				Harness.Run("tap 768 418", "wait 60");
 				Assert.Equal(1602, MonoSingleton<UserData>.instance.TagPackage);
-				Harness.Run("tap 60 40");
+				Harness.Run("tap 60 40", "wait 60", "tap 540 400");	// back; "save the changes?" Yes
 				Harness.Until(() => Engine.CurrentScene == "MainMenuTag", 600);
 				Assert.Equal(1602, (int)Read.Stored()["tag"]["package"]);
 			}
