@@ -682,11 +682,12 @@ public class MenuCommon
 	}
 
 	/// <summary>
-	/// 試合開始(users/battle_start: 行動力を使う)を送る. 対戦選択が試合へ向かう時.
+	/// 試合開始(users/battle_start: 行動力を使う)を送る. 対戦選択(オンラインはマップ)が試合へ向かう時. 対戦種別は BattleSendData と同じ.
 	/// </summary>
 	public static void RequestBattleStart()
 	{
-		MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", "cpu" });
+		string versus = ( MonoSingleton<UserData>.instance.FightMode == BattleConst.eFightMode.ONLINE ) ? "human" : "cpu";
+		MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID0205, new string[]{ "0", "0", versus });
 	}
 
 	/// <summary>

@@ -376,31 +376,39 @@ namespace Start
 			{ "BodyMakeTag", () => LoadTag() },
 			{ "ItemTag", () => LoadTag() },
 			{ "StatusTag", () => LoadTag() },
-			// A CPU match as the opponent select sets it: the first boss of the player's stage, and the battle start sent
-			// and waited for (users/battle_start spends an action point); when it fails (none left), the map instead.
+			// A CPU match as the opponent select sets it: the first boss of the player's stage, and the battle start.
 			{ "Battle", () =>
 			{
 				MapMenu.SetStageBossFight();
 				UserData u = MonoSingleton<UserData>.instance;
 				u.EnemyWrestlerId = MenuCommon.GetBossCharaWrestlerID(MenuCommon.GetBossCharaTotalIndex(u.StageNumber, 0));
 				u.NowStageBossIndex = 0;
-				// Title's own requests (MenuServerDataMan) done first: it waits for taps (MAIN), as a player leaves it.
-				Title title = UnityEngine.Object.FindObjectOfType<Title>();
-				FieldInfo phase = typeof(Title).GetField("m_Phase", BindingFlags.Instance | BindingFlags.NonPublic);
-				for (int i = 0; i < 3000 && phase.GetValue(title).ToString() != "MAIN"; i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
-				NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
-				MenuCommon.RequestBattleStart();
-				for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
-				bool started = false;
-				if (net.IsSuccess()) MenuCommon.IsEndBattleStart(out started);
-				if (!started) { Console.WriteLine("[start] users/battle_start: " + net.GetError() + "; the map instead"); Engine.LoadScene("MapMenu"); }
+				BattleStart();
 			} },
 			// An online match as the online map (MapOnline, whose script is not among the scripts) starts it: the
-			// Battle scene, whose VsMenu looks for the opponent (named "VsMenu" on the command line).
-			{ "VsMenu", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = 0; u.FightMode = BattleConst.eFightMode.ONLINE; u.NetworkBattle_Mode = 0; u.NetworkMatch_Mode = 0; } },
+			// Battle scene, whose VsMenu looks for the opponent (named "VsMenu" on the command line), and the battle start.
+			{ "VsMenu", () => { UserData u = MonoSingleton<UserData>.instance; u.NowStageNumber = 0; u.FightMode = BattleConst.eFightMode.ONLINE; u.NetworkBattle_Mode = 0; u.NetworkMatch_Mode = 0; BattleStart(); } },
 			// An online tag match as the online tag map starts it, with the player's tag team loaded (user_tags/load).
 			{ "VsMenuTag", () => { SceneEntries["VsMenu"](); LoadTag().NetworkMatch_Mode = 1; } },
 		};
+
+		/// <summary>
+		/// The battle start sent and waited for, as the opponent select sends it (users/battle_start spends an action
+		/// point), once Title's own requests are done (it waits for taps, MAIN, as a player leaves it); when it fails
+		/// (none left), the map instead.
+		/// </summary>
+		static void BattleStart()
+		{
+			Title title = UnityEngine.Object.FindObjectOfType<Title>();
+			FieldInfo phase = typeof(Title).GetField("m_Phase", BindingFlags.Instance | BindingFlags.NonPublic);
+			for (int i = 0; i < 3000 && phase.GetValue(title).ToString() != "MAIN"; i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
+			MenuCommon.RequestBattleStart();
+			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+			bool started = false;
+			if (net.IsSuccess()) MenuCommon.IsEndBattleStart(out started);
+			if (!started) { Console.WriteLine("[start] users/battle_start: " + net.GetError() + "; the map instead"); Engine.LoadScene("MapMenu"); }
+		}
 
 		/// <summary>The player's tag team as the tag menu (whose script is not among the scripts) loads it first: user_tags/load.</summary>
 		static UserData LoadTag()

@@ -134,12 +134,13 @@ namespace Game.Tests
 			lock (Harness.Lock)
 			{
 				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
-				// four match starts (the last a tag match's) spend the points the battle tutorial left (4 of 5), each
-				// on the server as it leaves the opponent select (users/battle_start)
+				// four match starts spend the points the battle tutorial left (4 of 5), each on the server as it leaves the
+				// opponent select, single and tag, or as the start's entries start a CPU or an online match (users/battle_start)
 				string dir = Harness.NewPlayer();
+				string[] starts = { "BossSelect", "BossSelectTag", "Battle", "VsMenu" };
 				for (int i = 0; i < 4; i++)
 				{
-					Harness.Play(dir, i < 3 ? "BossSelect" : "BossSelectTag", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
+					Harness.Play(dir, starts[i], () => Engine.CurrentScene == "Battle", 1000, i < 2 ? new[] { "wait 200", "tap 800 560" } : new string[0]);
 					Assert.Equal(3 - i, (int)Stored()["body"]["action_point"]);
 					Assert.Equal(3 - i, MonoSingleton<UserData>.instance.ActionPoint);
 				}
