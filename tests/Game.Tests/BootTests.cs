@@ -26,15 +26,10 @@ namespace Game.Tests
 		// Starts (or restarts, as a second start of the program would) on the data folder dir: the
 		// engine, then a server stand-in of its own on dir whose pack is made from packDir (the
 		// shipped Resources/Pack when null).
-		// Until the start's table carries them (reported), the master data kept across scenes
-		// (EditPartsInfo, ExtraFightInfo on GlobalGameMan) is added here.
 		static string Start(string dir = null, string packDir = null)
 		{
 			if (dir == null) dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			if (global::Start.Host.Server != null) { global::Start.Host.Server.Stop(); global::Start.Host.Server = null; }
-			string[] gameMan = global::Start.Host.Prefabs["Prefabs/System/GlobalGameMan"];
-			if (Array.IndexOf(gameMan, "EditPartsInfo") < 0)
-				global::Start.Host.Prefabs["Prefabs/System/GlobalGameMan"] = new List<string>(gameMan) { "EditPartsInfo", "ExtraFightInfo" }.ToArray();
 			global::Start.Host.Boot(dir, false);
 			global::Start.Host.Server = new GameServer.Server(Path.Combine(dir, "server"), packDir ?? Path.Combine(Engine.ResourcesPath, "Pack"));
 			global::Start.Host.Server.Start();

@@ -17,8 +17,6 @@ namespace Game.Tests
 			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
 		}
 
-		static JsonData ServerBody() { return JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId)); }
-
 		// The tutorial's first tap (it ends the tutorial), then the item screen.
 		static readonly string[] EndTutorial = { "wait 60", "tap 100 620", "wait 30" };
 		const string TapName = "tap 550 152", TapStyle = "tap 550 262", TapBody = "tap 550 372", TapOk = "tap 480 560";
@@ -38,7 +36,7 @@ namespace Game.Tests
 
 				Assert.Equal("Title", Engine.CurrentScene);
 				Assert.Equal(2, MonoSingleton<UserData>.instance.InitStep);
-				JsonData u = ServerBody();
+				JsonData u = Read.Stored();
 				Assert.Equal("Rikishi", (string)u["body"]["nickname"]);
 				Assert.Equal("heavy", (string)u["body"]["shape_name"]);
 				Assert.Equal(1, (int)u["body"]["style"]);
@@ -69,8 +67,8 @@ namespace Game.Tests
 				Harness.Run(EndTutorial);
 				Harness.Run("text Other", TapName, "wait 15", TapStyle, "wait 15", "tap 480 270", "wait 15", TapOk, "wait 60", TapYes, "wait 300");
 				Assert.Equal("WrestlerMakingTag", Engine.CurrentScene);
-				Assert.Equal("Rikishi", (string)ServerBody()["body"]["nickname"]);
-				Assert.Equal(0, (int)ServerBody()["body"]["style"]);
+				Assert.Equal("Rikishi", (string)Read.Stored()["body"]["nickname"]);
+				Assert.Equal(0, (int)Read.Stored()["body"]["style"]);
 			}
 		}
 
@@ -84,16 +82,16 @@ namespace Game.Tests
 				ReachWrestlerMaking();
 				Harness.Run(EndTutorial);
 				Harness.Run(TapOk, "wait 60", TapClose, "wait 60");
-				Assert.Equal("NULL", (string)ServerBody()["body"]["nickname"]);
+				Assert.Equal("NULL", (string)Read.Stored()["body"]["nickname"]);
 
 				Harness.Run("text <Big&Strong{Rikishi}>", TapName, "wait 60", "tap 480 320", "wait 60",
 					TapOk, "wait 60", TapNo, "wait 60");
 				Assert.Equal("WrestlerMaking", Engine.CurrentScene);
-				Assert.Equal("NULL", (string)ServerBody()["body"]["nickname"]);
+				Assert.Equal("NULL", (string)Read.Stored()["body"]["nickname"]);
 
 				Harness.Run(TapOk, "wait 60", TapYes);
 				for (int i = 0; i < 600 && Engine.CurrentScene == "WrestlerMaking"; i++) Start.Host.Step();
-				JsonData u = ServerBody();
+				JsonData u = Read.Stored();
 				Assert.Equal("BigStrongRi", (string)u["body"]["nickname"]);
 				// nothing chosen: style 0 and the first body's preset (default_init_A, skin colour 0)
 				Assert.Equal(0, (int)u["body"]["style"]);
@@ -113,19 +111,19 @@ namespace Game.Tests
 			{
 				Harness.Play(Harness.NewPlayer(), "BodyMake", () => Engine.CurrentScene == "BodyMake", 1);
 				Harness.Run("wait 300");
-				int skin = (int)BattleConst.eEditPartsType.SKIN, money = (int)ServerBody()["body"]["game_money"];
-				Assert.Equal(1501, (int)ServerBody()["edit"]["PartsId"][skin]);
+				int skin = (int)BattleConst.eEditPartsType.SKIN, money = (int)Read.Stored()["body"]["game_money"];
+				Assert.Equal(1501, (int)Read.Stored()["edit"]["PartsId"][skin]);
 
 				// skin point (left of the point carousel), the list's third part 1502 (not owned): buy with money
 				Harness.Run("tap 590 200", "wait 30", "tap 868 306", "wait 30", "tap 380 420", "wait 60");
-				Assert.Equal(money - 200, (int)ServerBody()["body"]["game_money"]);
-				Assert.Equal(1501, (int)ServerBody()["edit"]["PartsId"][skin]);
+				Assert.Equal(money - 200, (int)Read.Stored()["body"]["game_money"]);
+				Assert.Equal(1501, (int)Read.Stored()["edit"]["PartsId"][skin]);
 				// wear it, back, "save the changes?" Yes
 				Harness.Run("tap 868 306", "wait 30", "tap 60 40", "wait 60", "tap 480 400");
 				for (int i = 0; i < 600 && Engine.CurrentScene == "BodyMake"; i++) Start.Host.Step();
 
 				Assert.Equal("MainMenu", Engine.CurrentScene);
-				JsonData u = ServerBody();
+				JsonData u = Read.Stored();
 				Assert.Equal(1502, (int)u["edit"]["PartsId"][skin]);
 				bool owned = false;
 				foreach (JsonData e in u["edit_items"]) owned |= (int)e["edit_item_id"] == 1502;
