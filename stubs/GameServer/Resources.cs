@@ -19,15 +19,13 @@ namespace GameServer
 		static readonly byte[] s_Png = Convert.FromBase64String(
 			"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
 
-		readonly string m_ResourceDir;
 		readonly string m_PackDir;
 		readonly Func<string> m_BaseUrl;
 
-		// resourceDir: files served as they are (optional). packDir: the folder whose files make the
-		// resource pack (optional; without it the pack holds only a version file).
-		public Resources(string resourceDir, string packDir, Func<string> baseUrl)
+		// packDir: the folder whose files make the resource pack (optional; without it the pack holds
+		// only a version file).
+		public Resources(string packDir, Func<string> baseUrl)
 		{
-			m_ResourceDir = resourceDir;
 			m_PackDir = packDir;
 			m_BaseUrl = baseUrl;
 		}
@@ -38,12 +36,6 @@ namespace GameServer
 			contentType = "text/plain; charset=utf-8";
 			path = path.TrimStart('/');
 			if (path.Contains("..")) return null;
-
-			if (m_ResourceDir != null)
-			{
-				string f = Path.Combine(m_ResourceDir, path);
-				if (File.Exists(f)) { contentType = TypeOf(path); return File.ReadAllBytes(f); }
-			}
 
 			string text = SettingText(path) ?? ComWrestler(path);
 			if (text != null) return Encoding.UTF8.GetBytes(text);
@@ -69,18 +61,6 @@ namespace GameServer
 				return Encoding.UTF8.GetBytes("<html><body><p>" + path + "</p></body></html>");
 			}
 			return null;
-		}
-
-		static string TypeOf(string path)
-		{
-			switch (Path.GetExtension(path).ToLowerInvariant())
-			{
-				case ".png": return "image/png";
-				case ".wav": return "audio/wav";
-				case ".html": return "text/html; charset=utf-8";
-				case ".txt": return "text/plain; charset=utf-8";
-				default: return "application/octet-stream";
-			}
 		}
 
 		// The Text/ files the client reads, in the plainest form that carries what it reads.

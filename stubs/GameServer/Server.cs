@@ -23,11 +23,11 @@ namespace GameServer
 		int m_Port;
 
 		// dataDir: where the state file is kept. packDir: the folder the resource pack is made from
-		// (optional). resourceDir: files served under "resources/" as they are (optional).
-		public Server(string dataDir, string packDir = null, string resourceDir = null)
+		// (optional).
+		public Server(string dataDir, string packDir = null)
 		{
 			m_Store = new Store(dataDir);
-			m_Resources = new Resources(resourceDir, packDir, () => BaseUrl);
+			m_Resources = new Resources(packDir, () => BaseUrl);
 			m_Api = new Api(this, m_Store);
 			Verbose = Environment.GetEnvironmentVariable("GAME_SERVER_LOG") == "1";
 		}
