@@ -358,7 +358,7 @@ namespace Game.Tests
 				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.WAIST));	// below 0, raised to the floor
 				w.AddPartsDamage(200, 0, 0, 0, 1, false);
 				Assert.Equal(250, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
-				Start.Host.SceneEntries["VsMenu"]();		// an online match, as the online map sets it
+				MonoSingleton<UserData>.instance.FightMode = BattleConst.eFightMode.ONLINE;		// an online match, as the start's VsMenu entry sets it
 				w.SetPartsDamage(0, 0, 0, 0);
 				w.AddPartsDamage(100, 100, 100, 100, 1, false);
 				Assert.Equal(0, w.GetPartsDamage(BattleConst.ePartsDamage.NECK));
