@@ -401,13 +401,19 @@ namespace Start
 		{
 			Title title = UnityEngine.Object.FindObjectOfType<Title>();
 			FieldInfo phase = typeof(Title).GetField("m_Phase", BindingFlags.Instance | BindingFlags.NonPublic);
-			for (int i = 0; i < 3000 && phase.GetValue(title).ToString() != "MAIN"; i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+			StepUntil(() => phase.GetValue(title).ToString() == "MAIN", 3000);
 			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
 			MenuCommon.RequestBattleStart();
-			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+			StepUntil(net.IsEnd, 600);
 			bool started = false;
 			if (net.IsSuccess()) MenuCommon.IsEndBattleStart(out started);
 			if (!started) { Console.WriteLine("[start] users/battle_start: " + net.GetError() + "; the map instead"); Engine.LoadScene("MapMenu"); }
+		}
+
+		/// <summary>Frames run (a request's reply given time to come) until done, at most so many.</summary>
+		static void StepUntil(Func<bool> done, int frames)
+		{
+			for (int i = 0; i < frames && !done(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
 		}
 
 		/// <summary>The player's tag team as the tag menu (whose script is not among the scripts) loads it first: user_tags/load.</summary>
@@ -415,7 +421,7 @@ namespace Start
 		{
 			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
 			net.WwwRequest(NetworkUtility.eStub.ID1502);
-			for (int i = 0; i < 600 && !net.IsEnd(); i++) { System.Threading.Thread.Sleep(2); Engine.Step(); }
+			StepUntil(net.IsEnd, 600);
 			if (net.IsSuccess()) MonoSingleton<UserData>.instance.SetNetTagBody(net.GetData());
 			return MonoSingleton<UserData>.instance;
 		}

@@ -23,7 +23,8 @@ namespace Game.Tests
 				Func<AnimCheck> scene = UnityEngine.Object.FindObjectOfType<AnimCheck>;
 				Func<string, WrestlerController> wrestler = name => Field<WrestlerController>(scene(), name);
 
-				Harness.Play(dir, "AnimCheck", () => scene() != null && Phase(scene(), "END")(), 600);
+				Action open = () => Harness.Play(dir, "AnimCheck", () => scene() != null && Phase(scene(), "END")(), 600);
+				open();
 				string[] moves = Field<string[]>(scene(), "m_SkillNameList");
 				Assert.NotEmpty(moves);
 				Harness.Run("tap 480 210", "wait 3", "tap 100 67", "wait 3");
@@ -31,12 +32,12 @@ namespace Game.Tests
 				Assert.Equal(id, Field<int>(wrestler("m_PlayerController"), "m_SkillPlayAnimNum"));
 				Assert.Equal(id, Field<int>(wrestler("m_EnemyController"), "m_SkillPlayAnimNum"));
 
-				Harness.Play(dir, "AnimCheck", () => scene() != null && Phase(scene(), "END")(), 600);
+				open();
 				Harness.Run("tap 480 100", "wait 3", "tap 850 67", "wait 3");
 				Assert.Equal(BattleConst.eCommonAnim.FALL_REV, Field<BattleConst.eCommonAnim>(wrestler("m_PlayerController"), "m_CommonPlayAnimNum"));
 				Assert.Equal(BattleConst.eCommonAnim.FALL_REV, Field<BattleConst.eCommonAnim>(wrestler("m_EnemyController"), "m_CommonPlayAnimNum"));
 
-				Harness.Play(dir, "AnimCheck", () => scene() != null && Phase(scene(), "END")(), 600);
+				open();
 				Harness.Run("tap 480 320", "wait 3", "tap 100 67", "wait 3");
 				Assert.Equal(BattleConst.ePerformanceAnim.PERFORMANCE_002, Field<BattleConst.ePerformanceAnim>(wrestler("m_PlayerController"), "m_PerfAnimNum"));
 				Assert.Empty(Engine.Exceptions);
