@@ -204,10 +204,10 @@ namespace Start
 			UnityEngine.Events.UnityAction[] arrowCalls = { sort.ArrowLeftDown, sort.ArrowLeftUp, sort.ArrowRightDown, sort.ArrowRightUp };
 			for (int i = 0; i < 2; i++)
 			{
-				var trigger = UiRect(i == 0 ? "LeftArrow" : "RightArrow", canvas.transform, new Vector2(100 + i * 350, -150), new Vector2(60, 60)).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+				UnityEngine.EventSystems.EventTrigger trigger = UiRect(i == 0 ? "LeftArrow" : "RightArrow", canvas.transform, new Vector2(100 + i * 350, -150), new Vector2(60, 60)).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
 				for (int k = 0; k < 2; k++)
 				{
-					var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = k == 0 ? UnityEngine.EventSystems.EventTriggerType.PointerDown : UnityEngine.EventSystems.EventTriggerType.PointerUp };
+					UnityEngine.EventSystems.EventTrigger.Entry entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = k == 0 ? UnityEngine.EventSystems.EventTriggerType.PointerDown : UnityEngine.EventSystems.EventTriggerType.PointerUp };
 					entry.callback.AddListener(arrowCalls[i * 2 + k]);
 					trigger.triggers.Add(entry);
 				}

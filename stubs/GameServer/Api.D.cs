@@ -97,9 +97,6 @@ namespace GameServer
 			u["tag"]["sort_by"] = id;
 		}
 
-		// Game money one sold copy of a technic brings.
-		const int TECHNIC_SALE_PRICE = 100;
-
 		// Selling a technic sells its extra copies (plus_attack_number): the technic itself stays owned,
 		// as the skill tab offers the sale only for a technic with copies above its own. Other items: null.
 		JsonData SellTechnic(Call c)
@@ -114,7 +111,9 @@ namespace GameServer
 				int number = Math.Max(1, J.Int(e, "number", 1));
 				if (owned == null || J.Int(owned, "plus_attack_number") < number) throw new Fail("no copy of the technic to sell");
 				owned["plus_attack_number"] = J.Int(owned, "plus_attack_number") - number;
-				u["body"]["game_money"] = Money(u, "game_money") + TECHNIC_SALE_PRICE * number;
+				int price = 0;
+				foreach (JsonData m in Master.Technics()) if ((int)m["id"] == J.Int(e, "item_id")) price = J.Int(m, "sale_price");
+				u["body"]["game_money"] = Money(u, "game_money") + price * number;
 			}
 			return J.Obj("game_money", Money(u, "game_money"));
 		}

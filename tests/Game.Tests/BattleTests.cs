@@ -82,12 +82,7 @@ namespace Game.Tests
 			{
 				// A new wrestler against the boss BossSelect offers, with coins bought for a continue; the player takes slot 1
 				// only and taps little, a match again (the next, stronger boss after a win) until one is lost.
-				string dir = NewPlayer(() =>
-				{
-					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
-					Call(NetworkUtility.eStub.ID0504, "1", "1000", "g");
-					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
-				});
+				string dir = NewPlayer(() => BuySpecialMoney(1000));
 				var phases = new System.Collections.Generic.List<string>();
 				int coins = 0;
 				for (int n = 0; n < 3 && !phases.Contains("SELECT_CONTINUE"); n++)

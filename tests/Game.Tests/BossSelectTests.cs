@@ -33,15 +33,6 @@ namespace Game.Tests
 			Save(user);
 		}
 
-		/// <summary>Coins (special money) bought through billing, as a paid purchase does.</summary>
-		static void Coins(UserData user, int coins)
-		{
-			Start.Host.Server.SetPaid(user.UserId, true);
-			Call(NetworkUtility.eStub.ID0504, "1", coins.ToString(), "g");
-			Start.Host.Server.SetPaid(user.UserId, false);
-			user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
-		}
-
 		/// <summary>Massage from the condition window; at 0 action points it fails and the host opens the recharge offers.</summary>
 		static readonly string[] MassageFails = { CONDITION, "wait 30", MASSAGE, "wait 90", YES, "wait 90" };
 
@@ -244,7 +235,8 @@ namespace Game.Tests
 					Harness.Run("wait 120");	// the header's own start
 					Harness.Run(MassageFails);
 				};
-				Coins(user, 1);
+				BuySpecialMoney(1);	// a coin, read back into the user's body
+				user.SetNetBody(Call(NetworkUtility.eStub.ID0201));
 				massageFails();
 				Harness.Run(NO, "wait 120", YES, "wait 120", RECHARGE, "wait 100", CONFIRM_YES, "wait 150");
 				Assert.Equal(0, user.SpecialMoney);

@@ -109,7 +109,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				string dir = Harness.NewPlayer(() => BuySpecialMoney(100));
+				string dir = Harness.NewPlayer(() => Harness.BuySpecialMoney(100));
 				Gacha g = OpenGacha(dir);
 				Assert.Equal(100, MonoSingleton<UserData>.instance.SpecialMoney);
 				Harness.Until(Read.Phase(g, "CONFIRM_BONUS"), 300, GROUP_SPECIAL, "wait 40", BONUS_GUIDE, "wait 30");
@@ -203,7 +203,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				string dir = Harness.NewPlayer(() => BuySpecialMoney(30));
+				string dir = Harness.NewPlayer(() => Harness.BuySpecialMoney(30));
 				OpenGacha(dir);
 				Harness.Until(() => TicketsOf(Stored()) == 1, 1000, GROUP_SPECIAL, "wait 40", YES_BONUS, "wait 150");
 				Gacha g = OpenGacha(dir);
@@ -216,14 +216,6 @@ namespace Game.Tests
 				Assert.Equal(0, TicketsOf(Stored()));
 				Assert.Equal(0, MonoSingleton<ConsumeItemInfo>.instance.GetHaveNum(GameServer.Api.GACHA_TICKET_ID));
 			}
-		}
-
-		// The test's own paid purchase of special money for the logged-in player.
-		static void BuySpecialMoney(int amount)
-		{
-			Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
-			Harness.Call(NetworkUtility.eStub.ID0504, "0", amount.ToString(), "test");
-			Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
 		}
 
 		static int TicketsOf(JsonData u)

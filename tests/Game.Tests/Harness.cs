@@ -128,6 +128,34 @@ namespace Game.Tests
 			return MonoSingleton<UserData>.instance;
 		}
 
+		/// <summary>A first run from the start on a data folder of its own: the boot goes PreTitle -> PreTitleLogIn -> WrestlerMaking.</summary>
+		public static void ReachWrestlerMaking()
+		{
+			Boot(server: true);
+			Engine.LoadScene("PreTitle");
+			Until(() => Engine.CurrentScene == "WrestlerMaking", 3000);
+		}
+
+		/// <summary>
+		/// The model change a new data folder offers (on the server stand-in already running): WrestlerMaking reached, the
+		/// tutorial's tap, model change, enter the code, the user ID and the code typed into their fields, OK, Yes.
+		/// </summary>
+		public static void ModelChange(string id, string code)
+		{
+			ReachWrestlerMaking();
+			Run("wait 60", "tap 100 620", "wait 30", "tap 820 560", "wait 30", "tap 480 330", "wait 30",
+				"text " + id, "tap 560 218", "wait 30", "text " + code, "tap 560 322", "wait 30", "tap 580 450", "wait 40", "tap 580 380");
+		}
+
+		/// <summary>The test's own paid purchase (billing, the user paid for this call only) of special money for the logged-in user.</summary>
+		public static void BuySpecialMoney(int amount)
+		{
+			string user = MonoSingleton<UserData>.instance.UserId;
+			Start.Host.Server.SetPaid(user, true);
+			Call(NetworkUtility.eStub.ID0504, "1", amount.ToString(), "test");
+			Start.Host.Server.SetPaid(user, false);
+		}
+
 		public static string Call(NetworkUtility.eStub stub, params string[] args)
 		{
 			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;

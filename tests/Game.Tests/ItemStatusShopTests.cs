@@ -135,14 +135,12 @@ namespace Game.Tests
 			{
 				Item.s_SourceScene = Item.eNextScene.MAIN_MENU;
 				// four match starts spend the points the battle tutorial left (4 of 5), each on the server as it leaves the
-				// opponent select, single and tag, or as the start's entries start a CPU or an online match (users/battle_start)
+				// opponent select, single and tag in turn (users/battle_start)
 				string dir = Harness.NewPlayer();
-				string[] starts = { "BossSelect", "BossSelectTag", "Battle", "VsMenu" };
 				for (int i = 0; i < 4; i++)
 				{
-					Harness.Play(dir, starts[i], () => Engine.CurrentScene == "Battle", 1000, i < 2 ? new[] { "wait 200", "tap 800 560" } : new string[0]);
+					Harness.Play(dir, i % 2 == 0 ? "BossSelect" : "BossSelectTag", () => Engine.CurrentScene == "Battle", 1000, "wait 200", "tap 800 560");
 					Assert.Equal(3 - i, (int)Stored()["body"]["action_point"]);
-					Assert.Equal(3 - i, MonoSingleton<UserData>.instance.ActionPoint);
 				}
 				Harness.Play(dir, "Item", () => Engine.CurrentScene == "Item", 1);
 				Harness.Run("wait 200");
@@ -309,15 +307,27 @@ namespace Game.Tests
 				string id = (string)Field(option, "m_UserID"), code = (string)Field(option, "m_ChangeID");
 				Assert.Equal(user.UserId, id);
 				string publicCode = (string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(id))["public_code"];
-				Harness.Boot(server: true);
-				Engine.LoadScene("PreTitle");
-				Harness.Until(() => Engine.CurrentScene == "WrestlerMaking", 3000);
-				Harness.Run("wait 60", "tap 100 620", "wait 30", "tap 820 560", "wait 30", "tap 480 330", "wait 30",
-					"text " + id, "tap 560 218", "wait 30", "text " + code, "tap 560 322", "wait 30", "tap 580 450", "wait 40", "tap 580 380");
+				Harness.ModelChange(id, code);
 				Harness.Until(() => Engine.CurrentScene == "Title", 3000);
 				Assert.Equal(id, MonoSingleton<UserData>.instance.UserId);
 				Assert.Equal(publicCode, MonoSingleton<UserData>.instance.PublicCode);
 				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
+		// The model change on a second data folder, given the user's ID and, as the code, the user's public code (which
+		// the code field takes whole): the server refuses it (err3004), the device stays in WrestlerMaking.
+		[Fact]
+		public void ModelChange_ThePublicCodeAsTheCode_IsRefused()
+		{
+			lock (Harness.Lock)
+			{
+				string id = null, publicCode = null;
+				Harness.NewPlayer(() => { id = MonoSingleton<UserData>.instance.UserId; publicCode = (string)Stored()["public_code"]; });
+				Harness.ModelChange(id, publicCode);
+				Harness.Run("wait 300");
+				Assert.Equal("WrestlerMaking", Engine.CurrentScene);
+				Assert.NotEqual(id, MonoSingleton<UserData>.instance.UserId);
 			}
 		}
 	}

@@ -112,12 +112,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				Training t = LoadTraining(() =>
-				{
-					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, true);
-					Harness.Call(NetworkUtility.eStub.ID0504, "0", "3", "test");
-					Start.Host.Server.SetPaid(MonoSingleton<UserData>.instance.UserId, false);
-				});
+				Training t = LoadTraining(() => Harness.BuySpecialMoney(3));
 				UserData user = MonoSingleton<UserData>.instance;
 				Assert.Equal(3, user.SpecialMoney);
 				int ap = user.ActionPoint;
@@ -144,6 +139,7 @@ namespace Game.Tests
 			}
 		}
 
+		// A skill sorted by name and equipped into slot 1: leaving stores the set and the wrestler's voice as it was.
 		[Fact]
 		public void SkillEdit_SortAndSetASkillIntoASlot_KeptInUserDataThenLeaves()
 		{
@@ -151,6 +147,7 @@ namespace Game.Tests
 			{
 				Skill.s_SourceScene = Skill.eNextScene.MAIN_MENU;
 				TabSkillEdit tab = LoadSkill();
+				int voice = (int)Stored()["body"]["voice_number"];
 
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
 				Assert.Equal("SELECT_SKILL", Field(tab, "m_Process").ToString());
@@ -176,6 +173,7 @@ namespace Game.Tests
 				Assert.Equal("MainMenu", Engine.CurrentScene);
 				JsonData sets = JsonMapper.ToObject((string)JsonMapper.ToObject(Start.Host.Server.GetUserJson(MonoSingleton<UserData>.instance.UserId))["body"]["option_001"]);
 				Assert.Equal(chosen, (int)sets[MonoSingleton<UserData>.instance.SelectDeck * 3]);
+				Assert.Equal(voice, (int)Stored()["body"]["voice_number"]);
 			}
 		}
 
@@ -185,17 +183,6 @@ namespace Game.Tests
 			TabSkillEdit tab = null;
 			Harness.Play(Harness.NewPlayer(), "Skill", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
 			return tab;
-		}
-
-		/// <summary>A request through MenuServerDataMan, as the scenes make it, run to its end.</summary>
-		static void Request(MenuServerDataMan.eKind kind, int p0 = 0, int p1 = 0, float p2 = 0f)
-		{
-			MenuServerDataMan server = MenuServerDataMan.GetComponent();
-			Harness.Until(() => !server.IsContinueFlag(), 100);
-			server.ClearData(kind);
-			Assert.True(server.Request(kind, p0, p1, p2));
-			Harness.Until(() => server.IsComplete(), 300);
-			server.ClearContinueFlag();
 		}
 
 		// `-- GachaMenu` on the player's data folder: the pickup page's single draw (technics 19 and 20 only), Yes, the
@@ -227,10 +214,10 @@ namespace Game.Tests
 			Assert.Equal("EXPLAIN_SKILL", Field(tab, "m_Process").ToString());
 		}
 
-		// A copy drawn by the gacha, sold from its explain (sell one, Yes) after a drag down the list: money raised, the
-		// copy gone on the server; the skill equipped into slot 1, leaving stores the set and the wrestler's voice as it was.
+		// A copy drawn by the gacha, sold from its explain (sell one, Yes) after a drag down the list: money raised by the
+		// technic's sale price, the copy gone on the server.
 		[Fact]
-		public void SkillEdit_DragToAGachaDrawnCopy_SellsItAndEquipsIt_VoiceKept()
+		public void SkillEdit_DragToAGachaDrawnCopy_SellsIt()
 		{
 			lock (Harness.Lock)
 			{
@@ -238,22 +225,13 @@ namespace Game.Tests
 				int id = DrawACopy(dir);
 				TabSkillEdit tab = null;
 				Harness.Play(dir, "Skill", () => (tab = UnityEngine.Object.FindObjectOfType<TabSkillEdit>()) != null && Field(tab, "m_Process").ToString() == "SELECT_SLOT", 600);
-				int money = MonoSingleton<UserData>.instance.GameMoney, voice = (int)Stored()["body"]["voice_number"];
+				int money = MonoSingleton<UserData>.instance.GameMoney;
 				Harness.Run("tap 60 150", "wait 30");										// slot 1
 				DragToAndOpen(tab, id);
 				Harness.Run("tap 660 255", "wait 60", "tap 480 520", "wait 60", "tap 600 460", "wait 120");	// sell, one, Yes
 				Harness.Until(() => MonoSingleton<SkillInfo>.instance.GetData(id).BaseAddCount == 0, 300);
-				Assert.Equal(money + 100, MonoSingleton<UserData>.instance.GameMoney);
+				Assert.Equal(money + MonoSingleton<SkillInfo>.instance.GetData(id).SalePrice, MonoSingleton<UserData>.instance.GameMoney);
 				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
-
-				Harness.Run("tap 540 255", "wait 60");									// equip
-				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());
-
-				Harness.Run("tap 60 40");
-				Harness.Until(() => Engine.CurrentScene == "MainMenu", 600);
-				JsonData body = Stored()["body"];
-				Assert.Equal(id, (int)JsonMapper.ToObject((string)body["option_001"])[MonoSingleton<UserData>.instance.SelectDeck * 3]);
-				Assert.Equal(voice, (int)body["voice_number"]);
 			}
 		}
 
@@ -274,7 +252,7 @@ namespace Game.Tests
 				DragToAndOpen(tab, id);
 				Harness.Run("tap 780 255", "wait 60", "tap 480 520", "wait 60", "tap 600 460", "wait 120");	// sell, one, Yes
 				Harness.Until(() => MonoSingleton<SkillInfo>.instance.GetData(id).BaseAddCount == 0, 300);
-				Assert.Equal(money + 100, ud.GameMoney);
+				Assert.Equal(money + MonoSingleton<SkillInfo>.instance.GetData(id).SalePrice, ud.GameMoney);
 				Assert.Equal(0, (int)Harness.ServerTechnic(id)["plus_attack_number"]);
 				Harness.Run("tap 660 255", "wait 60");									// equip
 				Assert.Equal("SELECT_SLOT", Field(tab, "m_Process").ToString());

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -8,15 +7,6 @@ namespace Game.Tests
 {
 	public class WrestlerMakingTests
 	{
-		// A first run from the start: the boot goes PreTitle -> PreTitleLogIn -> WrestlerMaking.
-		static void ReachWrestlerMaking()
-		{
-			Harness.Boot(server: true);
-			Engine.LoadScene("PreTitle");
-			for (int i = 0; i < 3000 && Engine.CurrentScene != "WrestlerMaking"; i++) Start.Host.Step();
-			Assert.Equal("WrestlerMaking", Engine.CurrentScene);
-		}
-
 		// The tutorial's first tap (it ends the tutorial), then the item screen.
 		static readonly string[] EndTutorial = { "wait 60", "tap 100 620", "wait 30" };
 		const string TapName = "tap 550 152", TapStyle = "tap 550 262", TapBody = "tap 550 372", TapOk = "tap 480 560";
@@ -27,7 +17,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				ReachWrestlerMaking();
+				Harness.ReachWrestlerMaking();
 				Harness.Run(EndTutorial);
 				// name through the software keyboard, fight style 2, body 2 (heavy), OK, Yes
 				Harness.Run("text Rikishi", TapName, "wait 15", TapStyle, "wait 15", "tap 480 270", "wait 15",
@@ -58,7 +48,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				ReachWrestlerMaking();
+				Harness.ReachWrestlerMaking();
 				Harness.Run(EndTutorial);
 				Harness.Run("text Rikishi", TapName, "wait 15", TapOk, "wait 60", TapYes);
 				for (int i = 0; i < 3000 && Engine.CurrentScene != "Title"; i++) Start.Host.Step();
@@ -79,7 +69,7 @@ namespace Game.Tests
 		{
 			lock (Harness.Lock)
 			{
-				ReachWrestlerMaking();
+				Harness.ReachWrestlerMaking();
 				Harness.Run(EndTutorial);
 				Harness.Run(TapOk, "wait 60", TapClose, "wait 60");
 				Assert.Equal("NULL", (string)Read.Stored()["body"]["nickname"]);
@@ -148,7 +138,9 @@ namespace Game.Tests
 				Assert.Equal(1, (int)Read.Field(tab, "m_SelectUnit"));
 				Harness.Run("tap 768 418", "wait 60", "tap 380 420", "wait 60");
 				Assert.Equal(money - 200, (int)Read.Stored()["body"]["game_money"]);
-				Assert.Contains(Read.Stored()["edit_items"].Cast<JsonData>(), e => (int)e["edit_item_id"] == 1602);
+				bool owned = false;
+				foreach (JsonData e in Read.Stored()["edit_items"]) owned |= (int)e["edit_item_id"] == 1602;
+				Assert.True(owned);
 				Assert.Equal("SELECT_PARTS", Read.Field(tab, "m_Process").ToString());
 				Harness.Run("tap 768 418", "wait 60");
 				Assert.Equal(1602, MonoSingleton<UserData>.instance.TagPackage);
