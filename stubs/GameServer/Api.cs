@@ -704,13 +704,6 @@ namespace GameServer
 					owned["value"] = J.Int(owned, "value") - number;
 					price = J.Int(m, "sale_price");
 				}
-				else if (type == "Technic")
-				{
-					JsonData owned = Store.FindIn(u["technics"], "technic_id", id);
-					if (owned == null) throw new Fail("no such technic to sell");
-					u["technics"] = J.Arr(RemoveFrom(u["technics"], owned));
-					price = 100;
-				}
 				else throw new Fail("cannot sell " + type);
 				u["body"]["game_money"] = J.Int(u["body"], "game_money") + price * number;
 			}
