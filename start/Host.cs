@@ -72,6 +72,15 @@ namespace Start
 				"AchievementInfo", "MissionInfo", "RegulationBattleInfo", "EditPartsInfo", "ExtraFightInfo" } },
 			{ "Prefabs/System/GlobalGameMan", new[] { "GlobalGameMan" } },
 			{ "Prefabs/System/GlobalNetworkMan", new[] { "GlobalNetworkMan" } },
+			// The hands a worn bust adds (WrestlerController.AddHandMesh), each a mesh with its MeshRenderer.
+			{ "Model/Parts/hand/normal/mesh_hand_r4", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_r5", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_r6", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_r7", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_l4", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_l5", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_l6", new[] { "UnityEngine.MeshRenderer" } },
+			{ "Model/Parts/hand/normal/mesh_hand_l7", new[] { "UnityEngine.MeshRenderer" } },
 		};
 
 		/// <summary>Children a prefab carries: "prefab path": child name and its scripts (VsMenu finds "/GlobalGameMan/PlayerWrestler").</summary>
