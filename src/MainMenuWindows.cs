@@ -5,8 +5,9 @@ using UnityEngine;
 /// The game's own short host of the MainMenu scene, whose level script is not among the scripts: as
 /// the menu is entered it opens the windows no other script opens (today's login bonus stamp card,
 /// the mail box, the mission card's reward when the card is complete), then runs the menu's tutorial
-/// step (TutorialMan, MAIN_MENU). Each window's conditions become the server requests the window's
-/// code leaves to its host. The MainMenu scene's level object carries it.
+/// step (TutorialMan, MAIN_MENU). First it loads the player's stored body (SetEditBody).
+/// Each window's conditions become the server requests the window's code leaves to its host. The
+/// MainMenu scene's level object carries it.
 /// </summary>
 public class MainMenuWindows : MonoBehaviour
 {
@@ -16,6 +17,8 @@ public class MainMenuWindows : MonoBehaviour
 	private enum ePhase
 	{
 		COMMUNICATION = 0,		// 通信(m_RequestKind、済んだら m_NextPhase へ).
+		EDIT_PARAM,				// 通信-編成パラメータ(編成レスラーの受信後).
+		EDIT_BODY,				// 着せ替えのロード.
 		USER_MAIN,				// 通信-ユーザデータ(メインメニュー).
 		LOAD_DATA,				// データのロード.
 		LOGIN_BONUS,			// ログインボーナスのスタンプカード.
@@ -53,6 +56,7 @@ public class MainMenuWindows : MonoBehaviour
 	private int		m_RequestParam	= 0;				// 通信のパラメータ.
 	private WindowMail.eCondition	m_MailCondition	= WindowMail.eCondition.NULL;	// 通信したメールの操作.
 	private int		m_CardID		= 0;				// 達成したミッションカード.
+	private string	m_EditData		= string.Empty;		// 受信した編成レスラー.
 
 	/// <summary>
 	/// 生成時.
@@ -76,7 +80,7 @@ public class MainMenuWindows : MonoBehaviour
 			m_TutorialMan.Init(tScene);
 		}
 
-		Communicate( MenuServerDataMan.eKind.RECEIVE_LOGIN_BONUS, 0, ePhase.USER_MAIN );
+		Communicate( MenuServerDataMan.eKind.RECEIVE_WRESTLER_EDIT, 0, ePhase.EDIT_PARAM );
 	}
 
 	/// <summary>
@@ -86,6 +90,8 @@ public class MainMenuWindows : MonoBehaviour
 	{
 		switch( m_Phase ){
 		case ePhase.COMMUNICATION:	phaseCommunication();	break;
+		case ePhase.EDIT_PARAM:		m_EditData = MonoSingleton<NetworkUtility>.instance.GetData();	Communicate( MenuServerDataMan.eKind.RECEIVE_WRESTLER_EDIT_PARAM, 0, ePhase.EDIT_BODY );	break;
+		case ePhase.EDIT_BODY:		SetEditBody( m_EditData, MonoSingleton<NetworkUtility>.instance.GetData() );	Communicate( MenuServerDataMan.eKind.RECEIVE_LOGIN_BONUS, 0, ePhase.USER_MAIN );	break;
 		case ePhase.USER_MAIN:		Communicate( MenuServerDataMan.eKind.TRANSMIT_UPDATE_USER_MAIN, 0, ePhase.LOAD_DATA );	break;
 		case ePhase.LOAD_DATA:		phaseLoadData();		break;
 		case ePhase.TUTORIAL:		phaseTutorial();		break;
@@ -122,6 +128,23 @@ public class MainMenuWindows : MonoBehaviour
 		LitJson.JsonData json = LitJson.JsonMapper.ToObject( MonoSingleton<NetworkUtility>.instance.GetData() );
 		MonoSingleton<UserData>.instance.SetNetBody( json["User"].ToJson() );
 		ChangePhase( ePhase.LOGIN_BONUS );
+	}
+
+	/// <summary>
+	/// 着せ替えのロード: 編成レスラー(RECEIVE_WRESTLER_EDIT)と編成パラメータ(RECEIVE_WRESTLER_EDIT_PARAM)の答えを
+	/// UserData に反映し(分けたパラメータの保存がなければ見た目のパーツ)、PlayerWrestler に着せる.
+	/// スタートの名前のシーンも、そのシーンの前にこれで着せる.
+	/// </summary>
+	public static void SetEditBody( string edit, string param )
+	{
+		UserData user = MonoSingleton<UserData>.instance;
+		user.SetEditPartsId( edit );
+		user.SetEditPartsIconId();
+		string option = (string)LitJson.JsonMapper.ToObject( param )["option"];
+		user.SetEditPartsParamId( option != string.Empty ? option : edit );
+		user.SetEditPartsParamIconId();
+		user.ApplyFullParam();
+		GameObject.Find( "/GlobalGameMan/PlayerWrestler" ).GetComponent<WrestlerController>().SetEditPartsSaveData( edit, user.ShapeName );
 	}
 
 	/// <summary>

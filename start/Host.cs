@@ -353,8 +353,8 @@ namespace Start
 
 		/// <summary>
 		/// Starts a scene as a player reaches it: the boot path first (download, log-in, master data) up to
-		/// the Title scene, then the named scene. False when the boot did not reach Title (a first run goes
-		/// to WrestlerMaking instead).
+		/// the Title scene, the player's stored body loaded (LoadBody), then the named scene. False when the
+		/// boot did not reach Title (a first run goes to WrestlerMaking instead).
 		/// </summary>
 		public static bool StartScene(string scene, int bootFrames)
 		{
@@ -366,6 +366,7 @@ namespace Start
 			Engine.LoadScene("PreTitle");
 			for (int i = 0; i < bootFrames && Engine.CurrentScene != "Title" && !Engine.QuitRequested; i++) Engine.Step();
 			if (Engine.CurrentScene != "Title") return false;
+			if (scene != "MainMenu") LoadBody();
 			Action enter;
 			if (SceneEntries.TryGetValue(scene, out enter)) enter();
 			if (Engine.CurrentScene == "Title") Engine.LoadScene(scene.StartsWith("VsMenu") ? "Battle" : scene);
@@ -402,15 +403,32 @@ namespace Start
 		};
 
 		/// <summary>
-		/// The battle start sent and waited for, as the opponent select sends it (users/battle_start spends an action
-		/// point), once Title's own requests are done (it waits for taps, MAIN, as a player leaves it); when it fails
-		/// (none left), the map instead.
+		/// The player's stored body, loaded as the MainMenu scene's host loads it as the menu is entered (so not for MainMenu
+		/// itself), once Title's own requests are done (it waits for taps, MAIN, as a player leaves it): the edit and its
+		/// param (user_wrestlers/edit_load), set into UserData and worn by the PlayerWrestler through MainMenuWindows.SetEditBody.
 		/// </summary>
-		static void BattleStart()
+		static void LoadBody()
 		{
 			Title title = UnityEngine.Object.FindObjectOfType<Title>();
 			FieldInfo phase = typeof(Title).GetField("m_Phase", BindingFlags.Instance | BindingFlags.NonPublic);
 			StepUntil(() => phase.GetValue(title).ToString() == "MAIN", 3000);
+			MenuServerDataMan data = MenuServerDataMan.GetComponent();
+			string[] answer = new string[2];
+			for (int i = 0; i < 2; i++)
+			{
+				data.Request(i == 0 ? MenuServerDataMan.eKind.RECEIVE_WRESTLER_EDIT : MenuServerDataMan.eKind.RECEIVE_WRESTLER_EDIT_PARAM);
+				StepUntil(data.IsComplete, 600);
+				answer[i] = MonoSingleton<NetworkUtility>.instance.GetData();
+			}
+			MainMenuWindows.SetEditBody(answer[0], answer[1]);
+		}
+
+		/// <summary>
+		/// The battle start sent and waited for, as the opponent select sends it (users/battle_start spends an action
+		/// point), once the body is loaded (Title's own requests done); when it fails (none left), the map instead.
+		/// </summary>
+		static void BattleStart()
+		{
 			NetworkUtility net = MonoSingleton<NetworkUtility>.instance;
 			MenuCommon.RequestBattleStart();
 			StepUntil(net.IsEnd, 600);

@@ -100,35 +100,41 @@ namespace Game.Tests
 			}
 		}
 
-		// Job 2, the body edit, started as `-- BodyMake` by a player past the first battle (the header's
-		// back button is live from then on): the skin point, an unowned skin (WindowConfirmBody, bought
-		// with money), then worn; back asks to save, Yes saves it (edit_update) and leaves to the scene
-		// the edit came from, with the server and UserData holding it.
+		// Job 2, the body edit, on later starts of a played player's folder (past the first battle, so the header's back
+		// button is live): `-- BodyMake` opens with the stored body (the start loads it before the scene, as the MainMenu
+		// scene does as it is entered); point 2's first unit (the leg), an unowned part (WindowConfirmBody, bought with
+		// money), then worn; back asks to save, Yes saves it (edit_update) with the skin as it was and leaves for MainMenu.
+		// A later `-- MainMenu` dresses the player's wrestler with the stored body as the menu is entered.
 		[Fact]
-		public void BodyMake_BuySkinWearSaveAndLeave()
+		public void BodyMake_OpensWithTheStoredBody_APartOfAnotherPointBoughtWornSaved()
 		{
 			lock (Harness.Lock)
 			{
-				Harness.Play(Harness.NewPlayer(), "BodyMake", () => Engine.CurrentScene == "BodyMake", 1);
-				Harness.Run("wait 300");
-				int skin = (int)BattleConst.eEditPartsType.SKIN, money = (int)Read.Stored()["body"]["game_money"];
+				string dir = Harness.NewPlayer();
+				BodyMake body = null;
+				Harness.Play(dir, "BodyMake", () => (body = UnityEngine.Object.FindObjectOfType<BodyMake>()) != null && Read.Field(body, "m_Phase").ToString() == "MAIN", 900);
+				int skin = (int)BattleConst.eEditPartsType.SKIN, leg = (int)BattleConst.eEditPartsType.LEG, money = (int)Read.Stored()["body"]["game_money"];
 				Assert.Equal(1501, (int)Read.Stored()["edit"]["PartsId"][skin]);
+				Assert.Equal(Read.Stored()["edit"].ToJson(), Read.Field(body, "m_InitPartsJson"));
 
-				// skin point (left of the point carousel), the list's third part 1502 (not owned): buy with money
-				Harness.Run("tap 590 200", "wait 30", "tap 868 306", "wait 30", "tap 380 420", "wait 60");
+				// point 2 (right of the point carousel), its leg unit, the list's fifth part 1102 (not owned): buy with money
+				Harness.Run("tap 936 200", "wait 30", "tap 868 306", "wait 30", "tap 968 306", "wait 30", "tap 380 420", "wait 60");
 				Assert.Equal(money - 200, (int)Read.Stored()["body"]["game_money"]);
-				Assert.Equal(1501, (int)Read.Stored()["edit"]["PartsId"][skin]);
 				// wear it, back, "save the changes?" Yes
-				Harness.Run("tap 868 306", "wait 30", "tap 60 40", "wait 60", "tap 480 400");
+				Harness.Run("tap 968 306", "wait 30", "tap 60 40", "wait 60", "tap 480 400");
 				for (int i = 0; i < 600 && Engine.CurrentScene == "BodyMake"; i++) Start.Host.Step();
 
 				Assert.Equal("MainMenu", Engine.CurrentScene);
 				JsonData u = Read.Stored();
-				Assert.Equal(1502, (int)u["edit"]["PartsId"][skin]);
+				Assert.Equal(1102, (int)u["edit"]["PartsId"][leg]);
+				Assert.Equal(1501, (int)u["edit"]["PartsId"][skin]);
 				bool owned = false;
-				foreach (JsonData e in u["edit_items"]) owned |= (int)e["edit_item_id"] == 1502;
+				foreach (JsonData e in u["edit_items"]) owned |= (int)e["edit_item_id"] == 1102;
 				Assert.True(owned);
-				Assert.Equal(1502, MonoSingleton<UserData>.instance.GetEditPartsId(BattleConst.eEditPartsType.SKIN));
+
+				// a later start: the menu, as it is entered, dresses the player's wrestler with the stored body
+				Harness.Play(dir, "MainMenu", () => MonoSingleton<UserData>.instance.GetEditPartsId(BattleConst.eEditPartsType.LEG) == 1102, 300);
+				Assert.Equal(u["edit"].ToJson(), GameObject.Find("/GlobalGameMan/PlayerWrestler").GetComponent<WrestlerController>().GetEditPartsSaveData());
 			}
 		}
 
