@@ -89,7 +89,7 @@ namespace Game.Tests
 				{
 					Play(dir, "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
 					coins = Stored("special_money");
-					phases = Fight(6000, CONTINUE_YES, new[] { SKILLS[0] }, new[] { VS_START, "wait 1", "wait 1", "wait 1", "wait 1", "wait 1" });
+					phases = Fight(9000, CONTINUE_YES, new[] { SKILLS[0] }, new[] { VS_START, "wait 1", "wait 1", "wait 1", "wait 1", "wait 1" });
 				}
 				Assert.Contains("SELECT_CONTINUE", phases);
 				// users/battle_continue took the first continue's 1000 coins; the second costs 5000, so
