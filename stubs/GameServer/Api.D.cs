@@ -111,8 +111,7 @@ namespace GameServer
 				int number = Math.Max(1, J.Int(e, "number", 1));
 				if (owned == null || J.Int(owned, "plus_attack_number") < number) throw new Fail("no copy of the technic to sell");
 				owned["plus_attack_number"] = J.Int(owned, "plus_attack_number") - number;
-				int price = 0;
-				foreach (JsonData m in Master.Technics()) if ((int)m["id"] == J.Int(e, "item_id")) price = J.Int(m, "sale_price");
+				int price = J.Int(Store.FindIn(Master.Technics(), "id", J.Int(e, "item_id")), "sale_price");
 				u["body"]["game_money"] = Money(u, "game_money") + price * number;
 			}
 			return J.Obj("game_money", Money(u, "game_money"));
@@ -165,8 +164,7 @@ namespace GameServer
 			if (tv == null || !double.TryParse(tv.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out times) || times < 0) throw new Fail("bad times");
 			if (type == 1) { Spend(c.User, "special_money", SPECIAL_TRAINING_COST); times *= SPECIAL_TRAINING_POINTS_PER_BATTLE; }
 
-			int max = 10;
-			foreach (JsonData m in Master.Technics()) if ((int)m["id"] == id) max = J.Int(m, "max_enhance_level", 10);
+			int max = J.Int(Store.FindIn(Master.Technics(), "id", id), "max_enhance_level", 10);
 			int level = J.Int(t, "enhance_level");
 			double exp = Exp(t);
 			JsonData before = J.Obj("enhance_level", level, "enhance_exp", exp);
