@@ -31,7 +31,7 @@ namespace GameServer
 		// Parts the client names by id (WrestlerMaking's body presets, which also give the body
 		// edit its slot icons, the tag wrestler's parts, and the empty beard 142 that a beard
 		// accessory puts back), each under its part type.
-		static readonly int[][] s_ClientParts = {
+		internal static readonly int[][] s_ClientParts = {
 			new[] { 3, 5, 8 },					// HAIR
 			new[] { 104, 105, 106, 107, 108 },	// HEAD
 			new[] { 233 },						// MASK

@@ -110,8 +110,15 @@ namespace GameServer
 			u["performances"].Add(J.Obj("performance_id", 1, "is_new", false));
 			u["voices"] = J.Arr();
 			for (int id = 1; id <= 3; id++) u["voices"].Add(J.Obj("voice_id", id, "is_new", false));
+			// Owned from the start: each type's first part, and the parts the client names by id (the first bodies
+			// WrestlerMaking gives, one for each body), so that a first-body part is worn again with no purchase.
 			u["edit_items"] = J.Arr();
-			for (int type = 0; type < Master.EDIT_PARTS_TYPES; type++) u["edit_items"].Add(J.Obj("edit_item_id", type * 100 + 1, "is_new", false, "value", 1));
+			for (int type = 0; type < Master.EDIT_PARTS_TYPES; type++)
+			{
+				u["edit_items"].Add(J.Obj("edit_item_id", type * 100 + 1, "is_new", false, "value", 1));
+				if (type < Api.s_ClientParts.Length)
+					foreach (int id in Api.s_ClientParts[type]) u["edit_items"].Add(J.Obj("edit_item_id", id, "is_new", false, "value", 1));
+			}
 			u["consume_items"] = J.Arr();
 			u["consume_items"].Add(J.Obj("consume_item_id", 1, "value", 3));
 			u["achievements"] = J.Arr();

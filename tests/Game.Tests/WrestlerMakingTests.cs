@@ -30,13 +30,14 @@ namespace Game.Tests
 				Assert.Equal("Rikishi", (string)u["body"]["nickname"]);
 				Assert.Equal("heavy", (string)u["body"]["shape_name"]);
 				Assert.Equal(1, (int)u["body"]["style"]);
-				// the heavy body's preset (default_init_B): the skin part parts_15_01 (id 1501) in colour 1, no other part
+				// the heavy body's preset (default_init_B): InitEdit's heavy row, its head and arm accessories (243, 506:
+				// "none" models) empty, the skin in colour 1
+				int[] body = { 5, 105, 233, 145, 131, 0, 0, 258, 313, 318, 0, 329, 372, 395, 0, 411, 0 };
 				JsonData parts = u["edit"]["PartsId"], colors = u["edit"]["ColorNum"];
 				for (int t = 0; t < (int)BattleConst.eEditPartsType.MAX; t++)
 				{
-					bool skin = t == (int)BattleConst.eEditPartsType.SKIN;
-					Assert.Equal(skin ? 1501 : 0, (int)parts[t]);
-					Assert.Equal(skin ? 1 : 0, (int)colors[t]);
+					Assert.Equal(body[t], (int)parts[t]);
+					Assert.Equal(t == (int)BattleConst.eEditPartsType.SKIN ? 1 : 0, (int)colors[t]);
 				}
 			}
 		}
@@ -85,7 +86,7 @@ namespace Game.Tests
 				Assert.Equal("BigStrongRi", (string)u["body"]["nickname"]);
 				// nothing chosen: style 0 and the first body's preset (default_init_A, skin colour 0)
 				Assert.Equal(0, (int)u["body"]["style"]);
-				Assert.Equal(1501, (int)u["edit"]["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
+				Assert.Equal(411, (int)u["edit"]["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
 				Assert.Equal(0, (int)u["edit"]["ColorNum"][(int)BattleConst.eEditPartsType.SKIN]);
 			}
 		}
@@ -93,8 +94,10 @@ namespace Game.Tests
 		// Job 2, the body edit, on later starts of a played player's folder (past the first battle, so the header's back
 		// button is live): `-- BodyMake` opens with the stored body (the start loads it before the scene, as the MainMenu
 		// scene does as it is entered); point 2's first unit (the leg), an unowned part (WindowConfirmBody, bought with
-		// money), then worn; back asks to save, Yes saves it (edit_update) with the skin as it was and leaves for MainMenu.
-		// A later `-- MainMenu` dresses the player's wrestler with the stored body as the menu is entered.
+		// money), then worn; the foot unit's part of another first body (owned from the start) and a knee unit's part
+		// (1301), worn with no purchase window; back asks to save, Yes saves it (edit_update) with the rest of the body as
+		// it was and leaves for MainMenu. A later `-- MainMenu` dresses the player's wrestler with the stored body as the
+		// menu is entered.
 		[Fact]
 		public void BodyMake_OpensWithTheStoredBody_APartOfAnotherPointBoughtWornSaved()
 		{
@@ -103,21 +106,28 @@ namespace Game.Tests
 				string dir = Harness.NewPlayer();
 				BodyMake body = null;
 				Harness.Play(dir, "BodyMake", () => (body = UnityEngine.Object.FindObjectOfType<BodyMake>()) != null && Read.Field(body, "m_Phase").ToString() == "MAIN", 900);
-				int skin = (int)BattleConst.eEditPartsType.SKIN, leg = (int)BattleConst.eEditPartsType.LEG, money = (int)Read.Stored()["body"]["game_money"];
-				Assert.Equal(1501, (int)Read.Stored()["edit"]["PartsId"][skin]);
-				Assert.Equal(Read.Stored()["edit"].ToJson(), Read.Field(body, "m_InitPartsJson"));
+				int leg = (int)BattleConst.eEditPartsType.LEG, foot = (int)BattleConst.eEditPartsType.FOOT, knee = (int)BattleConst.eEditPartsType.KNEE;
+				int money = (int)Read.Stored()["body"]["game_money"], exceptions = Engine.Exceptions.Count;
+				JsonData first = Read.Stored()["edit"];
+				Assert.Equal(411, (int)first["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
+				Assert.Equal(first.ToJson(), Read.Field(body, "m_InitPartsJson"));
 
 				// point 2 (right of the point carousel), its leg unit, the list's fifth part 1102 (not owned): buy with money
 				Harness.Run("tap 936 200", "wait 30", "tap 868 306", "wait 30", "tap 968 306", "wait 30", "tap 380 420", "wait 60");
 				Assert.Equal(money - 200, (int)Read.Stored()["body"]["game_money"]);
-				// wear it, back, "save the changes?" Yes
-				Harness.Run("tap 968 306", "wait 30", "tap 60 40", "wait 60", "tap 480 400");
+				// wear it; the foot unit, its list's second part 373; the knee unit (the lower accessory), its second part 1301
+				Harness.Run("tap 968 306", "wait 30", "tap 870 200", "wait 30", "tap 768 406", "wait 30", "tap 564 200", "wait 30", "tap 768 406", "wait 30");
+				Assert.Equal("SELECT_PARTS", Read.Field(UnityEngine.Object.FindObjectOfType<TabBodyEdit>(), "m_Process").ToString());
+				Assert.Equal(exceptions, Engine.Exceptions.Count);
+				// back, "save the changes?" Yes
+				Harness.Run("tap 60 40", "wait 60", "tap 480 400");
 				for (int i = 0; i < 600 && Engine.CurrentScene == "BodyMake"; i++) Start.Host.Step();
 
 				Assert.Equal("MainMenu", Engine.CurrentScene);
 				JsonData u = Read.Stored();
-				Assert.Equal(1102, (int)u["edit"]["PartsId"][leg]);
-				Assert.Equal(1501, (int)u["edit"]["PartsId"][skin]);
+				Assert.Equal(money - 200, (int)u["body"]["game_money"]);
+				for (int t = 0; t < (int)BattleConst.eEditPartsType.MAX; t++)
+					Assert.Equal(t == leg ? 1102 : t == foot ? 373 : t == knee ? 1301 : (int)first["PartsId"][t], (int)u["edit"]["PartsId"][t]);
 				bool owned = false;
 				foreach (JsonData e in u["edit_items"]) owned |= (int)e["edit_item_id"] == 1102;
 				Assert.True(owned);
