@@ -107,7 +107,7 @@ namespace Game.Tests
 				BodyMake body = null;
 				Harness.Play(dir, "BodyMake", () => (body = UnityEngine.Object.FindObjectOfType<BodyMake>()) != null && Read.Field(body, "m_Phase").ToString() == "MAIN", 900);
 				int leg = (int)BattleConst.eEditPartsType.LEG, foot = (int)BattleConst.eEditPartsType.FOOT, knee = (int)BattleConst.eEditPartsType.KNEE;
-				int money = (int)Read.Stored()["body"]["game_money"], exceptions = Engine.Exceptions.Count;
+				int money = (int)Read.Stored()["body"]["game_money"];
 				JsonData first = Read.Stored()["edit"];
 				Assert.Equal(411, (int)first["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
 				Assert.Equal(first.ToJson(), Read.Field(body, "m_InitPartsJson"));
@@ -118,7 +118,7 @@ namespace Game.Tests
 				// wear it; the foot unit, its list's second part 373; the knee unit (the lower accessory), its second part 1301
 				Harness.Run("tap 968 306", "wait 30", "tap 870 200", "wait 30", "tap 768 406", "wait 30", "tap 564 200", "wait 30", "tap 768 406", "wait 30");
 				Assert.Equal("SELECT_PARTS", Read.Field(UnityEngine.Object.FindObjectOfType<TabBodyEdit>(), "m_Process").ToString());
-				Assert.Equal(exceptions, Engine.Exceptions.Count);
+				Assert.Empty(Engine.Exceptions);
 				// back, "save the changes?" Yes
 				Harness.Run("tap 60 40", "wait 60", "tap 480 400");
 				for (int i = 0; i < 600 && Engine.CurrentScene == "BodyMake"; i++) Start.Host.Step();
@@ -126,8 +126,9 @@ namespace Game.Tests
 				Assert.Equal("MainMenu", Engine.CurrentScene);
 				JsonData u = Read.Stored();
 				Assert.Equal(money - 200, (int)u["body"]["game_money"]);
-				for (int t = 0; t < (int)BattleConst.eEditPartsType.MAX; t++)
-					Assert.Equal(t == leg ? 1102 : t == foot ? 373 : t == knee ? 1301 : (int)first["PartsId"][t], (int)u["edit"]["PartsId"][t]);
+				JsonData expected = first["PartsId"];
+				expected[leg] = 1102; expected[foot] = 373; expected[knee] = 1301;
+				Assert.Equal(expected.ToJson(), u["edit"]["PartsId"].ToJson());
 				bool owned = false;
 				foreach (JsonData e in u["edit_items"]) owned |= (int)e["edit_item_id"] == 1102;
 				Assert.True(owned);
