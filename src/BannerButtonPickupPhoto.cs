@@ -496,7 +496,7 @@ public class BannerButtonPickupPhoto : MonoBehaviour
 		if( maxPage != m_MaxPageNum ){
 
 			for( int i=0; i<maxPage; i++ ){
-				UnityEngine.Object.Destroy( m_SpritePageFrame[i] );
+				UnityEngine.Object.Destroy( m_SpritePageFrame[i].gameObject );
 				m_SpritePageFrame[i] = null;
 			}
 			m_SpritePageFrame = null;
@@ -760,6 +760,7 @@ public class BannerButtonPickupPhoto : MonoBehaviour
 				m_Sprite[i].gameObject.SetActive(true);
 			}
 			for( int i=(int)eSprite.PLATE_BANNER_L; i<=(int)eSprite.PLATE_BANNER_R; i++ ){
+				m_Sprite[i].gameObject.SetActive(true);
 				m_Sprite[i].SetRender(false);
 			}
 			Vector2 pagePos = m_SpritePageFrame[m_SelectPage].GetPosition();
