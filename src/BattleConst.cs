@@ -1805,12 +1805,6 @@ public static class BattleConst {
 				}
 			}
 		}
-		
-		
-		// 初期化漏らし対策
-		m_BossBattle_LoopCount		= 0;
-		m_TagBossBattle_LoopCount	= 0;
-		m_ExtraBattle_MissionNumber	= -1;
 	}
 	
 	//======================================================
@@ -2173,11 +2167,11 @@ public static class BattleConst {
 		"effects/eff_010/eff_010_root",
 		"effects/eff_011/eff_011_root",
 		"effects/eff_012/eff_012_root",
-		"effects/eff_994/sphere",
 		"effects/eff_995/tube_straight_cam",
 		"effects/eff_996/tube_straight_cam",
 		"effects/eff_997/tube_straight_cam",
 		"effects/eff_998/tube_straight_cam",
+		"effects/eff_994/sphere",
 	};
 	
 	// 必殺技エフェクトデータ
