@@ -677,7 +677,8 @@ public class BattleHpBar : MonoBehaviour
 			m_Sprite[(int)eSprite.PLAYER_BRACK].SetPosOffset(offsetX, 0.0f);
 
 			m_PlayerRedBarStartPos = TAG_HP_BAR_WIDTH;
-			m_PlayerRedBarStartPos += HP_BAR_WIDTH * m_PlayerTotalDamageRatio;
+			m_PlayerRedBarStartPos -= HP_BAR_WIDTH * m_PlayerTotalDamageRatio;
+			m_PlayerRedBarStartPos += HP_BAR_WIDTH * m_PlayerDamageRatio;
 			m_PlayerRecoverAnim = true;
 		}
 		else if (type == BattleConst.eCharaType.ENEMY)
