@@ -93,7 +93,7 @@ public class Battle_FingerGesture : MonoBehaviour {
 		}
 
 		//アニメーション登録
-		m_Sprite[(int)eSprite.FLICK_MOJI_02].AddAnimation(0,m_EffectAnim[(int)eAnimClip.HIT_MOJI_02   ],"FLICK_MOJI_02");
+		m_Sprite[(int)eSprite.FLICK_MOJI_02].AddAnimation(0,m_EffectAnim[(int)eAnimClip.FLICK_MOJI_02 ],"FLICK_MOJI_02");
 		m_Sprite[(int)eSprite.HIT_MOJI_02  ].AddAnimation(0,m_EffectAnim[(int)eAnimClip.HIT_MOJI_02   ],"HIT_MOJI_02");
 		m_Sprite[(int)eSprite.KICK_OUT     ].AddAnimation(0,m_EffectAnim[(int)eAnimClip.KICK_OUT      ],"KICK_OUT");
 		m_Sprite[(int)eSprite.ESCAPE       ].AddAnimation(0,m_EffectAnim[(int)eAnimClip.ESCAPE_01     ],"ESCAPE_01");
@@ -110,9 +110,13 @@ public class Battle_FingerGesture : MonoBehaviour {
 //タップ時アニメーション
 	public void StartAnimation_Tap(){
 		flg_Tap_Animation = true;
-		// Turning the finish flag off halts its timer, but the KICK_OUT or ESCAPE sprite stays
-		// visible until hidden elsewhere.
+		// Turning the finish flag off halts its timer, and the KICK_OUT and ESCAPE sprites are
+		// hidden here.
 		flg_Success_Anim = false;		//決果アニメーションがもし動いていたら止める
+		m_Sprite[(int)eSprite.ESCAPE].SetVisible(false);
+		m_Sprite[(int)eSprite.ESCAPE].AnimStop(0);
+		m_Sprite[(int)eSprite.KICK_OUT].SetVisible(false);
+		m_Sprite[(int)eSprite.KICK_OUT].AnimStop(0);
 		// The frame index is shared with the flick prompt, so starting either one restarts the
 		// finger cycle from frame 0.
 		tex_anim_index = 0;
@@ -130,6 +134,10 @@ public class Battle_FingerGesture : MonoBehaviour {
 	public void StartAnimation_Flick(){
 		flg_Flick_Animation = true;
 		flg_Success_Anim = false;		//決果アニメーションがもし動いていたら止める
+		m_Sprite[(int)eSprite.ESCAPE].SetVisible(false);
+		m_Sprite[(int)eSprite.ESCAPE].AnimStop(0);
+		m_Sprite[(int)eSprite.KICK_OUT].SetVisible(false);
+		m_Sprite[(int)eSprite.KICK_OUT].AnimStop(0);
 		tex_anim_index = 0;
 		tex_anim_frame = 0.0f;
 		m_Sprite[(int)eSprite.FLICK_ICON].SetVisible(true);
