@@ -249,7 +249,7 @@ public class BossSelect : MonoBehaviour
 		int bossIndex				= 0;
 		{
 			//今のステージ番号
-			int nowStageNumber		= MonoSingleton<UserData>.instance.NowStageNumber > 5 ? 5 : MonoSingleton<UserData>.instance.NowStageNumber;
+			int nowStageNumber		= MonoSingleton<UserData>.instance.NowStageNumber;
 
 			//倒したボスの数
 			bossIndex				= MonoSingleton<UserData>.instance.StageBossCount;
