@@ -351,7 +351,7 @@ private enum ePhase{
 		m_RechargeAction = MainMenuInterface.eAction.NULL;
 
 		// ステージ番号を保持
-		int	stageTagNo	= ( userData.NowStageNumber > 5 ) ? 5 : userData.NowStageNumber;
+		int	stageTagNo	= userData.NowStageNumber;
 		int	charaIndex	= userData.TagStageBossCount;
 		// Once the retry count for this stage reaches 2, the starting team comes from the stored
 		// retry progress instead of the boss count.
@@ -721,9 +721,9 @@ private enum ePhase{
 			Debug.Log ( "ボスセリフ発生 : stage[" + m_StageNumber + "] max team[" + m_MaxTeam  + "] max char[" + m_MaxChara  + "] char[" + m_CharaIndex + "] boss idx[" + enemy + "] team id[" + id + "] array0[" + m_BossIndex[0] + "]" );
 
 			MenuServerDataMan.TagTeamParam	team = MenuServerDataMan.GetComponent().GetTagTeamData( id );
-			int		wrestler = ( 1 )*(team.m_WrestlerID1) + (1-1)*(team.m_WrestlerID2);
-			WrestlerInfoData	wrestlerdata = MonoSingleton<WrestlerInfo>.instance.GetData( wrestler );
-			int		cryNo = wrestlerdata.CryNumber + 1;
+			int		wrestler = ( team != null ) ? ( ( 1 )*(team.m_WrestlerID1) + (1-1)*(team.m_WrestlerID2) ) : 0;
+			WrestlerInfoData	wrestlerdata = ( team != null ) ? MonoSingleton<WrestlerInfo>.instance.GetData( wrestler ) : null;
+			int		cryNo = ( wrestlerdata != null ) ? wrestlerdata.CryNumber + 1 : 0;
 
 			// ボイス
 			int[]	voice = { 0, 0, 28,211,166,121, 0, 0, 0, 0, 0 };
