@@ -46,7 +46,7 @@ public class CsvToArray
 
 	private void split(string csvString)
 	{
-		string text = csvString.Replace("\t", string.Empty);
+		string text = csvString.Replace("\t", string.Empty).Replace("\r", string.Empty);
 		string[] array = text.Split("\n"[0]);
 		int num = 0;
 		for (int i = 0; i < array.Length; i++)
