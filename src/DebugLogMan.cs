@@ -175,8 +175,8 @@ public class DebugLogMan : MonoBehaviour {
             }
             break;
         case eMode.MEMORY:
-            // Memory mode rebuilds its four lines every OnGUI call and returns before drawing, so
-            // they show in the next normal-mode draw.
+            // Memory mode rebuilds its four lines every OnGUI call and then draws them with the
+            // log list below.
             ClearLog();
             uint mono = Profiler.GetMonoUsedSize();
             uint monoall = Profiler.GetMonoHeapSize();
@@ -203,7 +203,7 @@ public class DebugLogMan : MonoBehaviour {
             AddLog(txttotal);
             AddLog(levelName);
 
-            return;
+            break;
         }
 
         foreach(LogData log in m_LogList)
