@@ -736,7 +736,7 @@ public partial class Gacha : MonoBehaviour
 
 			if (gachaButton.m_Price > 0)
 			{
-				int typeLayoutIndex = (int)eLayout.GACHA_COIN_GOLD;
+				int typeLayoutIndex = (gachaButton.m_PriceCategory == 1) ? (int)eLayout.GACHA_COIN_GOLD : (int)eLayout.GACHA_COIN_MONEY;
 
 				gachaButton.m_Mark.SetRender(true);
 				gachaButton.m_Number.SetVisible(true);
