@@ -1056,6 +1056,7 @@ public class GachaMenu : MonoBehaviour
         }
 
         ClearDrawAll();
+        SetDrawReturnSelectGacha();
         m_Waiting.SetExec(false, false);
 
         // When UserData.Tutorial is false, every button except single draw, the first three page
@@ -2001,6 +2002,7 @@ public class GachaMenu : MonoBehaviour
                             {
                                 ClearDrawGetItem();
                                 ClearDrawAll();
+                                SetDrawReturnSelectGacha();
                                 m_PlayerController[(int)eChara.PLAYER].gameObject.SetActive(false);
                                 m_PlayerController[(int)eChara.ENEMY].gameObject.SetActive(false);
                                 m_ResultGachaGetItem.ClearDisp();
