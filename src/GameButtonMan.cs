@@ -15,9 +15,9 @@ public class GameButtonMan : MonoSingleton<GameButtonMan>
 		// With spriteNum 3 or more only the first three entries from topIndex are used; with 1 the
 		// same sprite serves as both inactive and active; with 0 or less no object is made and
 		// null is returned.
-		if( spriteNum >= 3 ) ret = GameButtonMan.instance.Create( spriteInit[topIndex], spriteInit[topIndex+1], spriteInit[topIndex+2], parent );
-		else if( spriteNum == 2 ) ret = GameButtonMan.instance.Create( spriteInit[topIndex], spriteInit[topIndex+1], parent );
-		else if( spriteNum == 1 ) ret = GameButtonMan.instance.Create( spriteInit[topIndex], spriteInit[topIndex], parent );
+		if( spriteNum >= 3 ) ret = GameButtonMan.instance.Create( spriteInit[topIndex], spriteInit[topIndex+1], spriteInit[topIndex+2], parent, name );
+		else if( spriteNum == 2 ) ret = GameButtonMan.instance.Create( spriteInit[topIndex], spriteInit[topIndex+1], parent, name );
+		else if( spriteNum == 1 ) ret = GameButtonMan.instance.Create( spriteInit[topIndex], spriteInit[topIndex], parent, name );
 		return ret;
 	}
 	
