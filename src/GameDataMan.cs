@@ -111,8 +111,8 @@ public class GameDataMan : MonoSingleton<GameDataMan>
 			return m_TextureCache[fullpath];
 		}
 
-		bool					forceLoadResources = this.IsForceLoadResourcesModelTexture( fullpath );
-		// Model textures are loaded under "Model/" while the force check tests the unprefixed
+		bool					forceLoadResources = this.IsForceLoadResourcesModelTexture( "Model/" + fullpath );
+		// Model textures are loaded under "Model/" and the force check tests the same prefixed
 		// path.
 		obj = ( Texture )this.Load<Texture>( "Model/" + fullpath, forceLoadResources );
 
@@ -161,7 +161,7 @@ public class GameDataMan : MonoSingleton<GameDataMan>
 			return m_ModelCache[fullpath];
 		}
 
-		bool						forceLoadResources = this.IsForceLoadResourcesModel( fullpath );
+		bool						forceLoadResources = this.IsForceLoadResourcesModel( "Model/" + fullpath );
 		obj = ( GameObject )this.Load<GameObject>( "Model/" + fullpath, forceLoadResources );
 
 		m_ModelCache.Add( fullpath, obj );
