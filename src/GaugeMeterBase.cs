@@ -270,8 +270,14 @@ public class GaugeMeterBase : DispObject {
 		m_FramePercent	= m_Max / m_MaxFrame;
 
 		// 表示値の設定
-		SetParam(param);
+		SetParam((param < 0) ? m_Param : param);
 		SetRevision();
+
+		// 表示状態の変更
+		for (int iii = 0; iii < (int)eSetting.MAX; ++iii) {
+			Vector3 vec2 = GetSpritePos(iii);
+			SetScaleSprite(iii,vec2.x, vec2.y, vec2.z);
+		}
 	}
 
 
