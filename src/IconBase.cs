@@ -294,7 +294,7 @@ public class IconBase : DispObject
 		
 		//ゲームオブジェクトを削除
 		if( m_Sprite != null ) {
-			GameObject.Destroy( m_Sprite );
+			GameObject.Destroy( m_Sprite.gameObject );
 			m_Sprite	= null;
 		}
 
