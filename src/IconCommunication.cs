@@ -101,6 +101,10 @@ public class IconCommunication : MonoBehaviour
 	/// </summary>
 	public void Init()
 	{
+		if(m_Type == eType.NULL)
+		{
+			m_Type = eType.GIANT_SWING;
+		}
 		this.InitSprite();
 	}
 	
