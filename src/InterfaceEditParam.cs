@@ -530,6 +530,7 @@ public class InterfaceEditParam : MonoBehaviour
 			bool specialFlg = (m_PartsParamUpAttack!=0 || m_PartsParamUpDefense!=0) ? true : false;
 			m_Number[(int)eNumber.PARAM_UP_ATTACK].SetVisible(specialFlg);
 			m_Number[(int)eNumber.PARAM_UP_ATTACK].ChangeDisp(m_PartsParamUpAttack);
+			m_Number[(int)eNumber.PARAM_UP_DEFENSE].SetVisible(false);
 		}
 		
 		//----------
