@@ -278,6 +278,7 @@ public class InterfaceItemBonus : MonoBehaviour
 
 			case eKind.UP_WRESTLER_POINT: // プロデュースポイント上昇
 				{
+					m_Sprite[(int)eSprite.PLATE_BASE].SetVisible(true);
 					int cnt = (int)eSprite.MARK_NUMBER_RATE;
 					m_Sprite[cnt].SetVisible(true);
 
@@ -334,8 +335,8 @@ public class InterfaceItemBonus : MonoBehaviour
 	//----------------------------------------------------------------
 	public void ClearDisp()
 	{
-		// Hides the plate as well as the mark; ChangeDisp for UP_WRESTLER_POINT re-shows only the
-		// mark and the numbers.
+		// Hides the plate as well as the mark; ChangeDisp for UP_WRESTLER_POINT re-shows the
+		// plate, the mark and the numbers.
 		for (int nCnt0 = 0; nCnt0 < (int)eSprite.MAX; nCnt0++)
 		{
 			m_Sprite[nCnt0].SetVisible(false);
