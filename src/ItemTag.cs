@@ -803,10 +803,10 @@ public class ItemTag : MonoBehaviour
 
 		//--------------------------------------------------
 		// プレイヤーの格闘家を生成
-		m_PlayerWrestler		= GameObject.Find( "TagWrestler" );
+		m_PlayerWrestler		= GameObject.Find( "PlayerWrestler" );
 		m_PlayerController		= m_PlayerWrestler.GetComponent<WrestlerController>();
 
-		m_TagWrestler			= GameObject.Find( "PlayerWrestler" );
+		m_TagWrestler			= GameObject.Find( "TagWrestler" );
 		m_TagController			= m_TagWrestler.GetComponent<WrestlerController>();
 
 		//--------------------------------------------------
