@@ -305,7 +305,9 @@ public class ItemWindowItem : ItemWindowBase
 			{
 
 				//アイテムに割り当てるデータ配列のインデックス算出
-				int	elementIndex	= iItemV * m_ItemLineMax + iItemH;
+				int	elementIndex	= m_ScrollDir == eScrollDir.HORIZONTAL ?
+										iItemH * m_ItemLineMax + iItemV :	//横スクロール
+										iItemV * m_ItemLineMax + iItemH;	//縦スクロール
 				int	element			= elementIndex < m_ElementNum.num ?
 										m_ElementList[elementIndex] : 0;	//0=空白
 
