@@ -153,7 +153,7 @@ public class ItemWindowMissionCard : ItemWindowBase
 			{
 				// Scroll direction decides the element order: when m_ScrollDir is 0, columns run
 				// along the line and rows step by m_ItemLineMax; otherwise rows step by
-				// m_ItemLineMax. ChangeSprite always uses the second order.
+				// m_ItemLineMax. ChangeSprite uses the same order.
 				int elementIndex = ((m_ScrollDir == 0) ? (j * m_ItemLineMax + i) : (i * m_ItemLineMax + j));
 				// Slots past the end of the element list get id 0. Its data lookup may return
 				// null, so every field below falls back to empty text, 0/1 progress and hidden
@@ -499,7 +499,7 @@ public class ItemWindowMissionCard : ItemWindowBase
 			int itemH = 0;
 			for (int countH = m_ItemMax.x; itemH < countH; itemH++)
 			{
-				int elementIndex = itemV * m_ItemLineMax + itemH;
+				int elementIndex = ((m_ScrollDir == 0) ? (itemH * m_ItemLineMax + itemV) : (itemV * m_ItemLineMax + itemH));
 				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
 				GameSprite2D gameSprite2D = RecycleItem(elementIndex, itemIndex, element, itemH, itemV);
 				m_ItemIndexList[itemIndex] = elementIndex;
