@@ -187,10 +187,9 @@ public class ItemWindowPerformance : ItemWindowBase{
     idx_item = 0;
     for( disp_y=0; disp_y<m_ItemMax.y; ++disp_y ){
       for( serv_x=0; serv_x<m_ItemMax.x; ++serv_x ){
-        // Vertical scrolling stores the list column-major. For example, with m_ItemLineMax 3,
-        // serv_x 1 and disp_y 2, the index is 1*3+2 = 5. Horizontal scrolling uses the row-major
-        // form.
-        idx = (m_ScrollDir==eScrollDir.DIR_V) ? ((serv_x*m_ItemLineMax)+disp_y) : ((disp_y*m_ItemLineMax)+serv_x);
+        // The list is walked row-major, as in ChangeSprite. For example, with m_ItemLineMax 3,
+        // serv_x 1 and disp_y 2, the index is 2*3+1 = 7.
+        idx = (disp_y*m_ItemLineMax)+serv_x;
         // Slots past the end of the element list get element 0. That id is still passed to the
         // lookups below, unlike in RecycleItem.
         element = (idx<m_ElementNum.num) ? m_ElementList[idx] : 0;
@@ -571,6 +570,7 @@ public class ItemWindowPerformance : ItemWindowBase{
             }
           }
         }
+        ResetSlotMarks( i, disp );
       }
     }else{
       for( int i=0; i<m_SpriteItemNum; ++i ){
@@ -597,6 +597,7 @@ public class ItemWindowPerformance : ItemWindowBase{
             }
           }
         }
+        ResetSlotMarks( i, is_disp );
       }
     }
     // Showing the window redraws the cursor at the current selection, while hiding only turns its
@@ -609,9 +610,25 @@ public class ItemWindowPerformance : ItemWindowBase{
     m_Visible = visible;
   }
   //--------------------------------------------------------------.
+  private void ResetSlotMarks( int i, bool disp ){
+    m_ItemParamPerformanceDisableSprite[i].SetVisible( disp && m_DisableItem[i] );
+    m_ItemParamPerformanceRegulationSprite[i].SetVisible( disp && m_ItemParamPerformanceRegulationFlag[i] );
+    m_ItemParamPerformanceCompSprite[i].SetVisible( disp && m_EnableCompMarkFlag && m_ItemParamPerformanceCompNo[i] > 0 );
+    int idx     = m_ItemIndexList[i];
+    int perfId  = idx < m_ElementNum.num ? m_ElementList[idx] : 0;
+    bool hasPerformance = ( perfId >= 1 ) ? MenuServerDataMan.GetComponent().IsHavePerformance( perfId ) : false;
+    MenuServerDataMan.ShopItemParam shopPerfData = ( perfId >= 1 ) ? MenuServerDataMan.GetComponent().GetShopItemPerformanceData( perfId ) : null;
+    bool disp_price_A = disp && !hasPerformance && ( shopPerfData != null ) && ( shopPerfData.m_Money >= 0 );
+    bool disp_price_B = disp && !hasPerformance && ( shopPerfData != null ) && ( shopPerfData.m_Gold >= 0 );
+    m_ItemParamPerformancePriceA[i].SetVisible( disp_price_A );
+    m_ItemParamPerformancePriceKindSpriteA[i].SetVisible( disp_price_A );
+    m_ItemParamPerformancePriceB[i].SetVisible( disp_price_B );
+    m_ItemParamPerformancePriceKindSpriteB[i].SetVisible( disp_price_B );
+  }
+  //--------------------------------------------------------------.
   public void SetEnableCompMark( bool enable ){
-    // This only takes effect at the next InitSprite, ChangeSprite or RecycleItem pass, because
-    // visibility is computed there.
+    // This only takes effect at the next InitSprite, ChangeSprite, RecycleItem or SetVisible pass,
+    // because visibility is computed there.
     m_EnableCompMarkFlag = enable;
   }
   //--------------------------------------------------------------.
