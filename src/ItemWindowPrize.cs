@@ -584,9 +584,8 @@ public class ItemWindowPrize : ItemWindowBase
 		{
 			for( int iItemH = 0; iItemH < m_ItemMax.x; iItemH ++ )
 			{
-				// Unlike InitSprite, this always uses the vertical index layout, whatever the
-				// scroll direction.
-				int iElementIndex = iItemV * m_ItemLineMax + iItemH;				// 表示する要素
+				// As in InitSprite, the index layout follows the scroll direction.
+				int iElementIndex = ( m_ScrollDir == eMenuScrollDir.HORIZONTAL ) ? iItemH * m_ItemLineMax + iItemV : iItemV * m_ItemLineMax + iItemH;				// 表示する要素
 
 				int iElement = 0;
 
