@@ -15,6 +15,7 @@ public class ItemWindowRanking : ItemWindowBase
 	protected GameFont[] m_ItemParamRankingWin = null;
 	protected GameFont[] m_ItemParamRankingLose = null;
 	protected GameFont[] m_ItemParamRankingPoint = null;
+	private bool[] m_FontVisible = null;
 
 	/// <summary>
 	/// ランキングの種類.
@@ -195,6 +196,7 @@ public class ItemWindowRanking : ItemWindowBase
 		m_ItemParamRankingWin	= new GameFont[m_SpriteItemNum];
 		m_ItemParamRankingLose	= new GameFont[m_SpriteItemNum];
 		m_ItemParamRankingPoint	= new GameFont[m_SpriteItemNum];
+		m_FontVisible			= new bool[m_SpriteItemNum];
 
 
 		// スプライト生成.
@@ -286,13 +288,14 @@ public class ItemWindowRanking : ItemWindowBase
 					new Vector3(m_ItemSize.x *  0.29f, m_ItemSize.y * -0.33f, -1.0f),
 					new Vector3(m_ItemSize.x *  0.48f, m_ItemSize.y * -0.33f, -1.0f),
 				};
-				// The texts are parented to the plate sprite, so SetVisible's child loop toggles
-				// them together with the plate.
+				// The texts are parented to the plate sprite; SetVisible toggles them with the
+				// plate but keeps them hidden while the row's text flag is off.
 				Transform parent = m_SpriteItem[i].transform;
 				float fSizeW = 0.6f;
 
 				// Text is shown only when the slot is within m_ItemNum and the ranking entry is
 				// flagged enabled.
+				m_FontVisible[i] = flg;
 				enable &= flg;
 
 
@@ -494,6 +497,7 @@ public class ItemWindowRanking : ItemWindowBase
 		//------------------------------------------------------------
 		// 表示・非表示.
 		bool fonttEnable = flg;
+		m_FontVisible[iIndex] = fonttEnable;
 		m_ItemParamRankingRank[iIndex].SetVisible(fonttEnable);
 		m_ItemParamRankingName[iIndex].SetVisible(fonttEnable);
 		m_ItemParamRankingWin[iIndex].SetVisible(fonttEnable);
@@ -517,11 +521,12 @@ public class ItemWindowRanking : ItemWindowBase
 				bool enable = ((i < m_ItemNum) ? visible : false);
 				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = enable;
 				// Each font and sprite is a child of the plate, so this turns all of them on or
-				// off with their row.
+				// off with their row; texts whose row flag is off stay hidden.
 				foreach (Transform child in m_SpriteItem[i].transform)
 				{
 					child.GetComponent<Renderer>().enabled = enable;
 				}
+				SetFontVisible(i, enable);
 			}
 		}
 		else
@@ -534,10 +539,21 @@ public class ItemWindowRanking : ItemWindowBase
 				{
 					child.GetComponent<Renderer>().enabled = enable;
 				}
+				SetFontVisible(i, enable);
 			}
 		}
 		// 表示状態を記録.
 		m_Visible = visible;
+	}
+
+	private void SetFontVisible(int i, bool enable)
+	{
+		bool fontEnable = enable && m_FontVisible[i];
+		m_ItemParamRankingRank[i].SetVisible(fontEnable);
+		m_ItemParamRankingName[i].SetVisible(fontEnable);
+		m_ItemParamRankingWin[i].SetVisible(fontEnable);
+		m_ItemParamRankingLose[i].SetVisible(fontEnable);
+		m_ItemParamRankingPoint[i].SetVisible(fontEnable);
 	}
 
 
