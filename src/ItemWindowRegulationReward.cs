@@ -463,7 +463,7 @@ public class ItemWindowRegulationReward : ItemWindowBase
 				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = enable;
 				foreach (Transform child in m_SpriteItem[i].transform)
 				{
-					child.GetComponent<Renderer>().enabled = enable;
+					child.GetComponent<Renderer>().enabled = (child == m_ItemParamRewardSpriteComplete[i].transform) ? (enable && IsRewardComplete(i)) : enable;
 				}
 			}
 		}
@@ -475,12 +475,23 @@ public class ItemWindowRegulationReward : ItemWindowBase
 				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = enable;
 				foreach (Transform child in m_SpriteItem[i].transform)
 				{
-					child.GetComponent<Renderer>().enabled = enable;
+					child.GetComponent<Renderer>().enabled = (child == m_ItemParamRewardSpriteComplete[i].transform) ? (enable && IsRewardComplete(i)) : enable;
 				}
 			}
 		}
 		// 表示状態を記録.
 		m_Visible = visible;
+	}
+
+	/// <summary>
+	/// Whether the reward shown in the given slot has been claimed.
+	/// </summary>
+	private bool IsRewardComplete(int slot)
+	{
+		int iIndex = m_ItemIndexList[slot];
+		int iElementID = ((iIndex < m_ElementNum.num) ? m_ElementList[iIndex] : 0);
+		MenuServerDataMan.SeriesEventPointParam eventPointParam = (iElementID == 0) ? null : MenuServerDataMan.GetComponent().GetSeriesEventPointData(iElementID);
+		return (eventPointParam != null && eventPointParam.m_Complete);
 	}
 
 
@@ -508,8 +519,8 @@ public class ItemWindowRegulationReward : ItemWindowBase
 		{
 			for (int iItemH = 0; iItemH < m_ItemMax.x; iItemH++)
 			{
-				// Always row-major here, whatever the scroll direction, unlike InitSprite.
-				int iIndex = (iItemV * m_ItemLineMax + iItemH);
+				// Same slot-to-element mapping as InitSprite, following the scroll direction.
+				int iIndex = ((int)m_ScrollDir == (int)eScrollDir.SCROLL_H) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
 				int iElementID = ((iIndex < m_ElementNum.num) ? m_ElementList[iIndex] : 0);
 
 
@@ -522,12 +533,12 @@ public class ItemWindowRegulationReward : ItemWindowBase
 				bool enable = (((i + 1) <= m_ItemNum) ? true : false);
 				itemSprite.transform.GetComponent<Renderer>().enabled = enable;
 
-				// Slot visibility is applied last, so it overrides the claimed-mark visibility
-				// RecycleItem just set; slots past m_ItemNum stay hidden.
+				// Slot visibility is applied last; the claimed mark stays shown only for completed
+				// rewards, and slots past m_ItemNum stay hidden.
 				m_ItemParamRewardPoint[i].SetVisible(enable);
 				m_ItemParamRewardName[i].SetVisible(enable);
 				m_ItemParamRewardSpriteItem[i].SetVisible(enable);
-				m_ItemParamRewardSpriteComplete[i].SetVisible(enable);
+				m_ItemParamRewardSpriteComplete[i].SetVisible(enable && IsRewardComplete(i));
 
 				i++;
 				if (i >= m_ItemMax.num)
