@@ -611,9 +611,9 @@ public class ItemWindowShop : ItemWindowBase
 		int	count = 0 ;
 		for( int iItemV  = 0 ; iItemV  < m_ItemMax.y ; iItemV ++ ){
 		for( int iItemH  = 0 ; iItemH  < m_ItemMax.x ; iItemH ++ ){
-			// This always uses row-major order, unlike InitSprite, which swaps the order for
-			// horizontal scrolling.
-			int		iIndex			= iItemV * m_ItemLineMax + iItemH ;
+			// Same order as InitSprite: column-major for horizontal scrolling, row-major
+			// otherwise.
+			int		iIndex			= ( m_ScrollDir == eDirection.H ) ? (iItemH * m_ItemLineMax + iItemV ) : (iItemV * m_ItemLineMax + iItemH ) ;
 			int		element			= ( iIndex  < m_ElementNum.num ) ? m_ElementList[ iIndex ] : 0 ;
 			GameSprite2D sprite		= RecycleItem( iIndex, count, element, iItemH, iItemV ) ;
 			m_ItemIndexList[ count ]	= iIndex ;
