@@ -870,7 +870,7 @@ public class ItemWindowSkill : ItemWindowBase
         {
             for (int iItemH = 0; iItemH < m_ItemMax.x; iItemH++)
             {
-                int element = iItemV * m_ItemLineMax + iItemH;
+                int element = ((int)m_ScrollDir == (int)ItemWindowBase.eScrollDir.HORIZONTAL) ? (iItemH * m_ItemLineMax + iItemV) : (iItemV * m_ItemLineMax + iItemH);
                 int detailElement = (element < m_ElementNum.num) ? m_ElementList[element] : 0;
                 GameSprite2D itemSprite = RecycleItem(element, iIndex, detailElement, iItemH, iItemV);
                 m_ItemIndexList[iIndex] = element;
