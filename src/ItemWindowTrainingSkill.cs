@@ -556,9 +556,9 @@ public class ItemWindowTrainingSkill : ItemWindowBase
 		{
 			for (int x = 0; x < m_ItemMax.x; ++x)	//表示上のデータ
 			{
-				// This always uses the row-major layout, whatever m_ScrollDir is, unlike
-				// InitSprite.
-				int itemIndex = y*m_ItemLineMax + x;
+				// Uses the same layout as InitSprite: column-major with horizontal scrolling,
+				// otherwise row-major.
+				int itemIndex = m_ScrollDir == eScrollDir.H ? x*m_ItemLineMax + y : y*m_ItemLineMax + x;
 				int element = itemIndex < m_ElementNum.num ? m_ElementList[itemIndex] : 0;
 
 				GameSprite2D sprite = RecycleItem( itemIndex, ind, element, x, y );
