@@ -455,7 +455,7 @@ public class ItemWindowTrivia : ItemWindowBase
             for (int x = 0; x < m_ItemMax.x; ++x)
             {
                 // 実際に読み込む番号
-                int elementIndex = (y * m_ItemLineMax) + x;
+                int elementIndex = (int)m_ScrollDir == (int)FAVORITE_DIR.NORMAL ? x * m_ItemLineMax + y : y * m_ItemLineMax + x;
                 int element = (elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0;
 
                 // 本体
