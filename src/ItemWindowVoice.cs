@@ -764,7 +764,8 @@ public class ItemWindowVoice : ItemWindowBase {
     int iIndex = 0;
     for (int iItemV = 0; iItemV < m_ItemMax.y; iItemV++) {   // 上から順に
       for (int iItemH = 0; iItemH < m_ItemMax.x; iItemH++) {   // 左から順に.
-        int index = iItemV * m_ItemLineMax + iItemH;
+        int index = (m_ScrollDir == eScrollDir.HORIZONTAL) ?
+            (iItemH * m_ItemLineMax) + iItemV : (iItemV * m_ItemLineMax) + iItemH;
         int element = (index < m_ElementNum.num) ? m_ElementList[index] : 0;
         GameSprite2D sprite = RecycleItem(index, iIndex, element, iItemH, iItemV);
         m_ItemIndexList[iIndex] = index;
