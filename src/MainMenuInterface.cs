@@ -3818,7 +3818,7 @@ public class MainMenuInterface : MonoBehaviour
 
             // Percentage of the way from the lower threshold to the next. For 130 points between
             // 100 and 250: (130 - 100) / (250 - 100) * 100 = 20.
-            m_LevelUpProg = (float)(ui_level_point - low_lv_point_value) / (float)(high_lv_point_value - low_lv_point_value) * 100.0f;
+            m_LevelUpProg = (high_lv_point_value > low_lv_point_value) ? (float)(ui_level_point - low_lv_point_value) / (float)(high_lv_point_value - low_lv_point_value) * 100.0f : 100.0f;
         }
         else if (match == UserData.eMatch.TAG)
         {
@@ -3867,7 +3867,7 @@ public class MainMenuInterface : MonoBehaviour
             high_lv_point_value = (high_lv_point_temp >= 0) ? high_lv_point_temp : low_lv_point_value;
 
             // Same percentage as the single branch: (points - lower) / (upper - lower) * 100.
-            m_LevelUpProg = (float)(ui_level_point - low_lv_point_value) / (float)(high_lv_point_value - low_lv_point_value) * 100.0f;
+            m_LevelUpProg = (high_lv_point_value > low_lv_point_value) ? (float)(ui_level_point - low_lv_point_value) / (float)(high_lv_point_value - low_lv_point_value) * 100.0f : 100.0f;
         }
     }
 
