@@ -859,13 +859,13 @@ public partial class MenuServerDataMan : MonoBehaviour {
 			break;
 		// 調教.
 		case eKind.TRANSMIT_USE_CONSUME_ITEM_COUNT_UP:
-			// paramText is the argument of this call, not the saved m_StringParam0, so a retry
-			// sends the text passed to the retry.
+			// The wrestler list comes from the saved m_StringParam0, so a retry sends the text
+			// passed to the first call.
 			string[] argCountUp = {
 				m_Param0.ToString(),	// 相手側のユーザーID.
 				"ConsumeItem",			// アイテムタイプ.
 				m_Param1.ToString(),	// use_num.
-				paramText,				// 使用するレスラーリスト(changewrestler_list).
+				m_StringParam0,			// 使用するレスラーリスト(changewrestler_list).
 			};
 			MonoSingleton<NetworkUtility>.instance.WwwRequest( NetworkUtility.eStub.ID0404, argCountUp );
 			break;
@@ -875,7 +875,7 @@ public partial class MenuServerDataMan : MonoBehaviour {
 				m_Param0.ToString(),	// 相手側のユーザーID.
 				"ConsumeItem",			// アイテムタイプ.
 				m_Param1.ToString(),	// use_num.
-				paramText,				// 使用するレスラーリストと技IDのリスト(changewrestler_list).
+				m_StringParam0,			// 使用するレスラーリストと技IDのリスト(changewrestler_list).
 			};
 			MonoSingleton<NetworkUtility>.instance.WwwRequest( NetworkUtility.eStub.ID0407, argDiscipline );
 			break;
