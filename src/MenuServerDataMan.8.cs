@@ -587,7 +587,11 @@ public partial class MenuServerDataMan : MonoBehaviour
 				}
 				else if (param == 1)
 				{
-					// With param 1, techData is read without a null check.
+					// With param 1, a prize missing from the skill table counts as not complete.
+					if (techData == null)
+					{
+						return false;
+					}
 					if (techData.TwoPlatoonsFlag)
 					{
 						if (techData.Discipline < techData.MaxEnhanceLevel)
