@@ -340,13 +340,13 @@ public partial class MenuServerDataMan : MonoBehaviour
 			for(int i = 0; i < twoPlatoons_num; i++)
 			{
 				int addpos = twoPlatoons_base + i;
-				// Indexing by i (0..2) pairs the offset slot base + i with the per-personality
-				// bounds and targets of the first six rows, so a row read from DATA[node][6 + i]
-				// lands in m_SkillAddEnhanceData[i, *], and the loop length comes from
-				// m_SkillAddEnhanceMax[i].
-				for(int j = 0; j < m_SkillAddEnhanceMax[i]; j++)
+				// Indexing by i (0..2) pairs the offset slot base + i with the two-platoon
+				// bounds and targets, so a row read from DATA[node][6 + i]
+				// lands in m_TwoPlatoonsSkillAddEnhanceData[i, *], and the loop length comes from
+				// m_TwoPlatoonsSkillAddEnhanceMax[i].
+				for(int j = 0; j < m_TwoPlatoonsSkillAddEnhanceMax[i]; j++)
 				{
-					m_SkillAddEnhanceData[i, j] = (int)DATA[node][addpos][j];
+					m_TwoPlatoonsSkillAddEnhanceData[i, j] = (int)DATA[node][addpos][j];
 				}
 			}
 		}
