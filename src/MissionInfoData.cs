@@ -276,17 +276,17 @@ public class MissionInfoData
 			// Only EQUAL, OR_MORE and MORE_THAN shrink the value; any other sign that passes
 			// counts once and stops, since repeating an unchanged or shrinking value against a
 			// lower bound would never end.
-			if (m_ParameterSign == eCondSign.EQUAL)
+			if (m_ParameterSign == eCondSign.EQUAL && m_ParameterValue != 0)
 			{
-				// With EQUAL the value becomes zero after one step, so this yields 1 unless the
-				// threshold is zero, where the loop would not end.
+				// With EQUAL the value becomes zero after one step, so this yields 1; a zero
+				// threshold counts once and stops.
 				num2 -= m_ParameterValue;
 				continue;
 			}
-			if (m_ParameterSign == eCondSign.OR_MORE)
+			if (m_ParameterSign == eCondSign.OR_MORE && m_ParameterValue > 0)
 			{
 				// A threshold of zero or less never lowers the value, so OR_MORE with such a
-				// threshold loops without end on any passing value.
+				// threshold counts once and stops.
 				num2 -= m_ParameterValue;
 				continue;
 			}
@@ -312,12 +312,12 @@ public class MissionInfoData
 		for (int num2 = value; this.IsConditionParameter2(num2); )
 		{
 			num++;
-			if (m_ParameterSign2 == eCondSign.EQUAL)
+			if (m_ParameterSign2 == eCondSign.EQUAL && m_ParameterValue2 != 0)
 			{
 				num2 -= m_ParameterValue2;
 				continue;
 			}
-			if (m_ParameterSign2 == eCondSign.OR_MORE)
+			if (m_ParameterSign2 == eCondSign.OR_MORE && m_ParameterValue2 > 0)
 			{
 				num2 -= m_ParameterValue2;
 				continue;
