@@ -560,8 +560,8 @@ public class NetworkUtility : MonoSingleton<NetworkUtility>
 					}
 
 					if (resultEvent == "send") {
-						m_BattleSkillSlot = (int)m_WebSocketResultJson["data"]["type"];
-						switch((int)m_BattleSkillSlot)
+						int syncType = (int)m_WebSocketResultJson["data"]["type"];
+						switch(syncType)
 						{
 							case 0:
 								m_BattleSkillSlot = (int)m_WebSocketResultJson["data"]["slot"];
