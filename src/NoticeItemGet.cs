@@ -1277,6 +1277,7 @@ public class NoticeItemGet : MonoBehaviour
 		{
 			// アチーブメントボーナス
 			m_AchievementBonusList = new List<AchievementBonus>();
+			m_AchievementBonusCnt = 0;
 			
 			for (int i = 0; i < json["Achievement"].Count; i++)
 			{
