@@ -376,6 +376,9 @@ public class NumberAnime : NumberBase
 
             m_SpriteComma[i].transform.localPosition = MonoSingleton<GameScreenMan>.instance.GetPosition2D(pos.x, pos.y, pos.z);
 
+            m_SpriteComma[i].SetVertices(m_SpriteParam[tableNo].m_Rect.width, m_SpriteParam[tableNo].m_Rect.height, true);
+			m_SpriteComma[i].SetUv(m_SpriteParam[tableNo].m_TexUv, m_SpriteParam[tableNo].m_Rot);
+
             // 表示/非表示設定：
             bool enable = (m_EmptyDisp0 == true || m_NumberDigit >= (4 + (i * 3))) ? true : false;
 			enable &= m_UseComma;	// コンマは、使用する場合のみ表示処理を行う
