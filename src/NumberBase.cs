@@ -691,7 +691,7 @@ public class NumberBase : DispObject {
 					float prev = pos.x;
 					pos.x += m_CommaSpaceSize;
 					// digitが0なら微調整して抜ける.
-					if(temp == digit) {
+					if(i == digit * 3 + 2) {
 						pos.x = prev + (pos.x - prev)/2.0f;
 						break;
 					} else {
