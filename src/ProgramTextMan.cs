@@ -756,9 +756,9 @@ public class ProgramTextMan : MonoSingleton<ProgramTextMan> {
 	public string GetText(eTarget target, string param0, int param1)
 	{
 		string chengeText = m_Text[(int)target].Replace("%n", "\n");
-		// Here the string argument fills "%d" and the number fills "%s".
-		chengeText = chengeText.Replace("%d", param0);
-		chengeText = chengeText.Replace("%s", param1.ToString());
+		// Here the string argument fills "%s" and the number fills "%d".
+		chengeText = chengeText.Replace("%d", param1.ToString());
+		chengeText = chengeText.Replace("%s", param0);
 		
 		return chengeText;
 	}
