@@ -558,11 +558,10 @@ public class RegulationBattleInfo : MonoSingleton<RegulationBattleInfo>
 							}
 							// 持っているならtrue
 							if(condition.m_ItemSet[j]){
-								// With the flag set, this passes only when at least three listed
-								// IDs match one of the three equipped skills, so a condition
-								// listing two skills can never pass; e.g. listing 10, 11, 12 with
-								// skills 10, 11, 12 gives cnt 3 and matches.
-								isMatch = (cnt >= 3) ? true : false;
+								// With the flag set, this passes only when every listed ID, up to
+								// three, matches one of the three equipped skills; e.g. listing
+								// 10, 11, 12 with skills 10, 11, 12 gives cnt 3 and matches.
+								isMatch = (cnt >= Math.Min(3, condition.m_ItemNum[j])) ? true : false;
 							}else{
 								// With the flag cleared, any single listed skill being equipped
 								// fails the condition.
@@ -706,8 +705,8 @@ public class RegulationBattleInfo : MonoSingleton<RegulationBattleInfo>
 	// 指定のItemIDが条件に含まれるComboIDを配列で返す
 	public int[] GetSpecialPartsDataIDListForItemID(MenuServerDataMan.eItemKind itemKind, int itemID)
 	{
-		// Sized by the entry count, so it relies on each entry adding its combo ID at most once;
-		// the same item listed under several conditions of one entry adds it again.
+		// Starts at the entry count and grows when needed, since the same item listed under
+		// several conditions of one entry adds its combo ID again.
 		int[] list = new int[m_PartsDataNum];
 		int curNum = 0;
 
@@ -731,6 +730,7 @@ public class RegulationBattleInfo : MonoSingleton<RegulationBattleInfo>
 					{
 						if(itemID == condition.m_ItemID[j][k])
 						{
+							if(curNum >= list.Length) Array.Resize(ref list, list.Length * 2 + 1);
 							list[curNum] = m_PartsData[i].m_ComboID;
 							curNum++;
 						}
