@@ -156,8 +156,11 @@ public class RotationCalculator {
 		m_Rotation.x = rot;
 
 		// Wraps the rotation into [-total/2, total/2]. With a total of 320, an input of 500
-		// becomes 180. A total of zero makes both loops exit at once, but a negative total would
+		// becomes 180. A total of zero leaves the rotation as given, but a negative total would
 		// never leave the first loop.
+		if (m_ControlDataTotalSize.x == 0f) {
+			return;
+		}
 		while (m_Rotation.x < m_ControlDataTotalSize.x * -0.5f) {
 			m_Rotation.x += m_ControlDataTotalSize.x;
 		}
@@ -170,6 +173,9 @@ public class RotationCalculator {
 	public void SetRotationV(float rot) {
 		m_Rotation.y = rot;
 
+		if (m_ControlDataTotalSize.y == 0f) {
+			return;
+		}
 		while (m_Rotation.y < m_ControlDataTotalSize.y * -0.5f) {
 			m_Rotation.y += m_ControlDataTotalSize.y;
 		}
