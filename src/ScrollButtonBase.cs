@@ -288,7 +288,8 @@ public class ScrollButtonBase : DispObject {
 		}
 		else if (pullFlg) {
 			if (m_Touch) {
-				Vector2 posSub = new Vector2(screenPos.x - m_PushPos.x, screenPos.y - m_PushPos.y);
+				Vector2 unit = MonoSingleton<GameScreenMan>.instance.ConvertAspectWH(1f, 1f);
+				Vector2 posSub = new Vector2((screenPos.x - m_PushPos.x) / unit.x, (screenPos.y - m_PushPos.y) / unit.y);
 				// The drag is absolute from the press point, so there is no drift. SetParam clamps
 				// the result into the range 0 to m_MoveMax.
 				float move = (m_Dir == eDir.HORIZON) ? (m_PushMove + posSub.x) : (m_PushMove + posSub.y);
