@@ -786,7 +786,7 @@ public class SkillPower : MonoBehaviour {
 			for( int i = 0 ; i < PLAYER_SKILL_MAX ; ++i ) {
 				// 増やすとき
 				if( m_PlayerAnimPowerNumber[i] > m_PlayerPowerNumber[i] ) {
-					m_PlayerPowerNumber[i] += m_Player_CountUp;
+					m_PlayerPowerNumber[i] += Mathf.Abs( m_Player_CountUp );
 					// The value is clamped so a step larger than the remaining gap lands exactly
 					// on the target.
 					if( m_PlayerAnimPowerNumber[i] < m_PlayerPowerNumber[i] ) {
@@ -797,7 +797,7 @@ public class SkillPower : MonoBehaviour {
 				}
 				// 減らすとき
 				else if( m_PlayerAnimPowerNumber[i] < m_PlayerPowerNumber[i] ) {
-					m_PlayerPowerNumber[i] += m_Player_CountUp;
+					m_PlayerPowerNumber[i] -= Mathf.Abs( m_Player_CountUp );
 					if( m_PlayerAnimPowerNumber[i] > m_PlayerPowerNumber[i] ) {
 						m_PlayerPowerNumber[i]	= m_PlayerAnimPowerNumber[i];
 					}
@@ -810,7 +810,7 @@ public class SkillPower : MonoBehaviour {
 			for( int i = 0 ; i < ENEMY_SKILL_MAX ; ++i ) {
 				// 増やすとき
 				if( m_EnemyAnimPowerNumber[i] > m_EnemyPowerNumber[i] ) {
-					m_EnemyPowerNumber[i] += m_Enemy_CountUp;
+					m_EnemyPowerNumber[i] += Mathf.Abs( m_Enemy_CountUp );
 					if( m_EnemyAnimPowerNumber[i] < m_EnemyPowerNumber[i] ) {
 						m_EnemyPowerNumber[i]	= m_EnemyAnimPowerNumber[i];
 					}
@@ -818,7 +818,7 @@ public class SkillPower : MonoBehaviour {
 				}
 				// 減らすとき
 				else if( m_EnemyAnimPowerNumber[i] < m_EnemyPowerNumber[i] ) {
-					m_EnemyPowerNumber[i] += m_Enemy_CountUp;
+					m_EnemyPowerNumber[i] -= Mathf.Abs( m_Enemy_CountUp );
 					if( m_EnemyAnimPowerNumber[i] > m_EnemyPowerNumber[i] ) {
 						m_EnemyPowerNumber[i]	= m_EnemyAnimPowerNumber[i];
 					}
