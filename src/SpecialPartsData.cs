@@ -265,7 +265,7 @@ public class SpecialPartsData
 			// DEFENSE.
 			m_UpData.m_SkillAttack = (int)(json[keyUp]);
 			// スキルにアタックアップするか？.
-			for( int n = 0; n < m_ConditionData.m_ConditionDataNum; n++ ) {
+			for( int n = 0; m_ConditionData != null && n < m_ConditionData.m_ConditionDataNum; n++ ) {
 				int nItemIDNum = m_ConditionData.m_ItemNum[n];
 				if( m_ConditionData.m_ItemKind[n] == MenuServerDataMan.eItemKind.TECHNIC
 				&& nItemIDNum >= 3 ) {
