@@ -276,7 +276,7 @@ public partial class TabSkillEdit : MonoBehaviour
         // Icon
         for( int index = 0 ; index <= 2 ; ++index )
         {
-            SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData( m_SelectItem[index] );
+            SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData( (m_SelectItem[index] <= 0) ? 1 : m_SelectItem[index] );
             m_Icon[index].ChangeDisp( (int) data.AttackAttribute );
         }
 
@@ -467,7 +467,7 @@ public partial class TabSkillEdit : MonoBehaviour
         // 各文字列連結
         string skill_level = MonoSingleton<ProgramTextMan>.instance.GetText(
             ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL,
-            data.SkillRange );
+            (data != null) ? data.SkillRange : 0 );
 
         string skill_damage = MonoSingleton<ProgramTextMan>.instance.GetText(
             ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE,
