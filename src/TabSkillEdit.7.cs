@@ -97,6 +97,9 @@ public partial class TabSkillEdit : MonoBehaviour
                     if ( sale_item.m_EnableBuy == false ) {
                         m_Button[(int)eButton.EXPLAIN_VOICE_BUY].SetDisable( true );
                     }
+                    else {
+                        m_Button[(int)eButton.EXPLAIN_VOICE_BUY].SetDisable( false );
+                    }
                 }
                 else
                 {
