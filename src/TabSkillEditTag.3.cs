@@ -324,14 +324,14 @@ public partial class TabSkillEditTag : MonoBehaviour
         for( int i = 0; i <= 2; i++ )
         {
             int slot = i;
-            SkillInfoData skillData = SkillInfo.instance.GetData( m_SelectItem[slot] );
+            SkillInfoData skillData = SkillInfo.instance.GetData( ( m_SelectItem[slot] <= 0 ) ? 1 : m_SelectItem[slot] );
             m_Icon[i].ChangeDisp( (int)skillData.AttackAttribute );
         }
         // The fourth icon shows the support-squad move, which lives in slot 5, not slot 3.
         for( int i = 3; i <= 3; i++ )
         {
             int slot = 5;
-            SkillInfoData skillData = SkillInfo.instance.GetData( m_SelectItem[slot] );
+            SkillInfoData skillData = SkillInfo.instance.GetData( ( m_SelectItem[slot] <= 0 ) ? 1 : m_SelectItem[slot] );
             m_Icon[i].ChangeDisp( (int)skillData.AttackAttribute );
         }
 
@@ -531,7 +531,7 @@ public partial class TabSkillEditTag : MonoBehaviour
 		// Discipline at or above the maximum enhance level is shown as a red "MAX" instead of a
 		// number.
 		string discipline2   = ( discipline >= enhanceLevel ) ? "<color=#ff2222ff>MAX</color>" : discipline.ToString();
-        string level        = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, skillData.SkillRange );
+        string level        = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, ( skillData != null ) ? skillData.SkillRange : 0 );
         string damageStr    = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE, damage );
         string disciplineStr = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, discipline2 );
         string useCountStr  = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, useCount + containFlg );
@@ -790,7 +790,7 @@ public partial class TabSkillEditTag : MonoBehaviour
 
 		// As with skills, a discipline that reaches the enhance maximum is shown as red "MAX".
 		string discipline2   = ( discipline >= enhanceLevel ) ? "<color=#ff2222ff>MAX</color>" : discipline.ToString();
-        string level        = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, skillData.SkillRange );
+        string level        = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, ( skillData != null ) ? skillData.SkillRange : 0 );
         string damageStr    = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE, damage );
         string disciplineStr = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, discipline2 );
         string mistakeStr   = MonoSingleton<ProgramTextMan>.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_MISTAKE, mistake );
@@ -933,7 +933,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         m_Number[10].ChangeDisp( m_PowerUpDisciplineUp );
         m_Number[8].ChangeDisp( m_PowerUpSkillType );
 
-        SkillInfoData skillData_ = SkillInfo.instance.GetData( skillID );
+        SkillInfoData skillData_ = ( skillID > 0 ) ? SkillInfo.instance.GetData( skillID ) : null;
 
         index = 7;
         bool damageupflag = ( m_PowerUpTotal != 0 ) ? true : false;
@@ -947,7 +947,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         bool attbupflag = ( m_SelectSkillType >= 0 ) ? true : false;
         int attbNum = ( m_SelectSkillType >= 0 ) ? m_SelectSkillType : 0;
         // Support-squad skills never show the attribute bonus icon.
-        if( skillData_.TwoPlatoonsFlag == true )
+        if( skillData_ != null && skillData_.TwoPlatoonsFlag == true )
         {
             attbupflag = false;
         }
