@@ -781,7 +781,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         {
             int slotSkillNo = i - (int)eName.IDX_00;
             int index = slotSkillNo;
-            SkillInfoData skillData = MonoSingleton<SkillInfo>.instance.GetData(m_SelectItem[index]);
+            SkillInfoData skillData = MonoSingleton<SkillInfo>.instance.GetData((m_SelectItem[index] <= 0) ? 1 : m_SelectItem[index]);
             m_Icon[i].ChangeDisp((int)skillData.AttackAttribute);
             m_Icon[i].SetVisible(true);
         }
@@ -790,7 +790,7 @@ public partial class TabSkillEditTag : MonoBehaviour
             int index = 5;
             // The support icon reads m_SelectItem[5], which is the support skill slot used by
             // eName06.IDX_05 below.
-            SkillInfoData supportData = MonoSingleton<SkillInfo>.instance.GetData(m_SelectItem[index]);
+            SkillInfoData supportData = MonoSingleton<SkillInfo>.instance.GetData((m_SelectItem[index] <= 0) ? 1 : m_SelectItem[index]);
             m_Icon[i].ChangeDisp((int)supportData.AttackAttribute);
             m_Icon[i].SetVisible(true);
         }
