@@ -357,7 +357,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         // enhance level. With no skill data both are 0, so "MAX" is shown.
         string strDisciplinePoint = disciplinePoint >= maxEnhanceLevel ? "<color=#ff2222ff>MAX</color>" : disciplinePoint.ToString();
 
-        string skillLevel = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, skillInfoData.SkillRange);
+        string skillLevel = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, (skillInfoData != null) ? skillInfoData.SkillRange : 0);
         string damageStr = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE, damage);
         string disciplinePointStr = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, strDisciplinePoint);
         // The int total and the bonus string are joined by string concatenation, so the argument
