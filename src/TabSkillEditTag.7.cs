@@ -40,7 +40,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         m_Sprite[ 37 ].SetVisible( eneableFlag );
         // A time limit overrides ownership. Even a not-yet-owned skill hides its buy sprites once
         // the shop reports it can no longer be bought.
-        if (!shopParam.m_EnableBuy){ //タイムリミットで買えないスキルだった場合
+        if (shopParam != null && !shopParam.m_EnableBuy){ //タイムリミットで買えないスキルだった場合
             m_Sprite[36].SetVisible(false );
             m_Sprite[37].SetVisible(false );
         }
@@ -124,7 +124,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         }
         m_TwoPlatoonsExplain[5].SetVisible(eneableFlag); //お値段
         m_TwoPlatoonsExplain[6].SetVisible(eneableFlag);
-        if (!shopParam.m_EnableBuy) { //タイムリミットで買えないスキルだった場合
+        if (shopParam != null && !shopParam.m_EnableBuy) { //タイムリミットで買えないスキルだった場合
             m_TwoPlatoonsExplain[5].SetVisible(false );
             m_TwoPlatoonsExplain[6].SetVisible(false );
         }
@@ -145,7 +145,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         // number.
         string disciplineText = (discipline >= maxEnhance) ? "<color=#ff2222ff>MAX</color>" : discipline.ToString();
         
-        string typeText =                    ProgramTextMan.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, skillData.SkillRange );
+        string typeText =                    ProgramTextMan.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, (skillData!=null) ? skillData.SkillRange : 0 );
         string attackText =                    ProgramTextMan.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE, damage );
         string disciplineText2 =            ProgramTextMan.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, disciplineText );
         string notActionText =                ProgramTextMan.instance.GetText( ProgramTextMan.eTarget.COMMON_PARAM_SKILL_MISTAKE, notSkillPercent );
@@ -911,7 +911,7 @@ public partial class TabSkillEditTag : MonoBehaviour
         needDisciplineStrengthenLevel = ( m_TypeDisciplineMax>=0 && needDisciplineStrengthenLevel > m_TypeDisciplineMax ) ? m_TypeDisciplineMax : needDisciplineStrengthenLevel ;//上限設定
 
         float damage = 0;
-        if ( skill.TwoPlatoonsFlag ) {
+        if ( skill != null && skill.TwoPlatoonsFlag ) {
             int hurtPower = MenuCommon.GetTagGoodHurt();
             // A negative damageCond means "use the current condition". Two-platoon skills read the
             // tag condition, and others read the partner condition.
