@@ -590,8 +590,11 @@ public class Title : MonoBehaviour
 		// ignored in phaseMain.
 		m_GpsBanner = MenuServerDataMan.GetComponent().IsGpsBanner();
 
-		m_Button[(int)eButton.START_TAG].SetDisable();
-		m_Button[(int)eButton.START_TAG].GetInActiveSprite().SetMaterial(GameSpriteMan.eMaterial.GRAY_SCALE);
+		if ((MonoSingleton<UserData>.instance.Tutorial == false)
+		 || (MonoSingleton<UserData>.instance.TutorialBattle == false)) {
+			m_Button[(int)eButton.START_TAG].SetDisable();
+			m_Button[(int)eButton.START_TAG].GetInActiveSprite().SetMaterial(GameSpriteMan.eMaterial.GRAY_SCALE);
+		}
 
 		ChangePhase(ePhase.FADE_IN, ePhase.MAIN);
 	}
