@@ -760,7 +760,9 @@ public class TutorialMan: MonoBehaviour
         MonoSingleton<UserData>.instance.TutorialStep = (flgs & v12) != 0 ? type12 + 1 : MonoSingleton<UserData>.instance.TutorialStep;
 
         // 終了条件成立時の値.
-        MonoSingleton<UserData>.instance.TutorialStep = (int)TutorialMan.eType.MAP_2 + 1;
+        if( (flgs & (v0 | v1 | v2 | v3 | v12)) == (v0 | v1 | v2 | v3 | v12) ){
+            MonoSingleton<UserData>.instance.TutorialStep = (int)TutorialMan.eType.MAP_2 + 1;
+        }
 
         // チュートリアル終了フラグ.
         MonoSingleton<UserData>.instance.Tutorial = MonoSingleton<UserData>.instance.TutorialStep > (int)TutorialMan.eType.MAP_2 ? true : false;
