@@ -176,8 +176,8 @@ public class Waiting : MonoBehaviour
 		}
 
 		// Picks an unshown picture other than the current one; with a one-picture set no candidate
-		// exists and the loop never ends.
-		while (true)
+		// exists and the current picture is kept.
+		while (m_WaitingImageSet[m_SelectImageSet].TextureFileName.Length > 1)
 		{
 			int random = UnityEngine.Random.Range(0, m_WaitingImageSet[m_SelectImageSet].TextureFileName.Length);
 			if (random == m_ImageIndex)
@@ -214,8 +214,8 @@ public class Waiting : MonoBehaviour
 			m_HintFlag[m_HintIndex] = true;
 		}
 
-		// Same rule for hints: with one hint the loop never ends.
-		while (true)
+		// Same rule for hints: with one hint the current hint is kept.
+		while (m_HintMessage.Length > 1)
 		{
 			int random = UnityEngine.Random.Range(0, m_HintMessage.Length);
 			if (random == m_HintIndex)
