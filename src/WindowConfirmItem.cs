@@ -1068,7 +1068,7 @@ public class WindowConfirmItem : MonoBehaviour
 					this.m_Connect.m_Condition = WindowConfirmItem.eCondition.INPUT_BUTTON;
 					this.m_Connect.m_Input = WindowConfirmItem.eInput.USE_YES;
 					MenuServerDataMan.ShopItemParam shopItemConsumeItemData = MenuServerDataMan.GetComponent().GetShopItemConsumeItemData(this.m_ItemID);
-					this.m_Connect.m_ShopItemID = shopItemConsumeItemData.m_ID;
+					this.m_Connect.m_ShopItemID = ((shopItemConsumeItemData != null) ? shopItemConsumeItemData.m_ID : 0);
 					this.m_Connect.m_ItemID = this.m_ItemID;
 					this.m_Connect.m_UseItemNum = this.m_UseNum;
 					Debug.Log(string.Concat(new object[]
@@ -1080,7 +1080,7 @@ public class WindowConfirmItem : MonoBehaviour
 						"] item id[",
 						this.m_ItemID,
 						"] shop item id[",
-						shopItemConsumeItemData.m_ID,
+						this.m_Connect.m_ShopItemID,
 						"] use num[",
 						this.m_Connect.m_UseItemNum,
 						"]"
