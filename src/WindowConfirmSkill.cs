@@ -771,6 +771,7 @@ public class WindowConfirmSkill : MonoBehaviour
 
         {
             string  msg = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCB_QUESTION_PURCHASE);
+            m_Text[(int)eText.MESSAGE].gameObject.SetActive(true);
             m_Text[(int)eText.MESSAGE].SetText(msg);
             m_Text[(int)eText.MESSAGE].SetAnchor(TextAnchor.MiddleCenter);
             m_Text[(int)eText.MESSAGE].transform.localPosition = new Vector3(0.0f, 0.2f, -1.0f);
