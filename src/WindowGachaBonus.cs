@@ -28,6 +28,7 @@ public class WindowGachaBonus:MonoBehaviour
 	// スプライト
 	private GameSpriteMan.SpriteInit[]	m_SpriteInit;
 	private GameSprite2D[]				m_Sprite;
+	private Vector3[]					m_SpriteDefaultScale;	// 生成時のスケール
 	
 	// ボタン
 	private GameSpriteMan.SpriteInit[]	m_BtnSpriteInit;
@@ -383,6 +384,13 @@ public class WindowGachaBonus:MonoBehaviour
 		for( int i = (int)eIcon.SKILL_TYPE_00; i <= (int)eIcon.GET_ITEM_NEW_02; i++ )
 		{
 			m_Icon[i].transform.parent	= parentT;
+		}
+		
+		// 生成時のスケールを保存
+		m_SpriteDefaultScale	= new Vector3[ (int)eSprite.MAX ];
+		for( int i = 0; i < (int)eSprite.MAX; i++ )
+		{
+			m_SpriteDefaultScale[i]	= m_Sprite[i].transform.localScale;
 		}
 		
 		// 開始状態を決める
@@ -937,26 +945,26 @@ public class WindowGachaBonus:MonoBehaviour
 			if(data.m_ItemKind[i] == MenuServerDataMan.eItemKind.PERFORMANCE)
 			{
 				// 性能のアイコンは大きいため、少し縮小
-				Vector3 iconScale		= m_Sprite[index].transform.localScale * 0.85f;
+				Vector3 iconScale		= m_SpriteDefaultScale[index] * 0.85f;
 				m_Sprite[index].transform.localScale	= iconScale;
 				
 			}
 			else if(data.m_ItemKind[i] == MenuServerDataMan.eItemKind.VOICE)
 			{
 				// 音声のアイコンは大きいため、少し縮小
-				Vector3 iconScale		= m_Sprite[index].transform.localScale * 0.85f;
+				Vector3 iconScale		= m_SpriteDefaultScale[index] * 0.85f;
 				m_Sprite[index].transform.localScale	= iconScale;
 			}
 			else if (data.m_ItemKind[i] == MenuServerDataMan.eItemKind.EDIT_PARTS)
 			{
 				// パーツのアイコンは大きいため、少し縮小
-				Vector3 iconScale		= m_Sprite[index].transform.localScale * 0.85f;
+				Vector3 iconScale		= m_SpriteDefaultScale[index] * 0.85f;
 				m_Sprite[index].transform.localScale	= iconScale;
 			}
 			else
 			{
 				// デフォルトのスケールを戻す
-				Vector3 iconScale		= m_Sprite[index].transform.localScale * 1f;
+				Vector3 iconScale		= m_SpriteDefaultScale[index];
 				m_Sprite[index].transform.localScale	= iconScale;
 			}
 
