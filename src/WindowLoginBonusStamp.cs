@@ -690,15 +690,15 @@ public class WindowLoginBonusStamp : MonoBehaviour
 		// Comparing the previous frame's timer with the current one fires this once, on the first
 		// frame that crosses easeTime, however large deltaTime is.
 		if
-			(m_GetStampOldTimer < easeTime &&
+			(m_BonusStampIndex >= 0 && m_GetStampOldTimer < easeTime &&
 				easeTime <= m_ProcessTimer)
 		{
 			// m_BonusStampIndex is set only by ChangeDisp when a stamp matches the newly earned
-			// ID; otherwise it keeps the 0 from Init and this animates stamp 0.
+			// ID; otherwise it stays -1 and no stamp is animated.
 			m_BonusStamp[m_BonusStampIndex].m_GetIcon.SetRender(true);
 		}
 
-		if(m_ProcessTimer >= easeTime)
+		if(m_BonusStampIndex >= 0 && m_ProcessTimer >= easeTime)
 		{
 			// Example: 0.1 s past easeTime gives 0.01 * 25 = 0.25, so alpha 0.25 and scale 1 +
 			// 0.75 * 2 = 2.5; the icon shrinks from 3x to 1x as it fades in.
@@ -937,6 +937,7 @@ public class WindowLoginBonusStamp : MonoBehaviour
 	public void ChangeDisp(int bonusID)
 	{
 		m_BonusID			= bonusID;
+		m_BonusStampIndex	= -1;
 
 		//指定のログインボーナスデータを取得
 		MenuServerDataMan.LoginBonusParam logintBonus = MenuServerDataMan.GetComponent().GetLoginBonusData(m_BonusID);
