@@ -1090,11 +1090,11 @@ public class WindowPlayerCondition : MonoBehaviour
 		for( int i=0;i<num;i++ )
 		{
 			// The first threshold the value does not exceed selects the colour pair. The loop
-			// stops at num-1, so hp[i+1] is always in range.
+			// stops at num-1, so col[i+1] is always in range.
 			if( damage <= hp[i] )
 			{
-				float	denominator	= (float)( hp[i+1] - hp[i] );
-				float	molecule	= (float)( damage - hp[i] );
+				float	denominator	= (float)( hp[i] - ((i == 0) ? 0 : hp[i-1]) );
+				float	molecule	= (float)( damage - ((i == 0) ? 0 : hp[i-1]) );
 				float	rate		= molecule / denominator;
 				Color	diff		= ( col[i+1] - col[i] );
 				dest				= new Color( col[i].r + (diff.r * rate)
