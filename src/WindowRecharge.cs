@@ -122,7 +122,7 @@ public class WindowRecharge : MonoBehaviour
 	{
 		/// <summary>
 		/// Each value indexes m_WindowCommon and windowCommonName. Init reads its layout from
-		/// eLayout index 1 + value.
+		/// the matching eLayout entry.
 		/// </summary>
 		START = 0,
 
@@ -411,11 +411,12 @@ public class WindowRecharge : MonoBehaviour
 		// ウィンドウコモンの初期化
 		string[] windowCommonName = { "WindowCommonSelectSpirit", "WindowCommonConfirmRecharge", "WindowCommonConfirmMaxUp", "WindowCommonSelectBuyCoin", "WindowCommonDispResult" };
 		m_WindowCommon = new WindowCommon[(int)eWindowCommon.MAX];
+		int[] windowLayoutIdx = { (int)eLayout.WindowSelectSpirit, (int)eLayout.WindowConfirmRecharge, (int)eLayout.WindowConfirmMaxUp, (int)eLayout.WindowBuyCoin, (int)eLayout.WindowDispResult };
 		for( int i = 0; i < (int)eWindowCommon.MAX; i++ )
 		{
-			// Layout entry 1 + i gives this window's rect and depth. For example, window 0 reads
-			// entry 1.
-			int sprInitIdx			= (int)eLayout.START + (int)eLayout.WindowSelectSpirit + i;
+			// The matching layout entry gives this window's rect and depth. For example, window 0
+			// reads WindowSelectSpirit.
+			int sprInitIdx			= windowLayoutIdx[i];
 			GameObject instObj		= Instantiate( m_WindowCommonPrefab );
 
 			m_WindowCommon[i]		= instObj.GetComponent<WindowCommon>();
