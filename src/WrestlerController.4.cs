@@ -6,8 +6,8 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 {
 	public bool IsTraining()
 	{
-		// Every non-null layer overwrites the result, so only the last non-null layer decides it,
-		// and not any layer at all. When none is playing, the training number is reset, so later
+		// The result is true when the training state plays on any non-null layer. When none is
+		// playing, the training number is reset, so later
 		// time and length queries return -1 and 0.
 		bool flag = false;
 		if (this.m_TrainingPlayAnimNum != BattleConst.eTrainingAnim.NULL)
@@ -16,7 +16,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 			{
 				if (this.m_Animations[i] != null)
 				{
-					flag = this.m_Animations[i].IsPlaying(BattleConst.GetWrestlerAnimName((int)this.m_TrainingPlayAnimNum, this.m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false));
+					flag |= this.m_Animations[i].IsPlaying(BattleConst.GetWrestlerAnimName((int)this.m_TrainingPlayAnimNum, this.m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false));
 				}
 			}
 			if (!flag)
