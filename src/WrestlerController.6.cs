@@ -282,6 +282,7 @@ public partial class WrestlerController : MonoBehaviour {
         } else
         if( m_SkillLoopPlayAnimNum != -1 ) {
             info = m_VoiceEffAnimInfo[ BattleConst.GetWrestlerAnimName((int)m_SkillLoopPlayAnimNum,m_SkillLoopPlayAction,BattleConst.eAnimationType.SKILL,true)] ;
+            playTime = GetSkillLoopPlayTime()%GetSkillLoopPlayLength();
         } else
         if( m_EscapePlayAnimNum != -1 ) {
             info = m_VoiceEffAnimInfo[ BattleConst.GetWrestlerAnimName((int)m_EscapePlayAnimNum,m_EscapePlayAction,BattleConst.eAnimationType.ESCAPE)] ;
