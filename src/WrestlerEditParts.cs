@@ -3324,6 +3324,9 @@ public class WrestlerEditParts : MonoBehaviour {
 		if(m_PartsNode[1] == null) {
 			return;
 		}
+		if(this.m_EditPartsExpressionInfo == null || this.m_EditPartsExpressionInfo[type] == null) {
+			return;
+		}
 		Transform[] allTrans = m_PartsNode[1].GetComponentsInChildren<Transform>();
 		Transform jawTrans = null;
 		foreach(Transform trans in allTrans) {
@@ -3350,7 +3353,7 @@ public class WrestlerEditParts : MonoBehaviour {
 			}
 			// type indexes the array of eFaceKind.MAX entries. An entry is null when that
 			// expression key or its "bone" key is missing from the data, and the whole array is
-			// null when the head has no mimic file, so those cases throw here.
+			// null when the head has no mimic file; those cases return early above.
 			boneTrans.localPosition = this.m_EditPartsExpressionInfo[type].Position[i];
 			boneTrans.localRotation = this.m_EditPartsExpressionInfo[type].Rotation[i];
 		}
