@@ -41,7 +41,7 @@ public class WrestlerInfo : MonoSingleton<WrestlerInfo>
 	// @breif	初期化
 	public override void Init()
 	{
-		m_WrestlerInfoData = null;
+		m_WrestlerInfoData = new Dictionary<int, WrestlerInfoData>();
 		// The list is created here because the ListSort methods clear it before any data is
 		// loaded.
 		m_WrestlerInfoDataList = new List<WrestlerInfoData>();
