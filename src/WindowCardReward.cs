@@ -21,6 +21,7 @@ public class WindowCardReward : MonoBehaviour
     private GameObject m_Btn;
 	private GameSpriteMan.SpriteInit[] m_SpriteInit;
 	private GameSprite2D[] m_Sprite;
+	private Vector3[] m_SpriteDefaultScale;
 	private GameSpriteMan.SpriteInit[] m_BtnSpriteInit;
 	private GameButton[] m_Button;
 	private GameFont[] m_Text;
@@ -211,6 +212,11 @@ public class WindowCardReward : MonoBehaviour
 		for (int num9 = 0; num9 <= 8; num9++)
         {
 			this.m_Icon[num9].transform.parent = transform;
+		}
+		this.m_SpriteDefaultScale = new Vector3[7];
+		for (int num10 = 0; num10 < 7; num10++)
+        {
+			this.m_SpriteDefaultScale[num10] = this.m_Sprite[num10].transform.localScale;
 		}
 		// Without open, the window starts in INIT and hides its parts over the next frames before
 		// reaching WAIT.
@@ -703,16 +709,16 @@ public class WindowCardReward : MonoBehaviour
             {
 				this.m_Sprite[num10].ChangeSpriteTexture(name, path, true);
 			}
-			// These kinds get their icon scaled to 0.85. The scale multiplies the current value,
-			// so each repeated display shrinks the icon further unless it is reset elsewhere.
+			// These kinds get their icon scaled to 0.85 of its scale at Init; the others get that
+			// scale back.
 			if (selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.PERFORMANCE || selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.VOICE || selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.EDIT_PARTS)
             {
-				Vector3 localScale = this.m_Sprite[num10].transform.localScale * 0.85f;
+				Vector3 localScale = this.m_SpriteDefaultScale[num10] * 0.85f;
 				this.m_Sprite[num10].transform.localScale = localScale;
 			}
             else
             {
-				Vector3 localScale2 = this.m_Sprite[num10].transform.localScale * 1f;
+				Vector3 localScale2 = this.m_SpriteDefaultScale[num10];
 				this.m_Sprite[num10].transform.localScale = localScale2;
 			}
 			// Only skills set a range, so the level icon appears only for technique rewards.
