@@ -975,6 +975,7 @@ public class ItemWindowSkill : ItemWindowBase
                         }
                     }
                 }
+                ResetSlotMarks(iIndex, onVisible);
             }
         }
         else
@@ -1017,6 +1018,7 @@ public class ItemWindowSkill : ItemWindowBase
                         }
                     }
                 }
+                ResetSlotMarks(iIndex, onVisible);
             }
         }
 
@@ -1035,6 +1037,25 @@ public class ItemWindowSkill : ItemWindowBase
         m_Visible = visible;
     }
 
+    private void ResetSlotMarks(int iIndex, bool onVisible)
+    {
+        m_ItemParamSkillDisableSprite[iIndex].SetVisible(onVisible && m_DisableItem[iIndex]);
+        m_ItemParamSkillRegulationSprite[iIndex].SetVisible(onVisible && m_ItemParamSkillRegulationFlag[iIndex]);
+        m_ItemParamSkillCompSprite[iIndex].SetVisible(onVisible && m_EnableCompMarkFlag && m_ItemParamSkillCompNo[iIndex] > 0);
+        int index = m_ItemIndexList[iIndex];
+        int detailElement = (index < m_ElementNum.num) ? m_ElementList[index] : 0;
+        SkillInfoData skillData = (detailElement >= 1) ? MonoSingleton<SkillInfo>.instance.GetData(detailElement) : null;
+        MenuServerDataMan.ShopItemParam shopParam = (detailElement >= 1) ? MenuServerDataMan.GetComponent().GetShopItemSkillData(detailElement) : null;
+        bool haveFlag = skillData != null ? skillData.HaveFlag : false;
+        bool visiblePrice = onVisible && !haveFlag && (shopParam != null && shopParam.m_Money > 0);
+        bool visiblePriceB = onVisible && !haveFlag && (shopParam != null && shopParam.m_Gold > 0);
+        m_ItemParamSkillPriceA[iIndex].SetVisible(visiblePrice);
+        m_ItemParamSkillPriceKindSpriteA[iIndex].SetVisible(visiblePrice);
+        m_ItemParamSkillPriceB[iIndex].SetVisible(visiblePriceB);
+        m_ItemParamSkillPriceKindSpriteB[iIndex].SetVisible(visiblePriceB);
+        m_ItemParamSkillUse[iIndex].SetVisible(onVisible && haveFlag);
+    }
+
     //------------------------------------------------------------
     //  強制無効フラグ設定
     //------
@@ -1045,8 +1066,8 @@ public class ItemWindowSkill : ItemWindowBase
     }
 
     /// <summary>
-    /// Read only while filling or recycling slots; marks already shown do not change until the next
-    /// rebuild or recycle.
+    /// Read only while filling, recycling or showing slots; marks already shown do not change until
+    /// the next rebuild, recycle or SetVisible.
     /// </summary>
     public void SetEnableCompMark(bool enable)
     {
