@@ -439,6 +439,23 @@ public class ItemWindowParts : ItemWindowBase
 		return result;
 	}
 
+	private void ResetSlotMarks(int i, bool flag)
+	{
+		m_ItemParamPartsDisableSprite[i].SetVisible(flag && m_DisableItem[i]);
+		m_ItemParamPartsRegulationSprite[i].SetVisible(flag && m_ItemParamPartsRegulationFlag[i]);
+		int num2 = m_ItemIndexList[i];
+		int num = ((num2 >= 0 && num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
+		EditPartsData editPartsData = ((num >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(num) : null);
+		bool haveFlag = ((num >= 1) ? editPartsData.HaveFlag : false);
+		MenuServerDataMan.ShopItemParam shopItemParam = ((num >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(num) : null);
+		if (m_TagFlag && editPartsData != null && editPartsData.TagCondStage <= 0 && editPartsData.TagCondLevel <= 0)
+		{
+			haveFlag = true;
+		}
+		m_ItemParamPartsPriceKindSpriteA[i].SetVisible(flag && !haveFlag && shopItemParam != null && shopItemParam.m_Money >= 0);
+		m_ItemParamPartsPriceKindSpriteB[i].SetVisible(flag && !haveFlag && shopItemParam != null && shopItemParam.m_Gold >= 0);
+	}
+
 	public override void SetVisible(bool visible)
 	{
 		// Both branches hide slots at or past m_ItemNum and show the rest according to visible.
@@ -490,6 +507,7 @@ public class ItemWindowParts : ItemWindowBase
 						iconBase.SetVisible(visible6);
 					}
 				}
+				ResetSlotMarks(i, flag);
 			}
 		}
 		else
@@ -535,6 +553,7 @@ public class ItemWindowParts : ItemWindowBase
 						iconBase2.SetVisible(visible11);
 					}
 				}
+				ResetSlotMarks(j, flag2);
 			}
 		}
 		// The cursor is redrawn only when shown. When hiding, only its renderer is turned off, and
