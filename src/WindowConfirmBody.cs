@@ -698,6 +698,7 @@ public class WindowConfirmBody : MonoBehaviour
 
 		string messageStr = MonoSingleton<ProgramTextMan>.instance.GetText(
 			ProgramTextMan.eTarget.WCB_QUESTION_PURCHASE);
+		m_Text[(int)eText.MESSAGE].gameObject.SetActive( true );
 		m_Text[(int)eText.MESSAGE].SetText( messageStr );
 		m_Text[(int)eText.MESSAGE].SetAnchor(TextAnchor.MiddleCenter);
 		// Local to the common window root, and set on every prompt because the root may have
