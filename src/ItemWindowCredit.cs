@@ -616,7 +616,7 @@ public class ItemWindowCredit : ItemWindowBase
 		for(int j=0; j<m_ItemMax.y; j++) {
 			for(int i=0; i<m_ItemMax.x; i++) {
 				//アイテムインデックスを求める
-				int item = j*m_ItemLineMax + i;
+				int item = ((int)m_ScrollDir==(int)eScrollDir.X) ? (i*m_ItemLineMax + j) : (j*m_ItemLineMax + i);
 				//表示IDを取得
 				int credit_id = (item<m_ElementNum.num) ? m_ElementList[item] : (0);
 
