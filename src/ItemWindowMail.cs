@@ -336,7 +336,7 @@ public class ItemWindowMail : ItemWindowBase
 			for (int iItemH = 0; iItemH < m_ItemMax.x; iItemH++)
 			{
 				//アイテムに割り当てるデータ配列のインデックス算出
-				int	elementIndex	= iItemV * m_ItemLineMax + iItemH;
+				int	elementIndex	= m_ScrollDir == eScrollDir.HORIZONTAL ? iItemH * m_ItemLineMax + iItemV : iItemV * m_ItemLineMax + iItemH;
 				int	element			= elementIndex < m_ElementNum.num ?
 									m_ElementList[elementIndex] : 0;	//0=空白
 
