@@ -128,8 +128,7 @@ public class ItemWindowMission : ItemWindowBase
 			for (int j = 0; j < m_ItemMax.x; j++)
 			{
 				// With a nonzero scroll direction, slots fill row by row (i * m_ItemLineMax + j),
-				// otherwise column by column. ChangeSprite always uses the row-major form, so a
-				// refresh lays rows out differently from the first build when m_ScrollDir is 0.
+				// otherwise column by column, as in ChangeSprite.
 				int num2 = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
 				// Slots past the element count fall back to element 0, so every sprite slot still
 				// gets a sprite; those extra slots are hidden by the renderer flag below.
@@ -349,7 +348,7 @@ public class ItemWindowMission : ItemWindowBase
 		{
 			for (int j = 0; j < m_ItemMax.x; j++)
 			{
-				int num2 = i * m_ItemLineMax + j;
+				int num2 = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
 				int num3 = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
 				GameSprite2D gameSprite2D = RecycleItem(num2, num, num3, j, i);
 				m_ItemIndexList[num] = num2;
