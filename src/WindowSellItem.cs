@@ -776,6 +776,8 @@ public class WindowSellItem : MonoBehaviour
 		string m = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_EXPLAIN_FINISH_AFTER_NOT_RETURN);
 
 		//テキスト.
+		m_Text[(int)eText.CONFIRM_QUESTION].gameObject.SetActive(true);
+		m_Text[(int)eText.CONFIRM_MESSAGE].gameObject.SetActive(true);
 		m_Text[(int)eText.CONFIRM_QUESTION].SetText(q);
 		m_Text[(int)eText.CONFIRM_QUESTION].SetPosition(new Vector2(480.0f, 270.0f));
 		m_Text[(int)eText.CONFIRM_QUESTION].SetVisible(true);
