@@ -629,6 +629,8 @@ public class WindowSellSkill : MonoBehaviour
 		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(m_SkillID);
 		string confirmText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WSS_CONFIRM_SELL_SKILL_USE_COUNT, m_SkillSellNum, data.SkillName);
 		string noticeText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_EXPLAIN_FINISH_AFTER_NOT_RETURN);
+		m_Text[6].gameObject.SetActive(true);
+		m_Text[7].gameObject.SetActive(true);
 		m_Text[6].SetText(confirmText);
 		m_Text[6].SetPosition(new Vector2(480f, 270f));
 		m_Text[6].SetVisible(true);
