@@ -810,6 +810,7 @@ public class WindowConfirmItem : MonoBehaviour
 			MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_HAVE_ALREADY)
 		};
 		// Indexed by the eMessage value, so the order of this array must match eMessage.
+		this.m_Text[22].gameObject.SetActive(true);
 		this.m_Text[22].SetText(array[(int)this.m_Message]);
 		this.m_Text[22].SetAnchor(TextAnchor.MiddleCenter);
 		this.m_Text[22].transform.localPosition = new Vector3(0f, 0.2f, -1f);
