@@ -724,7 +724,7 @@ public class ItemWindowVoice : ItemWindowBase {
         battleVoiceId);
       bool isEnableCompSprite = false;
       // The comp flag is read at recycle time. A call to SetEnableCompMark therefore shows up on
-      // each slot only when that slot is next rebuilt or recycled.
+      // each slot only when that slot is next rebuilt, recycled or shown by SetVisible.
       if (m_EnableCompMarkFlag == true && compNo > 0) {
         isEnableCompSprite = true;
       }
@@ -815,6 +815,7 @@ public class ItemWindowVoice : ItemWindowBase {
             }
           }
         }
+        ResetSlotMarks(i, isVisible);
       }
     } else {
       for (int i = 0; i < m_SpriteItemNum; i++) {
@@ -843,6 +844,7 @@ public class ItemWindowVoice : ItemWindowBase {
             }
           }
         }
+        ResetSlotMarks(i, isVisible);
       }
     }
     // The cursor is restored through SetCursor when the window is shown. When it is hidden, only
@@ -852,6 +854,24 @@ public class ItemWindowVoice : ItemWindowBase {
     else
       m_SpriteCursor.transform.GetComponent<Renderer>().enabled = false;
     m_Visible = visible;
+  }
+
+  //-------------------------------------------------
+  private void ResetSlotMarks(int i, bool isVisible) {
+    m_ItemParamVoiceDisableSprite[i].SetVisible(isVisible && m_DisableItem[i]);
+    m_ItemParamVoiceRegulationSprite[i].SetVisible(isVisible && m_ItemParamVoiceRegulationFlag[i]);
+    m_ItemParamVoiceCompSprite[i].SetVisible(isVisible && m_EnableCompMarkFlag && m_ItemParamVoiceCompNo[i] > 0);
+    int index = m_ItemIndexList[i];
+    int voiceId = (index < m_ElementNum.num) ? m_ElementList[index] : 0;
+    bool isHave = MenuServerDataMan.GetComponent().IsHaveVoice(voiceId);
+    MenuServerDataMan.ShopItemParam shopData =
+        MenuServerDataMan.GetComponent().GetShopItemVoiceData(voiceId);
+    bool isVisibleMoney = isVisible && !isHave && (shopData != null) && shopData.m_Money >= 0;
+    bool isVisibleGold = isVisible && !isHave && (shopData != null) && shopData.m_Gold >= 0;
+    m_ItemParamVoicePriceA[i].SetVisible(isVisibleMoney);
+    m_ItemParamVoicePriceKindSpriteA[i].SetVisible(isVisibleMoney);
+    m_ItemParamVoicePriceB[i].SetVisible(isVisibleGold);
+    m_ItemParamVoicePriceKindSpriteB[i].SetVisible(isVisibleGold);
   }
 
   //-------------------------------------------------
