@@ -892,7 +892,7 @@ public class WindowSelectTagBonus : MonoBehaviour
 
         for (int i = 0; i <= (int)eText.CONFIRM_MESSAGE; i++)
         {
-            m_Text[i].gameObject.SetActive(false);
+            m_Text[i].SetVisible(false);
         }
 
         for (int i = 0; i <= (int)eNumber.SELECT_ASSIGN_NUM_03; i++)
