@@ -707,6 +707,7 @@ public class BattleHpBar : MonoBehaviour
 
 			m_EnemyRedBarStartPos = -TAG_HP_BAR_WIDTH;
 			m_EnemyRedBarStartPos += HP_BAR_WIDTH * m_EnemyTotalDamageRatio;
+			m_EnemyRedBarStartPos -= HP_BAR_WIDTH * m_EnemyDamageRatio;
 			m_EnemyRecoverAnim = true;
 		}
 	}
