@@ -1569,22 +1569,22 @@ public class UserData : MonoSingleton <UserData> {
     }
     /// <summary>
     /// Stage is 1-based and maps to index stage-1. Stage 0 or a negative stage clamps to index 0.
-    /// There is no upper clamp, so stage 6 or higher indexes past the 5-entry array and throws.
+    /// Stage 6 or higher clamps to the 5-entry array's last entry (stage 5's).
     /// </summary>
     public void  SetBossRetryCount( int stage, int count ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.retry_count.Length) - 1;
         m_TempBody.retry_count[stage] = count;
     }
     public int  GetBossRetryCount( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.retry_count.Length) - 1;
         return m_TempBody.retry_count[stage];
     }
     public void  SetBossRetryProg( int stage, int prog ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.retry_prog.Length) - 1;
         m_TempBody.retry_prog[stage] = prog;
     }
     public int  GetBossRetryProg( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.retry_prog.Length) - 1;
         return m_TempBody.retry_prog[stage];
     }
 
@@ -1596,19 +1596,19 @@ public class UserData : MonoSingleton <UserData> {
     /// Same 1-based mapping and limits as SetBossRetryCount, but for the tag arrays.
     /// </summary>
     public void  SetTagBossRetryCount( int stage, int count ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.tag_retry_count.Length) - 1;
         m_TempBody.tag_retry_count[stage] = count;
     }
     public int  GetTagBossRetryCount( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.tag_retry_count.Length) - 1;
         return m_TempBody.tag_retry_count[stage];
     }
     public void  SetTagBossRetryProg( int stage, int prog ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.tag_retry_prog.Length) - 1;
         m_TempBody.tag_retry_prog[stage] = prog;
     }
     public int  GetTagBossRetryProg( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.tag_retry_prog.Length) - 1;
         return m_TempBody.tag_retry_prog[stage];
     }
     /// <summary>
