@@ -9,11 +9,11 @@ namespace GameServer
 {
 	public partial class Api
 	{
-		// Bosses a stage lists (BossSelect shows BattleConst.GetStageBossCharaCount of them; stages
-		// past 5 show stage 5's). Wrestler 1 of the master, the weakest, is stage 1's first boss.
-		static readonly int[] s_StageBosses = { 0, 3, 19, 13, 10, 11 };
+		// Bosses a stage lists (BossSelect shows BattleConst.GetStageBossCharaCount of them; stage 6,
+		// the last a player reaches, too). Wrestler 1 of the master, the weakest, is stage 1's first boss.
+		static readonly int[] s_StageBosses = { 0, 3, 19, 13, 10, 11, 6 };
 
-		// Tag boss teams of stages 2 to 5 (GetTagStageBossCharaCount: 11 a stage; stage 1 has none).
+		// Tag boss teams of stages 2 to 6 (GetTagStageBossCharaCount: 11 a stage; stage 1 has none).
 		const int TAG_TEAMS = 11;
 
 		partial void RegisterG()
