@@ -90,6 +90,20 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>A player at stage 6 (a battle result that reached it): BossSelect offers stage 6's first boss and the battle starts, with no exception.</summary>
+		[Fact]
+		public void BossSelect_AStage6PlayerFightsStage6sFirstBoss()
+		{
+			lock (Harness.Lock)
+			{
+				Play(NewPlayer(() => Result("win", "3", "6")), "BossSelect", InScene("Battle"), 1000, "wait 200", FIGHT);
+				Frames(100);
+				Assert.Equal(6, MonoSingleton<UserData>.instance.NowStageNumber);
+				Assert.Equal(601, MonoSingleton<UserData>.instance.EnemyWrestlerId);	// boss_flag 6, lowest id first
+				Assert.Empty(Engine.Exceptions);
+			}
+		}
+
 		// ---- job 2: the event stage road ----
 
 		/// <summary>A battle result sent as Battle sends it (users/battle_finish): p[index] = value pairs set.</summary>
