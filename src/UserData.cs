@@ -1612,46 +1612,46 @@ public class UserData : MonoSingleton <UserData> {
         return m_TempBody.tag_retry_prog[stage];
     }
     /// <summary>
-    /// The bonus-fight accessors below use the same 1-based stage index, valid for stages 1..5.
+    /// The bonus-fight accessors below use the same 1-based stage index and clamps (stage 6 or higher uses stage 5's entry).
     /// </summary>
     public void  SetExtraRewardProb( int stage, int prob ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.reward_prob.Length) - 1;
         m_TempBody.reward_prob[stage] = prob;
     }
     public int  GetExtraRewardProb( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.reward_prob.Length) - 1;
         return m_TempBody.reward_prob[stage];
     }
     public void  SetExtraRewardCount( int stage, int count ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.reward_count.Length) - 1;
         m_TempBody.reward_count[stage] = count;
     }
     public int  GetExtraRewardCount( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.reward_count.Length) - 1;
         return m_TempBody.reward_count[stage];
     }
     public void  SetExtraRewardType( int stage, int type ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.reward_type.Length) - 1;
         m_TempBody.reward_type[stage] = type;
     }
     public int  GetExtraRewardType( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.reward_type.Length) - 1;
         return m_TempBody.reward_type[stage];
     }
     public void  SetExtraChallengeID( int stage, int id ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.challenge_id.Length) - 1;
         m_TempBody.challenge_id[stage] = id;
     }
     public int  GetExtraChallengeID( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.challenge_id.Length) - 1;
         return m_TempBody.challenge_id[stage];
     }
     public void  SetExtraUpdateHour( int stage, int count ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.update_hour.Length) - 1;
         m_TempBody.update_hour[stage] = count;
     }
     public int  GetExtraUpdateHour( int stage ) {
-        stage = (stage <= 0) ? 0 : stage - 1;
+        stage = (stage <= 0) ? 0 : Math.Min(stage, m_TempBody.update_hour.Length) - 1;
         return m_TempBody.update_hour[stage];
     }
 
