@@ -18,6 +18,7 @@ namespace Game.Tests
 	{
 		// Screen points of Resources/Layout/Title.m_BtnSpriteLayout.txt and GameDialog's OK button.
 		const string START_SINGLE = "tap 300 500";
+		const string START_TAG = "tap 660 500";
 		const string DIALOG_OK = "tap 480 350";
 
 		static readonly List<string> s_Scenes = new List<string>();
@@ -112,6 +113,18 @@ namespace Game.Tests
 				PlayerAtTitle();
 				Harness.Run(START_SINGLE, "wait 60");
 				Assert.Equal("MainMenu", Engine.CurrentScene);
+			}
+		}
+
+		// The tutorial and its battle done, the tag button is on; no tag team is registered yet, so it leads to its making.
+		[Fact]
+		public void Title_StartTag_GoesToWrestlerMakingTag()
+		{
+			lock (Harness.Lock)
+			{
+				PlayerAtTitle();
+				Harness.Run(START_TAG, "wait 60");
+				Assert.Equal("WrestlerMakingTag", Engine.CurrentScene);
 			}
 		}
 
