@@ -112,8 +112,20 @@ namespace Game.Tests
 				Assert.Equal(411, (int)first["PartsId"][(int)BattleConst.eEditPartsType.SKIN]);
 				Assert.Equal(first.ToJson(), Read.Field(body, "m_InitPartsJson"));
 
-				// point 2 (right of the point carousel), its leg unit, the list's fifth part 1102 (not owned): buy with money
-				Harness.Run("tap 936 200", "wait 30", "tap 868 306", "wait 30", "tap 968 306", "wait 30", "tap 380 420", "wait 60");
+				// point 2 (right of the point carousel), its leg unit: its parts list shows each slot's disable plate only where
+				// the slot is disabled, and no price icon on an owned part
+				Harness.Run("tap 936 200", "wait 30", "tap 868 306", "wait 30");
+				object list = ((object[])Read.Field(UnityEngine.Object.FindObjectOfType<TabBodyEdit>(), "m_ItemWindow"))[0];
+				int[] elements = Read.Field<int[]>(list, "m_ElementList"), index = Read.Field<int[]>(list, "m_ItemIndexList");
+				for (int i = 0; i < Read.Field<int>(list, "m_ItemNum"); i++)
+				{
+					Func<string, bool> shown = f => Read.Field<GameSprite2D[]>(list, f)[i].GetComponent<Renderer>().enabled;
+					Assert.Equal(Read.Field<bool[]>(list, "m_DisableItem")[i], shown("m_ItemParamPartsDisableSprite"));
+					if (MonoSingleton<EditPartsInfo>.instance.GetData(elements[index[i]]).HaveFlag)
+						Assert.False(shown("m_ItemParamPartsPriceKindSpriteA") || shown("m_ItemParamPartsPriceKindSpriteB"));
+				}
+				// the list's fifth part 1102 (not owned): buy with money
+				Harness.Run("tap 968 306", "wait 30", "tap 380 420", "wait 60");
 				Assert.Equal(money - 200, (int)Read.Stored()["body"]["game_money"]);
 				// wear it; the foot unit, its list's second part 373; the knee unit (the lower accessory), its second part 1301
 				Harness.Run("tap 968 306", "wait 30", "tap 870 200", "wait 30", "tap 768 406", "wait 30", "tap 564 200", "wait 30", "tap 768 406", "wait 30");
