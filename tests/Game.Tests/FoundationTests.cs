@@ -45,6 +45,10 @@ namespace Game.Tests
 			CsvToArray plain = new CsvToArray("0,a\n1,b");
 			Assert.Equal(2, plain.GetLineCount());
 			Assert.Equal("b", plain.GetArray(1)[1]);
+
+			CsvToArray crlf = new CsvToArray("start\r\n0,a\r\nend\r\n9,x");
+			Assert.Equal(1, crlf.GetLineCount());
+			Assert.Equal(new[] { "0", "a" }, crlf.GetArray(0));
 		}
 
 		[Fact]
