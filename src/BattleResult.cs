@@ -1157,9 +1157,9 @@ public class BattleResult : MonoBehaviour
 
 	private void phasePopularInputSend()
 	{
-		// Is_End is false while the popularity evaluation window stays open; the send happens on
-		// the first such frame.
-		if (!m_ResultEvaluate.Is_End())
+		// Is_Active is true while the popularity evaluation window stays open; the send happens on
+		// the first frame after it has closed.
+		if (!m_ResultEvaluate.Is_Active())
 		{
 			if (!m_scriptBattle.Get_Network_ComBattle())
 			{

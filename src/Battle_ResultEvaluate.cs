@@ -227,7 +227,7 @@ public class Battle_ResultEvaluate : MonoBehaviour {
 	//================================
 	//外部から参照して終了を検知する用		その前にアクティブフラグをoffにしてしまえば良い
 	//================================
-	public bool Is_End(){
+	public bool Is_Active(){
 		return m_flg_Active;
 	}
 	//================================

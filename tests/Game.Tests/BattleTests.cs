@@ -477,7 +477,7 @@ namespace Game.Tests
 				GameButton[] buttons = (GameButton[])Field(ev, "m_Button");
 				ev.Start_Window();
 				Harness.Frames(2);
-				Assert.True(ev.Is_End());		// still open (Is_End is true while active)
+				Assert.True(ev.Is_Active());		// still open (Is_Active is true while active)
 				Until(() => true, 20, "tap 480 320");	// the three buttons share the layout's spot: GREAT takes it
 				Assert.Equal(5, ev.Get_Point());
 				Until(() => true, 20, "tap 480 320", "wait 2", "tap 480 320");
@@ -492,13 +492,13 @@ namespace Game.Tests
 				Until(() => true, 20, "tap 480 320");
 				Assert.Equal(19, ev.Get_Point());
 				buttons[0].SetDisableFlag(false);
-				Until(() => !ev.Is_End(), 2000);
+				Until(() => !ev.Is_Active(), 2000);
 				Until(() => true, 20, "tap 480 320");	// closed: GREAT, enabled again, no longer scores
 				Assert.Equal(19, ev.Get_Point());
 				Assert.Equal(ev.Get_Point(), ev.GetEvaluatePoint());
 				ev.Start_Window();
 				Assert.Equal(0, ev.Get_Point());
-				Assert.True(ev.Is_End());
+				Assert.True(ev.Is_Active());
 			}
 		}
 	}
