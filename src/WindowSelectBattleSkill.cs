@@ -670,7 +670,8 @@ public class WindowSelectBattleSkill : MonoBehaviour
 	/// </summary>
 	public bool IsOpen()
 	{
-		// Open means WAIT_EFFECT, SELECT or OPEN. OPEN sits between them in the enum.
+		// Open means WAIT_EFFECT or SELECT. OPEN comes before WAIT_EFFECT in the enum, so it does
+		// not count as open.
 		return (eProcess.WAIT_EFFECT <= m_Process) && (m_Process < eProcess.CLOSE) ? true : false;
 	}
 
