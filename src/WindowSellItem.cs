@@ -1011,9 +1011,9 @@ public class WindowSellItem : MonoBehaviour
 				Close();
 			}
 
-			// After either answer the dialog goes back to SELECT. On yes, Close() has already set
-			// CLOSE, and this line sets SELECT again. The result stays in m_Connect for this frame
-			// only.
+			// After either answer the dialog goes back to SELECT. On yes, Close() does nothing and
+			// returns false, since the process is still MESSAGE, so the window stays open. The
+			// result stays in m_Connect for this frame only.
 			m_Process = eProcess.SELECT;
 		}
 	}
