@@ -8,7 +8,7 @@ using static Game.Tests.Read;
 
 namespace Game.Tests
 {
-	/// <summary>Part C: the battle (single and tag matches against the CPU, the result).</summary>
+	/// <summary>The battle (single and tag matches against the CPU, the result).</summary>
 	public class BattleTests
 	{
 		const string FIGHT = "tap 800 560";			// BossSelect(Tag) FightButton

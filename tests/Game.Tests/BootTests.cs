@@ -11,7 +11,7 @@ using static Game.Tests.Read;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Part B: the boot path (download, log-in, master data) and the Title screen's choices, run from
+	/// The boot path (download, log-in, master data) and the Title screen's choices, run from
 	/// PreTitle through the scripts against the server stand-in; then the rules they rest on.
 	/// </summary>
 	public class BootTests : IDisposable

@@ -7,7 +7,7 @@ using static Game.Tests.Read;
 
 namespace Game.Tests
 {
-	/// <summary>Part G: opponent select (BossSelect, BossSelectTag) and the main-menu header (MainMenuInterface).</summary>
+	/// <summary>Opponent select (BossSelect, BossSelectTag) and the main-menu header (MainMenuInterface).</summary>
 	public class BossSelectTests
 	{
 		// Taps on the layouts shipped under Resources/Layout (screen pixels from the top left).

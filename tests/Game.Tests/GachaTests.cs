@@ -9,7 +9,7 @@ using static Game.Tests.Read;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Part E: the Gacha scene's jobs (draw, gacha bonus, purchase and detail page) run through the
+	/// The Gacha scene's jobs (draw, gacha bonus, purchase and detail page) run through the
 	/// scripts against the server stand-in.
 	/// </summary>
 	public class GachaTests

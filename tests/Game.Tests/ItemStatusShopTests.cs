@@ -8,7 +8,7 @@ using static Game.Tests.Read;
 
 namespace Game.Tests
 {
-	/// <summary>Part H1: items, status, the coin shop and options.</summary>
+	/// <summary>Items, status, the coin shop and options.</summary>
 	public class ItemStatusShopTests
 	{
 		[Fact]

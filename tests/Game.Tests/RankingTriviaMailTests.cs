@@ -6,7 +6,7 @@ using static Game.Tests.Read;
 
 namespace Game.Tests
 {
-	/// <summary>Part H2: ranking, trivia, mail, mission card, login bonus, tutorial and the debug tools.</summary>
+	/// <summary>Ranking, trivia, mail, mission card, login bonus, tutorial and the debug tools.</summary>
 	public class RankingTriviaMailTests
 	{
 		// ---- helpers: users log in through Harness.LogIn (body fields sent as users/update sends them); the scenes' windows ----

@@ -8,7 +8,7 @@ using static Game.Tests.Read;
 
 namespace Game.Tests
 {
-	/// <summary>Part D: the Training scene (choose a skill and a training, play it, the result kept).</summary>
+	/// <summary>The Training scene (choose a skill and a training, play it, the result kept).</summary>
 	public class TrainingTests
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
