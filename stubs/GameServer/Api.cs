@@ -167,18 +167,18 @@ namespace GameServer
 			m_User["ellalio_stage_achievements/load"] = c => J.Obj("EllaLioStageAchievement", J.Arr());
 			m_User["user_ellalio_stage_vs_bosses/load"] = c => J.Obj("UserEllaLioStageVsBoss", J.Arr());
 			m_User["user_ellalio_stage_achievements/get"] = c => J.Arr();
-			RegisterB(); RegisterC(); RegisterD(); RegisterE(); RegisterF(); RegisterG(); RegisterH1(); RegisterH2();
+			RegisterBoot(); RegisterBattle(); RegisterTraining(); RegisterGacha(); RegisterWrestlerMaking(); RegisterBossSelect(); RegisterItemStatusShop(); RegisterRankingTriviaMail();
 		}
 
 		// Each part of the game may add or replace the answers to its own paths in a file of its own (Api.<Part>.cs).
-		partial void RegisterB();
-		partial void RegisterC();
-		partial void RegisterD();
-		partial void RegisterE();
-		partial void RegisterF();
-		partial void RegisterG();
-		partial void RegisterH1();
-		partial void RegisterH2();
+		partial void RegisterBoot();
+		partial void RegisterBattle();
+		partial void RegisterTraining();
+		partial void RegisterGacha();
+		partial void RegisterWrestlerMaking();
+		partial void RegisterBossSelect();
+		partial void RegisterItemStatusShop();
+		partial void RegisterRankingTriviaMail();
 
 		// Fields of the user body that the client may not overwrite: its names and its paid money.
 		static readonly string[] Protected = { "username", "public_code", "special_money" };

@@ -161,7 +161,7 @@ namespace GameServer
 		}
 
 		// The GachaMenu pages' pickup banners (one a page: campaign, skill, special, pickup), each showing
-		// items the page's gachas hand out (Api.E's item list).
+		// items the page's gachas hand out (Api.Gacha's item list).
 		static JsonData GachaBanners()
 		{
 			JsonData banners = J.Arr();

@@ -1,4 +1,4 @@
-// Part D (training and skill edit): the trainers, their trainings and the skill training answer as the
+// Training and skill edit: the trainers, their trainings and the skill training answer as the
 // Training scene reads them (MenuServerDataMan.AnalyzeTrainer / AnalyzeTrainerTraining / TRANSMIT_SKILL_TRAINING).
 using System;
 using System.Globalization;
@@ -17,7 +17,7 @@ namespace GameServer
 		// Coins (special money) the special training costs; the client shows 3 when main_menu sends no training_money.
 		const int SPECIAL_TRAINING_COST = 3;
 
-		partial void RegisterD()
+		partial void RegisterTraining()
 		{
 			m_User["technic_trainers/load"] = c => J.Obj("TechnicTrainer", Trainers());
 			m_User["technic_trainer_trainings/load"] = c => J.Obj("TechnicTrainerTraining", TrainerTrainings());

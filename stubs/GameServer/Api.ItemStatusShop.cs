@@ -1,4 +1,4 @@
-// Stands in for the game's server: part H1's paths (the account transfer code the option screen shows, the tag achievements).
+// Stands in for the game's server: the paths of the account transfer code the option screen shows and of the tag achievements.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -13,7 +13,7 @@ namespace GameServer
 		const string CHANGE_CODE_KEY = "SHA256_KEY_PLACEHOLDER";
 		const int CHANGE_CODE_LENGTH = 12;
 
-		partial void RegisterH1()
+		partial void RegisterItemStatusShop()
 		{
 			// The tag achievements the tag status screen lists (win 5 to 25 tag matches, as many as the single ones; category 4 is WIN).
 			Handler achievements = m_User["achievements/load"];

@@ -1,5 +1,5 @@
-// Stands in for the game server's answers for part G (opponent select, event stages, the main-menu
-// header): the stage bosses among the computer opponents, the tag boss teams, the header's
+// Stands in for the game server's answers for opponent select, event stages and the main-menu
+// header: the stage bosses among the computer opponents, the tag boss teams, the header's
 // massage (users/rest) and action-point purchase (users/buy_ap) and care items, the event stage's
 // road, progress and rewards, and a regulation event's points and rewards.
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace GameServer
 		// Tag boss teams of stages 2 to 6 (GetTagStageBossCharaCount: 11 a stage; stage 1 has none).
 		const int TAG_TEAMS = 11;
 
-		partial void RegisterG()
+		partial void RegisterBossSelect()
 		{
 			// Added to the answers in place (other parts may answer these paths too).
 			Handler wrestlers = m_User["wrestlers/load"], items = m_User["consume_items/load"];

@@ -1,4 +1,4 @@
-// Stands in for the game's server: the paths of wrestler making and the body edit (part F).
+// Stands in for the game's server: the paths of wrestler making and the body edit.
 // edit_items/load: the parts master with each part's category as the client reads it
 // (BattleConst.eEditPartsCategory, by the part's type), so that the body edit lists each slot's parts.
 using LitJson;
@@ -50,7 +50,7 @@ namespace GameServer
 			new[] { 411 },						// SKIN
 		};
 
-		partial void RegisterF()
+		partial void RegisterWrestlerMaking()
 		{
 			m_User["edit_items/load"] = c =>
 			{

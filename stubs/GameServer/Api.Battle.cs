@@ -1,4 +1,4 @@
-// Stands in for the game server's answers for part C (the battle): the techniques' master rows as the
+// Stands in for the game server's answers for the battle: the techniques' master rows as the
 // battle reads them. The battle looks up each technique's reverse, cut and misfire technique, so each
 // names one that exists; and the three-way icon battle knows three attributes (strike, choke, flip),
 // the fourth (jump) being the two-platoons techniques' own (SkillInfo sets it for them). Techniques
@@ -12,7 +12,7 @@ namespace GameServer
 {
 	public partial class Api
 	{
-		partial void RegisterC()
+		partial void RegisterBattle()
 		{
 			m_User["users/battle_start"] = BattleStart;
 			Handler technics = m_User["technics/load"];

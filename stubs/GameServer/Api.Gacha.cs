@@ -1,4 +1,4 @@
-// Stands in for the game's server: the gacha paths (part E). The gachas on offer, the items each one
+// Stands in for the game's server: the gacha paths. The gachas on offer, the items each one
 // hands out (with their rates), the gacha bonus, and the draw: it charges the price (or one ticket),
 // picks each item from the gacha's own item list by rate, gives it to the user and, for special
 // money spent, adds bonus points and grants a bonus tier's items when its point is reached.
@@ -99,7 +99,7 @@ namespace GameServer
 			return answer;
 		}
 
-		partial void RegisterE()
+		partial void RegisterGacha()
 		{
 			m_User["gachas/load"] = c => J.Obj("Gacha", Gachas(c.User));
 			m_User["gacha_items/load"] = c => J.Obj("GachaItem", GachaItems());

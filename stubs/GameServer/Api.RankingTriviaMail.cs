@@ -1,5 +1,5 @@
-// Stands in for the game's server: part H2's paths (rankings, trivia, mail, login bonus stamp card,
-// mission cards), answered from what the store keeps.
+// Stands in for the game's server: the paths of rankings, trivia, mail, login bonus stamp card,
+// and mission cards, answered from what the store keeps.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -8,7 +8,7 @@ namespace GameServer
 {
 	public partial class Api
 	{
-		partial void RegisterH2()
+		partial void RegisterRankingTriviaMail()
 		{
 			m_User["user_rankings/load"] = RankingLoadAll;
 			m_User["user_trivias/load"] = TriviaLoad;
