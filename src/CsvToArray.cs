@@ -46,42 +46,41 @@ public class CsvToArray
 
 	private void split(string csvString)
 	{
-		string text = csvString.Replace("\t", string.Empty).Replace("\r", string.Empty);
-		string[] array = text.Split("\n"[0]);
-		int num = 0;
-		for (int i = 0; i < array.Length; i++)
+		string[] lines = csvString.Replace("\t", string.Empty).Replace("\r", string.Empty).Split("\n"[0]);
+		int dataLine = 0;
+		for (int i = 0; i < lines.Length; i++)
 		{
-			string[] array2 = array[i].Split(new char[]
+			string[] cells = lines[i].Split(new char[]
 			{
 				','
 			});
-			if (array2[0] == "start")
+			if (cells[0] == "start")
 			{
-				num = i + 1;
+				dataLine = i + 1;
 				break;
 			}
 		}
-		int num2 = 0;
-		for (int j = num; j < array.Length; j++)
+		int dataCount = 0;
+		for (int j = dataLine; j < lines.Length; j++)
 		{
-			string[] array3 = array[j].Split(new char[]
+			string[] cells = lines[j].Split(new char[]
 			{
 				','
 			});
-			if (array3[0] == "end")
+			if (cells[0] == "end")
 			{
 				break;
 			}
-			num2++;
+			dataCount++;
 		}
-		this.m_CurrentArray = new string[num2][];
-		for (int k = 0; k < num2; k++)
+		this.m_CurrentArray = new string[dataCount][];
+		for (int k = 0; k < dataCount; k++)
 		{
-			this.m_CurrentArray[k] = array[num].Split(new char[]
+			this.m_CurrentArray[k] = lines[dataLine].Split(new char[]
 			{
 				','
 			});
-			num++;
+			dataLine++;
 		}
 	}
 }
