@@ -23,13 +23,13 @@ public class FadeScreen : MonoSingleton<FadeScreen>
 
 	public override void Init()
 	{
-		this.m_Sprite = new GameSprite2D[1];
+		this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
 		Rect pos = new Rect(480f, 320f, 960f, 640f);
 		Rect uv = new Rect(0f, 0f, 32f, 32f);
-		this.m_Sprite[0] = MonoSingleton<GameSpriteMan>.instance.Create(pos, uv, false, 2f, GameSpriteMan.eOriginMode.CENTER, null, MonoSingleton<GlobalScriptMan>.instance.transform, "FADE_SCREEN", null);
-		this.m_Sprite[0].GetGameObject().layer = 30;
-		this.m_Sprite[0].SetVertices((float)Screen.width, (float)Screen.height, false);
-		this.m_Sprite[0].SetColor(0f, 0f, 0f, 0f);
+		this.m_Sprite[(int)eSprite.FADE_FULL] = MonoSingleton<GameSpriteMan>.instance.Create(pos, uv, false, 2f, GameSpriteMan.eOriginMode.CENTER, null, MonoSingleton<GlobalScriptMan>.instance.transform, "FADE_SCREEN", null);
+		this.m_Sprite[(int)eSprite.FADE_FULL].GetGameObject().layer = 30;
+		this.m_Sprite[(int)eSprite.FADE_FULL].SetVertices((float)Screen.width, (float)Screen.height, false);
+		this.m_Sprite[(int)eSprite.FADE_FULL].SetColor(0f, 0f, 0f, 0f);
 		this.m_Alpha = 0f;
 		this.m_Phase = FadeScreen.Phase.UNPROCESSED;
 	}
@@ -48,7 +48,7 @@ public class FadeScreen : MonoSingleton<FadeScreen>
 			{
 				this.m_Alpha += Time.deltaTime * 3f;
 			}
-			this.m_Sprite[0].SetAlpha(this.m_Alpha);
+			this.m_Sprite[(int)eSprite.FADE_FULL].SetAlpha(this.m_Alpha);
 			break;
 		case FadeScreen.Phase.FADE_IN:
 			if (this.m_Alpha <= 0f)
@@ -60,7 +60,7 @@ public class FadeScreen : MonoSingleton<FadeScreen>
 			{
 				this.m_Alpha -= Time.deltaTime * 3f;
 			}
-			this.m_Sprite[0].SetAlpha(this.m_Alpha);
+			this.m_Sprite[(int)eSprite.FADE_FULL].SetAlpha(this.m_Alpha);
 			break;
 		}
 	}
@@ -124,24 +124,24 @@ public class FadeScreen : MonoSingleton<FadeScreen>
 	public void SetFadeOn()
 	{
 		this.m_Alpha = 1f;
-		this.m_Sprite[0].SetAlpha(this.m_Alpha);
+		this.m_Sprite[(int)eSprite.FADE_FULL].SetAlpha(this.m_Alpha);
 	}
 
 	public void SetFadeOff()
 	{
 		this.m_Alpha = 0f;
-		this.m_Sprite[0].SetAlpha(this.m_Alpha);
+		this.m_Sprite[(int)eSprite.FADE_FULL].SetAlpha(this.m_Alpha);
 	}
 
 	public void SetColor(float r, float g, float b)
 	{
-		this.m_Sprite[0].SetColor(r, g, b, this.m_Alpha);
+		this.m_Sprite[(int)eSprite.FADE_FULL].SetColor(r, g, b, this.m_Alpha);
 	}
 
 	public void SetForceAlpha(float a)
 	{
 		this.m_Alpha = a;
-		this.m_Sprite[0].SetAlpha(this.m_Alpha);
+		this.m_Sprite[(int)eSprite.FADE_FULL].SetAlpha(this.m_Alpha);
 	}
 
 	public float GetAlpha()
