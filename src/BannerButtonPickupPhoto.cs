@@ -297,7 +297,7 @@ public class BannerButtonPickupPhoto : MonoBehaviour
 		//Spriteクラス生成
 		this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
 		for( int i=0; i<(int)eSprite.MAX; i++ ){
-			int initParamIndex = (int)((int)eLayout.PLATE_BANNER_L+i);
+			int initParamIndex = (int)eLayout.PLATE_BANNER_L+i;
             this.m_Sprite[i]					= MonoSingleton<GameSpriteMan>.instance.Create( this.m_SpriteInit[initParamIndex], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform );
             this.m_Sprite[i].SetLayer( m_InitLayer );
 		}
@@ -465,7 +465,7 @@ public class BannerButtonPickupPhoto : MonoBehaviour
 		}
 
 		for( int i=0; i<(int)eSprite.MAX; i++ ){
-			int initParamIndex = (int)((int)eLayout.PLATE_BANNER_L+i);
+			int initParamIndex = (int)eLayout.PLATE_BANNER_L+i;
 			Vector2 pos = new Vector2( m_SpriteInit[initParamIndex].m_Rect.x, m_SpriteInit[initParamIndex].m_Rect.y );
 			m_Sprite[i].SetPosition( pos );
 		}
