@@ -269,10 +269,10 @@ public class MissionInfoData
 	/// </summary>
 	public int GetConditionParameterCount(int value)
 	{
-		int num = 0;
-		for (int num2 = value; this.IsConditionParameter(num2); )
+		int count = 0;
+		for (int rest = value; this.IsConditionParameter(rest); )
 		{
-			num++;
+			count++;
 			// Only EQUAL, OR_MORE and MORE_THAN shrink the value; any other sign that passes
 			// counts once and stops, since repeating an unchanged or shrinking value against a
 			// lower bound would never end.
@@ -280,26 +280,26 @@ public class MissionInfoData
 			{
 				// With EQUAL the value becomes zero after one step, so this yields 1; a zero
 				// threshold counts once and stops.
-				num2 -= m_ParameterValue;
+				rest -= m_ParameterValue;
 				continue;
 			}
 			if (m_ParameterSign == eCondSign.OR_MORE && m_ParameterValue > 0)
 			{
 				// A threshold of zero or less never lowers the value, so OR_MORE with such a
 				// threshold counts once and stops.
-				num2 -= m_ParameterValue;
+				rest -= m_ParameterValue;
 				continue;
 			}
 			if (m_ParameterSign == eCondSign.MORE_THAN)
 			{
 				// The extra 1 makes each step consume a value strictly above the threshold,
 				// matching the strict comparison.
-				num2 -= m_ParameterValue + 1;
+				rest -= m_ParameterValue + 1;
 				continue;
 			}
 			break;
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -308,28 +308,28 @@ public class MissionInfoData
 	/// </summary>
 	public int GetConditionParameterCount2(int value)
 	{
-		int num = 0;
-		for (int num2 = value; this.IsConditionParameter2(num2); )
+		int count = 0;
+		for (int rest = value; this.IsConditionParameter2(rest); )
 		{
-			num++;
+			count++;
 			if (m_ParameterSign2 == eCondSign.EQUAL && m_ParameterValue2 != 0)
 			{
-				num2 -= m_ParameterValue2;
+				rest -= m_ParameterValue2;
 				continue;
 			}
 			if (m_ParameterSign2 == eCondSign.OR_MORE && m_ParameterValue2 > 0)
 			{
-				num2 -= m_ParameterValue2;
+				rest -= m_ParameterValue2;
 				continue;
 			}
 			if (m_ParameterSign2 == eCondSign.MORE_THAN)
 			{
-				num2 -= m_ParameterValue2 + 1;
+				rest -= m_ParameterValue2 + 1;
 				continue;
 			}
 			break;
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
