@@ -177,33 +177,33 @@ public class NoticeItemGet : MonoBehaviour
         for (int i = 0; i < (int)eSprite.MAX; i++)
         {
             m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
-            m_Sprite[(int)i].SetLayer(GameSpriteMan.eLayer.FRONT);
-            m_Sprite[(int)i].SetVisible(false);
+            m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
+            m_Sprite[i].SetVisible(false);
         }
         
         // m_LevelUpAnim is indexed directly by i because LEVEL_UP_1 is 0; it must hold at least
         // eight clips.
         for (int i = (int)eSprite.LEVEL_UP_1; i <= (int)eSprite.LEVEL_UP_W_2; i++)
         {
-            m_Sprite[(int)i].AddAnimation(0, m_LevelUpAnim[i], "SpriteAnim");
+            m_Sprite[i].AddAnimation(0, m_LevelUpAnim[i], "SpriteAnim");
         }
         for (int i = (int)eSprite.ACHIEVEMENT_1; i <= (int)eSprite.ACHIEVEMENT_W_2; i++)
         {
-            m_Sprite[(int)i].AddAnimation(0, m_AchievementAnim[i - (int)eSprite.ACHIEVEMENT_1], "SpriteAnim");
+            m_Sprite[i].AddAnimation(0, m_AchievementAnim[i - (int)eSprite.ACHIEVEMENT_1], "SpriteAnim");
         }
         for (int i = (int)eSprite.STAGE_CLEAR_1; i <= (int)eSprite.STAGE_CLEAR_W_2; i++)
         {
-            m_Sprite[(int)i].AddAnimation(0, m_StageClearAnim[i - (int)eSprite.STAGE_CLEAR_1], "SpriteAnim");
+            m_Sprite[i].AddAnimation(0, m_StageClearAnim[i - (int)eSprite.STAGE_CLEAR_1], "SpriteAnim");
         }
         for (int i = (int)eSprite.LOG_IN_1; i <= (int)eSprite.LOG_IN_W_2; i++)
         {
-            m_Sprite[(int)i].AddAnimation(0, m_LogInAnim[i - (int)eSprite.LOG_IN_1], "SpriteAnim");
+            m_Sprite[i].AddAnimation(0, m_LogInAnim[i - (int)eSprite.LOG_IN_1], "SpriteAnim");
         }
 
         // 特技アイコン
         for (int i = (int)eSprite.SKILL_STRIKE; i <= (int)eSprite.SKILL_TWO_PLATOONS; i++)
         {
-            m_Sprite[(int)i].SetScale(0.425f, 0.425f);
+            m_Sprite[i].SetScale(0.425f, 0.425f);
         }
 
         m_Sprite[(int)eSprite.GET_ICON].SetScale(0.7f, 0.7f);
@@ -219,9 +219,9 @@ public class NoticeItemGet : MonoBehaviour
             // The layout is rebuilt on each pass; button i takes entries 2i and 2i+1 from it as
             // its two sprites.
             m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_BtnSpriteLayout, -1);
-            m_Button[(int)i] = MonoSingleton<GameButtonMan>.instance.Create(m_BtnSpriteInit[i*2], m_BtnSpriteInit[i*2+1], m_Btn.transform, null);
-            m_Button[(int)i].SetLayer(GameSpriteMan.eLayer.FRONT);
-            m_Button[(int)i].SetVisible(false);
+            m_Button[i] = MonoSingleton<GameButtonMan>.instance.Create(m_BtnSpriteInit[i*2], m_BtnSpriteInit[i*2+1], m_Btn.transform, null);
+            m_Button[i].SetLayer(GameSpriteMan.eLayer.FRONT);
+            m_Button[i].SetVisible(false);
         }
         m_TouchScreen = MonoSingleton<GameButtonMan>.instance.CreateFullScreen(m_Btn.transform);
 
@@ -1173,8 +1173,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void levelUpAnimPlay() {
 		for (int i = (int)eSprite.LEVEL_UP_1; i <= (int)eSprite.LEVEL_UP_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(true);
-			m_Sprite[(int)i].AnimPlay(0);
+			m_Sprite[i].SetVisible(true);
+			m_Sprite[i].AnimPlay(0);
 		}
 	}
 
@@ -1184,8 +1184,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void levelUpAnimStop() {
 		for (int i = (int)eSprite.LEVEL_UP_1; i <= (int)eSprite.LEVEL_UP_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(false);
-			m_Sprite[(int)i].AnimStop(0);
+			m_Sprite[i].SetVisible(false);
+			m_Sprite[i].AnimStop(0);
 		}
 	}
 
@@ -1195,8 +1195,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void logInAnimPlay() {
 		for (int i = (int)eSprite.LOG_IN_1; i <= (int)eSprite.LOG_IN_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(true);
-			m_Sprite[(int)i].AnimPlay(0);
+			m_Sprite[i].SetVisible(true);
+			m_Sprite[i].AnimPlay(0);
 		}
 
 	}
@@ -1207,8 +1207,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void logInAnimStop() {
 		for (int i = (int)eSprite.LOG_IN_1; i <= (int)eSprite.LOG_IN_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(false);
-			m_Sprite[(int)i].AnimStop(0);
+			m_Sprite[i].SetVisible(false);
+			m_Sprite[i].AnimStop(0);
 		}
 	}
 
@@ -1218,8 +1218,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void achievementAnimPlay() {
 		for (int i = (int)eSprite.ACHIEVEMENT_1; i <= (int)eSprite.ACHIEVEMENT_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(true);
-			m_Sprite[(int)i].AnimPlay(0);
+			m_Sprite[i].SetVisible(true);
+			m_Sprite[i].AnimPlay(0);
 		}
 	}
 
@@ -1229,8 +1229,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void achievementAnimStop() {
 		for (int i = (int)eSprite.ACHIEVEMENT_1; i <= (int)eSprite.ACHIEVEMENT_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(false);
-			m_Sprite[(int)i].AnimStop(0);
+			m_Sprite[i].SetVisible(false);
+			m_Sprite[i].AnimStop(0);
 		}
 	}
 
@@ -1240,8 +1240,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void stageClearAnimPlay() {
 		for (int i = (int)eSprite.STAGE_CLEAR_1; i <= (int)eSprite.STAGE_CLEAR_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(true);
-			m_Sprite[(int)i].AnimPlay(0);
+			m_Sprite[i].SetVisible(true);
+			m_Sprite[i].AnimPlay(0);
 		}
 	}
 
@@ -1251,8 +1251,8 @@ public class NoticeItemGet : MonoBehaviour
 	private void stageClearAnimStop() {
 		for (int i = (int)eSprite.STAGE_CLEAR_1; i <= (int)eSprite.STAGE_CLEAR_W_2; i++)
 		{
-			m_Sprite[(int)i].SetVisible(false);
-			m_Sprite[(int)i].AnimStop(0);
+			m_Sprite[i].SetVisible(false);
+			m_Sprite[i].AnimStop(0);
 		}
 	}
 
