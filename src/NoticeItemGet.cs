@@ -227,20 +227,20 @@ public class NoticeItemGet : MonoBehaviour
 
         // リザルト
         m_MsgBonusPoint = new GameFont[8];
-        int num = 0;
+        int rowSkip = 0;
         // Rows are spaced 26 apart with gaps: index 0 at y 188, indices 1 to 6 shifted one row
         // down, index 7 two rows down, e.g. index 7 at 188 + 9*26 = 422.
         for (int i = 0; i < 8; i++)
         {
             if (i == 1)
             {
-                num = 1;
+                rowSkip = 1;
             }
             if ( i == 7 )
             {
-                num = 2;
+                rowSkip = 2;
             }
-            m_MsgBonusPoint[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 620.0f, 188.0f + (i + num) * 26.0f, "0", m_Font.transform);
+            m_MsgBonusPoint[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 620.0f, 188.0f + (i + rowSkip) * 26.0f, "0", m_Font.transform);
             m_MsgBonusPoint[i].SetSize(0.8f);
             m_MsgBonusPoint[i].SetVisible(false);
             m_MsgBonusPoint[i].SetAnchor(TextAnchor.UpperRight);
@@ -724,7 +724,7 @@ public class NoticeItemGet : MonoBehaviour
 	/// チャプタークリアボーナス表示
 	/// </summary>
 	private void phaseStageClearBonusLoop() {
-		bool flag = false;
+		bool itemFound = false;
 		// Each pass shows one item and clears its m_Id, and TOUCH_SCREEN_WAIT returns here through
 		// m_NextPhase, so the slots are shown in eItemType order until none has a nonzero id.
 		for (int i = 0; i < (int)eItemType.MAX; i++)
@@ -734,7 +734,7 @@ public class NoticeItemGet : MonoBehaviour
 			if (m_StageClearBonus[i].m_Id != 0)
 			{
 				m_Scale = 0.0f;
-				flag = true;
+				itemFound = true;
 				m_GetMessage = true;
 				m_NextPhase = ePhase.STAGE_CLEAR_BONUS_LOOP;
 				
@@ -749,7 +749,7 @@ public class NoticeItemGet : MonoBehaviour
 			}
 		}
 		
-		if (!flag)
+		if (!itemFound)
 		{
 			m_StageClear = false;
 			m_Phase = ePhase.BONUS_LOOP;
@@ -776,13 +776,13 @@ public class NoticeItemGet : MonoBehaviour
 	/// レベルアップボーナス表示
 	/// </summary>
 	private void phaseLevelUpBonusLoop() {
-		bool flag = false;
+		bool itemFound = false;
 		for (int i = 0; i < (int)eItemType.MAX; i++)
 		{
 			if (m_LevelUpBonus[i].m_Id != 0)
 			{
 				m_Scale = 0.0f;
-				flag = true;
+				itemFound = true;
 				m_GetMessage = true;
 				m_NextPhase = ePhase.LEVEL_UP_BONUS_LOOP;
 				
@@ -797,7 +797,7 @@ public class NoticeItemGet : MonoBehaviour
 			}
 		}
 		
-		if (!flag)
+		if (!itemFound)
 		{
 			m_LevelUp = false;
 			m_Phase = ePhase.BONUS_LOOP;
@@ -826,13 +826,13 @@ public class NoticeItemGet : MonoBehaviour
 	private void phaseLogInBonusLoop() {
 		// Unlike the other bonus loops this one does not set m_GetMessage, so login items alone
 		// never open the mailbox dialog.
-		bool flag = false;
+		bool itemFound = false;
 		for (int i = 0; i < (int)eItemType.MAX; i++)
 		{
 			if (m_LogInBonus[i].m_Id != 0)
 			{
 				m_Scale = 0.0f;
-				flag = true;
+				itemFound = true;
 				
 				m_NextPhase = ePhase.LOG_IN_BONUS_LOOP;
 				
@@ -847,7 +847,7 @@ public class NoticeItemGet : MonoBehaviour
 			}
 		}
 		
-		if (!flag)
+		if (!itemFound)
 		{
 			m_LogIn = false;
 			m_Phase = ePhase.BONUS_LOOP;
@@ -926,7 +926,7 @@ public class NoticeItemGet : MonoBehaviour
 	/// アチーブメントボーナス表示
 	/// </summary>
 	private void phaseAchievementBonusLoop() {
-		bool flag = false;
+		bool itemFound = false;
 		
 		for (int i = 0; i < (int)eItemType.MAX; i++)
 		{
@@ -949,14 +949,14 @@ public class NoticeItemGet : MonoBehaviour
 				AchievementBonus tmp = m_AchievementBonusList[m_AchievementBonusCnt];
 				tmp.m_AchievementBonus[i].m_Id = 0;
 				m_AchievementBonusList[m_AchievementBonusCnt] = tmp;
-				flag = true;
+				itemFound = true;
 				break;
 			}
 		}
 		
 		// When the current achievement has no unshown items, only the counter advances and the
 		// phase stays put, so the next achievement is scanned on the following frame.
-		if (!flag)
+		if (!itemFound)
 		{
 			m_AchievementBonusCnt++;
 			if (m_AchievementBonusCnt >= m_AchievementBonusList.Count)
@@ -1386,9 +1386,9 @@ public class NoticeItemGet : MonoBehaviour
 				// At most five title lines are built; the loop below breaks at index 4 so it never
 				// writes past m_MsgAchievementTitle, even when more than five achievements
 				// arrived.
-				int num = m_AchievementBonusList.Count > 5 ? 5 : m_AchievementBonusList.Count;
-				Debug.Log(num);
-				m_MsgAchievementTitle = new GameFont[num];
+				int titleCount = m_AchievementBonusList.Count > 5 ? 5 : m_AchievementBonusList.Count;
+				Debug.Log(titleCount);
+				m_MsgAchievementTitle = new GameFont[titleCount];
 				
 				// Example: seven non-stage-clear achievements give a list of seven but only five
 				// title fonts; all seven still get their bonus windows in
@@ -1399,19 +1399,19 @@ public class NoticeItemGet : MonoBehaviour
 					string title = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Title.Replace("対戦", MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_ONLINE));
                     int category = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Category;
 					
-					int num2 = 0;
+					int messageValue = 0;
 					// Categories 11 and 12 take the number shown in the message from Value2; every
 					// other category uses Value.
 					if (category == 11 || category == 12)
 					{
-						num2 = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Value2;
+						messageValue = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Value2;
 					}
 					else
 					{
-						num2 = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Value;
+						messageValue = MonoSingleton<AchievementInfo>.instance.GetData(m_AchievementBonusList[i].m_Id).Value;
 					}
 					
-					string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NIG_MESSAGE_COMPLETE_ACHIEVEMENT, num2, title);
+					string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.NIG_MESSAGE_COMPLETE_ACHIEVEMENT, messageValue, title);
 					m_MsgAchievementTitle[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 480.0f, 336.0f, message, m_Font.transform);
 					m_MsgAchievementTitle[i].SetSize(0.8f);
 					m_MsgAchievementTitle[i].SetVisible(false);
