@@ -1283,7 +1283,7 @@ public class NoticeItemGet : MonoBehaviour
 			{
 				int id = (int)json["Achievement"][i]["achievement_id"];
 
-				if (MonoSingleton<AchievementInfo>.instance.GetData(id).Category == 2)
+				if (MonoSingleton<AchievementInfo>.instance.GetData(id).Category == (int)AchievementInfoData.eCategory.STAGE_CLEAR)
 				{
 					// チャプタークリアボーナス
 					for (int j = 0; j < json["Achievement"][i]["bonus"].Count; j++)
