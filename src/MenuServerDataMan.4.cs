@@ -371,7 +371,7 @@ public partial class MenuServerDataMan : MonoBehaviour
 				}
 				// The event ranking flag is copied from slot 6. The reply therefore needs at least
 				// seven entries, or slot 6 keeps its earlier value.
-				m_GameSettingData.m_EnableEventRanking = m_GameSettingData.m_EnableRanking[6];
+				m_GameSettingData.m_EnableEventRanking = m_GameSettingData.m_EnableRanking[(int)eRanking.EVENT];
 				Debug.Log( "Enable ranking[" + m_GameSettingData.m_EnableRanking[0] + ", " + m_GameSettingData.m_EnableRanking[1] + ", " + m_GameSettingData.m_EnableRanking[2] + ", " + m_GameSettingData.m_EnableRanking[3] + ", " + m_GameSettingData.m_EnableRanking[4] + ", " + m_GameSettingData.m_EnableRanking[5] + ", " + m_GameSettingData.m_EnableRanking[6] + "] event[" + m_GameSettingData.m_EnableEventRanking + "]" );
 				complete = true;
 			}
@@ -672,11 +672,11 @@ public partial class MenuServerDataMan : MonoBehaviour
 			// The slot indices set here mark the extra shop categories this combined reply also
 			// filled, so later requests for those categories can see the data is already loaded.
 			AnalyzeShopItemConsumeItem();
-			m_EnableFlag[66] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_CONSUME_ITEM] = true;
 			break;
 		case eKind.RECEIVE_SHOP_ITEM_BODY_MAKE:
 			AnalyzeShopItemParts();
-			m_EnableFlag[67] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_PARTS] = true;
 			break;
 		case eKind.RECEIVE_SHOP_ITEM_SKILL_EDIT:
 			AnalyzeShopItemSkill();
@@ -684,27 +684,27 @@ public partial class MenuServerDataMan : MonoBehaviour
 			AnalyzeShopItemVoice();
 			// One skill-edit reply fills the skill, performance and voice lists, and all three
 			// slots are flagged together to match.
-			m_EnableFlag[63] = true;
-			m_EnableFlag[64] = true;
-			m_EnableFlag[65] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_SKILL] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_PERFORMANCE] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_VOICE] = true;
 			break;
 		case eKind.RECEIVE_SHOP_ITEM_EQUIP:
 			AnalyzeShopItemSkill();
 			AnalyzeShopItemPerformance();
 			AnalyzeShopItemVoice();
 			AnalyzeShopItemConsumeItem();
-			m_EnableFlag[63] = true;
-			m_EnableFlag[64] = true;
-			m_EnableFlag[65] = true;
-			m_EnableFlag[66] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_SKILL] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_PERFORMANCE] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_VOICE] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_CONSUME_ITEM] = true;
 			break;
 		case eKind.RECEIVE_SHOP_ITEM_PROFILE:
 			AnalyzeShopItemParts();
-			m_EnableFlag[67] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_PARTS] = true;
 			break;
 		case eKind.RECEIVE_SHOP_ITEM_PURCHASE:
 			AnalyzeShopItemMoney();
-			m_EnableFlag[68] = true;
+			m_EnableFlag[(int)eKind.RECEIVE_SHOP_ITEM_MONEY] = true;
 			break;
 		case eKind.TRANSMIT_UPDATE_USER_DATA:
 			MonoSingleton<NetworkUtility>.instance.DebugLogData();
@@ -1173,9 +1173,9 @@ public partial class MenuServerDataMan : MonoBehaviour
 			MonoSingleton<NetworkUtility>.instance.DebugLogData();
 			JsonData	json18 = JsonMapper.ToObject( MonoSingleton<NetworkUtility>.instance.GetData() );
 			MonoSingleton<UserData>.instance.SpecialMoney = (int)json18["special_money"];
-			// Slot 51 must already be enabled for the star count to be updated. Otherwise only
-			// SpecialMoney changes.
-			if( m_EnableFlag[51] ){
+			// RECEIVE_SERIES_EVENT_SUPER_STAR must already be enabled for the star count to be
+			// updated. Otherwise only SpecialMoney changes.
+			if( m_EnableFlag[(int)eKind.RECEIVE_SERIES_EVENT_SUPER_STAR] ){
 				// シリーズイベント取得したスター情報を更新
 				if( m_SeriesEventStarData != null ){
 					m_SeriesEventStarData.m_HaveStar = (int)json18["super_star_point"];
