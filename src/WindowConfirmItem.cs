@@ -170,9 +170,9 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_ShopPlateSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_ItemWindowShopIconLayout, -1);
 		// Holds 24 entries: 22 sprites followed by the two number layouts at 22 and 23, which are
 		// used further down.
-		this.m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_SpriteLayout, 24);
-		this.m_Sprite = new GameSprite2D[22];
-		for (int i = 0; i < 22; i++)
+		this.m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_SpriteLayout, (int)eLayout.MAX);
+		this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
+		for (int i = 0; i < (int)eSprite.MAX; i++)
 		{
 			int num = i;
 			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
@@ -195,8 +195,8 @@ public class WindowConfirmItem : MonoBehaviour
 			1
 		};
 		int num2 = 0;
-		this.m_Button = new GameButton[12];
-		for (int j = 0; j < 12; j++)
+		this.m_Button = new GameButton[(int)eButton.MAX];
+		for (int j = 0; j < (int)eButton.MAX; j++)
 		{
 			// Each button uses array[j] + 1 consecutive entries of the button layout, and num2 is
 			// the running start. For example, the first two buttons start at 0 and 3, and the
@@ -205,7 +205,7 @@ public class WindowConfirmItem : MonoBehaviour
 			this.m_Button[j].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
 			num2 += array[j] + 1;
 		}
-		this.m_Text = new GameFont[23];
+		this.m_Text = new GameFont[(int)eText.MAX];
 		Vector3[] array2 = new Vector3[]
 		{
 			new Vector3(-60f, 140f, -0.1f),
@@ -258,49 +258,49 @@ public class WindowConfirmItem : MonoBehaviour
 			string.Empty,
 			string.Empty
 		};
-		for (int k = 0; k < 23; k++)
+		for (int k = 0; k < (int)eText.MAX; k++)
 		{
 			Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(array2[k].x, array2[k].y, array2[k].z);
 			Transform parent = null;
 			// Texts 0–11 follow the buy panel, 12–21 follow the use panel, and 22 is later moved
 			// under the message window.
-			if (k <= 11)
+			if (k <= (int)eText.BUY_ITEM_EFFECT_05)
 			{
-				parent = this.m_Sprite[1].transform;
+				parent = this.m_Sprite[(int)eSprite.BUY_WINDOW_CENTER].transform;
 			}
-			else if (k <= 21)
+			else if (k <= (int)eText.USE_ITEM_EFFECT_05)
 			{
-				parent = this.m_Sprite[13].transform;
+				parent = this.m_Sprite[(int)eSprite.USE_WINDOW_CENTER].transform;
 			}
-			else if (k <= 22)
+			else if (k <= (int)eText.MESSAGE)
 			{
 				parent = null;
 			}
 			this.m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, array3[k], null);
 			this.m_Text[k].SetSize(0.6f);
 			this.m_Text[k].SetVisible(true);
-			this.m_Text[k].gameObject.layer = 28;
+			this.m_Text[k].gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_4;
 			this.m_Text[k].transform.parent = parent;
 			this.m_Text[k].transform.localPosition = distance2D;
 			this.m_Text[k].transform.localScale = Vector3.one;
 		}
-		this.m_Text[0].SetAnchor(TextAnchor.MiddleCenter);
-		this.m_Text[5].SetAnchor(TextAnchor.MiddleCenter);
-		this.m_Text[12].SetAnchor(TextAnchor.MiddleCenter);
-		this.m_Text[15].SetAnchor(TextAnchor.MiddleCenter);
-		this.m_Text[2].SetLineSpacing(0.7f);
-		this.m_Text[12].SetLineSpacing(0.7f);
-		this.m_Text[14].SetLineSpacing(0.7f);
-		this.m_Text[5].SetSize(0.7f);
-		this.m_Text[15].SetSize(0.7f);
-		this.m_Text[5].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
-		this.m_Text[15].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
+		this.m_Text[(int)eText.BUY_QUESTION].SetAnchor(TextAnchor.MiddleCenter);
+		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetAnchor(TextAnchor.MiddleCenter);
+		this.m_Text[(int)eText.USE_QUESTION].SetAnchor(TextAnchor.MiddleCenter);
+		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetAnchor(TextAnchor.MiddleCenter);
+		this.m_Text[(int)eText.BUY_ITEM_EXPLAIN].SetLineSpacing(0.7f);
+		this.m_Text[(int)eText.USE_QUESTION].SetLineSpacing(0.7f);
+		this.m_Text[(int)eText.USE_ITEM_EXPLAIN].SetLineSpacing(0.7f);
+		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetSize(0.7f);
+		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetSize(0.7f);
+		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
+		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
 		Vector3[] array4 = new Vector3[]
 		{
 			new Vector3(-170f, 10f, -0.1f),
 			new Vector3(-90f, -27f, -0.1f)
 		};
-		for (int l = 0; l < 2; l++)
+		for (int l = 0; l < (int)eFontKind.MAX; l++)
 		{
 			this.m_FontPos[l] = MonoSingleton<GameScreenMan>.instance.GetDistance2D(array4[l].x, array4[l].y, array4[l].z);
 		}
@@ -309,13 +309,13 @@ public class WindowConfirmItem : MonoBehaviour
 			new NumberBase.InitParam(this.m_BuyNum, 2, NumberBase.ePivot.CENTER_DISP, false, false, false, 30f, 30f, false, 0f),
 			new NumberBase.InitParam(this.m_UseNum, 2, NumberBase.ePivot.CENTER_DISP, false, false, false, 30f, 30f, false, 0f)
 		};
-		this.m_Number = new NumberBase[2];
-		for (int m = 0; m < 2; m++)
+		this.m_Number = new NumberBase[(int)eNumber.MAX];
+		for (int m = 0; m < (int)eNumber.MAX; m++)
 		{
-			int num3 = 22 + m;
+			int num3 = (int)eLayout.NUMBER_BUY_NUM + m;
 			GameSpriteMan.SpriteInit[] array6 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_NumberSpriteLayout[m], -1);
 			this.m_Number[m] = NumberBase.Initialize(this.m_SpriteInit[num3], this.m_Gui.transform, array6, array5[m]);
-			this.m_Number[m].SetLayer(28);
+			this.m_Number[m].SetLayer((int)GameSpriteMan.eLayer.WINDOW_4);
 		}
 		AnimationClip in_AnimeClip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
 		AnimationClip out_AnimeClip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
@@ -324,44 +324,44 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_4, false, in_AnimeClip, out_AnimeClip, -1f);
 		// Parts are parented to the centre sprite so the whole panel moves with its open and close
 		// animation.
-		Transform transform = this.m_Sprite[1].transform;
-		this.m_Sprite[0].transform.parent = transform;
-		this.m_Sprite[2].transform.parent = transform;
-		this.m_Sprite[3].transform.parent = transform;
-		this.m_Sprite[4].transform.parent = transform;
-		this.m_Sprite[5].transform.parent = transform;
-		this.m_Sprite[6].transform.parent = transform;
-		this.m_Sprite[7].transform.parent = transform;
-		this.m_Sprite[8].transform.parent = transform;
-		this.m_Sprite[9].transform.parent = transform;
-		this.m_Sprite[10].transform.parent = transform;
-		this.m_Sprite[11].transform.parent = transform;
-		this.m_Button[0].transform.parent = transform;
-		this.m_Button[1].transform.parent = transform;
-		this.m_Button[2].transform.parent = transform;
-		this.m_Button[3].transform.parent = transform;
-		this.m_Button[4].transform.parent = transform;
-		this.m_Number[0].transform.parent = transform;
-		Transform transform2 = this.m_Sprite[13].transform;
-		this.m_Sprite[12].transform.parent = transform2;
-		this.m_Sprite[14].transform.parent = transform2;
-		this.m_Sprite[15].transform.parent = transform2;
-		this.m_Sprite[16].transform.parent = transform2;
-		this.m_Sprite[17].transform.parent = transform2;
-		this.m_Sprite[18].transform.parent = transform2;
-		this.m_Sprite[19].transform.parent = transform2;
-		this.m_Sprite[20].transform.parent = transform2;
-		this.m_Sprite[21].transform.parent = transform2;
-		this.m_Button[5].transform.parent = transform2;
-		this.m_Button[6].transform.parent = transform2;
-		this.m_Button[7].transform.parent = transform2;
-		this.m_Button[8].transform.parent = transform2;
-		this.m_Button[9].transform.parent = transform2;
-		this.m_Number[1].transform.parent = transform2;
+		Transform transform = this.m_Sprite[(int)eSprite.BUY_WINDOW_CENTER].transform;
+		this.m_Sprite[(int)eSprite.BUY_WINDOW_TOP].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_WINDOW_BOTTOM].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_ICON].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_PRICE_KIND_NJS].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_PRICE_KIND_NJG].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_00].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_01].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_02].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_03].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_04].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_05].transform.parent = transform;
+		this.m_Button[(int)eButton.BUY_NJS].transform.parent = transform;
+		this.m_Button[(int)eButton.BUY_NJG].transform.parent = transform;
+		this.m_Button[(int)eButton.BUY_CANCEL].transform.parent = transform;
+		this.m_Button[(int)eButton.BUY_SELECT_NUM_L].transform.parent = transform;
+		this.m_Button[(int)eButton.BUY_SELECT_NUM_R].transform.parent = transform;
+		this.m_Number[(int)eNumber.BUY_NUM].transform.parent = transform;
+		Transform transform2 = this.m_Sprite[(int)eSprite.USE_WINDOW_CENTER].transform;
+		this.m_Sprite[(int)eSprite.USE_WINDOW_TOP].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_WINDOW_BOTTOM].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_ICON].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_00].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_01].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_02].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_03].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_04].transform.parent = transform2;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_05].transform.parent = transform2;
+		this.m_Button[(int)eButton.USE_NO].transform.parent = transform2;
+		this.m_Button[(int)eButton.USE_YES].transform.parent = transform2;
+		this.m_Button[(int)eButton.USE_SELL].transform.parent = transform2;
+		this.m_Button[(int)eButton.USE_SELECT_NUM_L].transform.parent = transform2;
+		this.m_Button[(int)eButton.USE_SELECT_NUM_R].transform.parent = transform2;
+		this.m_Number[(int)eNumber.USE_NUM].transform.parent = transform2;
 		Transform rootTransform = this.m_WindowMessage.GetRootTransform();
-		this.m_Button[10].transform.parent = rootTransform;
-		this.m_Button[11].transform.parent = rootTransform;
-		this.m_Text[22].transform.parent = rootTransform;
+		this.m_Button[(int)eButton.PURCHASE_NO].transform.parent = rootTransform;
+		this.m_Button[(int)eButton.PURCHASE_YES].transform.parent = rootTransform;
+		this.m_Text[(int)eText.MESSAGE].transform.parent = rootTransform;
 		GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCamera4Prefab);
 		this.m_WindowCamera = gameObject2.GetComponent<Camera>();
 		gameObject2.transform.parent = base.transform;
@@ -421,7 +421,7 @@ public class WindowConfirmItem : MonoBehaviour
 			this.AddBuyItemNum(0);
 			if (anime)
 			{
-				int num = 1;
+				int num = (int)eSprite.BUY_WINDOW_CENTER;
 				this.m_Sprite[num].AnimPlay(0, -1);
 				this.m_Sprite[num].AnimSample();
 			}
@@ -432,7 +432,7 @@ public class WindowConfirmItem : MonoBehaviour
 			this.AddUseItemNum(0);
 			if (anime)
 			{
-				int num2 = 13;
+				int num2 = (int)eSprite.USE_WINDOW_CENTER;
 				this.m_Sprite[num2].AnimPlay(0, -1);
 				this.m_Sprite[num2].AnimSample();
 			}
@@ -514,7 +514,7 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 		case WindowConfirmItem.eMode.BUY:
 		{
-			int num = 1;
+			int num = (int)eSprite.BUY_WINDOW_CENTER;
 			// Selection starts only after open clip 0 on the panel's centre sprite has finished.
 			flag = !this.m_Sprite[num].IsAnim(0);
 			if (flag)
@@ -525,7 +525,7 @@ public class WindowConfirmItem : MonoBehaviour
 		}
 		case WindowConfirmItem.eMode.USE:
 		{
-			int num2 = 13;
+			int num2 = (int)eSprite.USE_WINDOW_CENTER;
 			flag = !this.m_Sprite[num2].IsAnim(0);
 			if (flag)
 			{
@@ -538,25 +538,25 @@ public class WindowConfirmItem : MonoBehaviour
 
 	private void UpdateSelectBuy()
 	{
-		if (this.m_EnableLeft && !this.m_Button[3].IsAnim(0))
+		if (this.m_EnableLeft && !this.m_Button[(int)eButton.BUY_SELECT_NUM_L].IsAnim(0))
 		{
-			this.m_Button[3].AnimPlay(0, -1);
+			this.m_Button[(int)eButton.BUY_SELECT_NUM_L].AnimPlay(0, -1);
 		}
-		if (this.m_EnableRight && !this.m_Button[4].IsAnim(0))
+		if (this.m_EnableRight && !this.m_Button[(int)eButton.BUY_SELECT_NUM_R].IsAnim(0))
 		{
-			this.m_Button[4].AnimPlay(0, -1);
+			this.m_Button[(int)eButton.BUY_SELECT_NUM_R].AnimPlay(0, -1);
 		}
 	}
 
 	private void UpdateSelectUse()
 	{
-		if (this.m_EnableLeft && !this.m_Button[8].IsAnim(0))
+		if (this.m_EnableLeft && !this.m_Button[(int)eButton.USE_SELECT_NUM_L].IsAnim(0))
 		{
-			this.m_Button[8].AnimPlay(0, -1);
+			this.m_Button[(int)eButton.USE_SELECT_NUM_L].AnimPlay(0, -1);
 		}
-		if (this.m_EnableRight && !this.m_Button[9].IsAnim(0))
+		if (this.m_EnableRight && !this.m_Button[(int)eButton.USE_SELECT_NUM_R].IsAnim(0))
 		{
-			this.m_Button[9].AnimPlay(0, -1);
+			this.m_Button[(int)eButton.USE_SELECT_NUM_R].AnimPlay(0, -1);
 		}
 	}
 
@@ -571,7 +571,7 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 		case WindowConfirmItem.eMode.BUY:
 		{
-			int num = 1;
+			int num = (int)eSprite.BUY_WINDOW_CENTER;
 			// The dialog returns to WAIT only after close clip 3 has finished. Until then Open is
 			// refused.
 			flag = !this.m_Sprite[num].IsAnim(3);
@@ -579,7 +579,7 @@ public class WindowConfirmItem : MonoBehaviour
 		}
 		case WindowConfirmItem.eMode.USE:
 		{
-			int num2 = 13;
+			int num2 = (int)eSprite.USE_WINDOW_CENTER;
 			flag = !this.m_Sprite[num2].IsAnim(3);
 			break;
 		}
@@ -597,20 +597,20 @@ public class WindowConfirmItem : MonoBehaviour
 		ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(this.m_ItemID);
 		this.m_DisableBuyNJS = ((this.m_ItemNJS >= 0) ? false : true);
 		this.m_DisableBuyNJG = ((this.m_ItemNJG >= 0) ? false : true);
-		for (int i = 0; i <= 11; i++)
+		for (int i = (int)eSprite.BUY_WINDOW_TOP; i <= (int)eSprite.BUY_ITEM_EFFECT_05; i++)
 		{
 			this.m_Sprite[i].gameObject.SetActive(true);
 		}
 		string consumeItemIconTexturePath = MenuCommon.GetConsumeItemIconTexturePath(this.m_ItemID, true);
-		Rect uvRect = new Rect(0f, 0f, this.m_SpriteInit[3].m_Rect.width, this.m_SpriteInit[3].m_Rect.height);
-		this.m_Sprite[3].ChangeSpriteTexture(consumeItemIconTexturePath, uvRect, false);
-		for (int j = 0; j <= 4; j++)
+		Rect uvRect = new Rect(0f, 0f, this.m_SpriteInit[(int)eLayout.BUY_ITEM_ICON].m_Rect.width, this.m_SpriteInit[(int)eLayout.BUY_ITEM_ICON].m_Rect.height);
+		this.m_Sprite[(int)eSprite.BUY_ITEM_ICON].ChangeSpriteTexture(consumeItemIconTexturePath, uvRect, false);
+		for (int j = (int)eButton.BUY_NJS; j <= (int)eButton.BUY_SELECT_NUM_R; j++)
 		{
 			this.m_Button[j].gameObject.SetActive(true);
 		}
-		this.m_Button[0].SetDisable((this.m_DisableBuyNJS) ? true : false, false);
-		this.m_Button[1].SetDisable((this.m_DisableBuyNJG) ? true : false, false);
-		for (int k = 0; k <= 11; k++)
+		this.m_Button[(int)eButton.BUY_NJS].SetDisable((this.m_DisableBuyNJS) ? true : false, false);
+		this.m_Button[(int)eButton.BUY_NJG].SetDisable((this.m_DisableBuyNJG) ? true : false, false);
+		for (int k = (int)eText.BUY_QUESTION; k <= (int)eText.BUY_ITEM_EFFECT_05; k++)
 		{
 			this.m_Text[k].gameObject.SetActive(true);
 		}
@@ -621,21 +621,21 @@ public class WindowConfirmItem : MonoBehaviour
 		string text4 = data.Description;
 		// Descriptions hold a literal backslash-n, which is turned into a real line break here.
 		text4 = text4.Replace("\\n", "\n");
-		this.m_Text[0].SetText(text3);
-		this.m_Text[1].SetText(data.Name);
-		this.m_Text[2].SetText(text4);
-		this.m_Text[3].SetText(text);
-		this.m_Text[4].SetText(text2);
-		this.m_Text[5].transform.localPosition = new Vector3(this.m_FontPos[0].x, this.m_FontPos[0].y, this.m_FontPos[0].z);
-		this.m_Text[5].SetText(str);
-		for (int l = 0; l <= 0; l++)
+		this.m_Text[(int)eText.BUY_QUESTION].SetText(text3);
+		this.m_Text[(int)eText.BUY_ITEM_NAME].SetText(data.Name);
+		this.m_Text[(int)eText.BUY_ITEM_EXPLAIN].SetText(text4);
+		this.m_Text[(int)eText.BUY_PRICE_NJS].SetText(text);
+		this.m_Text[(int)eText.BUY_PRICE_NJG].SetText(text2);
+		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].transform.localPosition = new Vector3(this.m_FontPos[(int)eFontKind.PIECE].x, this.m_FontPos[(int)eFontKind.PIECE].y, this.m_FontPos[(int)eFontKind.PIECE].z);
+		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText(str);
+		for (int l = (int)eNumber.BUY_NUM; l <= (int)eNumber.BUY_NUM; l++)
 		{
 			this.m_Number[l].SetVisible(true);
 		}
-		for (int m = 0; m < 6; m++)
+		for (int m = 0; m < WindowConfirmItem.ITEM_EFFECT_MAX; m++)
 		{
-			int num = 6 + m;
-			int num2 = 6 + m;
+			int num = (int)eSprite.BUY_ITEM_EFFECT_00 + m;
+			int num2 = (int)eText.BUY_ITEM_EFFECT_00 + m;
 			ConsumeItemData.eItemEffect itemUsePoint = MenuServerDataMan.GetComponent().GetItemUsePoint(data, m, false);
 			if (itemUsePoint == ConsumeItemData.eItemEffect.NULL)
 			{
@@ -683,24 +683,24 @@ public class WindowConfirmItem : MonoBehaviour
 	private void SetDispUse()
 	{
 		ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(this.m_ItemID);
-		for (int i = 12; i <= 21; i++)
+		for (int i = (int)eSprite.USE_WINDOW_TOP; i <= (int)eSprite.USE_ITEM_EFFECT_05; i++)
 		{
 			this.m_Sprite[i].gameObject.SetActive(true);
 		}
 		string consumeItemIconTexturePath = MenuCommon.GetConsumeItemIconTexturePath(this.m_ItemID, true);
-		Rect uvRect = new Rect(0f, 0f, this.m_SpriteInit[15].m_Rect.width, this.m_SpriteInit[15].m_Rect.height);
-		this.m_Sprite[15].ChangeSpriteTexture(consumeItemIconTexturePath, uvRect, false);
-		for (int j = 5; j <= 6; j++)
+		Rect uvRect = new Rect(0f, 0f, this.m_SpriteInit[(int)eLayout.USE_ITEM_ICON].m_Rect.width, this.m_SpriteInit[(int)eLayout.USE_ITEM_ICON].m_Rect.height);
+		this.m_Sprite[(int)eSprite.USE_ITEM_ICON].ChangeSpriteTexture(consumeItemIconTexturePath, uvRect, false);
+		for (int j = (int)eButton.USE_NO; j <= (int)eButton.USE_YES; j++)
 		{
 			this.m_Button[j].gameObject.SetActive(true);
 		}
 		bool disable = (!this.m_EnableUseItem) ? true : false;
-		this.m_Button[6].SetDisable(disable, false);
+		this.m_Button[(int)eButton.USE_YES].SetDisable(disable, false);
 		// The sell button appears only when the caller allowed selling in Init and the item itself
 		// is sellable.
 		if (this.m_EnableSell && this.m_EnableSellItem)
 		{
-			for (int k = 7; k <= 7; k++)
+			for (int k = (int)eButton.USE_SELL; k <= (int)eButton.USE_SELL; k++)
 			{
 				this.m_Button[k].gameObject.SetActive(true);
 			}
@@ -708,21 +708,21 @@ public class WindowConfirmItem : MonoBehaviour
 		// The count arrows and count display appear only for usable multi-use items.
 		if (this.m_EnableUseItem && data.IsUseMulti)
 		{
-			for (int l = 8; l <= 9; l++)
+			for (int l = (int)eButton.USE_SELECT_NUM_L; l <= (int)eButton.USE_SELECT_NUM_R; l++)
 			{
 				this.m_Button[l].gameObject.SetActive(true);
 			}
 		}
-		for (int m = 12; m <= 21; m++)
+		for (int m = (int)eText.USE_QUESTION; m <= (int)eText.USE_ITEM_EFFECT_05; m++)
 		{
-			if (m != 15)
+			if (m != (int)eText.USE_ITEM_NUMBER_X)
 			{
 				this.m_Text[m].gameObject.SetActive(true);
 			}
 		}
 		if (this.m_EnableUseItem && data.IsUseMulti)
 		{
-			for (int n = 15; n <= 15; n++)
+			for (int n = (int)eText.USE_ITEM_NUMBER_X; n <= (int)eText.USE_ITEM_NUMBER_X; n++)
 			{
 				this.m_Text[n].gameObject.SetActive(true);
 			}
@@ -742,22 +742,22 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 			text3 = this.GetNotUseReasonText(this.m_ItemID);
 		}
-		this.m_Text[12].SetText(text2);
-		this.m_Text[13].SetText(data.Name);
-		this.m_Text[14].SetText(text);
-		this.m_Text[15].SetText(str);
-		this.m_Text[12].SetText(text3);
+		this.m_Text[(int)eText.USE_QUESTION].SetText(text2);
+		this.m_Text[(int)eText.USE_ITEM_NAME].SetText(data.Name);
+		this.m_Text[(int)eText.USE_ITEM_EXPLAIN].SetText(text);
+		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetText(str);
+		this.m_Text[(int)eText.USE_QUESTION].SetText(text3);
 		if (this.m_EnableUseItem && data.IsUseMulti)
 		{
-			for (int num = 1; num <= 1; num++)
+			for (int num = (int)eNumber.USE_NUM; num <= (int)eNumber.USE_NUM; num++)
 			{
 				this.m_Number[num].SetVisible(true);
 			}
 		}
-		for (int num2 = 0; num2 < 6; num2++)
+		for (int num2 = 0; num2 < WindowConfirmItem.ITEM_EFFECT_MAX; num2++)
 		{
-			int num3 = 16 + num2;
-			int num4 = 16 + num2;
+			int num3 = (int)eSprite.USE_ITEM_EFFECT_00 + num2;
+			int num4 = (int)eText.USE_ITEM_EFFECT_00 + num2;
 			ConsumeItemData.eItemEffect itemUsePoint2 = MenuServerDataMan.GetComponent().GetItemUsePoint(data, num2, false);
 			if (itemUsePoint2 == ConsumeItemData.eItemEffect.NULL)
 			{
@@ -810,32 +810,32 @@ public class WindowConfirmItem : MonoBehaviour
 			MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_HAVE_ALREADY)
 		};
 		// Indexed by the eMessage value, so the order of this array must match eMessage.
-		this.m_Text[22].gameObject.SetActive(true);
-		this.m_Text[22].SetText(array[(int)this.m_Message]);
-		this.m_Text[22].SetAnchor(TextAnchor.MiddleCenter);
-		this.m_Text[22].transform.localPosition = new Vector3(0f, 0.2f, -1f);
-		this.m_Text[22].SetVisible(true);
-		this.m_Button[10].gameObject.SetActive(true);
-		this.m_Button[11].gameObject.SetActive(true);
-		MenuCommon.SetGameObjectPosXY(this.m_Button[10].transform, 0f, 0f);
-		MenuCommon.SetGameObjectPosXY(this.m_Button[11].transform, 0f, 0f);
+		this.m_Text[(int)eText.MESSAGE].gameObject.SetActive(true);
+		this.m_Text[(int)eText.MESSAGE].SetText(array[(int)this.m_Message]);
+		this.m_Text[(int)eText.MESSAGE].SetAnchor(TextAnchor.MiddleCenter);
+		this.m_Text[(int)eText.MESSAGE].transform.localPosition = new Vector3(0f, 0.2f, -1f);
+		this.m_Text[(int)eText.MESSAGE].SetVisible(true);
+		this.m_Button[(int)eButton.PURCHASE_NO].gameObject.SetActive(true);
+		this.m_Button[(int)eButton.PURCHASE_YES].gameObject.SetActive(true);
+		MenuCommon.SetGameObjectPosXY(this.m_Button[(int)eButton.PURCHASE_NO].transform, 0f, 0f);
+		MenuCommon.SetGameObjectPosXY(this.m_Button[(int)eButton.PURCHASE_YES].transform, 0f, 0f);
 	}
 
 	private void ClearDraw()
 	{
-		for (int i = 0; i < 22; i++)
+		for (int i = 0; i < (int)eSprite.MAX; i++)
 		{
 			this.m_Sprite[i].gameObject.SetActive(false);
 		}
-		for (int j = 0; j < 12; j++)
+		for (int j = 0; j < (int)eButton.MAX; j++)
 		{
 			this.m_Button[j].gameObject.SetActive(false);
 		}
-		for (int k = 0; k < 23; k++)
+		for (int k = 0; k < (int)eText.MAX; k++)
 		{
 			this.m_Text[k].gameObject.SetActive(false);
 		}
-		for (int l = 0; l < 2; l++)
+		for (int l = 0; l < (int)eNumber.MAX; l++)
 		{
 			this.m_Number[l].SetVisible(false);
 		}
@@ -844,7 +844,7 @@ public class WindowConfirmItem : MonoBehaviour
 
 	private void UpdateInputSelectBuy()
 	{
-		for (int i = 0; i <= 0; i++)
+		for (int i = (int)eButton.BUY_NJS; i <= (int)eButton.BUY_NJS; i++)
 		{
 			if (this.m_InputEnable)
 			{
@@ -863,7 +863,7 @@ public class WindowConfirmItem : MonoBehaviour
 							this.SetDispMessage();
 							this.m_Process = WindowConfirmItem.eProcess.MESSAGE;
 						}
-						else if (data.HaveNum < 99)
+						else if (data.HaveNum < BattleConst.CONSUME_ITEM_MAX)
 						{
 							this.m_Connect.m_Condition = WindowConfirmItem.eCondition.INPUT_BUTTON;
 							this.m_Connect.m_Input = WindowConfirmItem.eInput.BUY_MONEY;
@@ -913,7 +913,7 @@ public class WindowConfirmItem : MonoBehaviour
 				}
 			}
 		}
-		for (int j = 1; j <= 1; j++)
+		for (int j = (int)eButton.BUY_NJG; j <= (int)eButton.BUY_NJG; j++)
 		{
 			if (this.m_InputEnable)
 			{
@@ -929,7 +929,7 @@ public class WindowConfirmItem : MonoBehaviour
 							this.SetDispMessage();
 							this.m_Process = WindowConfirmItem.eProcess.MESSAGE;
 						}
-						else if (data2.HaveNum < 99)
+						else if (data2.HaveNum < BattleConst.CONSUME_ITEM_MAX)
 						{
 							this.m_Connect.m_Condition = WindowConfirmItem.eCondition.INPUT_BUTTON;
 							this.m_Connect.m_Input = WindowConfirmItem.eInput.BUY_GOLD;
@@ -979,7 +979,7 @@ public class WindowConfirmItem : MonoBehaviour
 				}
 			}
 		}
-		for (int k = 2; k <= 2; k++)
+		for (int k = (int)eButton.BUY_CANCEL; k <= (int)eButton.BUY_CANCEL; k++)
 		{
 			if (this.m_InputEnable)
 			{
@@ -999,7 +999,7 @@ public class WindowConfirmItem : MonoBehaviour
 				}
 			}
 		}
-		for (int l = 3; l <= 3; l++)
+		for (int l = (int)eButton.BUY_SELECT_NUM_L; l <= (int)eButton.BUY_SELECT_NUM_L; l++)
 		{
 			// Decreasing is allowed only above 1, which keeps the count at 1 or more.
 			if (this.m_InputEnable && this.m_Button[l].IsRepeat() && this.m_BuyNum >= 2)
@@ -1010,7 +1010,7 @@ public class WindowConfirmItem : MonoBehaviour
 				break;
 			}
 		}
-		for (int m = 4; m <= 4; m++)
+		for (int m = (int)eButton.BUY_SELECT_NUM_R; m <= (int)eButton.BUY_SELECT_NUM_R; m++)
 		{
 			if (this.m_InputEnable && this.m_Button[m].IsRepeat())
 			{
@@ -1026,7 +1026,7 @@ public class WindowConfirmItem : MonoBehaviour
 						break;
 					}
 				}
-				else if (this.m_BuyNum + this.m_ItemHaveNum < 99)
+				else if (this.m_BuyNum + this.m_ItemHaveNum < BattleConst.CONSUME_ITEM_MAX)
 				{
 					this.m_InputEnable = false;
 					this.AddBuyItemNum(1);
@@ -1039,7 +1039,7 @@ public class WindowConfirmItem : MonoBehaviour
 
 	private void UpdateInputSelectUse()
 	{
-		for (int i = 5; i <= 5; i++)
+		for (int i = (int)eButton.USE_NO; i <= (int)eButton.USE_NO; i++)
 		{
 			if (this.m_InputEnable)
 			{
@@ -1059,7 +1059,7 @@ public class WindowConfirmItem : MonoBehaviour
 				}
 			}
 		}
-		for (int j = 6; j <= 6; j++)
+		for (int j = (int)eButton.USE_YES; j <= (int)eButton.USE_YES; j++)
 		{
 			if (this.m_InputEnable)
 			{
@@ -1100,7 +1100,7 @@ public class WindowConfirmItem : MonoBehaviour
 		// Sell records the press but leaves the dialog open. The caller handles what comes next.
 		if (this.m_EnableSell && this.m_EnableSellItem)
 		{
-			for (int k = 7; k <= 7; k++)
+			for (int k = (int)eButton.USE_SELL; k <= (int)eButton.USE_SELL; k++)
 			{
 				if (this.m_InputEnable)
 				{
@@ -1120,7 +1120,7 @@ public class WindowConfirmItem : MonoBehaviour
 				}
 			}
 		}
-		for (int l = 8; l <= 8; l++)
+		for (int l = (int)eButton.USE_SELECT_NUM_L; l <= (int)eButton.USE_SELECT_NUM_L; l++)
 		{
 			if (this.m_InputEnable && this.m_Button[l].IsRepeat() && this.m_UseNum >= 2)
 			{
@@ -1130,7 +1130,7 @@ public class WindowConfirmItem : MonoBehaviour
 				break;
 			}
 		}
-		for (int m = 9; m <= 9; m++)
+		for (int m = (int)eButton.USE_SELECT_NUM_R; m <= (int)eButton.USE_SELECT_NUM_R; m++)
 		{
 			// Increasing is bounded here by the owned count. AddUseItemNum then applies the
 			// stricter use checks.
@@ -1151,7 +1151,7 @@ public class WindowConfirmItem : MonoBehaviour
 		// to a select state.
 		if (this.m_WindowMessage.IsOpen())
 		{
-			for (int i = 10; i <= 10; i++)
+			for (int i = (int)eButton.PURCHASE_NO; i <= (int)eButton.PURCHASE_NO; i++)
 			{
 				if (this.m_InputEnable)
 				{
@@ -1170,7 +1170,7 @@ public class WindowConfirmItem : MonoBehaviour
 					}
 				}
 			}
-			for (int j = 11; j <= 11; j++)
+			for (int j = (int)eButton.PURCHASE_YES; j <= (int)eButton.PURCHASE_YES; j++)
 			{
 				if (this.m_InputEnable)
 				{
@@ -1198,9 +1198,9 @@ public class WindowConfirmItem : MonoBehaviour
 		}
 		else if (this.m_WindowMessage.IsClose())
 		{
-			this.m_Text[22].SetVisible(false);
-			this.m_Button[10].gameObject.SetActive(false);
-			this.m_Button[11].gameObject.SetActive(false);
+			this.m_Text[(int)eText.MESSAGE].SetVisible(false);
+			this.m_Button[(int)eButton.PURCHASE_NO].gameObject.SetActive(false);
+			this.m_Button[(int)eButton.PURCHASE_YES].gameObject.SetActive(false);
 			if (this.m_Message == WindowConfirmItem.eMessage.BUY_GOLD)
 			{
 				if (!this.m_YesFlag)
@@ -1274,11 +1274,11 @@ public class WindowConfirmItem : MonoBehaviour
 		int num = 0;
 		if (this.m_Mode == WindowConfirmItem.eMode.BUY)
 		{
-			num = 1;
+			num = (int)eSprite.BUY_WINDOW_CENTER;
 		}
 		else if (this.m_Mode == WindowConfirmItem.eMode.USE)
 		{
-			num = 13;
+			num = (int)eSprite.USE_WINDOW_CENTER;
 		}
 		this.m_Sprite[num].AnimPlay(3, -1);
 		this.m_Sprite[num].AnimSample();
@@ -1348,7 +1348,7 @@ public class WindowConfirmItem : MonoBehaviour
 				{
 					text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_NOTICE_NOT_USE_WALL_ALREADY);
 				}
-				else if (50 <= (int)itemUsePoint && (int)itemUsePoint <= 59)
+				else if (ConsumeItemData.eItemEffect.DISCIPLINE_USE_SKILL_ALL <= itemUsePoint && itemUsePoint <= ConsumeItemData.eItemEffect.DISCIPLINE_USE_SKILL_LV5)
 				{
 					text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_NOTICE_NOT_USE_NOT_POWER_UP_SKILL);
 				}
@@ -1395,19 +1395,19 @@ public class WindowConfirmItem : MonoBehaviour
 				this.m_EnableRight = false;
 			}
 		}
-		else if (this.m_BuyNum + this.m_ItemHaveNum >= 99)
+		else if (this.m_BuyNum + this.m_ItemHaveNum >= BattleConst.CONSUME_ITEM_MAX)
 		{
 			// Owned plus bought is capped at 99. For example, owning 97 allows at most 2. Owning
 			// 99 gives 0, which shows the owned-limit notice instead of a count.
-			this.m_BuyNum = 99 - this.m_ItemHaveNum;
+			this.m_BuyNum = BattleConst.CONSUME_ITEM_MAX - this.m_ItemHaveNum;
 			this.m_EnableRight = false;
 		}
 		// Total price is unit price times count, for example 150 * 3 = 450. A unit price of -1
 		// means the item is not sold for that currency, and the total stays -1.
 		this.m_BuyItemNJS = ((this.m_ItemNJS >= 0) ? (this.m_ItemNJS * this.m_BuyNum) : -1);
 		this.m_BuyItemNJG = ((this.m_ItemNJG >= 0) ? (this.m_ItemNJG * this.m_BuyNum) : -1);
-		this.m_Button[3].SetVisible(this.m_EnableLeft);
-		this.m_Button[4].SetVisible(this.m_EnableRight);
+		this.m_Button[(int)eButton.BUY_SELECT_NUM_L].SetVisible(this.m_EnableLeft);
+		this.m_Button[(int)eButton.BUY_SELECT_NUM_R].SetVisible(this.m_EnableRight);
 		string text = "----";
 		string text2 = "----";
 		if (this.m_BuyItemNJS >= 0)
@@ -1420,27 +1420,27 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 			text2 = ((MonoSingleton<UserData>.instance.SpecialMoney >= this.m_BuyItemNJG) ? this.m_BuyItemNJG.ToString() : ("<color=#ff2222ff>" + this.m_BuyItemNJG + "</color>"));
 		}
-		this.m_Text[3].SetText(text);
-		this.m_Text[4].SetText(text2);
+		this.m_Text[(int)eText.BUY_PRICE_NJS].SetText(text);
+		this.m_Text[(int)eText.BUY_PRICE_NJG].SetText(text2);
 		// A count of 0 (see the caps above) replaces the "X" label with the owned-limit notice and
 		// hides the count digits.
 		bool flag = (this.m_BuyNum == 0) ? true : false;
 		if (flag)
 		{
 			string text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_NOTICE_HAVE_COUNT_MAX);
-			this.m_Text[5].transform.localPosition = new Vector3(this.m_FontPos[1].x, this.m_FontPos[1].y, this.m_FontPos[1].z);
-			this.m_Text[5].SetText(text3);
-			this.m_Text[5].SetColor(Color.red.r, Color.red.g, Color.red.b, 1f);
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].transform.localPosition = new Vector3(this.m_FontPos[(int)eFontKind.NUMBER_MAX].x, this.m_FontPos[(int)eFontKind.NUMBER_MAX].y, this.m_FontPos[(int)eFontKind.NUMBER_MAX].z);
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText(text3);
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.red.r, Color.red.g, Color.red.b, 1f);
 		}
 		else
 		{
-			this.m_Text[5].transform.localPosition = new Vector3(this.m_FontPos[0].x, this.m_FontPos[0].y, this.m_FontPos[0].z);
-			this.m_Text[5].SetText("X");
-			this.m_Text[5].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].transform.localPosition = new Vector3(this.m_FontPos[(int)eFontKind.PIECE].x, this.m_FontPos[(int)eFontKind.PIECE].y, this.m_FontPos[(int)eFontKind.PIECE].z);
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText("X");
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
 		}
-		this.m_Number[0].ChangeDisp(this.m_BuyNum);
+		this.m_Number[(int)eNumber.BUY_NUM].ChangeDisp(this.m_BuyNum);
 		bool flag2 = flag ? false : true;
-		this.m_Number[0].SetVisible(flag2);
+		this.m_Number[(int)eNumber.BUY_NUM].SetVisible(flag2);
 	}
 
 	private void AddUseItemNum(int add = 0)
@@ -1499,11 +1499,11 @@ public class WindowConfirmItem : MonoBehaviour
 			this.m_UseNum = num2;
 			this.m_EnableRight = false;
 		}
-		this.m_Button[8].SetVisible(this.m_EnableLeft);
-		this.m_Button[9].SetVisible(this.m_EnableRight);
-		for (int j = 0; j < 6; j++)
+		this.m_Button[(int)eButton.USE_SELECT_NUM_L].SetVisible(this.m_EnableLeft);
+		this.m_Button[(int)eButton.USE_SELECT_NUM_R].SetVisible(this.m_EnableRight);
+		for (int j = 0; j < WindowConfirmItem.ITEM_EFFECT_MAX; j++)
 		{
-			int num5 = 16 + j;
+			int num5 = (int)eText.USE_ITEM_EFFECT_00 + j;
 			ConsumeItemData.eItemEffect itemUsePoint = MenuServerDataMan.GetComponent().GetItemUsePoint(data, j, false);
 			if (itemUsePoint != ConsumeItemData.eItemEffect.NULL)
 			{
@@ -1515,7 +1515,7 @@ public class WindowConfirmItem : MonoBehaviour
 				this.m_Text[num5].SetText(str);
 			}
 		}
-		this.m_Number[1].ChangeDisp(this.m_UseNum);
+		this.m_Number[(int)eNumber.USE_NUM].ChangeDisp(this.m_UseNum);
 	}
 
 	public enum eCondition
