@@ -174,8 +174,7 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
 		for (int i = 0; i < (int)eSprite.MAX; i++)
 		{
-			int num = i;
-			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
+			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
 			this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
 		}
 		this.m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_BtnSpriteLayout, -1);
@@ -312,15 +311,13 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_Number = new NumberBase[(int)eNumber.MAX];
 		for (int m = 0; m < (int)eNumber.MAX; m++)
 		{
-			int num3 = (int)eLayout.NUMBER_BUY_NUM + m;
 			GameSpriteMan.SpriteInit[] array6 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_NumberSpriteLayout[m], -1);
-			this.m_Number[m] = NumberBase.Initialize(this.m_SpriteInit[num3], this.m_Gui.transform, array6, array5[m]);
+			this.m_Number[m] = NumberBase.Initialize(this.m_SpriteInit[(int)eLayout.NUMBER_BUY_NUM + m], this.m_Gui.transform, array6, array5[m]);
 			this.m_Number[m].SetLayer((int)GameSpriteMan.eLayer.WINDOW_4);
 		}
 		AnimationClip in_AnimeClip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
 		AnimationClip out_AnimeClip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab);
-		this.m_WindowMessage = gameObject.GetComponent<WindowCommon>();
+		this.m_WindowMessage = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab).GetComponent<WindowCommon>();
 		this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_4, false, in_AnimeClip, out_AnimeClip, -1f);
 		// Parts are parented to the centre sprite so the whole panel moves with its open and close
 		// animation.
@@ -694,8 +691,7 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 			this.m_Button[j].gameObject.SetActive(true);
 		}
-		bool disable = (!this.m_EnableUseItem) ? true : false;
-		this.m_Button[(int)eButton.USE_YES].SetDisable(disable, false);
+		this.m_Button[(int)eButton.USE_YES].SetDisable((!this.m_EnableUseItem) ? true : false, false);
 		// The sell button appears only when the caller allowed selling in Init and the item itself
 		// is sellable.
 		if (this.m_EnableSell && this.m_EnableSellItem)
@@ -1304,8 +1300,7 @@ public class WindowConfirmItem : MonoBehaviour
 			{
 				tagFlag = true;
 			}
-			bool flag = MenuServerDataMan.GetComponent().CheckUseConsumeItemEffect(itemUsePoint, 0, tagFlag);
-			if (!flag)
+			if (!MenuServerDataMan.GetComponent().CheckUseConsumeItemEffect(itemUsePoint, 0, tagFlag))
 			{
 				// Indexed by the effect's integer value for effects not handled by the branches
 				// below. The order must follow eItemEffect.
@@ -1439,8 +1434,7 @@ public class WindowConfirmItem : MonoBehaviour
 			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
 		}
 		this.m_Number[(int)eNumber.BUY_NUM].ChangeDisp(this.m_BuyNum);
-		bool flag2 = flag ? false : true;
-		this.m_Number[(int)eNumber.BUY_NUM].SetVisible(flag2);
+		this.m_Number[(int)eNumber.BUY_NUM].SetVisible(flag ? false : true);
 	}
 
 	private void AddUseItemNum(int add = 0)
@@ -1480,8 +1474,7 @@ public class WindowConfirmItem : MonoBehaviour
 		for (int i = 0; i < num3; i++)
 		{
 			int num4 = i + 1;
-			bool flag = MenuServerDataMan.GetComponent().CheckUseConsumeItemMulti(this.m_ItemID, false, num4, tagFlag);
-			if (!flag)
+			if (!MenuServerDataMan.GetComponent().CheckUseConsumeItemMulti(this.m_ItemID, false, num4, tagFlag))
 			{
 				break;
 			}
@@ -1511,8 +1504,7 @@ public class WindowConfirmItem : MonoBehaviour
 				// Each effect figure is multiplied by the chosen use count, with a count of 0
 				// shown as a single use. For example, +20 with 3 uses shows +60.
 				int num6 = itemPointEffect * ((this.m_UseNum <= 0) ? 1 : this.m_UseNum);
-				string str = "+" + num6;
-				this.m_Text[num5].SetText(str);
+				this.m_Text[num5].SetText("+" + num6);
 			}
 		}
 		this.m_Number[(int)eNumber.USE_NUM].ChangeDisp(this.m_UseNum);
