@@ -193,19 +193,19 @@ public class WindowConfirmItem : MonoBehaviour
 			1,
 			1
 		};
-		int num2 = 0;
+		int topIndex = 0;
 		this.m_Button = new GameButton[(int)eButton.MAX];
 		for (int j = 0; j < (int)eButton.MAX; j++)
 		{
-			// Each button uses array[j] + 1 consecutive entries of the button layout, and num2 is
+			// Each button uses array[j] + 1 consecutive entries of the button layout, and topIndex is
 			// the running start. For example, the first two buttons start at 0 and 3, and the
 			// third at 6.
-			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(ref this.m_BtnSpriteInit, array[j] + 1, num2, this.m_Btn.transform, null);
+			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(ref this.m_BtnSpriteInit, array[j] + 1, topIndex, this.m_Btn.transform, null);
 			this.m_Button[j].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-			num2 += array[j] + 1;
+			topIndex += array[j] + 1;
 		}
 		this.m_Text = new GameFont[(int)eText.MAX];
-		Vector3[] array2 = new Vector3[]
+		Vector3[] textPos = new Vector3[]
 		{
 			new Vector3(-60f, 140f, -0.1f),
 			new Vector3(-140f, -162f, -0.1f),
@@ -231,7 +231,7 @@ public class WindowConfirmItem : MonoBehaviour
 			new Vector3(195f, -28f, -0.1f),
 			new Vector3(0f, 0f, -0.1f)
 		};
-		string[] array3 = new string[]
+		string[] textInit = new string[]
 		{
 			string.Empty,
 			string.Empty,
@@ -259,7 +259,7 @@ public class WindowConfirmItem : MonoBehaviour
 		};
 		for (int k = 0; k < (int)eText.MAX; k++)
 		{
-			Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(array2[k].x, array2[k].y, array2[k].z);
+			Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(textPos[k].x, textPos[k].y, textPos[k].z);
 			Transform parent = null;
 			// Texts 0–11 follow the buy panel, 12–21 follow the use panel, and 22 is later moved
 			// under the message window.
@@ -275,7 +275,7 @@ public class WindowConfirmItem : MonoBehaviour
 			{
 				parent = null;
 			}
-			this.m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, array3[k], null);
+			this.m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, textInit[k], null);
 			this.m_Text[k].SetSize(0.6f);
 			this.m_Text[k].SetVisible(true);
 			this.m_Text[k].gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_4;
@@ -294,16 +294,16 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetSize(0.7f);
 		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
 		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
-		Vector3[] array4 = new Vector3[]
+		Vector3[] fontPos = new Vector3[]
 		{
 			new Vector3(-170f, 10f, -0.1f),
 			new Vector3(-90f, -27f, -0.1f)
 		};
 		for (int l = 0; l < (int)eFontKind.MAX; l++)
 		{
-			this.m_FontPos[l] = MonoSingleton<GameScreenMan>.instance.GetDistance2D(array4[l].x, array4[l].y, array4[l].z);
+			this.m_FontPos[l] = MonoSingleton<GameScreenMan>.instance.GetDistance2D(fontPos[l].x, fontPos[l].y, fontPos[l].z);
 		}
-		NumberBase.InitParam[] array5 = new NumberBase.InitParam[]
+		NumberBase.InitParam[] numberParam = new NumberBase.InitParam[]
 		{
 			new NumberBase.InitParam(this.m_BuyNum, 2, NumberBase.ePivot.CENTER_DISP, false, false, false, 30f, 30f, false, 0f),
 			new NumberBase.InitParam(this.m_UseNum, 2, NumberBase.ePivot.CENTER_DISP, false, false, false, 30f, 30f, false, 0f)
@@ -311,8 +311,8 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_Number = new NumberBase[(int)eNumber.MAX];
 		for (int m = 0; m < (int)eNumber.MAX; m++)
 		{
-			GameSpriteMan.SpriteInit[] array6 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_NumberSpriteLayout[m], -1);
-			this.m_Number[m] = NumberBase.Initialize(this.m_SpriteInit[(int)eLayout.NUMBER_BUY_NUM + m], this.m_Gui.transform, array6, array5[m]);
+			GameSpriteMan.SpriteInit[] numberSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_NumberSpriteLayout[m], -1);
+			this.m_Number[m] = NumberBase.Initialize(this.m_SpriteInit[(int)eLayout.NUMBER_BUY_NUM + m], this.m_Gui.transform, numberSpriteInit, numberParam[m]);
 			this.m_Number[m].SetLayer((int)GameSpriteMan.eLayer.WINDOW_4);
 		}
 		AnimationClip in_AnimeClip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
@@ -321,47 +321,47 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_4, false, in_AnimeClip, out_AnimeClip, -1f);
 		// Parts are parented to the centre sprite so the whole panel moves with its open and close
 		// animation.
-		Transform transform = this.m_Sprite[(int)eSprite.BUY_WINDOW_CENTER].transform;
-		this.m_Sprite[(int)eSprite.BUY_WINDOW_TOP].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_WINDOW_BOTTOM].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_ICON].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_PRICE_KIND_NJS].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_PRICE_KIND_NJG].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_00].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_01].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_02].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_03].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_04].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_05].transform.parent = transform;
-		this.m_Button[(int)eButton.BUY_NJS].transform.parent = transform;
-		this.m_Button[(int)eButton.BUY_NJG].transform.parent = transform;
-		this.m_Button[(int)eButton.BUY_CANCEL].transform.parent = transform;
-		this.m_Button[(int)eButton.BUY_SELECT_NUM_L].transform.parent = transform;
-		this.m_Button[(int)eButton.BUY_SELECT_NUM_R].transform.parent = transform;
-		this.m_Number[(int)eNumber.BUY_NUM].transform.parent = transform;
-		Transform transform2 = this.m_Sprite[(int)eSprite.USE_WINDOW_CENTER].transform;
-		this.m_Sprite[(int)eSprite.USE_WINDOW_TOP].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_WINDOW_BOTTOM].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_ICON].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_00].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_01].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_02].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_03].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_04].transform.parent = transform2;
-		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_05].transform.parent = transform2;
-		this.m_Button[(int)eButton.USE_NO].transform.parent = transform2;
-		this.m_Button[(int)eButton.USE_YES].transform.parent = transform2;
-		this.m_Button[(int)eButton.USE_SELL].transform.parent = transform2;
-		this.m_Button[(int)eButton.USE_SELECT_NUM_L].transform.parent = transform2;
-		this.m_Button[(int)eButton.USE_SELECT_NUM_R].transform.parent = transform2;
-		this.m_Number[(int)eNumber.USE_NUM].transform.parent = transform2;
+		Transform buyTransform = this.m_Sprite[(int)eSprite.BUY_WINDOW_CENTER].transform;
+		this.m_Sprite[(int)eSprite.BUY_WINDOW_TOP].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_WINDOW_BOTTOM].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_ICON].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_PRICE_KIND_NJS].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_PRICE_KIND_NJG].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_00].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_01].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_02].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_03].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_04].transform.parent = buyTransform;
+		this.m_Sprite[(int)eSprite.BUY_ITEM_EFFECT_05].transform.parent = buyTransform;
+		this.m_Button[(int)eButton.BUY_NJS].transform.parent = buyTransform;
+		this.m_Button[(int)eButton.BUY_NJG].transform.parent = buyTransform;
+		this.m_Button[(int)eButton.BUY_CANCEL].transform.parent = buyTransform;
+		this.m_Button[(int)eButton.BUY_SELECT_NUM_L].transform.parent = buyTransform;
+		this.m_Button[(int)eButton.BUY_SELECT_NUM_R].transform.parent = buyTransform;
+		this.m_Number[(int)eNumber.BUY_NUM].transform.parent = buyTransform;
+		Transform useTransform = this.m_Sprite[(int)eSprite.USE_WINDOW_CENTER].transform;
+		this.m_Sprite[(int)eSprite.USE_WINDOW_TOP].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_WINDOW_BOTTOM].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_ICON].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_00].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_01].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_02].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_03].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_04].transform.parent = useTransform;
+		this.m_Sprite[(int)eSprite.USE_ITEM_EFFECT_05].transform.parent = useTransform;
+		this.m_Button[(int)eButton.USE_NO].transform.parent = useTransform;
+		this.m_Button[(int)eButton.USE_YES].transform.parent = useTransform;
+		this.m_Button[(int)eButton.USE_SELL].transform.parent = useTransform;
+		this.m_Button[(int)eButton.USE_SELECT_NUM_L].transform.parent = useTransform;
+		this.m_Button[(int)eButton.USE_SELECT_NUM_R].transform.parent = useTransform;
+		this.m_Number[(int)eNumber.USE_NUM].transform.parent = useTransform;
 		Transform rootTransform = this.m_WindowMessage.GetRootTransform();
 		this.m_Button[(int)eButton.PURCHASE_NO].transform.parent = rootTransform;
 		this.m_Button[(int)eButton.PURCHASE_YES].transform.parent = rootTransform;
 		this.m_Text[(int)eText.MESSAGE].transform.parent = rootTransform;
-		GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCamera4Prefab);
-		this.m_WindowCamera = gameObject2.GetComponent<Camera>();
-		gameObject2.transform.parent = base.transform;
+		GameObject cameraObj = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCamera4Prefab);
+		this.m_WindowCamera = cameraObj.GetComponent<Camera>();
+		cameraObj.transform.parent = base.transform;
 		// Runs after the camera exists, because ClearDraw also hides the camera.
 		this.ClearDraw();
 		this.m_WindowCond = WindowConfirmItem.eProcess.WAIT;
@@ -418,9 +418,9 @@ public class WindowConfirmItem : MonoBehaviour
 			this.AddBuyItemNum(0);
 			if (anime)
 			{
-				int num = (int)eSprite.BUY_WINDOW_CENTER;
-				this.m_Sprite[num].AnimPlay(0, -1);
-				this.m_Sprite[num].AnimSample();
+				int centerSprite = (int)eSprite.BUY_WINDOW_CENTER;
+				this.m_Sprite[centerSprite].AnimPlay(0, -1);
+				this.m_Sprite[centerSprite].AnimSample();
 			}
 			break;
 		}
@@ -429,9 +429,9 @@ public class WindowConfirmItem : MonoBehaviour
 			this.AddUseItemNum(0);
 			if (anime)
 			{
-				int num2 = (int)eSprite.USE_WINDOW_CENTER;
-				this.m_Sprite[num2].AnimPlay(0, -1);
-				this.m_Sprite[num2].AnimSample();
+				int centerSprite = (int)eSprite.USE_WINDOW_CENTER;
+				this.m_Sprite[centerSprite].AnimPlay(0, -1);
+				this.m_Sprite[centerSprite].AnimSample();
 			}
 			break;
 		}
@@ -506,15 +506,15 @@ public class WindowConfirmItem : MonoBehaviour
 
 	private void UpdateOpen()
 	{
-		bool flag = false;
+		bool opened = false;
 		switch (this.m_Mode)
 		{
 		case WindowConfirmItem.eMode.BUY:
 		{
-			int num = (int)eSprite.BUY_WINDOW_CENTER;
+			int centerSprite = (int)eSprite.BUY_WINDOW_CENTER;
 			// Selection starts only after open clip 0 on the panel's centre sprite has finished.
-			flag = !this.m_Sprite[num].IsAnim(0);
-			if (flag)
+			opened = !this.m_Sprite[centerSprite].IsAnim(0);
+			if (opened)
 			{
 				this.m_Process = WindowConfirmItem.eProcess.SELECT_BUY;
 			}
@@ -522,9 +522,9 @@ public class WindowConfirmItem : MonoBehaviour
 		}
 		case WindowConfirmItem.eMode.USE:
 		{
-			int num2 = (int)eSprite.USE_WINDOW_CENTER;
-			flag = !this.m_Sprite[num2].IsAnim(0);
-			if (flag)
+			int centerSprite = (int)eSprite.USE_WINDOW_CENTER;
+			opened = !this.m_Sprite[centerSprite].IsAnim(0);
+			if (opened)
 			{
 				this.m_Process = WindowConfirmItem.eProcess.SELECT_USE;
 			}
@@ -563,25 +563,25 @@ public class WindowConfirmItem : MonoBehaviour
 
 	private void UpdateClose()
 	{
-		bool flag = false;
+		bool closed = false;
 		switch (this.m_Mode)
 		{
 		case WindowConfirmItem.eMode.BUY:
 		{
-			int num = (int)eSprite.BUY_WINDOW_CENTER;
+			int centerSprite = (int)eSprite.BUY_WINDOW_CENTER;
 			// The dialog returns to WAIT only after close clip 3 has finished. Until then Open is
 			// refused.
-			flag = !this.m_Sprite[num].IsAnim(3);
+			closed = !this.m_Sprite[centerSprite].IsAnim(3);
 			break;
 		}
 		case WindowConfirmItem.eMode.USE:
 		{
-			int num2 = (int)eSprite.USE_WINDOW_CENTER;
-			flag = !this.m_Sprite[num2].IsAnim(3);
+			int centerSprite = (int)eSprite.USE_WINDOW_CENTER;
+			closed = !this.m_Sprite[centerSprite].IsAnim(3);
 			break;
 		}
 		}
-		if (flag)
+		if (closed)
 		{
 			this.ClearDraw();
 			this.m_WindowCond = WindowConfirmItem.eProcess.WAIT;
@@ -611,39 +611,39 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 			this.m_Text[k].gameObject.SetActive(true);
 		}
-		string text = (this.m_ItemNJS >= 0) ? this.m_ItemNJS.ToString() : "----";
-		string text2 = (this.m_ItemNJG >= 0) ? this.m_ItemNJG.ToString() : "----";
-		string text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_BUY_ITEM);
-		string str = "X";
-		string text4 = data.Description;
+		string priceNJS = (this.m_ItemNJS >= 0) ? this.m_ItemNJS.ToString() : "----";
+		string priceNJG = (this.m_ItemNJG >= 0) ? this.m_ItemNJG.ToString() : "----";
+		string question = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_BUY_ITEM);
+		string numberX = "X";
+		string explain = data.Description;
 		// Descriptions hold a literal backslash-n, which is turned into a real line break here.
-		text4 = text4.Replace("\\n", "\n");
-		this.m_Text[(int)eText.BUY_QUESTION].SetText(text3);
+		explain = explain.Replace("\\n", "\n");
+		this.m_Text[(int)eText.BUY_QUESTION].SetText(question);
 		this.m_Text[(int)eText.BUY_ITEM_NAME].SetText(data.Name);
-		this.m_Text[(int)eText.BUY_ITEM_EXPLAIN].SetText(text4);
-		this.m_Text[(int)eText.BUY_PRICE_NJS].SetText(text);
-		this.m_Text[(int)eText.BUY_PRICE_NJG].SetText(text2);
+		this.m_Text[(int)eText.BUY_ITEM_EXPLAIN].SetText(explain);
+		this.m_Text[(int)eText.BUY_PRICE_NJS].SetText(priceNJS);
+		this.m_Text[(int)eText.BUY_PRICE_NJG].SetText(priceNJG);
 		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].transform.localPosition = new Vector3(this.m_FontPos[(int)eFontKind.PIECE].x, this.m_FontPos[(int)eFontKind.PIECE].y, this.m_FontPos[(int)eFontKind.PIECE].z);
-		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText(str);
+		this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText(numberX);
 		for (int l = (int)eNumber.BUY_NUM; l <= (int)eNumber.BUY_NUM; l++)
 		{
 			this.m_Number[l].SetVisible(true);
 		}
 		for (int m = 0; m < WindowConfirmItem.ITEM_EFFECT_MAX; m++)
 		{
-			int num = (int)eSprite.BUY_ITEM_EFFECT_00 + m;
-			int num2 = (int)eText.BUY_ITEM_EFFECT_00 + m;
+			int spriteNo = (int)eSprite.BUY_ITEM_EFFECT_00 + m;
+			int textNo = (int)eText.BUY_ITEM_EFFECT_00 + m;
 			ConsumeItemData.eItemEffect itemUsePoint = MenuServerDataMan.GetComponent().GetItemUsePoint(data, m, false);
 			if (itemUsePoint == ConsumeItemData.eItemEffect.NULL)
 			{
-				this.m_Sprite[num].gameObject.SetActive(false);
-				this.m_Text[num2].gameObject.SetActive(false);
+				this.m_Sprite[spriteNo].gameObject.SetActive(false);
+				this.m_Text[textNo].gameObject.SetActive(false);
 			}
 			else
 			{
 				// Maps an effect's integer value to a plate sprite index in m_ShopPlateSpriteInit.
 				// Effects whose value is at or past the table length would index out of range.
-				int[] array = new int[]
+				int[] effectPlate = new int[]
 				{
 					0,
 					0,
@@ -656,22 +656,22 @@ public class WindowConfirmItem : MonoBehaviour
 					8,
 					4
 				};
-				int num3 = array[(int)itemUsePoint];
+				int plate = effectPlate[(int)itemUsePoint];
 				// When RecoverActionPoint is 10 or more, plate 0 is replaced by plate 1, and the
 				// label below becomes the "full" text instead of a "+N" figure.
-				if (num3 == 0 && data.RecoverActionPoint >= 10)
+				if (plate == 0 && data.RecoverActionPoint >= 10)
 				{
-					num3 = 1;
+					plate = 1;
 				}
-				string str2 = "+" + MenuServerDataMan.GetComponent().GetItemPointEffect(data, itemUsePoint);
-				if (num3 == 1 && data.RecoverActionPoint >= 10)
+				string effectText = "+" + MenuServerDataMan.GetComponent().GetItemPointEffect(data, itemUsePoint);
+				if (plate == 1 && data.RecoverActionPoint >= 10)
 				{
-					str2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_FULL);
+					effectText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_FULL);
 				}
-				this.m_Text[num2].SetText(str2);
-				this.m_Sprite[num].ChangeSpriteTexture(this.m_ShopPlateSpriteInit[num3]);
-				this.m_Sprite[num].gameObject.SetActive(true);
-				this.m_Text[num2].gameObject.SetActive(true);
+				this.m_Text[textNo].SetText(effectText);
+				this.m_Sprite[spriteNo].ChangeSpriteTexture(this.m_ShopPlateSpriteInit[plate]);
+				this.m_Sprite[spriteNo].gameObject.SetActive(true);
+				this.m_Text[textNo].gameObject.SetActive(true);
 			}
 		}
 		this.m_WindowCamera.gameObject.SetActive(true);
@@ -723,46 +723,46 @@ public class WindowConfirmItem : MonoBehaviour
 				this.m_Text[n].gameObject.SetActive(true);
 			}
 		}
-		string text = data.Description;
-		text = text.Replace("\\n", "\n");
-		string text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_USE_ITEM);
-		string str = "X";
+		string explain = data.Description;
+		explain = explain.Replace("\\n", "\n");
+		string useQuestion = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_USE_ITEM);
+		string numberX = "X";
 		ConsumeItemData.eItemEffect itemUsePoint = MenuServerDataMan.GetComponent().GetItemUsePoint(data, 0, true);
-		string text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_USE_ITEM);
+		string question = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_USE_ITEM);
 		if (itemUsePoint == ConsumeItemData.eItemEffect.PLAY_GACHA)
 		{
-			text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_USE_ITEM_GACHA_TICKET);
+			question = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_USE_ITEM_GACHA_TICKET);
 		}
 		// For an unusable item, the question is replaced by the reason it cannot be used.
 		if (!this.m_EnableUseItem)
 		{
-			text3 = this.GetNotUseReasonText(this.m_ItemID);
+			question = this.GetNotUseReasonText(this.m_ItemID);
 		}
-		this.m_Text[(int)eText.USE_QUESTION].SetText(text2);
+		this.m_Text[(int)eText.USE_QUESTION].SetText(useQuestion);
 		this.m_Text[(int)eText.USE_ITEM_NAME].SetText(data.Name);
-		this.m_Text[(int)eText.USE_ITEM_EXPLAIN].SetText(text);
-		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetText(str);
-		this.m_Text[(int)eText.USE_QUESTION].SetText(text3);
+		this.m_Text[(int)eText.USE_ITEM_EXPLAIN].SetText(explain);
+		this.m_Text[(int)eText.USE_ITEM_NUMBER_X].SetText(numberX);
+		this.m_Text[(int)eText.USE_QUESTION].SetText(question);
 		if (this.m_EnableUseItem && data.IsUseMulti)
 		{
-			for (int num = (int)eNumber.USE_NUM; num <= (int)eNumber.USE_NUM; num++)
+			for (int numberNo = (int)eNumber.USE_NUM; numberNo <= (int)eNumber.USE_NUM; numberNo++)
 			{
-				this.m_Number[num].SetVisible(true);
+				this.m_Number[numberNo].SetVisible(true);
 			}
 		}
-		for (int num2 = 0; num2 < WindowConfirmItem.ITEM_EFFECT_MAX; num2++)
+		for (int effectNo = 0; effectNo < WindowConfirmItem.ITEM_EFFECT_MAX; effectNo++)
 		{
-			int num3 = (int)eSprite.USE_ITEM_EFFECT_00 + num2;
-			int num4 = (int)eText.USE_ITEM_EFFECT_00 + num2;
-			ConsumeItemData.eItemEffect itemUsePoint2 = MenuServerDataMan.GetComponent().GetItemUsePoint(data, num2, false);
-			if (itemUsePoint2 == ConsumeItemData.eItemEffect.NULL)
+			int spriteNo = (int)eSprite.USE_ITEM_EFFECT_00 + effectNo;
+			int textNo = (int)eText.USE_ITEM_EFFECT_00 + effectNo;
+			ConsumeItemData.eItemEffect effectUsePoint = MenuServerDataMan.GetComponent().GetItemUsePoint(data, effectNo, false);
+			if (effectUsePoint == ConsumeItemData.eItemEffect.NULL)
 			{
-				this.m_Sprite[num3].gameObject.SetActive(false);
-				this.m_Text[num4].gameObject.SetActive(false);
+				this.m_Sprite[spriteNo].gameObject.SetActive(false);
+				this.m_Text[textNo].gameObject.SetActive(false);
 			}
 			else
 			{
-				int[] array = new int[]
+				int[] effectPlate = new int[]
 				{
 					0,
 					0,
@@ -775,20 +775,20 @@ public class WindowConfirmItem : MonoBehaviour
 					8,
 					4
 				};
-				int num5 = array[(int)itemUsePoint2];
-				if (num5 == 0 && data.RecoverActionPoint >= 10)
+				int plate = effectPlate[(int)effectUsePoint];
+				if (plate == 0 && data.RecoverActionPoint >= 10)
 				{
-					num5 = 1;
+					plate = 1;
 				}
-				string str2 = "+" + MenuServerDataMan.GetComponent().GetItemPointEffect(data, itemUsePoint2);
-				if (num5 == 1 && data.RecoverActionPoint >= 10)
+				string effectText = "+" + MenuServerDataMan.GetComponent().GetItemPointEffect(data, effectUsePoint);
+				if (plate == 1 && data.RecoverActionPoint >= 10)
 				{
-					str2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_FULL);
+					effectText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_FULL);
 				}
-				this.m_Text[num4].SetText(str2);
-				this.m_Sprite[num3].ChangeSpriteTexture(this.m_ShopPlateSpriteInit[num5]);
-				this.m_Sprite[num3].gameObject.SetActive(true);
-				this.m_Text[num4].gameObject.SetActive(true);
+				this.m_Text[textNo].SetText(effectText);
+				this.m_Sprite[spriteNo].ChangeSpriteTexture(this.m_ShopPlateSpriteInit[plate]);
+				this.m_Sprite[spriteNo].gameObject.SetActive(true);
+				this.m_Text[textNo].gameObject.SetActive(true);
 			}
 		}
 		this.m_WindowCamera.gameObject.SetActive(true);
@@ -799,7 +799,7 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_WindowMessage.SetPosition(480f, 320f, -1f);
 		this.m_WindowMessage.SetSize(420f, 260f);
 		this.m_WindowMessage.Open(string.Empty, true);
-		string[] array = new string[]
+		string[] messages = new string[]
 		{
 			MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_PURCHASE),
 			MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_QUESTION_HAVE_COUNT_MAX),
@@ -807,7 +807,7 @@ public class WindowConfirmItem : MonoBehaviour
 		};
 		// Indexed by the eMessage value, so the order of this array must match eMessage.
 		this.m_Text[(int)eText.MESSAGE].gameObject.SetActive(true);
-		this.m_Text[(int)eText.MESSAGE].SetText(array[(int)this.m_Message]);
+		this.m_Text[(int)eText.MESSAGE].SetText(messages[(int)this.m_Message]);
 		this.m_Text[(int)eText.MESSAGE].SetAnchor(TextAnchor.MiddleCenter);
 		this.m_Text[(int)eText.MESSAGE].transform.localPosition = new Vector3(0f, 0.2f, -1f);
 		this.m_Text[(int)eText.MESSAGE].SetVisible(true);
@@ -918,19 +918,19 @@ public class WindowConfirmItem : MonoBehaviour
 					this.m_InputEnable = false;
 					if (this.m_BuyItemNJG >= 0 && MonoSingleton<UserData>.instance.SpecialMoney >= this.m_BuyItemNJG)
 					{
-						ConsumeItemData data2 = MonoSingleton<ConsumeItemInfo>.instance.GetData(this.m_ItemID);
-						if (data2.IsOnlyOne && data2.HaveNum >= 1)
+						ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(this.m_ItemID);
+						if (data.IsOnlyOne && data.HaveNum >= 1)
 						{
 							this.m_Message = WindowConfirmItem.eMessage.ONLY_HAVE;
 							this.SetDispMessage();
 							this.m_Process = WindowConfirmItem.eProcess.MESSAGE;
 						}
-						else if (data2.HaveNum < BattleConst.CONSUME_ITEM_MAX)
+						else if (data.HaveNum < BattleConst.CONSUME_ITEM_MAX)
 						{
 							this.m_Connect.m_Condition = WindowConfirmItem.eCondition.INPUT_BUTTON;
 							this.m_Connect.m_Input = WindowConfirmItem.eInput.BUY_GOLD;
-							MenuServerDataMan.ShopItemParam shopItemConsumeItemData2 = MenuServerDataMan.GetComponent().GetShopItemConsumeItemData(this.m_ItemID);
-							this.m_Connect.m_ShopItemID = shopItemConsumeItemData2.m_GoldShopID;
+							MenuServerDataMan.ShopItemParam shopItemConsumeItemData = MenuServerDataMan.GetComponent().GetShopItemConsumeItemData(this.m_ItemID);
+							this.m_Connect.m_ShopItemID = shopItemConsumeItemData.m_GoldShopID;
 							this.m_Connect.m_BuyItemNum = this.m_BuyNum;
 							this.m_Connect.m_ItemID = this.m_ItemID;
 							this.m_Connect.m_EnoughMoney = true;
@@ -945,7 +945,7 @@ public class WindowConfirmItem : MonoBehaviour
 								"] buy num[",
 								this.m_BuyNum,
 								"] shop item id[",
-								shopItemConsumeItemData2.m_ID,
+								shopItemConsumeItemData.m_ID,
 								"] enough money[",
 								this.m_Connect.m_EnoughMoney,
 								"]"
@@ -1010,8 +1010,8 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 			if (this.m_InputEnable && this.m_Button[m].IsRepeat())
 			{
-				ConsumeItemData data3 = MonoSingleton<ConsumeItemInfo>.instance.GetData(this.m_ItemID);
-				if (data3.IsOnlyOne)
+				ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(this.m_ItemID);
+				if (data.IsOnlyOne)
 				{
 					// With one owned, 0 + 1 < 1 fails, so the count cannot grow.
 					if (this.m_BuyNum + this.m_ItemHaveNum < 1)
@@ -1267,17 +1267,17 @@ public class WindowConfirmItem : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
+		int centerSprite = 0;
 		if (this.m_Mode == WindowConfirmItem.eMode.BUY)
 		{
-			num = (int)eSprite.BUY_WINDOW_CENTER;
+			centerSprite = (int)eSprite.BUY_WINDOW_CENTER;
 		}
 		else if (this.m_Mode == WindowConfirmItem.eMode.USE)
 		{
-			num = (int)eSprite.USE_WINDOW_CENTER;
+			centerSprite = (int)eSprite.USE_WINDOW_CENTER;
 		}
-		this.m_Sprite[num].AnimPlay(3, -1);
-		this.m_Sprite[num].AnimSample();
+		this.m_Sprite[centerSprite].AnimPlay(3, -1);
+		this.m_Sprite[centerSprite].AnimSample();
 		this.m_WindowCond = WindowConfirmItem.eProcess.CLOSE;
 	}
 
@@ -1304,7 +1304,7 @@ public class WindowConfirmItem : MonoBehaviour
 			{
 				// Indexed by the effect's integer value for effects not handled by the branches
 				// below. The order must follow eItemEffect.
-				string[] array = new string[]
+				string[] reasonTexts = new string[]
 				{
 					string.Empty,
 					MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_NOTICE_NOT_USE_FIGHTING_SPIRIT_MAX),
@@ -1357,7 +1357,7 @@ public class WindowConfirmItem : MonoBehaviour
 				}
 				else
 				{
-					text += array[(int)itemUsePoint];
+					text += reasonTexts[(int)itemUsePoint];
 				}
 				return text;
 			}
@@ -1403,28 +1403,28 @@ public class WindowConfirmItem : MonoBehaviour
 		this.m_BuyItemNJG = ((this.m_ItemNJG >= 0) ? (this.m_ItemNJG * this.m_BuyNum) : -1);
 		this.m_Button[(int)eButton.BUY_SELECT_NUM_L].SetVisible(this.m_EnableLeft);
 		this.m_Button[(int)eButton.BUY_SELECT_NUM_R].SetVisible(this.m_EnableRight);
-		string text = "----";
-		string text2 = "----";
+		string priceNJS = "----";
+		string priceNJG = "----";
 		if (this.m_BuyItemNJS >= 0)
 		{
 			// A total the player cannot pay is drawn in red, but the button stays enabled.
 			// Pressing it leads to the BUY_GOLD message instead of a purchase.
-			text = ((MonoSingleton<UserData>.instance.GameMoney >= this.m_BuyItemNJS) ? this.m_BuyItemNJS.ToString() : ("<color=#ff2222ff>" + this.m_BuyItemNJS + "</color>"));
+			priceNJS = ((MonoSingleton<UserData>.instance.GameMoney >= this.m_BuyItemNJS) ? this.m_BuyItemNJS.ToString() : ("<color=#ff2222ff>" + this.m_BuyItemNJS + "</color>"));
 		}
 		if (this.m_BuyItemNJG >= 0)
 		{
-			text2 = ((MonoSingleton<UserData>.instance.SpecialMoney >= this.m_BuyItemNJG) ? this.m_BuyItemNJG.ToString() : ("<color=#ff2222ff>" + this.m_BuyItemNJG + "</color>"));
+			priceNJG = ((MonoSingleton<UserData>.instance.SpecialMoney >= this.m_BuyItemNJG) ? this.m_BuyItemNJG.ToString() : ("<color=#ff2222ff>" + this.m_BuyItemNJG + "</color>"));
 		}
-		this.m_Text[(int)eText.BUY_PRICE_NJS].SetText(text);
-		this.m_Text[(int)eText.BUY_PRICE_NJG].SetText(text2);
+		this.m_Text[(int)eText.BUY_PRICE_NJS].SetText(priceNJS);
+		this.m_Text[(int)eText.BUY_PRICE_NJG].SetText(priceNJG);
 		// A count of 0 (see the caps above) replaces the "X" label with the owned-limit notice and
 		// hides the count digits.
-		bool flag = (this.m_BuyNum == 0) ? true : false;
-		if (flag)
+		bool haveCountMax = (this.m_BuyNum == 0) ? true : false;
+		if (haveCountMax)
 		{
-			string text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_NOTICE_HAVE_COUNT_MAX);
+			string notice = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCI_NOTICE_HAVE_COUNT_MAX);
 			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].transform.localPosition = new Vector3(this.m_FontPos[(int)eFontKind.NUMBER_MAX].x, this.m_FontPos[(int)eFontKind.NUMBER_MAX].y, this.m_FontPos[(int)eFontKind.NUMBER_MAX].z);
-			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText(text3);
+			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetText(notice);
 			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.red.r, Color.red.g, Color.red.b, 1f);
 		}
 		else
@@ -1434,7 +1434,7 @@ public class WindowConfirmItem : MonoBehaviour
 			this.m_Text[(int)eText.BUY_ITEM_NUMBER_X].SetColor(Color.yellow.r, Color.yellow.g, Color.yellow.b, 1f);
 		}
 		this.m_Number[(int)eNumber.BUY_NUM].ChangeDisp(this.m_BuyNum);
-		this.m_Number[(int)eNumber.BUY_NUM].SetVisible(flag ? false : true);
+		this.m_Number[(int)eNumber.BUY_NUM].SetVisible(haveCountMax ? false : true);
 	}
 
 	private void AddUseItemNum(int add = 0)
@@ -1466,45 +1466,45 @@ public class WindowConfirmItem : MonoBehaviour
 		// A single use consumes OnceNum items, and values of 1 or less count as 1. The usable
 		// maximum is the largest n, counting up from 1, for which every check up to n passes. For
 		// example, 7 owned with OnceNum 2 tries n = 1..3 and stops at the first failure.
-		int num = (data.OnceNum <= 1) ? 1 : data.OnceNum;
-		int num2 = 0;
+		int onceNum = (data.OnceNum <= 1) ? 1 : data.OnceNum;
+		int useMax = 0;
 		// Integer division drops leftovers. For example, 5 owned with OnceNum 2 gives 2 possible
 		// uses.
-		int num3 = this.m_ItemHaveNum / num;
-		for (int i = 0; i < num3; i++)
+		int haveUseNum = this.m_ItemHaveNum / onceNum;
+		for (int i = 0; i < haveUseNum; i++)
 		{
-			int num4 = i + 1;
-			if (!MenuServerDataMan.GetComponent().CheckUseConsumeItemMulti(this.m_ItemID, false, num4, tagFlag))
+			int tryNum = i + 1;
+			if (!MenuServerDataMan.GetComponent().CheckUseConsumeItemMulti(this.m_ItemID, false, tryNum, tagFlag))
 			{
 				break;
 			}
-			num2 = num4;
+			useMax = tryNum;
 		}
 		if (this.m_UseNum <= 1)
 		{
 			this.m_UseNum = 1;
 			this.m_EnableLeft = false;
 		}
-		// This cap runs after the minimum-1 clamp. If even one use fails the check, num2 is 0 and
+		// This cap runs after the minimum-1 clamp. If even one use fails the check, useMax is 0 and
 		// m_UseNum ends at 0.
-		if (this.m_UseNum >= num2)
+		if (this.m_UseNum >= useMax)
 		{
-			this.m_UseNum = num2;
+			this.m_UseNum = useMax;
 			this.m_EnableRight = false;
 		}
 		this.m_Button[(int)eButton.USE_SELECT_NUM_L].SetVisible(this.m_EnableLeft);
 		this.m_Button[(int)eButton.USE_SELECT_NUM_R].SetVisible(this.m_EnableRight);
 		for (int j = 0; j < WindowConfirmItem.ITEM_EFFECT_MAX; j++)
 		{
-			int num5 = (int)eText.USE_ITEM_EFFECT_00 + j;
+			int textNo = (int)eText.USE_ITEM_EFFECT_00 + j;
 			ConsumeItemData.eItemEffect itemUsePoint = MenuServerDataMan.GetComponent().GetItemUsePoint(data, j, false);
 			if (itemUsePoint != ConsumeItemData.eItemEffect.NULL)
 			{
 				int itemPointEffect = MenuServerDataMan.GetComponent().GetItemPointEffect(data, itemUsePoint);
 				// Each effect figure is multiplied by the chosen use count, with a count of 0
 				// shown as a single use. For example, +20 with 3 uses shows +60.
-				int num6 = itemPointEffect * ((this.m_UseNum <= 0) ? 1 : this.m_UseNum);
-				this.m_Text[num5].SetText("+" + num6);
+				int effectValue = itemPointEffect * ((this.m_UseNum <= 0) ? 1 : this.m_UseNum);
+				this.m_Text[textNo].SetText("+" + effectValue);
 			}
 		}
 		this.m_Number[(int)eNumber.USE_NUM].ChangeDisp(this.m_UseNum);
