@@ -43,8 +43,8 @@ public class WindowCardReward : MonoBehaviour
 		this.m_Process = eProcess.NULL;
 		this.m_NextProcess = eProcess.NULL;
 		// Six flags, one per eProcess value from INIT to CLOSE.
-		this.m_CancelProcessFlag = new bool[6];
-		for (int i = 0; i < 6; i++)
+		this.m_CancelProcessFlag = new bool[(int)eProcess.MAX];
+		for (int i = 0; i < (int)eProcess.MAX; i++)
         {
 			this.m_CancelProcessFlag[i] = false;
 		}
@@ -89,22 +89,22 @@ public class WindowCardReward : MonoBehaviour
     {
         // Seven window sprites use layout entries 0 to 6; entries 7 to 15 feed the nine icons
         // below, so the layout must hold 16 entries.
-        this.m_Sprite = new GameSprite2D[7];
-		this.m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_SpriteLayout, 16);
-		for (int i = 0; i < 7; i++)
+        this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
+		this.m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_SpriteLayout, (int)eLayout.MAX);
+		for (int i = 0; i < (int)eSprite.MAX; i++)
         {
 			int num = i;
 			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
 			this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.WINDOW_2);
 		}
-        this.m_Button = new GameButton[1];
+        this.m_Button = new GameButton[(int)eButton.MAX];
 		this.m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_BtnSpriteLayout, -1);
 		int[] array = new int[]
         {
 			1
 		};
 		int num2 = 0;
-		for (int j = 0; j < 1; j++)
+		for (int j = 0; j < (int)eButton.MAX; j++)
         {
 			// Each button takes array[j]+1 sprite entries from the button layout, starting at
 			// num2; one button uses entries 0 and 1.
@@ -112,7 +112,7 @@ public class WindowCardReward : MonoBehaviour
 			this.m_Button[j].SetLayer(GameSpriteMan.eLayer.WINDOW_2);
 			num2 += array[j] + 1;
 		}
-		this.m_Text = new GameFont[8];
+		this.m_Text = new GameFont[(int)eText.MAX];
 		Vector3[] array2 = new Vector3[]
         {
 			new Vector3(220f, 175f, 4f),
@@ -157,7 +157,7 @@ public class WindowCardReward : MonoBehaviour
 			TextAnchor.MiddleLeft,
 			TextAnchor.MiddleLeft
 		};
-		for (int k = 0; k < 8; k++)
+		for (int k = 0; k < (int)eText.MAX; k++)
         {
 			this.m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, array2[k].x, array2[k].y, string.Empty, null);
 			this.m_Text[k].SetSize(array3[k]);
@@ -165,56 +165,56 @@ public class WindowCardReward : MonoBehaviour
 			this.m_Text[k].SetAnchor(array5[k]);
 			this.m_Text[k].SetVisible(true);
 			// Layer 26 matches the icon layer below so text and icons draw together.
-			this.m_Text[k].gameObject.layer = 26;
+			this.m_Text[k].gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_2;
 			MenuCommon.SetGameObjectPosZ(this.m_Text[k].transform, array2[k].z);
 			this.m_Text[k].transform.localScale = Vector3.one;
 		}
-        this.m_Icon = new IconBase[9];
+        this.m_Icon = new IconBase[(int)eIcon.MAX];
 		GameSpriteMan.SpriteInit[] array6 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillTypeSpriteLayout, -1);
-		for (int l = 0; l <= 2; l++)
+		for (int l = (int)eIcon.SKILL_TYPE_00; l <= (int)eIcon.SKILL_TYPE_02; l++)
         {
-			int num3 = 7 + l;
+			int num3 = (int)eLayout.ICON_SKILL_TYPE_00 + l;
 			this.m_Icon[l] = IconBase.Initialize(this.m_SpriteInit[num3], this.m_Gui.transform, array6, 0);
-			this.m_Icon[l].SetLayer(26);
+			this.m_Icon[l].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 		}
 		GameSpriteMan.SpriteInit[] array7 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillLevelSpriteLayout, -1);
-		for (int m = 3; m <= 5; m++)
+		for (int m = (int)eIcon.SKILL_LEVEL_00; m <= (int)eIcon.SKILL_LEVEL_02; m++)
         {
-			int num4 = 7 + m;
+			int num4 = (int)eLayout.ICON_SKILL_TYPE_00 + m;
 			this.m_Icon[m] = IconBase.Initialize(this.m_SpriteInit[num4], this.m_Gui.transform, array7, 0);
-			this.m_Icon[m].SetLayer(26);
+			this.m_Icon[m].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 		}
 		GameSpriteMan.SpriteInit[] array8 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconNewSSpriteLayout, -1);
-		for (int n = 6; n <= 8; n++)
+		for (int n = (int)eIcon.GET_ITEM_NEW_00; n <= (int)eIcon.GET_ITEM_NEW_02; n++)
         {
-			int num5 = 7 + n;
+			int num5 = (int)eLayout.ICON_SKILL_TYPE_00 + n;
 			this.m_Icon[n] = IconBase.Initialize(this.m_SpriteInit[num5], this.m_Gui.transform, array8, 0);
-			this.m_Icon[n].SetLayer(26);
+			this.m_Icon[n].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 			this.m_Icon[n].StartAnime(0.1f);
 		}
 		// Everything is parented to the main window sprite so its open and close animations move
 		// and scale the whole window.
-		Transform transform = this.m_Sprite[1].transform;
-		this.m_Sprite[0].transform.parent = transform;
-		this.m_Sprite[2].transform.parent = transform;
-		for (int num6 = 3; num6 <= 6; num6++)
+		Transform transform = this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].transform;
+		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_01].transform.parent = transform;
+		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_03].transform.parent = transform;
+		for (int num6 = (int)eSprite.PLATE_TITLE_CONFIRM_BONUS; num6 <= (int)eSprite.SKILL_TYPE_03; num6++)
         {
 			this.m_Sprite[num6].transform.parent = transform;
 		}
-		for (int num7 = 0; num7 <= 0; num7++)
+		for (int num7 = (int)eButton.CLOSE_CONFIRM_BONUS; num7 <= (int)eButton.CLOSE_CONFIRM_BONUS; num7++)
         {
 			this.m_Button[num7].transform.parent = transform;
 		}
-		for (int num8 = 0; num8 <= 7; num8++)
+		for (int num8 = (int)eText.BONUS_NAME; num8 <= (int)eText.SKILL_COND_02; num8++)
         {
 			this.m_Text[num8].transform.parent = transform;
 		}
-		for (int num9 = 0; num9 <= 8; num9++)
+		for (int num9 = (int)eIcon.SKILL_TYPE_00; num9 <= (int)eIcon.GET_ITEM_NEW_02; num9++)
         {
 			this.m_Icon[num9].transform.parent = transform;
 		}
-		this.m_SpriteDefaultScale = new Vector3[7];
-		for (int num10 = 0; num10 < 7; num10++)
+		this.m_SpriteDefaultScale = new Vector3[(int)eSprite.MAX];
+		for (int num10 = 0; num10 < (int)eSprite.MAX; num10++)
         {
 			this.m_SpriteDefaultScale[num10] = this.m_Sprite[num10].transform.localScale;
 		}
@@ -254,8 +254,8 @@ public class WindowCardReward : MonoBehaviour
 			return false;
 		}
 		// Animation 3 on the main window sprite is the close animation that UpdateClose waits for.
-		this.m_Sprite[1].AnimPlay(3);
-		this.m_Sprite[1].AnimSample();
+		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].AnimPlay(3);
+		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].AnimSample();
 		this.m_Process = eProcess.CLOSE;
 		return true;
 	}
@@ -336,7 +336,7 @@ public class WindowCardReward : MonoBehaviour
 		bool flag = true;
 		this.m_Connect.m_DisableParentInput = true;
 		// Animation 0 is the open animation; once it ends the window accepts input in CONFIRM.
-		flag = !this.m_Sprite[1].IsAnim(0);
+		flag = !this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].IsAnim(0);
 		if (flag)
         {
 			this.m_Process = eProcess.CONFIRM;
@@ -369,7 +369,7 @@ public class WindowCardReward : MonoBehaviour
         {
 			if (this.m_ProcessClearDraw)
             {
-				for (int i = 0; i < 6; i++)
+				for (int i = 0; i < (int)eProcess.MAX; i++)
                 {
 					if (this.m_CancelProcessFlag[i])
                     {
@@ -395,7 +395,7 @@ public class WindowCardReward : MonoBehaviour
 			// starts clean.
 			this.m_Process = this.m_NextProcess;
 			this.m_NextProcess = eProcess.NULL;
-			for (int j = 0; j < 6; j++)
+			for (int j = 0; j < (int)eProcess.MAX; j++)
             {
 				this.m_CancelProcessFlag[j] = false;
 			}
@@ -415,7 +415,7 @@ public class WindowCardReward : MonoBehaviour
 	private void UpdateClose()
     {
 		bool flag = false;
-		flag = !this.m_Sprite[1].IsAnim(3);
+		flag = !this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].IsAnim(3);
 		if (flag)
         {
 			this.ClearDraw();
@@ -425,7 +425,7 @@ public class WindowCardReward : MonoBehaviour
 
 	private void UpdateInputConfirm()
     {
-		for (int i = 0; i <= 0; i++)
+		for (int i = (int)eButton.CLOSE_CONFIRM_BONUS; i <= (int)eButton.CLOSE_CONFIRM_BONUS; i++)
         {
 			if (this.m_InputEnable)
             {
@@ -461,7 +461,7 @@ public class WindowCardReward : MonoBehaviour
 			// eProcess values 0 to 5 index the six cancel flags, so NULL (-1) must be skipped.
 			this.m_CancelProcessFlag[(int)this.m_Process] = true;
 		}
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < (int)eProcess.MAX; i++)
         {
 			if (this.m_CancelProcessFlag[i])
             {
@@ -475,8 +475,8 @@ public class WindowCardReward : MonoBehaviour
                 case eProcess.CONFIRM:
                     if (this.m_ProcessPlayAnimeEnd)
                     {
-                        this.m_Sprite[1].AnimPlay(3);
-                        this.m_Sprite[1].AnimSample();
+                        this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].AnimPlay(3);
+                        this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].AnimSample();
                     }
                     break;
                 case eProcess.CLOSE:
@@ -510,19 +510,19 @@ public class WindowCardReward : MonoBehaviour
 		MenuServerDataMan.SelectMissionCardParam selectMissionCardData = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
 		// Rewards past the third are never shown; only three name rows, note rows and icon slots
 		// exist.
-		int num = (selectMissionCardData.m_ItemNum > 3) ? 3 : selectMissionCardData.m_ItemNum;
+		int num = (selectMissionCardData.m_ItemNum > WindowCardReward.MAX_CARD_REWARD_ITEM_NUM) ? WindowCardReward.MAX_CARD_REWARD_ITEM_NUM : selectMissionCardData.m_ItemNum;
 		// Index 3 is skipped, so the title plate sprite stays as it was while the three window
 		// sprites are turned on.
-		for (int i = 0; i <= 3; i++)
+		for (int i = (int)eSprite.WINDOW_CONFIRM_BONUS_01; i <= (int)eSprite.PLATE_TITLE_CONFIRM_BONUS; i++)
         {
-			if (i != 3)
+			if (i != (int)eSprite.PLATE_TITLE_CONFIRM_BONUS)
             {
 				this.m_Sprite[i].gameObject.SetActive(true);
 			}
 		}
-		for (int j = 0; j < 3; j++)
+		for (int j = 0; j < WindowCardReward.MAX_CARD_REWARD_ITEM_NUM; j++)
         {
-			int index = 4 + j;
+			int index = (int)eSprite.SKILL_TYPE_01 + j;
 			// Item icon sprites 4 to 6 are only active for the rewards actually present; with zero
 			// rewards all three stay hidden.
 			bool active = (j >= num) ? false : true;
@@ -530,28 +530,28 @@ public class WindowCardReward : MonoBehaviour
 		}
 		if (changeProcess && this.m_ProcessPlayAnimeStart)
         {
-			this.m_Sprite[1].AnimPlay(0);
-			this.m_Sprite[1].AnimSample();
+			this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].AnimPlay(0);
+			this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].AnimSample();
 		}
-		for (int k = 0; k <= 0; k++)
+		for (int k = (int)eButton.CLOSE_CONFIRM_BONUS; k <= (int)eButton.CLOSE_CONFIRM_BONUS; k++)
         {
 			this.m_Button[k].SetVisible(true);
 		}
-		for (int l = 0; l <= 1; l++)
+		for (int l = (int)eText.BONUS_NAME; l <= (int)eText.TITLE_WINDOW; l++)
         {
 			this.m_Text[l].SetVisible(true);
 		}
-		for (int m = 0; m < 3; m++)
+		for (int m = 0; m < WindowCardReward.MAX_CARD_REWARD_ITEM_NUM; m++)
         {
 			bool isDraw = (m >= num) ? false : true;
-			this.m_Text[2 + m].SetVisible(isDraw);
-			this.m_Text[5 + m].SetVisible(isDraw);
+			this.m_Text[(int)eText.SKILL_NAME_00 + m].SetVisible(isDraw);
+			this.m_Text[(int)eText.SKILL_COND_00 + m].SetVisible(isDraw);
 		}
-		this.m_Text[0].SetText(selectMissionCardData.m_Title);
+		this.m_Text[(int)eText.BONUS_NAME].SetText(selectMissionCardData.m_Title);
 		string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_TEXT_COMPLETE_REWARD);
-		this.m_Text[1].SetText(text);
+		this.m_Text[(int)eText.TITLE_WINDOW].SetText(text);
 		// Skill type icons are always hidden here and never turned back on in this method.
-		for (int n = 0; n < 3; n++)
+		for (int n = 0; n < WindowCardReward.MAX_CARD_REWARD_ITEM_NUM; n++)
         {
 			bool visible = false;
 			this.m_Icon[n].SetVisible(visible);
@@ -578,7 +578,7 @@ public class WindowCardReward : MonoBehaviour
                     int num5 = MonoSingleton<UserData>.instance.GameMoney + selectMissionCardData.m_ItemValue[num2];
                     // Money above 999999999 after adding the reward shows the "not get" note
                     // instead of a count.
-                    if (num5 > 999999999)
+                    if (num5 > BattleConst.MONEY_MAX)
                     {
                         text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET);
                     }
@@ -593,7 +593,7 @@ public class WindowCardReward : MonoBehaviour
                 {
                     int num6 = MonoSingleton<UserData>.instance.SpecialMoney + selectMissionCardData.m_ItemValue[num2];
                     // The special currency cap checked here is 9999.
-                    if (num6 > 9999)
+                    if (num6 > BattleConst.GOLD_MAX)
                     {
                         text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET);
                     }
@@ -611,7 +611,7 @@ public class WindowCardReward : MonoBehaviour
                     int num7 = data.HaveNum + selectMissionCardData.m_ItemValue[num2];
                     // Consumables show the after-receipt count up to 99; above that the "not get"
                     // note replaces it, e.g. 98 held plus 3 gives 101.
-                    text3 = ((num7 <= 99) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_AFTER_COUNT, new object[]
+                    text3 = ((num7 <= BattleConst.CONSUME_ITEM_MAX) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_AFTER_COUNT, new object[]
                     {
                     num7
                     }) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET));
@@ -640,7 +640,7 @@ public class WindowCardReward : MonoBehaviour
                         int defaultCount = data3.DefaultCount;
                         int baseAddCount = data3.BaseAddCount;
                         int num8 = defaultCount + baseAddCount;
-                        if (num8 >= 99)
+                        if (num8 >= BattleConst.SKILL_COUNT_MAX)
                         {
                             text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_MAX_SKILL_USE_COUNT);
                         }
@@ -650,7 +650,7 @@ public class WindowCardReward : MonoBehaviour
                             // The bonus shown after "＋" drops by one when the new count plus
                             // AddCount would pass 99, e.g. 95+1=96 with AddCount 4 gives 100, so
                             // "＋3" is shown; a result below 1 shows no bonus at all.
-                            int i = (num9 + data3.AddCount <= 99) ? data3.AddCount : (data3.AddCount - 1);
+                            int i = (num9 + data3.AddCount <= BattleConst.SKILL_COUNT_MAX) ? data3.AddCount : (data3.AddCount - 1);
                             string arg = (i >= 1) ? ("＋" + i) : string.Empty;
                             string param = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, new object[]
                             {
@@ -689,15 +689,15 @@ public class WindowCardReward : MonoBehaviour
                     break;
                 }
             }
-			this.m_Text[2 + num2].SetText(text2);
-			this.m_Text[5 + num2].SetText(text3);
-			this.m_Text[5 + num2].SetSize(size);
+			this.m_Text[(int)eText.SKILL_NAME_00 + num2].SetText(text2);
+			this.m_Text[(int)eText.SKILL_COND_00 + num2].SetText(text3);
+			this.m_Text[(int)eText.SKILL_COND_00 + num2].SetSize(size);
 			string name = string.Empty;
 			string path = string.Empty;
 			// A true result means a plain texture is loaded and its full size used as the UV rect;
 			// otherwise the sprite is switched by name and path.
 			bool itemIconTexturePath = MenuCommon.GetItemIconTexturePath(ref name, ref path, selectMissionCardData.m_ItemKind[num2], num3, true);
-			int num10 = 4 + num2;
+			int num10 = (int)eSprite.SKILL_TYPE_01 + num2;
 			if (itemIconTexturePath)
             {
 				Texture texture = MonoSingleton<GameDataMan>.instance.LoadTexture(name);
@@ -724,15 +724,15 @@ public class WindowCardReward : MonoBehaviour
 			// Only skills set a range, so the level icon appears only for technique rewards.
 			if (num4 >= 0)
             {
-				this.m_Icon[3 + num2].SetVisible(true);
-				this.m_Icon[3 + num2].ChangeDisp(num4);
+				this.m_Icon[(int)eIcon.SKILL_LEVEL_00 + num2].SetVisible(true);
+				this.m_Icon[(int)eIcon.SKILL_LEVEL_00 + num2].ChangeDisp(num4);
 			}
 			// The animated "new" mark shows for rewards the player does not yet hold; money, gold
 			// and consumables always count as held.
 			if (!normalIconFix)
             {
-				this.m_Icon[6 + num2].SetVisible(true);
-				this.m_Icon[6 + num2].StartAnime(0.125f);
+				this.m_Icon[(int)eIcon.GET_ITEM_NEW_00 + num2].SetVisible(true);
+				this.m_Icon[(int)eIcon.GET_ITEM_NEW_00 + num2].StartAnime(0.125f);
 			}
 		}
 		// Setting CONFIRM here is overwritten at once by SetDrawWaitEffect, which moves to
@@ -742,19 +742,19 @@ public class WindowCardReward : MonoBehaviour
 
 	private void ClearDrawConfirm()
     {
-		for (int i = 0; i <= 6; i++)
+		for (int i = (int)eSprite.WINDOW_CONFIRM_BONUS_01; i <= (int)eSprite.SKILL_TYPE_03; i++)
         {
 			this.m_Sprite[i].gameObject.SetActive(false);
 		}
-		for (int j = 0; j <= 0; j++)
+		for (int j = (int)eButton.CLOSE_CONFIRM_BONUS; j <= (int)eButton.CLOSE_CONFIRM_BONUS; j++)
         {
 			this.m_Button[j].SetVisible(false);
 		}
-		for (int k = 0; k <= 7; k++)
+		for (int k = (int)eText.BONUS_NAME; k <= (int)eText.SKILL_COND_02; k++)
         {
 			this.m_Text[k].SetVisible(false);
 		}
-		for (int l = 0; l <= 8; l++)
+		for (int l = (int)eIcon.SKILL_TYPE_00; l <= (int)eIcon.GET_ITEM_NEW_02; l++)
         {
 			this.m_Icon[l].SetVisible(false);
 		}
@@ -762,19 +762,19 @@ public class WindowCardReward : MonoBehaviour
 
 	private void ClearDraw()
     {
-		for (int i = 0; i < 7; i++)
+		for (int i = 0; i < (int)eSprite.MAX; i++)
         {
 			this.m_Sprite[i].gameObject.SetActive(false);
 		}
-		for (int j = 0; j < 1; j++)
+		for (int j = 0; j < (int)eButton.MAX; j++)
         {
 			this.m_Button[j].SetVisible(false);
 		}
-		for (int k = 0; k < 8; k++)
+		for (int k = 0; k < (int)eText.MAX; k++)
         {
 			this.m_Text[k].SetVisible(false);
 		}
-		for (int l = 0; l < 9; l++)
+		for (int l = 0; l < (int)eIcon.MAX; l++)
         {
 			this.m_Icon[l].SetVisible(false);
 		}
