@@ -93,8 +93,7 @@ public class WindowCardReward : MonoBehaviour
 		this.m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_SpriteLayout, (int)eLayout.MAX);
 		for (int i = 0; i < (int)eSprite.MAX; i++)
         {
-			int num = i;
-			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
+			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
 			this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.WINDOW_2);
 		}
         this.m_Button = new GameButton[(int)eButton.MAX];
@@ -173,22 +172,19 @@ public class WindowCardReward : MonoBehaviour
 		GameSpriteMan.SpriteInit[] array6 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillTypeSpriteLayout, -1);
 		for (int l = (int)eIcon.SKILL_TYPE_00; l <= (int)eIcon.SKILL_TYPE_02; l++)
         {
-			int num3 = (int)eLayout.ICON_SKILL_TYPE_00 + l;
-			this.m_Icon[l] = IconBase.Initialize(this.m_SpriteInit[num3], this.m_Gui.transform, array6, 0);
+			this.m_Icon[l] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + l], this.m_Gui.transform, array6, 0);
 			this.m_Icon[l].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 		}
 		GameSpriteMan.SpriteInit[] array7 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillLevelSpriteLayout, -1);
 		for (int m = (int)eIcon.SKILL_LEVEL_00; m <= (int)eIcon.SKILL_LEVEL_02; m++)
         {
-			int num4 = (int)eLayout.ICON_SKILL_TYPE_00 + m;
-			this.m_Icon[m] = IconBase.Initialize(this.m_SpriteInit[num4], this.m_Gui.transform, array7, 0);
+			this.m_Icon[m] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + m], this.m_Gui.transform, array7, 0);
 			this.m_Icon[m].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 		}
 		GameSpriteMan.SpriteInit[] array8 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconNewSSpriteLayout, -1);
 		for (int n = (int)eIcon.GET_ITEM_NEW_00; n <= (int)eIcon.GET_ITEM_NEW_02; n++)
         {
-			int num5 = (int)eLayout.ICON_SKILL_TYPE_00 + n;
-			this.m_Icon[n] = IconBase.Initialize(this.m_SpriteInit[num5], this.m_Gui.transform, array8, 0);
+			this.m_Icon[n] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + n], this.m_Gui.transform, array8, 0);
 			this.m_Icon[n].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 			this.m_Icon[n].StartAnime(0.1f);
 		}
@@ -373,8 +369,7 @@ public class WindowCardReward : MonoBehaviour
                 {
 					if (this.m_CancelProcessFlag[i])
                     {
-						eProcess eProcess = (eProcess)i;
-						switch (eProcess)
+						switch ((eProcess)i)
                         {
                         case eProcess.WAIT:
                             break;
@@ -465,8 +460,7 @@ public class WindowCardReward : MonoBehaviour
         {
 			if (this.m_CancelProcessFlag[i])
             {
-				eProcess eProcess = (eProcess)i;
-				switch (eProcess)
+				switch ((eProcess)i)
                 {
                 case eProcess.WAIT:
                     break;
@@ -548,13 +542,11 @@ public class WindowCardReward : MonoBehaviour
 			this.m_Text[(int)eText.SKILL_COND_00 + m].SetVisible(isDraw);
 		}
 		this.m_Text[(int)eText.BONUS_NAME].SetText(selectMissionCardData.m_Title);
-		string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_TEXT_COMPLETE_REWARD);
-		this.m_Text[(int)eText.TITLE_WINDOW].SetText(text);
+		this.m_Text[(int)eText.TITLE_WINDOW].SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_TEXT_COMPLETE_REWARD));
 		// Skill type icons are always hidden here and never turned back on in this method.
 		for (int n = 0; n < WindowCardReward.MAX_CARD_REWARD_ITEM_NUM; n++)
         {
-			bool visible = false;
-			this.m_Icon[n].SetVisible(visible);
+			this.m_Icon[n].SetVisible(false);
 		}
 		for (int num2 = 0; num2 < num; num2++)
         {
@@ -702,8 +694,7 @@ public class WindowCardReward : MonoBehaviour
             {
 				Texture texture = MonoSingleton<GameDataMan>.instance.LoadTexture(name);
 				this.m_Sprite[num10].SetTexture(texture);
-				Rect pixelRect = new Rect(0f, 0f, (float)texture.width, (float)texture.height);
-				this.m_Sprite[num10].SetUv(pixelRect, false);
+				this.m_Sprite[num10].SetUv(new Rect(0f, 0f, (float)texture.width, (float)texture.height), false);
 			}
             else
             {
@@ -713,13 +704,11 @@ public class WindowCardReward : MonoBehaviour
 			// scale back.
 			if (selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.PERFORMANCE || selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.VOICE || selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.EDIT_PARTS)
             {
-				Vector3 localScale = this.m_SpriteDefaultScale[num10] * 0.85f;
-				this.m_Sprite[num10].transform.localScale = localScale;
+				this.m_Sprite[num10].transform.localScale = this.m_SpriteDefaultScale[num10] * 0.85f;
 			}
             else
             {
-				Vector3 localScale2 = this.m_SpriteDefaultScale[num10];
-				this.m_Sprite[num10].transform.localScale = localScale2;
+				this.m_Sprite[num10].transform.localScale = this.m_SpriteDefaultScale[num10];
 			}
 			// Only skills set a range, so the level icon appears only for technique rewards.
 			if (num4 >= 0)
