@@ -102,17 +102,17 @@ public class WindowCardReward : MonoBehaviour
         {
 			1
 		};
-		int num2 = 0;
+		int topIndex = 0;
 		for (int j = 0; j < (int)eButton.MAX; j++)
         {
 			// Each button takes array[j]+1 sprite entries from the button layout, starting at
-			// num2; one button uses entries 0 and 1.
-			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(ref this.m_BtnSpriteInit, array[j] + 1, num2, this.m_Btn.transform, null);
+			// topIndex; one button uses entries 0 and 1.
+			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(ref this.m_BtnSpriteInit, array[j] + 1, topIndex, this.m_Btn.transform, null);
 			this.m_Button[j].SetLayer(GameSpriteMan.eLayer.WINDOW_2);
-			num2 += array[j] + 1;
+			topIndex += array[j] + 1;
 		}
 		this.m_Text = new GameFont[(int)eText.MAX];
-		Vector3[] array2 = new Vector3[]
+		Vector3[] textPos = new Vector3[]
         {
 			new Vector3(220f, 175f, 4f),
 			new Vector3(480f, 150f, 4f),
@@ -123,7 +123,7 @@ public class WindowCardReward : MonoBehaviour
 			new Vector3(652f, 328f, 4f),
 			new Vector3(652f, 402f, 4f)
 		};
-		float[] array3 = new float[]
+		float[] textSize = new float[]
         {
 			0.8f,
 			0.8f,
@@ -134,7 +134,7 @@ public class WindowCardReward : MonoBehaviour
 			0.5f,
 			0.5f
 		};
-		float[] array4 = new float[]
+		float[] textLineSpacing = new float[]
         {
 			0.6f,
 			0.6f,
@@ -145,7 +145,7 @@ public class WindowCardReward : MonoBehaviour
 			0.6f,
 			0.6f
 		};
-		TextAnchor[] array5 = new TextAnchor[]
+		TextAnchor[] textAnchor = new TextAnchor[]
         {
 			TextAnchor.UpperLeft,
 			TextAnchor.MiddleCenter,
@@ -158,61 +158,61 @@ public class WindowCardReward : MonoBehaviour
 		};
 		for (int k = 0; k < (int)eText.MAX; k++)
         {
-			this.m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, array2[k].x, array2[k].y, string.Empty, null);
-			this.m_Text[k].SetSize(array3[k]);
-			this.m_Text[k].SetLineSpacing(array4[k]);
-			this.m_Text[k].SetAnchor(array5[k]);
+			this.m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, textPos[k].x, textPos[k].y, string.Empty, null);
+			this.m_Text[k].SetSize(textSize[k]);
+			this.m_Text[k].SetLineSpacing(textLineSpacing[k]);
+			this.m_Text[k].SetAnchor(textAnchor[k]);
 			this.m_Text[k].SetVisible(true);
 			// Layer 26 matches the icon layer below so text and icons draw together.
 			this.m_Text[k].gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_2;
-			MenuCommon.SetGameObjectPosZ(this.m_Text[k].transform, array2[k].z);
+			MenuCommon.SetGameObjectPosZ(this.m_Text[k].transform, textPos[k].z);
 			this.m_Text[k].transform.localScale = Vector3.one;
 		}
         this.m_Icon = new IconBase[(int)eIcon.MAX];
-		GameSpriteMan.SpriteInit[] array6 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillTypeSpriteLayout, -1);
+		GameSpriteMan.SpriteInit[] skillTypeSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillTypeSpriteLayout, -1);
 		for (int l = (int)eIcon.SKILL_TYPE_00; l <= (int)eIcon.SKILL_TYPE_02; l++)
         {
-			this.m_Icon[l] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + l], this.m_Gui.transform, array6, 0);
+			this.m_Icon[l] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + l], this.m_Gui.transform, skillTypeSpriteInit, 0);
 			this.m_Icon[l].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 		}
-		GameSpriteMan.SpriteInit[] array7 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillLevelSpriteLayout, -1);
+		GameSpriteMan.SpriteInit[] skillLevelSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconSkillLevelSpriteLayout, -1);
 		for (int m = (int)eIcon.SKILL_LEVEL_00; m <= (int)eIcon.SKILL_LEVEL_02; m++)
         {
-			this.m_Icon[m] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + m], this.m_Gui.transform, array7, 0);
+			this.m_Icon[m] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + m], this.m_Gui.transform, skillLevelSpriteInit, 0);
 			this.m_Icon[m].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 		}
-		GameSpriteMan.SpriteInit[] array8 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconNewSSpriteLayout, -1);
+		GameSpriteMan.SpriteInit[] newSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_IconNewSSpriteLayout, -1);
 		for (int n = (int)eIcon.GET_ITEM_NEW_00; n <= (int)eIcon.GET_ITEM_NEW_02; n++)
         {
-			this.m_Icon[n] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + n], this.m_Gui.transform, array8, 0);
+			this.m_Icon[n] = IconBase.Initialize(this.m_SpriteInit[(int)eLayout.ICON_SKILL_TYPE_00 + n], this.m_Gui.transform, newSpriteInit, 0);
 			this.m_Icon[n].SetLayer((int)GameSpriteMan.eLayer.WINDOW_2);
 			this.m_Icon[n].StartAnime(0.1f);
 		}
 		// Everything is parented to the main window sprite so its open and close animations move
 		// and scale the whole window.
-		Transform transform = this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].transform;
-		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_01].transform.parent = transform;
-		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_03].transform.parent = transform;
-		for (int num6 = (int)eSprite.PLATE_TITLE_CONFIRM_BONUS; num6 <= (int)eSprite.SKILL_TYPE_03; num6++)
+		Transform windowTransform = this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].transform;
+		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_01].transform.parent = windowTransform;
+		this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_03].transform.parent = windowTransform;
+		for (int spriteNo = (int)eSprite.PLATE_TITLE_CONFIRM_BONUS; spriteNo <= (int)eSprite.SKILL_TYPE_03; spriteNo++)
         {
-			this.m_Sprite[num6].transform.parent = transform;
+			this.m_Sprite[spriteNo].transform.parent = windowTransform;
 		}
-		for (int num7 = (int)eButton.CLOSE_CONFIRM_BONUS; num7 <= (int)eButton.CLOSE_CONFIRM_BONUS; num7++)
+		for (int buttonNo = (int)eButton.CLOSE_CONFIRM_BONUS; buttonNo <= (int)eButton.CLOSE_CONFIRM_BONUS; buttonNo++)
         {
-			this.m_Button[num7].transform.parent = transform;
+			this.m_Button[buttonNo].transform.parent = windowTransform;
 		}
-		for (int num8 = (int)eText.BONUS_NAME; num8 <= (int)eText.SKILL_COND_02; num8++)
+		for (int textNo = (int)eText.BONUS_NAME; textNo <= (int)eText.SKILL_COND_02; textNo++)
         {
-			this.m_Text[num8].transform.parent = transform;
+			this.m_Text[textNo].transform.parent = windowTransform;
 		}
-		for (int num9 = (int)eIcon.SKILL_TYPE_00; num9 <= (int)eIcon.GET_ITEM_NEW_02; num9++)
+		for (int iconNo = (int)eIcon.SKILL_TYPE_00; iconNo <= (int)eIcon.GET_ITEM_NEW_02; iconNo++)
         {
-			this.m_Icon[num9].transform.parent = transform;
+			this.m_Icon[iconNo].transform.parent = windowTransform;
 		}
 		this.m_SpriteDefaultScale = new Vector3[(int)eSprite.MAX];
-		for (int num10 = 0; num10 < (int)eSprite.MAX; num10++)
+		for (int spriteNo = 0; spriteNo < (int)eSprite.MAX; spriteNo++)
         {
-			this.m_SpriteDefaultScale[num10] = this.m_Sprite[num10].transform.localScale;
+			this.m_SpriteDefaultScale[spriteNo] = this.m_Sprite[spriteNo].transform.localScale;
 		}
 		// Without open, the window starts in INIT and hides its parts over the next frames before
 		// reaching WAIT.
@@ -329,11 +329,11 @@ public class WindowCardReward : MonoBehaviour
 
 	private void UpdateOpen()
     {
-		bool flag = true;
+		bool opened = true;
 		this.m_Connect.m_DisableParentInput = true;
 		// Animation 0 is the open animation; once it ends the window accepts input in CONFIRM.
-		flag = !this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].IsAnim(0);
-		if (flag)
+		opened = !this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].IsAnim(0);
+		if (opened)
         {
 			this.m_Process = eProcess.CONFIRM;
 		}
@@ -341,7 +341,7 @@ public class WindowCardReward : MonoBehaviour
 
 	private void UpdateWaitEffect()
     {
-		bool flag = false;
+		bool changeProcess = false;
 		if (!this.m_InitProcess)
         {
 			this.m_InitProcess = true;
@@ -356,12 +356,12 @@ public class WindowCardReward : MonoBehaviour
         case eProcess.CONFIRM:
             // Only a change to CONFIRM ever completes, after 0.2 seconds; any other next process
             // would stay in WAIT_EFFECT.
-            flag = (this.m_ProcessTimer >= 0.2f);
+            changeProcess = (this.m_ProcessTimer >= 0.2f);
             break;
         case eProcess.CLOSE:
             break;
         }
-		if (flag)
+		if (changeProcess)
         {
 			if (this.m_ProcessClearDraw)
             {
@@ -409,9 +409,9 @@ public class WindowCardReward : MonoBehaviour
 
 	private void UpdateClose()
     {
-		bool flag = false;
-		flag = !this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].IsAnim(3);
-		if (flag)
+		bool closed = false;
+		closed = !this.m_Sprite[(int)eSprite.WINDOW_CONFIRM_BONUS_02].IsAnim(3);
+		if (closed)
         {
 			this.ClearDraw();
 			this.m_Process = eProcess.WAIT;
@@ -504,7 +504,7 @@ public class WindowCardReward : MonoBehaviour
 		MenuServerDataMan.SelectMissionCardParam selectMissionCardData = MenuServerDataMan.GetComponent().GetSelectMissionCardData();
 		// Rewards past the third are never shown; only three name rows, note rows and icon slots
 		// exist.
-		int num = (selectMissionCardData.m_ItemNum > WindowCardReward.MAX_CARD_REWARD_ITEM_NUM) ? WindowCardReward.MAX_CARD_REWARD_ITEM_NUM : selectMissionCardData.m_ItemNum;
+		int itemNum = (selectMissionCardData.m_ItemNum > WindowCardReward.MAX_CARD_REWARD_ITEM_NUM) ? WindowCardReward.MAX_CARD_REWARD_ITEM_NUM : selectMissionCardData.m_ItemNum;
 		// Index 3 is skipped, so the title plate sprite stays as it was while the three window
 		// sprites are turned on.
 		for (int i = (int)eSprite.WINDOW_CONFIRM_BONUS_01; i <= (int)eSprite.PLATE_TITLE_CONFIRM_BONUS; i++)
@@ -519,7 +519,7 @@ public class WindowCardReward : MonoBehaviour
 			int index = (int)eSprite.SKILL_TYPE_01 + j;
 			// Item icon sprites 4 to 6 are only active for the rewards actually present; with zero
 			// rewards all three stay hidden.
-			bool active = (j >= num) ? false : true;
+			bool active = (j >= itemNum) ? false : true;
 			this.m_Sprite[index].gameObject.SetActive(active);
 		}
 		if (changeProcess && this.m_ProcessPlayAnimeStart)
@@ -537,7 +537,7 @@ public class WindowCardReward : MonoBehaviour
 		}
 		for (int m = 0; m < WindowCardReward.MAX_CARD_REWARD_ITEM_NUM; m++)
         {
-			bool isDraw = (m >= num) ? false : true;
+			bool isDraw = (m >= itemNum) ? false : true;
 			this.m_Text[(int)eText.SKILL_NAME_00 + m].SetVisible(isDraw);
 			this.m_Text[(int)eText.SKILL_COND_00 + m].SetVisible(isDraw);
 		}
@@ -548,107 +548,107 @@ public class WindowCardReward : MonoBehaviour
         {
 			this.m_Icon[n].SetVisible(false);
 		}
-		for (int num2 = 0; num2 < num; num2++)
+		for (int itemNo = 0; itemNo < itemNum; itemNo++)
         {
-			int num3 = selectMissionCardData.m_ItemID[num2];
-			string text2 = string.Empty;
+			int itemID = selectMissionCardData.m_ItemID[itemNo];
+			string itemName = string.Empty;
 			bool normalIconFix = false;
-			string text3 = string.Empty;
+			string note = string.Empty;
 			float size = 0.6f;
-			int num4 = -1;
-			switch (selectMissionCardData.m_ItemKind[num2])
+			int skillRange = -1;
+			switch (selectMissionCardData.m_ItemKind[itemNo])
             {
             case MenuServerDataMan.eItemKind.MONEY:
-                text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJS, new object[]
+                itemName = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJS, new object[]
                 {
-                    selectMissionCardData.m_ItemValue[num2]
+                    selectMissionCardData.m_ItemValue[itemNo]
                 });
                 normalIconFix = true;
                 {
                     // The sum is an int, so a very large held amount plus the reward could
                     // overflow and wrap negative, which would skip the over-cap note.
-                    int num5 = MonoSingleton<UserData>.instance.GameMoney + selectMissionCardData.m_ItemValue[num2];
+                    int money = MonoSingleton<UserData>.instance.GameMoney + selectMissionCardData.m_ItemValue[itemNo];
                     // Money above 999999999 after adding the reward shows the "not get" note
                     // instead of a count.
-                    if (num5 > BattleConst.MONEY_MAX)
+                    if (money > BattleConst.MONEY_MAX)
                     {
-                        text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET);
+                        note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET);
                     }
                 }
                 break;
             case MenuServerDataMan.eItemKind.GOLD:
-                text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJG, new object[]
+                itemName = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_CONTENT_GET_NJG, new object[]
                 {
-                    selectMissionCardData.m_ItemValue[num2]
+                    selectMissionCardData.m_ItemValue[itemNo]
                 });
                 normalIconFix = true;
                 {
-                    int num6 = MonoSingleton<UserData>.instance.SpecialMoney + selectMissionCardData.m_ItemValue[num2];
+                    int gold = MonoSingleton<UserData>.instance.SpecialMoney + selectMissionCardData.m_ItemValue[itemNo];
                     // The special currency cap checked here is 9999.
-                    if (num6 > BattleConst.GOLD_MAX)
+                    if (gold > BattleConst.GOLD_MAX)
                     {
-                        text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET);
+                        note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET);
                     }
                 }
                 break;
             case MenuServerDataMan.eItemKind.CONSUME_ITEM:
                 {
-                    ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(num3);
-                    text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, new object[]
+                    ConsumeItemData data = MonoSingleton<ConsumeItemInfo>.instance.GetData(itemID);
+                    itemName = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, new object[]
                     {
-                    selectMissionCardData.m_ItemValue[num2],
+                    selectMissionCardData.m_ItemValue[itemNo],
                     data.Name
                     });
                     normalIconFix = true;
-                    int num7 = data.HaveNum + selectMissionCardData.m_ItemValue[num2];
+                    int haveNum = data.HaveNum + selectMissionCardData.m_ItemValue[itemNo];
                     // Consumables show the after-receipt count up to 99; above that the "not get"
                     // note replaces it, e.g. 98 held plus 3 gives 101.
-                    text3 = ((num7 <= BattleConst.CONSUME_ITEM_MAX) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_AFTER_COUNT, new object[]
+                    note = ((haveNum <= BattleConst.CONSUME_ITEM_MAX) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_AFTER_COUNT, new object[]
                     {
-                    num7
+                    haveNum
                     }) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_NOT_GET));
                     break;
                 }
             case MenuServerDataMan.eItemKind.EDIT_PARTS:
                 {
-                    EditPartsData data2 = MonoSingleton<EditPartsInfo>.instance.GetData(num3);
+                    EditPartsData data = MonoSingleton<EditPartsInfo>.instance.GetData(itemID);
                     int length_Card = 34;
-                    text2 = MenuCommon.ConvertCheckCodeText(data2.Name, length_Card);
-                    normalIconFix = data2.HaveFlag;
+                    itemName = MenuCommon.ConvertCheckCodeText(data.Name, length_Card);
+                    normalIconFix = data.HaveFlag;
                     if (normalIconFix)
                     {
-                        text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_HAVE_ITEM);
+                        note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_HAVE_ITEM);
                     }
                     break;
                 }
             case MenuServerDataMan.eItemKind.TECHNIC:
                 {
-                    SkillInfoData data3 = MonoSingleton<SkillInfo>.instance.GetData(num3);
-                    text2 = "\n" + data3.SkillName;
-                    normalIconFix = data3.HaveFlag;
-                    num4 = data3.SkillRange;
+                    SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(itemID);
+                    itemName = "\n" + data.SkillName;
+                    normalIconFix = data.HaveFlag;
+                    skillRange = data.SkillRange;
                     if (normalIconFix)
                     {
-                        int defaultCount = data3.DefaultCount;
-                        int baseAddCount = data3.BaseAddCount;
-                        int num8 = defaultCount + baseAddCount;
-                        if (num8 >= BattleConst.SKILL_COUNT_MAX)
+                        int defaultCount = data.DefaultCount;
+                        int baseAddCount = data.BaseAddCount;
+                        int useCount = defaultCount + baseAddCount;
+                        if (useCount >= BattleConst.SKILL_COUNT_MAX)
                         {
-                            text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_MAX_SKILL_USE_COUNT);
+                            note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_MAX_SKILL_USE_COUNT);
                         }
                         else
                         {
-                            int num9 = num8 + 1;
+                            int newCount = useCount + 1;
                             // The bonus shown after "＋" drops by one when the new count plus
                             // AddCount would pass 99, e.g. 95+1=96 with AddCount 4 gives 100, so
                             // "＋3" is shown; a result below 1 shows no bonus at all.
-                            int i = (num9 + data3.AddCount <= BattleConst.SKILL_COUNT_MAX) ? data3.AddCount : (data3.AddCount - 1);
-                            string arg = (i >= 1) ? ("＋" + i) : string.Empty;
+                            int addCount = (newCount + data.AddCount <= BattleConst.SKILL_COUNT_MAX) ? data.AddCount : (data.AddCount - 1);
+                            string addText = (addCount >= 1) ? ("＋" + addCount) : string.Empty;
                             string param = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, new object[]
                             {
-                            num9 + arg
+                            newCount + addText
                             });
-                            text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_GET_AFTER_SKILL_USE_COUNT, new object[]
+                            note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_GET_AFTER_SKILL_USE_COUNT, new object[]
                             {
                             param
                             });
@@ -659,69 +659,69 @@ public class WindowCardReward : MonoBehaviour
                 }
             case MenuServerDataMan.eItemKind.PERFORMANCE:
                 {
-                    PerformanceInfoData data4 = MonoSingleton<PerformanceInfo>.instance.GetData(num3);
-                    text2 = data4.m_Name;
-                    normalIconFix = data4.m_HaveFlag;
+                    PerformanceInfoData data = MonoSingleton<PerformanceInfo>.instance.GetData(itemID);
+                    itemName = data.m_Name;
+                    normalIconFix = data.m_HaveFlag;
                     if (normalIconFix)
                     {
-                        text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_HAVE_ITEM);
+                        note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_HAVE_ITEM);
                     }
                     break;
                 }
             case MenuServerDataMan.eItemKind.VOICE:
                 {
-                    int voiceCharacterID = MenuCommon.GetVoiceCharacterID(num3);
-                    VoiceInfoData data5 = MonoSingleton<VoiceInfo>.instance.GetData(voiceCharacterID);
-                    text2 = data5.m_Name;
-                    normalIconFix = data5.m_HaveFlag;
+                    int voiceCharacterID = MenuCommon.GetVoiceCharacterID(itemID);
+                    VoiceInfoData data = MonoSingleton<VoiceInfo>.instance.GetData(voiceCharacterID);
+                    itemName = data.m_Name;
+                    normalIconFix = data.m_HaveFlag;
                     if (normalIconFix)
                     {
-                        text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_HAVE_ITEM);
+                        note = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WCR_MESSAGE_HAVE_ITEM);
                     }
                     break;
                 }
             }
-			this.m_Text[(int)eText.SKILL_NAME_00 + num2].SetText(text2);
-			this.m_Text[(int)eText.SKILL_COND_00 + num2].SetText(text3);
-			this.m_Text[(int)eText.SKILL_COND_00 + num2].SetSize(size);
-			string name = string.Empty;
-			string path = string.Empty;
+			this.m_Text[(int)eText.SKILL_NAME_00 + itemNo].SetText(itemName);
+			this.m_Text[(int)eText.SKILL_COND_00 + itemNo].SetText(note);
+			this.m_Text[(int)eText.SKILL_COND_00 + itemNo].SetSize(size);
+			string texPath = string.Empty;
+			string spriteName = string.Empty;
 			// A true result means a plain texture is loaded and its full size used as the UV rect;
 			// otherwise the sprite is switched by name and path.
-			bool itemIconTexturePath = MenuCommon.GetItemIconTexturePath(ref name, ref path, selectMissionCardData.m_ItemKind[num2], num3, true);
-			int num10 = (int)eSprite.SKILL_TYPE_01 + num2;
-			if (itemIconTexturePath)
+			bool isTexture = MenuCommon.GetItemIconTexturePath(ref texPath, ref spriteName, selectMissionCardData.m_ItemKind[itemNo], itemID, true);
+			int spriteNo = (int)eSprite.SKILL_TYPE_01 + itemNo;
+			if (isTexture)
             {
-				Texture texture = MonoSingleton<GameDataMan>.instance.LoadTexture(name);
-				this.m_Sprite[num10].SetTexture(texture);
-				this.m_Sprite[num10].SetUv(new Rect(0f, 0f, (float)texture.width, (float)texture.height), false);
+				Texture texture = MonoSingleton<GameDataMan>.instance.LoadTexture(texPath);
+				this.m_Sprite[spriteNo].SetTexture(texture);
+				this.m_Sprite[spriteNo].SetUv(new Rect(0f, 0f, (float)texture.width, (float)texture.height), false);
 			}
             else
             {
-				this.m_Sprite[num10].ChangeSpriteTexture(name, path, true);
+				this.m_Sprite[spriteNo].ChangeSpriteTexture(texPath, spriteName, true);
 			}
 			// These kinds get their icon scaled to 0.85 of its scale at Init; the others get that
 			// scale back.
-			if (selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.PERFORMANCE || selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.VOICE || selectMissionCardData.m_ItemKind[num2] == MenuServerDataMan.eItemKind.EDIT_PARTS)
+			if (selectMissionCardData.m_ItemKind[itemNo] == MenuServerDataMan.eItemKind.PERFORMANCE || selectMissionCardData.m_ItemKind[itemNo] == MenuServerDataMan.eItemKind.VOICE || selectMissionCardData.m_ItemKind[itemNo] == MenuServerDataMan.eItemKind.EDIT_PARTS)
             {
-				this.m_Sprite[num10].transform.localScale = this.m_SpriteDefaultScale[num10] * 0.85f;
+				this.m_Sprite[spriteNo].transform.localScale = this.m_SpriteDefaultScale[spriteNo] * 0.85f;
 			}
             else
             {
-				this.m_Sprite[num10].transform.localScale = this.m_SpriteDefaultScale[num10];
+				this.m_Sprite[spriteNo].transform.localScale = this.m_SpriteDefaultScale[spriteNo];
 			}
 			// Only skills set a range, so the level icon appears only for technique rewards.
-			if (num4 >= 0)
+			if (skillRange >= 0)
             {
-				this.m_Icon[(int)eIcon.SKILL_LEVEL_00 + num2].SetVisible(true);
-				this.m_Icon[(int)eIcon.SKILL_LEVEL_00 + num2].ChangeDisp(num4);
+				this.m_Icon[(int)eIcon.SKILL_LEVEL_00 + itemNo].SetVisible(true);
+				this.m_Icon[(int)eIcon.SKILL_LEVEL_00 + itemNo].ChangeDisp(skillRange);
 			}
 			// The animated "new" mark shows for rewards the player does not yet hold; money, gold
 			// and consumables always count as held.
 			if (!normalIconFix)
             {
-				this.m_Icon[(int)eIcon.GET_ITEM_NEW_00 + num2].SetVisible(true);
-				this.m_Icon[(int)eIcon.GET_ITEM_NEW_00 + num2].StartAnime(0.125f);
+				this.m_Icon[(int)eIcon.GET_ITEM_NEW_00 + itemNo].SetVisible(true);
+				this.m_Icon[(int)eIcon.GET_ITEM_NEW_00 + itemNo].StartAnime(0.125f);
 			}
 		}
 		// Setting CONFIRM here is overwritten at once by SetDrawWaitEffect, which moves to
