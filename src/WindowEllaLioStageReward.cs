@@ -316,7 +316,7 @@ public class WindowEllaLioStageReward : MonoBehaviour
 		{
 			// With one button, diff is {1}, so the close button takes two layout entries from
 			// index 0 and the next would start at 2.
-			m_Button[i] = (GameButton)MonoSingleton<GameButtonMan>.instance.Create( ref m_BtnSpriteInit, 1 + diff[i], position, m_Btn.transform );
+			m_Button[i] = MonoSingleton<GameButtonMan>.instance.Create( ref m_BtnSpriteInit, 1 + diff[i], position, m_Btn.transform );
 			m_Button[i].SetLayer( this.m_InitLayer );
 			position += diff[i] + 1;
 		}
@@ -358,7 +358,7 @@ public class WindowEllaLioStageReward : MonoBehaviour
 			m_RewardButton[i] = new RewardButton();
 			// The button uses the OFF and ON layouts as its two images: the count is ON - OFF + 1
 			// = 2, starting from the OFF entry.
-			m_RewardButton[i].m_Button						= (GameButton)MonoSingleton<GameButtonMan>.instance.Create( ref this.m_SpriteInit, (int)eLayout.LAYOUT_REWARD_BASE_BUTTON_ON - (int)eLayout.LAYOUT_REWARD_BASE_BUTTON_OFF + 1, (int)( eLayout.LAYOUT_REWARD_BASE_BUTTON_OFF - eLayout.START ), m_Btn.transform );
+			m_RewardButton[i].m_Button						= MonoSingleton<GameButtonMan>.instance.Create( ref this.m_SpriteInit, (int)eLayout.LAYOUT_REWARD_BASE_BUTTON_ON - (int)eLayout.LAYOUT_REWARD_BASE_BUTTON_OFF + 1, (int)( eLayout.LAYOUT_REWARD_BASE_BUTTON_OFF - eLayout.START ), m_Btn.transform );
 			m_RewardButton[i].m_IconDifficulty				= MonoSingleton<GameSpriteMan>.instance.Create( this.m_SpriteInit[(int)( eLayout.LAYOUT_REWARD_ICON_DIFFICULTY - eLayout.START )], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform );
 			m_RewardButton[i].m_IconRewardNJG				= MonoSingleton<GameSpriteMan>.instance.Create( this.m_SpriteInit[(int)( eLayout.LAYOUT_REWARD_ICON_NJG - eLayout.START )], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform );
 			m_RewardButton[i].m_IconRewardItem				= MonoSingleton<GameSpriteMan>.instance.Create( this.m_SpriteInit[(int)( eLayout.LAYOUT_REWARD_ICON_CONTENTS - eLayout.START )], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform );
