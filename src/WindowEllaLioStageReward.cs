@@ -135,8 +135,7 @@ public class WindowEllaLioStageReward : MonoBehaviour
 
 		public Vector2 GetCenterPos()
 		{
-			Vector2 ret = m_BasePos;
-			return ret;
+			return m_BasePos;
 		}
 	}
 
@@ -694,8 +693,7 @@ public class WindowEllaLioStageReward : MonoBehaviour
 				{
 					if( m_CancelProcessFlag[i] )
 					{
-						eProcess p = ( eProcess )i;
-						switch( p )
+						switch( ( eProcess )i )
 						{
 						case eProcess.SELECT_LIST:
 							ClearDrawSelectList();
@@ -819,8 +817,7 @@ public class WindowEllaLioStageReward : MonoBehaviour
 		{
 			if( m_CancelProcessFlag[i] )
 			{
-				eProcess p = ( eProcess )i;
-				switch( p )
+				switch( ( eProcess )i )
 				{
 				case eProcess.SELECT_LIST:
 					if( m_ProcessPlayAnimeEnd )
