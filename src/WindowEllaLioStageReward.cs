@@ -498,11 +498,11 @@ public class WindowEllaLioStageReward : MonoBehaviour
 			}
 			this.m_RewardButton[i].m_IconRewardItem.SetRender( ( this.m_RewardButton[i].m_DispItemNJG ) ? false : true );
 			// Item Num
-			int num											= this.m_RewardButton[i].m_ItemValue;
+			int amount											= this.m_RewardButton[i].m_ItemValue;
 			// Clamps the amount to the number images 1 to 10, then pads to two digits: 7 becomes
 			// housyu_x07.png and 25 becomes housyu_x10.png.
-			num												= ( num < 1 ) ? 1 : ( num > 10 ) ? 10 : num;
-			string textureNumberName						= "housyu_x" + num.ToString( "00" ) + ".png";
+			amount												= ( amount < 1 ) ? 1 : ( amount > 10 ) ? 10 : amount;
+			string textureNumberName						= "housyu_x" + amount.ToString( "00" ) + ".png";
 			this.m_RewardButton[i].m_IconRewardItemNum.ChangeSpriteTexture( texturePath, textureNumberName );
 			this.m_RewardButton[i].m_IconRewardItemNum.SetRender( ( this.m_RewardButton[i].m_DispItemNJG ) ? false : true );
 		}
