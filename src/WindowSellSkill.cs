@@ -320,7 +320,7 @@ public class WindowSellSkill : MonoBehaviour
 			// reparented to the confirm window further down.
 			if (k <= 5)
 			{
-				textParent = m_Sprite[1].transform;
+				textParent = m_Sprite[(int)eSprite.SELL_WINDOW_CENTER].transform;
 			}
 			m_Text[k] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 0f, 0f, textStrings[k]);
 			m_Text[k].SetSize(textSizes[k]);
@@ -331,17 +331,17 @@ public class WindowSellSkill : MonoBehaviour
 			m_Text[k].transform.localPosition = distance2D;
 			m_Text[k].transform.localScale = Vector3.one;
 		}
-		m_Text[0].SetAnchor(TextAnchor.MiddleCenter);
-		m_Text[1].SetAnchor(TextAnchor.MiddleLeft);
-		m_Text[2].SetAnchor(TextAnchor.MiddleLeft);
-		m_Text[3].SetAnchor(TextAnchor.MiddleLeft);
-		m_Text[4].SetAnchor(TextAnchor.MiddleLeft);
-		m_Text[5].SetAnchor(TextAnchor.UpperLeft);
-		m_Text[6].SetAnchor(TextAnchor.MiddleCenter);
-		m_Text[7].SetAnchor(TextAnchor.MiddleCenter);
-		m_Text[1].SetLineSpacing(0.5f);
-		m_Text[5].SetLineSpacing(0.5f);
-		m_Text[0].SetLineSpacing(0.6f);
+		m_Text[(int)eText.SELL_QUESTION].SetAnchor(TextAnchor.MiddleCenter);
+		m_Text[(int)eText.SELL_SKILL_NAME].SetAnchor(TextAnchor.MiddleLeft);
+		m_Text[(int)eText.SELL_SKILL_LEVEL].SetAnchor(TextAnchor.MiddleLeft);
+		m_Text[(int)eText.SELL_SKILL_DAMAGE].SetAnchor(TextAnchor.MiddleLeft);
+		m_Text[(int)eText.SELL_SKILL_DISCIPLINE].SetAnchor(TextAnchor.MiddleLeft);
+		m_Text[(int)eText.SELL_SKILL_USE].SetAnchor(TextAnchor.UpperLeft);
+		m_Text[(int)eText.CONFIRM_QUESTION].SetAnchor(TextAnchor.MiddleCenter);
+		m_Text[(int)eText.CONFIRM_MESSAGE].SetAnchor(TextAnchor.MiddleCenter);
+		m_Text[(int)eText.SELL_SKILL_NAME].SetLineSpacing(0.5f);
+		m_Text[(int)eText.SELL_SKILL_USE].SetLineSpacing(0.5f);
+		m_Text[(int)eText.SELL_QUESTION].SetLineSpacing(0.6f);
 		NumberBase.InitParam[] numberParams = new NumberBase.InitParam[3]
 		{
 			new NumberBase.InitParam(m_SkillSellNum, 2, NumberBase.ePivot.CENTER_DISP, false, false, false, 30f, 30f),
@@ -376,28 +376,28 @@ public class WindowSellSkill : MonoBehaviour
 		m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_4, false, animationClip, animationClip2, 9f);
 		// Everything on the sell panel hangs under the centre sprite so its open and close
 		// animation moves the whole panel.
-		Transform centerTransform = m_Sprite[1].transform;
-		m_Sprite[0].transform.parent = centerTransform;
-		m_Sprite[2].transform.parent = centerTransform;
-		m_Sprite[3].transform.parent = centerTransform;
-		m_Sprite[4].transform.parent = centerTransform;
-		m_Sprite[5].transform.parent = centerTransform;
-		m_Button[0].transform.parent = centerTransform;
-		m_Button[1].transform.parent = centerTransform;
-		m_Button[2].transform.parent = centerTransform;
-		m_Button[3].transform.parent = centerTransform;
-		m_Number[0].transform.parent = centerTransform;
-		m_Number[1].transform.parent = centerTransform;
-		m_Number[2].transform.parent = centerTransform;
-		m_Icon[0].transform.parent = centerTransform;
-		m_Icon[1].transform.parent = centerTransform;
+		Transform centerTransform = m_Sprite[(int)eSprite.SELL_WINDOW_CENTER].transform;
+		m_Sprite[(int)eSprite.SELL_WINDOW_TOP].transform.parent = centerTransform;
+		m_Sprite[(int)eSprite.SELL_WINDOW_BOTTOM].transform.parent = centerTransform;
+		m_Sprite[(int)eSprite.SELL_COIN_NJS_BEFORE].transform.parent = centerTransform;
+		m_Sprite[(int)eSprite.SELL_COIN_NJS_AFTER].transform.parent = centerTransform;
+		m_Sprite[(int)eSprite.SELL_SKILL_PHOTO].transform.parent = centerTransform;
+		m_Button[(int)eButton.SELL_CLOSE].transform.parent = centerTransform;
+		m_Button[(int)eButton.SELL_OK].transform.parent = centerTransform;
+		m_Button[(int)eButton.SELECT_SELL_NUM_L].transform.parent = centerTransform;
+		m_Button[(int)eButton.SELECT_SELL_NUM_R].transform.parent = centerTransform;
+		m_Number[(int)eNumber.SELL_NUM].transform.parent = centerTransform;
+		m_Number[(int)eNumber.NJS_BEFORE].transform.parent = centerTransform;
+		m_Number[(int)eNumber.NJS_AFTER].transform.parent = centerTransform;
+		m_Icon[(int)eIcon.PARAM_CHANGE_ARROW].transform.parent = centerTransform;
+		m_Icon[(int)eIcon.SKILL_ATTRIBUTE].transform.parent = centerTransform;
 		// Confirm buttons and texts follow the message window's root instead, so they animate with
 		// the dialog.
 		Transform rootTransform = m_WindowMessage.GetRootTransform();
-		m_Button[4].transform.parent = rootTransform;
-		m_Button[5].transform.parent = rootTransform;
-		m_Text[6].transform.parent = rootTransform;
-		m_Text[7].transform.parent = rootTransform;
+		m_Button[(int)eButton.CONFIRM_NO].transform.parent = rootTransform;
+		m_Button[(int)eButton.CONFIRM_YES].transform.parent = rootTransform;
+		m_Text[(int)eText.CONFIRM_QUESTION].transform.parent = rootTransform;
+		m_Text[(int)eText.CONFIRM_MESSAGE].transform.parent = rootTransform;
 		GameObject cameraObject = UnityEngine.Object.Instantiate(m_WindowCamera4Prefab);
 		m_WindowCamera = cameraObject.GetComponent<Camera>();
 		cameraObject.transform.parent = base.transform;
@@ -523,13 +523,13 @@ public class WindowSellSkill : MonoBehaviour
 	private void UpdateSelect()
 	{
 		// The step arrows loop their animation only while they are usable.
-		if (m_EnableLeft && !m_Button[2].IsAnim())
+		if (m_EnableLeft && !m_Button[(int)eButton.SELECT_SELL_NUM_L].IsAnim())
 		{
-			m_Button[2].AnimPlay();
+			m_Button[(int)eButton.SELECT_SELL_NUM_L].AnimPlay();
 		}
-		if (m_EnableRight && !m_Button[3].IsAnim())
+		if (m_EnableRight && !m_Button[(int)eButton.SELECT_SELL_NUM_R].IsAnim())
 		{
-			m_Button[3].AnimPlay();
+			m_Button[(int)eButton.SELECT_SELL_NUM_R].AnimPlay();
 		}
 	}
 
@@ -601,24 +601,24 @@ public class WindowSellSkill : MonoBehaviour
 		{
 			skillName = skillName.Insert(15, "\n");
 		}
-		m_Text[0].SetText(questionText);
-		m_Text[1].SetText(skillName);
-		m_Text[2].SetText(levelText);
-		m_Text[3].SetText(damageText);
-		m_Text[4].SetText(disciplineText);
-		m_Text[5].SetText(useText);
+		m_Text[(int)eText.SELL_QUESTION].SetText(questionText);
+		m_Text[(int)eText.SELL_SKILL_NAME].SetText(skillName);
+		m_Text[(int)eText.SELL_SKILL_LEVEL].SetText(levelText);
+		m_Text[(int)eText.SELL_SKILL_DAMAGE].SetText(damageText);
+		m_Text[(int)eText.SELL_SKILL_DISCIPLINE].SetText(disciplineText);
+		m_Text[(int)eText.SELL_SKILL_USE].SetText(useText);
 		for (int n = 0; n <= 2; n++)
 		{
 			m_Number[n].SetVisible(true);
 		}
-		m_Number[0].ChangeDisp(m_SkillSellNum);
-		m_Number[1].ChangeDisp(m_BeforeNJS);
-		m_Number[2].ChangeDisp(m_AfterNJS);
+		m_Number[(int)eNumber.SELL_NUM].ChangeDisp(m_SkillSellNum);
+		m_Number[(int)eNumber.NJS_BEFORE].ChangeDisp(m_BeforeNJS);
+		m_Number[(int)eNumber.NJS_AFTER].ChangeDisp(m_AfterNJS);
 		for (int iconIndex = 0; iconIndex <= 1; iconIndex++)
 		{
 			m_Icon[iconIndex].SetVisible(true);
 		}
-		m_Icon[1].ChangeDisp((int)data.AttackAttribute);
+		m_Icon[(int)eIcon.SKILL_ATTRIBUTE].ChangeDisp((int)data.AttackAttribute);
 		m_WindowCamera.gameObject.SetActive(true);
 	}
 
@@ -629,18 +629,18 @@ public class WindowSellSkill : MonoBehaviour
 		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(m_SkillID);
 		string confirmText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WSS_CONFIRM_SELL_SKILL_USE_COUNT, m_SkillSellNum, data.SkillName);
 		string noticeText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_EXPLAIN_FINISH_AFTER_NOT_RETURN);
-		m_Text[6].gameObject.SetActive(true);
-		m_Text[7].gameObject.SetActive(true);
-		m_Text[6].SetText(confirmText);
-		m_Text[6].SetPosition(new Vector2(480f, 270f));
-		m_Text[6].SetVisible(true);
-		m_Text[7].SetText(noticeText);
-		m_Text[7].SetPosition(new Vector2(480f, 340f));
-		m_Text[7].SetVisible(true);
-		m_Button[4].SetVisible(true);
-		m_Button[5].SetVisible(true);
-		MenuCommon.SetGameObjectPosXY(m_Button[4].transform, 0f, 0f);
-		MenuCommon.SetGameObjectPosXY(m_Button[5].transform, 0f, 0f);
+		m_Text[(int)eText.CONFIRM_QUESTION].gameObject.SetActive(true);
+		m_Text[(int)eText.CONFIRM_MESSAGE].gameObject.SetActive(true);
+		m_Text[(int)eText.CONFIRM_QUESTION].SetText(confirmText);
+		m_Text[(int)eText.CONFIRM_QUESTION].SetPosition(new Vector2(480f, 270f));
+		m_Text[(int)eText.CONFIRM_QUESTION].SetVisible(true);
+		m_Text[(int)eText.CONFIRM_MESSAGE].SetText(noticeText);
+		m_Text[(int)eText.CONFIRM_MESSAGE].SetPosition(new Vector2(480f, 340f));
+		m_Text[(int)eText.CONFIRM_MESSAGE].SetVisible(true);
+		m_Button[(int)eButton.CONFIRM_NO].SetVisible(true);
+		m_Button[(int)eButton.CONFIRM_YES].SetVisible(true);
+		MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.CONFIRM_NO].transform, 0f, 0f);
+		MenuCommon.SetGameObjectPosXY(m_Button[(int)eButton.CONFIRM_YES].transform, 0f, 0f);
 		m_WindowMessage.Open(string.Empty);
 	}
 
@@ -719,8 +719,8 @@ public class WindowSellSkill : MonoBehaviour
 			{
 				m_InputEnable = false;
 				AddSellSkillNum(-1);
-				m_Number[0].ChangeDisp(m_SkillSellNum);
-				m_Number[2].ChangeDisp(m_AfterNJS);
+				m_Number[(int)eNumber.SELL_NUM].ChangeDisp(m_SkillSellNum);
+				m_Number[(int)eNumber.NJS_AFTER].ChangeDisp(m_AfterNJS);
 				// Remaining uses are default plus owned extras minus the count being sold; the
 				// item bonus is shown beside both figures but not subtracted.
 				int skillDefaultUseNum = m_SkillDefaultUseNum;
@@ -729,7 +729,7 @@ public class WindowSellSkill : MonoBehaviour
 				string addText = ((m_SkillItemAddUseNum >= 1) ? ("＋" + m_SkillItemAddUseNum) : string.Empty);
 				int remainCount = useCount - m_SkillSellNum;
 				string useText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, useCount + addText) + "\n\u3000↓\n" + MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, "<color=#ff2222ff>" + remainCount + "</color>" + addText);
-				m_Text[5].SetText(useText);
+				m_Text[(int)eText.SELL_SKILL_USE].SetText(useText);
 				MonoSingleton<GameSeMan>.instance.MenuPlay();
 				break;
 			}
@@ -744,15 +744,15 @@ public class WindowSellSkill : MonoBehaviour
 			}
 			m_InputEnable = false;
 			AddSellSkillNum(1);
-			m_Number[0].ChangeDisp(m_SkillSellNum);
-			m_Number[2].ChangeDisp(m_AfterNJS);
+			m_Number[(int)eNumber.SELL_NUM].ChangeDisp(m_SkillSellNum);
+			m_Number[(int)eNumber.NJS_AFTER].ChangeDisp(m_AfterNJS);
 			int skillDefaultUseNum2 = m_SkillDefaultUseNum;
 			int skillHaveNum2 = m_SkillHaveNum;
 			int useCount2 = skillDefaultUseNum2 + skillHaveNum2;
 			string addText2 = ((m_SkillItemAddUseNum >= 1) ? ("＋" + m_SkillItemAddUseNum) : string.Empty);
 			int remainCount2 = useCount2 - m_SkillSellNum;
 			string useText2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, useCount2 + addText2) + "\n\u3000↓\n" + MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, "<color=#ff2222ff>" + remainCount2 + "</color>" + addText2);
-			m_Text[5].SetText(useText2);
+			m_Text[(int)eText.SELL_SKILL_USE].SetText(useText2);
 			MonoSingleton<GameSeMan>.instance.MenuPlay();
 			break;
 		}
@@ -808,10 +808,10 @@ public class WindowSellSkill : MonoBehaviour
 		// reported once the dialog is gone.
 		if (m_WindowMessage.IsClose())
 		{
-			m_Text[6].SetVisible(false);
-			m_Text[7].SetVisible(false);
-			m_Button[4].SetVisible(false);
-			m_Button[5].SetVisible(false);
+			m_Text[(int)eText.CONFIRM_QUESTION].SetVisible(false);
+			m_Text[(int)eText.CONFIRM_MESSAGE].SetVisible(false);
+			m_Button[(int)eButton.CONFIRM_NO].SetVisible(false);
+			m_Button[(int)eButton.CONFIRM_YES].SetVisible(false);
 			// On Yes the result is published and the sell window starts closing; on No it returns
 			// to selection with the count kept.
 			if (m_YesFlag)
@@ -852,7 +852,7 @@ public class WindowSellSkill : MonoBehaviour
 		// Preview money is before plus price times count; e.g. 1000 owned, price 50, selling 3
 		// gives 1150. Large counts or prices can overflow int.
 		m_AfterNJS = m_BeforeNJS + m_SkillSellPrice * m_SkillSellNum;
-		m_Button[2].SetVisible(m_EnableLeft);
-		m_Button[3].SetVisible(m_EnableRight);
+		m_Button[(int)eButton.SELECT_SELL_NUM_L].SetVisible(m_EnableLeft);
+		m_Button[(int)eButton.SELECT_SELL_NUM_R].SetVisible(m_EnableRight);
 	}
 }
