@@ -86,20 +86,20 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 		this.m_RootObject = new GameObject("ApplicationDialog");
 		this.m_RootObject.transform.parent = base.gameObject.transform;
 		Transform parent = this.m_RootObject.transform;
-		this.m_SpriteInit = new GameSpriteMan.SpriteInit[17];
-		this.m_Sprite = new GameSprite2D[17];
+		this.m_SpriteInit = new GameSpriteMan.SpriteInit[(int)eSprite.MAX];
+		this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
 		float d = -0.2f;
-		for (int i = 0; i < 17; i++)
+		for (int i = 0; i < (int)eSprite.MAX; i++)
 		{
 			this.m_SpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(csvToArray.GetArray(i));
 			this.m_SpriteInit[i].m_Depth += d;
 			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, parent, null);
 			this.m_Sprite[i].SetVisible(false);
-			this.m_Sprite[i].GetGameObject().layer = 30;
+			this.m_Sprite[i].GetGameObject().layer = (int)GameSpriteMan.eLayer.SCREEN_FADE;
 		}
-		this.setSize(420f, 28f);
-		this.SetBaseSize(420f, 28f);
-		this.m_Button = new GameButton[4];
+		this.setSize(ApplicationDialog.WINDOW_DEFAULT_WIDTH, ApplicationDialog.WINDOW_DEFAULT_HEIGHT);
+		this.SetBaseSize(ApplicationDialog.WINDOW_DEFAULT_WIDTH, ApplicationDialog.WINDOW_DEFAULT_HEIGHT);
+		this.m_Button = new GameButton[(int)eButton.MAX];
 		ApplicationDialog.eSprite[,] array = new ApplicationDialog.eSprite[,]
 		{
 			{
@@ -119,14 +119,14 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 				ApplicationDialog.eSprite.STOP_ON
 			}
 		};
-		for (int j = 0; j < 4; j++)
+		for (int j = 0; j < (int)eButton.MAX; j++)
 		{
 			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(this.m_SpriteInit[(int)array[j, 0]], this.m_SpriteInit[(int)array[j, 1]], parent);
 			this.m_Button[j].SetVisible(false);
 			this.m_Button[j].SetLayer(GameSpriteMan.eLayer.SCREEN_FADE);
 		}
-		this.m_Font = new GameFont[1];
-		for (int k = 0; k < 1; k++)
+		this.m_Font = new GameFont[(int)eFont.MAX];
+		for (int k = 0; k < (int)eFont.MAX; k++)
 		{
 			this.m_Font[k] = MonoSingleton<GameFontMan>.instance.Create(this.m_FontInit[k], parent);
 			this.m_Font[k].SetColor(1f, 1f, 1f, 1f);
@@ -134,9 +134,9 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 			this.m_Font[k].SetVisible(false);
 			this.m_Font[k].SetPosition(480f, 336f, 1.3f + d);
 			this.m_Font[k].SetLineSpacing(0.525f);
-			this.m_Font[k].GetInstance().layer = 30;
+			this.m_Font[k].GetInstance().layer = (int)GameSpriteMan.eLayer.SCREEN_FADE;
 		}
-		for (int l = 0; l < 1; l++)
+		for (int l = 0; l < (int)eFont.MAX; l++)
 		{
 			this.m_Font[l].gameObject.GetComponent<TextMesh>().anchor = TextAnchor.MiddleCenter;
 		}
@@ -147,7 +147,7 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 
 	private void Update()
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < (int)eButton.MAX; i++)
 		{
 			if (this.m_Button[i].IsButton())
 			{
@@ -184,65 +184,65 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 		{
 			this.m_TextRow = this.countString(text, "\n");
 		}
-		this.m_Font[0].SetText(text);
+		this.m_Font[(int)eFont.MESSAGE_01].SetText(text);
 	}
 
 	public void setSize(float width, float height)
 	{
 		Vector2 vector = new Vector2(width, height);
 		Vector2 pos = new Vector2(480f, 320f);
-		this.m_Sprite[0].SetVertices(vector.x + 2f, vector.y, true);
-		this.m_Sprite[0].SetPosition(pos);
-		this.m_Sprite[5].SetPosition(new Vector2(pos.x, pos.y - (vector.y * 0.5f + 15f)));
-		this.m_Sprite[5].SetVertices(vector.x + 2f, 32f, true);
-		this.m_Sprite[6].SetPosition(new Vector2(pos.x, pos.y + (vector.y * 0.5f + 15f)));
-		this.m_Sprite[6].SetVertices(vector.x + 2f, 32f, true);
-		this.m_Sprite[7].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y));
-		this.m_Sprite[7].SetVertices(32f, vector.y, true);
-		this.m_Sprite[8].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y));
-		this.m_Sprite[8].SetVertices(32f, vector.y, true);
-		this.m_Sprite[1].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y - (vector.y * 0.5f + 15f)));
-		this.m_Sprite[2].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y + (vector.y * 0.5f + 15f)));
-		this.m_Sprite[3].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y - (vector.y * 0.5f + 15f)));
-		this.m_Sprite[4].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y + (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.INNER].SetVertices(vector.x + 2f, vector.y, true);
+		this.m_Sprite[(int)eSprite.INNER].SetPosition(pos);
+		this.m_Sprite[(int)eSprite.U].SetPosition(new Vector2(pos.x, pos.y - (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.U].SetVertices(vector.x + 2f, 32f, true);
+		this.m_Sprite[(int)eSprite.D].SetPosition(new Vector2(pos.x, pos.y + (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.D].SetVertices(vector.x + 2f, 32f, true);
+		this.m_Sprite[(int)eSprite.L].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y));
+		this.m_Sprite[(int)eSprite.L].SetVertices(32f, vector.y, true);
+		this.m_Sprite[(int)eSprite.R].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y));
+		this.m_Sprite[(int)eSprite.R].SetVertices(32f, vector.y, true);
+		this.m_Sprite[(int)eSprite.LU].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y - (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.LD].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y + (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.RU].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y - (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.RD].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y + (vector.y * 0.5f + 15f)));
 	}
 
 	public void OpenDialog(string message, bool autoRow, ApplicationDialog.eType type = ApplicationDialog.eType.MESSAGE, MonoBehaviour script = null)
 	{
-		for (int i = 0; i <= 8; i++)
+		for (int i = (int)eSprite.INNER; i <= (int)eSprite.R; i++)
 		{
 			this.m_Sprite[i].SetVisible(true);
 		}
 		this.setText(message, autoRow);
-		this.m_Font[0].SetVisible(true);
+		this.m_Font[(int)eFont.MESSAGE_01].SetVisible(true);
 		this.m_TextRow++;
 		float d = 0f;
 		float d2 = -16f;
 		switch (type)
 		{
 		case ApplicationDialog.eType.OK:
-			this.m_Button[0].SetVisible(true);
-			this.m_Button[0].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
+			this.m_Button[(int)eButton.OK].SetVisible(true);
+			this.m_Button[(int)eButton.OK].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
 			d2 = -38f;
 			d = 33f;
 			break;
 		case ApplicationDialog.eType.YES_NO:
-			this.m_Button[1].SetVisible(true);
-			this.m_Button[2].SetVisible(true);
-			this.m_Button[1].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
-			this.m_Button[2].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
+			this.m_Button[(int)eButton.YES].SetVisible(true);
+			this.m_Button[(int)eButton.NO].SetVisible(true);
+			this.m_Button[(int)eButton.YES].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
+			this.m_Button[(int)eButton.NO].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
 			d2 = -38f;
 			d = 33f;
 			break;
 		case ApplicationDialog.eType.STOP:
-			this.m_Button[3].SetVisible(true);
-			this.m_Button[3].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
+			this.m_Button[(int)eButton.STOP].SetVisible(true);
+			this.m_Button[(int)eButton.STOP].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
 			d2 = -38f;
 			d = 33f;
 			break;
 		}
 		float y = 336f - this.m_ButtonOffsetSize * (float)this.m_TextRow + d2;
-		this.m_Font[0].SetPosition(new Vector2(480f, y));
+		this.m_Font[(int)eFont.MESSAGE_01].SetPosition(new Vector2(480f, y));
 		float y2 = this.m_BaseSize.y * (float)this.m_TextRow + d;
 		this.setSize(this.m_BaseSize.x, y2);
 		if (script != null)
@@ -260,15 +260,15 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 
 	public void CloseDialog()
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < (int)eButton.MAX; i++)
 		{
 			this.m_Button[i].SetVisible(false);
 		}
-		for (int j = 0; j < 17; j++)
+		for (int j = 0; j < (int)eSprite.MAX; j++)
 		{
 			this.m_Sprite[j].SetVisible(false);
 		}
-		for (int k = 0; k < 1; k++)
+		for (int k = 0; k < (int)eFont.MAX; k++)
 		{
 			this.m_Font[k].SetVisible(false);
 		}
@@ -291,13 +291,13 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 
 	public void SetLineSpacing(float spacing)
 	{
-		for (int i = 0; i < 1; i++)
+		for (int i = 0; i < (int)eFont.MAX; i++)
 		{
 			this.m_Font[i].SetLineSpacing(spacing);
 		}
 	}
 
-	public void SetBaseSize(float w = 420f, float h = 28f)
+	public void SetBaseSize(float w = ApplicationDialog.WINDOW_DEFAULT_WIDTH, float h = ApplicationDialog.WINDOW_DEFAULT_HEIGHT)
 	{
 		this.m_BaseSize = new Vector2(w, h);
 	}
