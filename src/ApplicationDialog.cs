@@ -241,10 +241,8 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 			d = 33f;
 			break;
 		}
-		float y = 336f - this.m_ButtonOffsetSize * (float)this.m_TextRow + d2;
-		this.m_Font[(int)eFont.MESSAGE_01].SetPosition(new Vector2(480f, y));
-		float y2 = this.m_BaseSize.y * (float)this.m_TextRow + d;
-		this.setSize(this.m_BaseSize.x, y2);
+		this.m_Font[(int)eFont.MESSAGE_01].SetPosition(new Vector2(480f, 336f - this.m_ButtonOffsetSize * (float)this.m_TextRow + d2));
+		this.setSize(this.m_BaseSize.x, this.m_BaseSize.y * (float)this.m_TextRow + d);
 		if (script != null)
 		{
 			script.enabled = false;
