@@ -88,11 +88,11 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 		Transform parent = this.m_RootObject.transform;
 		this.m_SpriteInit = new GameSpriteMan.SpriteInit[(int)eSprite.MAX];
 		this.m_Sprite = new GameSprite2D[(int)eSprite.MAX];
-		float d = -0.2f;
+		float depthOffset = -0.2f;
 		for (int i = 0; i < (int)eSprite.MAX; i++)
 		{
 			this.m_SpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(csvToArray.GetArray(i));
-			this.m_SpriteInit[i].m_Depth += d;
+			this.m_SpriteInit[i].m_Depth += depthOffset;
 			this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, parent, null);
 			this.m_Sprite[i].SetVisible(false);
 			this.m_Sprite[i].GetGameObject().layer = (int)GameSpriteMan.eLayer.SCREEN_FADE;
@@ -100,7 +100,7 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 		this.setSize(ApplicationDialog.WINDOW_DEFAULT_WIDTH, ApplicationDialog.WINDOW_DEFAULT_HEIGHT);
 		this.SetBaseSize(ApplicationDialog.WINDOW_DEFAULT_WIDTH, ApplicationDialog.WINDOW_DEFAULT_HEIGHT);
 		this.m_Button = new GameButton[(int)eButton.MAX];
-		ApplicationDialog.eSprite[,] array = new ApplicationDialog.eSprite[,]
+		ApplicationDialog.eSprite[,] buttonSprite = new ApplicationDialog.eSprite[,]
 		{
 			{
 				ApplicationDialog.eSprite.OK_OFF,
@@ -121,7 +121,7 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 		};
 		for (int j = 0; j < (int)eButton.MAX; j++)
 		{
-			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(this.m_SpriteInit[(int)array[j, 0]], this.m_SpriteInit[(int)array[j, 1]], parent);
+			this.m_Button[j] = MonoSingleton<GameButtonMan>.instance.Create(this.m_SpriteInit[(int)buttonSprite[j, 0]], this.m_SpriteInit[(int)buttonSprite[j, 1]], parent);
 			this.m_Button[j].SetVisible(false);
 			this.m_Button[j].SetLayer(GameSpriteMan.eLayer.SCREEN_FADE);
 		}
@@ -132,7 +132,7 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 			this.m_Font[k].SetColor(1f, 1f, 1f, 1f);
 			this.m_Font[k].SetSize(0.6f);
 			this.m_Font[k].SetVisible(false);
-			this.m_Font[k].SetPosition(480f, 336f, 1.3f + d);
+			this.m_Font[k].SetPosition(480f, 336f, 1.3f + depthOffset);
 			this.m_Font[k].SetLineSpacing(0.525f);
 			this.m_Font[k].GetInstance().layer = (int)GameSpriteMan.eLayer.SCREEN_FADE;
 		}
@@ -167,17 +167,17 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 
 	private void setText(string text, bool auto_row = false)
 	{
-		int lINE_STRING_MAX = ApplicationDialog.LINE_STRING_MAX;
-		int num = text.Length / lINE_STRING_MAX;
-		int num2 = lINE_STRING_MAX;
+		int lineStringMax = ApplicationDialog.LINE_STRING_MAX;
+		int insertNum = text.Length / lineStringMax;
+		int insertPos = lineStringMax;
 		this.m_TextRow = 1;
 		if (auto_row)
 		{
 			this.m_TextRow = text.Length / ApplicationDialog.LINE_STRING_MAX;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < insertNum; i++)
 			{
-				text = text.Insert(num2, "\n");
-				num2 += 21;
+				text = text.Insert(insertPos, "\n");
+				insertPos += 21;
 			}
 		}
 		else
@@ -189,22 +189,22 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 
 	public void setSize(float width, float height)
 	{
-		Vector2 vector = new Vector2(width, height);
+		Vector2 size = new Vector2(width, height);
 		Vector2 pos = new Vector2(480f, 320f);
-		this.m_Sprite[(int)eSprite.INNER].SetVertices(vector.x + 2f, vector.y, true);
+		this.m_Sprite[(int)eSprite.INNER].SetVertices(size.x + 2f, size.y, true);
 		this.m_Sprite[(int)eSprite.INNER].SetPosition(pos);
-		this.m_Sprite[(int)eSprite.U].SetPosition(new Vector2(pos.x, pos.y - (vector.y * 0.5f + 15f)));
-		this.m_Sprite[(int)eSprite.U].SetVertices(vector.x + 2f, 32f, true);
-		this.m_Sprite[(int)eSprite.D].SetPosition(new Vector2(pos.x, pos.y + (vector.y * 0.5f + 15f)));
-		this.m_Sprite[(int)eSprite.D].SetVertices(vector.x + 2f, 32f, true);
-		this.m_Sprite[(int)eSprite.L].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y));
-		this.m_Sprite[(int)eSprite.L].SetVertices(32f, vector.y, true);
-		this.m_Sprite[(int)eSprite.R].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y));
-		this.m_Sprite[(int)eSprite.R].SetVertices(32f, vector.y, true);
-		this.m_Sprite[(int)eSprite.LU].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y - (vector.y * 0.5f + 15f)));
-		this.m_Sprite[(int)eSprite.LD].SetPosition(new Vector2(pos.x - (vector.x * 0.5f + 16f), pos.y + (vector.y * 0.5f + 15f)));
-		this.m_Sprite[(int)eSprite.RU].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y - (vector.y * 0.5f + 15f)));
-		this.m_Sprite[(int)eSprite.RD].SetPosition(new Vector2(pos.x + (vector.x * 0.5f + 16f), pos.y + (vector.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.U].SetPosition(new Vector2(pos.x, pos.y - (size.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.U].SetVertices(size.x + 2f, 32f, true);
+		this.m_Sprite[(int)eSprite.D].SetPosition(new Vector2(pos.x, pos.y + (size.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.D].SetVertices(size.x + 2f, 32f, true);
+		this.m_Sprite[(int)eSprite.L].SetPosition(new Vector2(pos.x - (size.x * 0.5f + 16f), pos.y));
+		this.m_Sprite[(int)eSprite.L].SetVertices(32f, size.y, true);
+		this.m_Sprite[(int)eSprite.R].SetPosition(new Vector2(pos.x + (size.x * 0.5f + 16f), pos.y));
+		this.m_Sprite[(int)eSprite.R].SetVertices(32f, size.y, true);
+		this.m_Sprite[(int)eSprite.LU].SetPosition(new Vector2(pos.x - (size.x * 0.5f + 16f), pos.y - (size.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.LD].SetPosition(new Vector2(pos.x - (size.x * 0.5f + 16f), pos.y + (size.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.RU].SetPosition(new Vector2(pos.x + (size.x * 0.5f + 16f), pos.y - (size.y * 0.5f + 15f)));
+		this.m_Sprite[(int)eSprite.RD].SetPosition(new Vector2(pos.x + (size.x * 0.5f + 16f), pos.y + (size.y * 0.5f + 15f)));
 	}
 
 	public void OpenDialog(string message, bool autoRow, ApplicationDialog.eType type = ApplicationDialog.eType.MESSAGE, MonoBehaviour script = null)
@@ -216,33 +216,33 @@ public class ApplicationDialog : MonoSingleton<ApplicationDialog>
 		this.setText(message, autoRow);
 		this.m_Font[(int)eFont.MESSAGE_01].SetVisible(true);
 		this.m_TextRow++;
-		float d = 0f;
-		float d2 = -16f;
+		float heightOffset = 0f;
+		float textOffsetY = -16f;
 		switch (type)
 		{
 		case ApplicationDialog.eType.OK:
 			this.m_Button[(int)eButton.OK].SetVisible(true);
 			this.m_Button[(int)eButton.OK].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
-			d2 = -38f;
-			d = 33f;
+			textOffsetY = -38f;
+			heightOffset = 33f;
 			break;
 		case ApplicationDialog.eType.YES_NO:
 			this.m_Button[(int)eButton.YES].SetVisible(true);
 			this.m_Button[(int)eButton.NO].SetVisible(true);
 			this.m_Button[(int)eButton.YES].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
 			this.m_Button[(int)eButton.NO].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
-			d2 = -38f;
-			d = 33f;
+			textOffsetY = -38f;
+			heightOffset = 33f;
 			break;
 		case ApplicationDialog.eType.STOP:
 			this.m_Button[(int)eButton.STOP].SetVisible(true);
 			this.m_Button[(int)eButton.STOP].SetPosOffset(0f, this.m_ButtonOffsetSize * (float)this.m_TextRow + 16f);
-			d2 = -38f;
-			d = 33f;
+			textOffsetY = -38f;
+			heightOffset = 33f;
 			break;
 		}
-		this.m_Font[(int)eFont.MESSAGE_01].SetPosition(new Vector2(480f, 336f - this.m_ButtonOffsetSize * (float)this.m_TextRow + d2));
-		this.setSize(this.m_BaseSize.x, this.m_BaseSize.y * (float)this.m_TextRow + d);
+		this.m_Font[(int)eFont.MESSAGE_01].SetPosition(new Vector2(480f, 336f - this.m_ButtonOffsetSize * (float)this.m_TextRow + textOffsetY));
+		this.setSize(this.m_BaseSize.x, this.m_BaseSize.y * (float)this.m_TextRow + heightOffset);
 		if (script != null)
 		{
 			script.enabled = false;
