@@ -90,14 +90,12 @@ public class ItemWindowMission : ItemWindowBase
 	/// </summary>
 	public static ItemWindowMission Initialize(CreateParam createParam)
 	{
-		GameObject gameObject = null;
-		ItemWindowMission itemWindowMission = null;
-		gameObject = new GameObject(createParam.m_SpriteInitBase.m_Name);
+		GameObject gameObject = new GameObject(createParam.m_SpriteInitBase.m_Name);
 		if (createParam.m_Parent != null)
 		{
 			gameObject.transform.parent = createParam.m_Parent;
 		}
-		itemWindowMission = gameObject.AddComponent<ItemWindowMission>();
+		ItemWindowMission itemWindowMission = gameObject.AddComponent<ItemWindowMission>();
 		itemWindowMission.InitDispParam(createParam.m_InitParam);
 		itemWindowMission.InitSpriteFix(createParam.m_SpriteInitMission, createParam.m_SpriteInitIconMissionNumber);
 		itemWindowMission.InitItem(createParam.m_IDList, createParam.m_IDNum);
@@ -122,66 +120,65 @@ public class ItemWindowMission : ItemWindowBase
 		m_ItemParamMissionClearFlag = new bool[m_SpriteItemNum];
 		m_ItemParamMissionNowParam = new int[m_SpriteItemNum];
 		m_ItemParamMissionFinishParam = new int[m_SpriteItemNum];
-		int num = 0;
+		int slot = 0;
 		for (int i = 0; i < m_ItemMax.y; i++)
 		{
 			for (int j = 0; j < m_ItemMax.x; j++)
 			{
 				// With a nonzero scroll direction, slots fill row by row (i * m_ItemLineMax + j),
 				// otherwise column by column, as in ChangeSprite.
-				int num2 = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
+				int elementIndex = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
 				// Slots past the element count fall back to element 0, so every sprite slot still
 				// gets a sprite; those extra slots are hidden by the renderer flag below.
-				int num3 = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
-				int l = num3;
-				MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(l);
-				m_DisableItem[num] = false;
-				m_ItemParamMissionClearFlag[num] = ((selectCardMissionData != null) ? selectCardMissionData.m_IsComplete : false);
+				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
+				MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(element);
+				m_DisableItem[slot] = false;
+				m_ItemParamMissionClearFlag[slot] = ((selectCardMissionData != null) ? selectCardMissionData.m_IsComplete : false);
 				// With no mission data the target defaults to 1 and progress to 0, so the row
 				// shows "0/1" rather than dividing or printing an empty target.
-				m_ItemParamMissionFinishParam[num] = ((selectCardMissionData != null) ? selectCardMissionData.m_TargetTimes : 1);
-				m_ItemParamMissionNowParam[num] = ((selectCardMissionData != null) ? selectCardMissionData.m_AchieveTimes : 0);
-				GameSprite2D gameSprite2D = CreateSprite(num, num3, j, i);
-				m_ItemIndexList[num] = num2;
+				m_ItemParamMissionFinishParam[slot] = ((selectCardMissionData != null) ? selectCardMissionData.m_TargetTimes : 1);
+				m_ItemParamMissionNowParam[slot] = ((selectCardMissionData != null) ? selectCardMissionData.m_AchieveTimes : 0);
+				GameSprite2D gameSprite2D = CreateSprite(slot, element, j, i);
+				m_ItemIndexList[slot] = elementIndex;
 				// Only the first m_ItemNum slots are drawn; for example with m_ItemNum 3 and five
 				// slots, slots 3 and 4 stay hidden.
-				bool enabled = ((num + 1 <= m_ItemNum) ? true : false);
+				bool enabled = ((slot + 1 <= m_ItemNum) ? true : false);
 				gameSprite2D.transform.GetComponent<Renderer>().enabled = enabled;
 				// Offsets for title, progress and part icon, in that order and as fractions of the
-				// item size; num4, num5 and num6 index into this array.
-				Vector3[] array = new Vector3[3]
+				// item size; titleIndex, condIndex and iconIndex index into this array.
+				Vector3[] offsets = new Vector3[3]
 				{
 					new Vector3(m_ItemSize.x * -0.38f, m_ItemSize.y * 0f, -1f),
 					new Vector3(m_ItemSize.x * 0.45f, m_ItemSize.y * 0.32f, -1f),
 					new Vector3(m_ItemSize.x * -0.43f, m_ItemSize.y * 0f, -1f)
 				};
-				Transform transform = m_SpriteItem[num].transform;
-				int num4 = 0;
-				string text = ((selectCardMissionData != null) ? selectCardMissionData.m_Title : string.Empty);
-				m_ItemParamMissionName[num] = CreateFont(text, transform, array[num4].x, array[num4].y, array[num4].z, 0.5f, (int)m_SpriteLayer, enabled);
-				m_ItemParamMissionName[num].SetLineSpacing(0.5f);
-				m_ItemParamMissionName[num].SetAnchor(TextAnchor.MiddleLeft);
-				int num5 = 1;
-				string text2 = GetAchievementParamText(m_ItemParamMissionNowParam[num], m_ItemParamMissionFinishParam[num]);
+				Transform transform = m_SpriteItem[slot].transform;
+				int titleIndex = 0;
+				string title = ((selectCardMissionData != null) ? selectCardMissionData.m_Title : string.Empty);
+				m_ItemParamMissionName[slot] = CreateFont(title, transform, offsets[titleIndex].x, offsets[titleIndex].y, offsets[titleIndex].z, 0.5f, (int)m_SpriteLayer, enabled);
+				m_ItemParamMissionName[slot].SetLineSpacing(0.5f);
+				m_ItemParamMissionName[slot].SetAnchor(TextAnchor.MiddleLeft);
+				int condIndex = 1;
+				string condText = GetAchievementParamText(m_ItemParamMissionNowParam[slot], m_ItemParamMissionFinishParam[slot]);
 				// A completed mission shows no progress count, only its title and icon.
 				if (selectCardMissionData != null && selectCardMissionData.m_IsComplete)
 				{
-					text2 = string.Empty;
+					condText = string.Empty;
 				}
-				m_ItemParamMissionCond[num] = CreateFont(text2, transform, array[num5].x, array[num5].y, array[num5].z, 0.5f, (int)m_SpriteLayer, enabled);
-				m_ItemParamMissionCond[num].SetAnchor(TextAnchor.MiddleRight);
-				int num6 = 2;
+				m_ItemParamMissionCond[slot] = CreateFont(condText, transform, offsets[condIndex].x, offsets[condIndex].y, offsets[condIndex].z, 0.5f, (int)m_SpriteLayer, enabled);
+				m_ItemParamMissionCond[slot].SetAnchor(TextAnchor.MiddleRight);
+				int iconIndex = 2;
 				// Missing mission data falls back to part 1 so the icon still has something valid
 				// to display.
 				int cardPartID = ((selectCardMissionData != null) ? selectCardMissionData.m_CardPartID : 1);
-				m_ItemParamMissionIconNumber[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconMissionNumber, cardPartID);
-				Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(array[num6].x, array[num6].y, array[num6].z);
-				m_ItemParamMissionIconNumber[num].transform.localPosition = distance2D;
-				m_ItemParamMissionIconNumber[num].SetLayer((int)m_SpriteLayer);
-				num++;
+				m_ItemParamMissionIconNumber[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconMissionNumber, cardPartID);
+				Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(offsets[iconIndex].x, offsets[iconIndex].y, offsets[iconIndex].z);
+				m_ItemParamMissionIconNumber[slot].transform.localPosition = distance2D;
+				m_ItemParamMissionIconNumber[slot].SetLayer((int)m_SpriteLayer);
+				slot++;
 				// Stops both loops once every sprite slot is filled, even if the grid has more
 				// cells than m_ItemMax.num.
-				if (num >= m_ItemMax.num)
+				if (slot >= m_ItemMax.num)
 				{
 					j = m_ItemMax.x;
 					i = m_ItemMax.y;
@@ -207,17 +204,16 @@ public class ItemWindowMission : ItemWindowBase
 	{
 		GameSpriteMan.SpriteInit spriteInit = new GameSpriteMan.SpriteInit();
 		Vector3 spritePos = GetSpritePos(iItemH, iItemV);
-		int element2 = element;
-		MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(element2);
-		bool flag = ((selectCardMissionData != null) ? selectCardMissionData.m_IsComplete : false);
-		GameSpriteMan.SpriteInit spriteInit2 = (flag ? m_SpriteInitMission[2] : m_SpriteInitMission[0]);
-		spriteInit.m_Rect = spriteInit2.m_Rect;
+		MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(element);
+		bool isComplete = ((selectCardMissionData != null) ? selectCardMissionData.m_IsComplete : false);
+		GameSpriteMan.SpriteInit plateInit = (isComplete ? m_SpriteInitMission[2] : m_SpriteInitMission[0]);
+		spriteInit.m_Rect = plateInit.m_Rect;
 		spriteInit.m_Rect.x = spritePos.x;
 		spriteInit.m_Rect.y = spritePos.y;
 		spriteInit.m_Depth = 0f;
-		spriteInit.m_Tex = spriteInit2.m_Tex;
-		spriteInit.m_TexUv = spriteInit2.m_TexUv;
-		spriteInit.m_Rot = spriteInit2.m_Rot;
+		spriteInit.m_Tex = plateInit.m_Tex;
+		spriteInit.m_TexUv = plateInit.m_TexUv;
+		spriteInit.m_Rot = plateInit.m_Rot;
 		// The name holds the vertical index first, then the horizontal index.
 		spriteInit.m_Name = "SpriteItem_" + iItemV + "_" + iItemH;
 		return spriteInit;
@@ -230,26 +226,24 @@ public class ItemWindowMission : ItemWindowBase
 	/// </summary>
 	protected override GameSprite2D RecycleItem(int elementIndex, int iIndex, int element, int iItemH, int iItemV)
 	{
-		int element2 = element;
-		MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(element2);
+		MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(element);
 		m_DisableItem[iIndex] = false;
 		m_ItemParamMissionClearFlag[iIndex] = ((selectCardMissionData != null) ? selectCardMissionData.m_IsComplete : false);
 		m_ItemParamMissionFinishParam[iIndex] = ((selectCardMissionData != null) ? selectCardMissionData.m_TargetTimes : 1);
 		m_ItemParamMissionNowParam[iIndex] = ((selectCardMissionData != null) ? selectCardMissionData.m_AchieveTimes : 0);
 		// The clear flag and counts have to be stored before ChangeSprite so the slot's state is
 		// up to date when its sprite is rebuilt.
-		GameSprite2D result = ChangeSprite(iIndex, element2, iItemH, iItemV);
-		string text = string.Empty;
-		text = ((selectCardMissionData != null) ? selectCardMissionData.m_Title : string.Empty);
-		m_ItemParamMissionName[iIndex].SetText(text);
-		string text2 = GetAchievementParamText(m_ItemParamMissionNowParam[iIndex], m_ItemParamMissionFinishParam[iIndex]);
+		GameSprite2D result = ChangeSprite(iIndex, element, iItemH, iItemV);
+		string title = ((selectCardMissionData != null) ? selectCardMissionData.m_Title : string.Empty);
+		m_ItemParamMissionName[iIndex].SetText(title);
+		string condText = GetAchievementParamText(m_ItemParamMissionNowParam[iIndex], m_ItemParamMissionFinishParam[iIndex]);
 		if (selectCardMissionData != null && selectCardMissionData.m_IsComplete)
 		{
-			text2 = string.Empty;
+			condText = string.Empty;
 		}
-		m_ItemParamMissionCond[iIndex].SetText(text2);
-		int num = ((selectCardMissionData != null) ? selectCardMissionData.m_CardPartID : 1);
-		m_ItemParamMissionIconNumber[iIndex].ChangeDisp(num);
+		m_ItemParamMissionCond[iIndex].SetText(condText);
+		int cardPartID = ((selectCardMissionData != null) ? selectCardMissionData.m_CardPartID : 1);
+		m_ItemParamMissionIconNumber[iIndex].ChangeDisp(cardPartID);
 		return result;
 	}
 
@@ -262,16 +256,15 @@ public class ItemWindowMission : ItemWindowBase
 		if (m_PushIndex != -1)
 		{
 			// m_PushIndex is a slot index into the per-slot arrays, not an element index.
-			bool flag = m_ItemParamMissionClearFlag[m_PushIndex];
-			GameSpriteMan.SpriteInit spriteInit = (flag ? m_SpriteInitMission[3] : m_SpriteInitMission[1]);
+			bool isClear = m_ItemParamMissionClearFlag[m_PushIndex];
+			GameSpriteMan.SpriteInit spriteInit = (isClear ? m_SpriteInitMission[3] : m_SpriteInitMission[1]);
 			m_SpriteTouchCursor.ChangeSpriteTexture(spriteInit);
 		}
 	}
 
 	protected string GetAchievementParamText(int now, int max)
 	{
-		string text = now + "/" + max;
-		return text;
+		return now + "/" + max;
 	}
 
 	/// <summary>
@@ -284,21 +277,21 @@ public class ItemWindowMission : ItemWindowBase
 		{
 			for (int i = 0; i < m_SpriteItemNum; i++)
 			{
-				bool flag = ((i < m_ItemNum) ? visible : false);
-				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = flag;
-				foreach (Transform item in m_SpriteItem[i].transform)
+				bool slotVisible = ((i < m_ItemNum) ? visible : false);
+				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = slotVisible;
+				foreach (Transform child in m_SpriteItem[i].transform)
 				{
 					// Children without a Renderer, such as the icon, are switched through
 					// DispObject if they have one.
-					if ((bool)item.GetComponent<Renderer>())
+					if ((bool)child.GetComponent<Renderer>())
 					{
-						item.GetComponent<Renderer>().enabled = flag;
+						child.GetComponent<Renderer>().enabled = slotVisible;
 						continue;
 					}
-					DispObject component = item.gameObject.GetComponent<DispObject>();
-					if (component != null)
+					DispObject dispObject = child.gameObject.GetComponent<DispObject>();
+					if (dispObject != null)
 					{
-						component.SetVisible(flag);
+						dispObject.SetVisible(slotVisible);
 					}
 				}
 			}
@@ -307,19 +300,19 @@ public class ItemWindowMission : ItemWindowBase
 		{
 			for (int j = 0; j < m_SpriteItemNum; j++)
 			{
-				bool flag2 = ((j < m_ItemNum) ? visible : false);
-				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = flag2;
-				foreach (Transform item2 in m_SpriteItem[j].transform)
+				bool slotVisible = ((j < m_ItemNum) ? visible : false);
+				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = slotVisible;
+				foreach (Transform child in m_SpriteItem[j].transform)
 				{
-					if ((bool)item2.GetComponent<Renderer>())
+					if ((bool)child.GetComponent<Renderer>())
 					{
-						item2.GetComponent<Renderer>().enabled = flag2;
+						child.GetComponent<Renderer>().enabled = slotVisible;
 						continue;
 					}
-					DispObject component2 = item2.gameObject.GetComponent<DispObject>();
-					if (component2 != null)
+					DispObject dispObject = child.gameObject.GetComponent<DispObject>();
+					if (dispObject != null)
 					{
-						component2.SetVisible(flag2);
+						dispObject.SetVisible(slotVisible);
 					}
 				}
 			}
@@ -343,20 +336,20 @@ public class ItemWindowMission : ItemWindowBase
 	{
 		m_ElementDataIndexX = new int[MenuCommon.ArraySize(m_ElementNum.num)];
 		m_ElementDataIndexY = new int[MenuCommon.ArraySize(m_ElementNum.num)];
-		int num = 0;
+		int slot = 0;
 		for (int i = 0; i < m_ItemMax.y; i++)
 		{
 			for (int j = 0; j < m_ItemMax.x; j++)
 			{
-				int num2 = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
-				int num3 = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
-				GameSprite2D gameSprite2D = RecycleItem(num2, num, num3, j, i);
-				m_ItemIndexList[num] = num2;
-				num++;
-				// num has already been incremented at this point, so the test is against the
+				int elementIndex = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
+				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
+				GameSprite2D gameSprite2D = RecycleItem(elementIndex, slot, element, j, i);
+				m_ItemIndexList[slot] = elementIndex;
+				slot++;
+				// slot has already been incremented at this point, so the test is against the
 				// one-based count; slot indices 0 to m_ItemNum-1 stay visible.
-				gameSprite2D.transform.GetComponent<Renderer>().enabled = ((num > m_ItemNum) ? false : true);
-				if (num >= m_ItemMax.num)
+				gameSprite2D.transform.GetComponent<Renderer>().enabled = ((slot > m_ItemNum) ? false : true);
+				if (slot >= m_ItemMax.num)
 				{
 					j = m_ItemMax.x;
 					i = m_ItemMax.y;
