@@ -127,7 +127,7 @@ public class ItemWindowMission : ItemWindowBase
 			{
 				// With a nonzero scroll direction, slots fill row by row (i * m_ItemLineMax + j),
 				// otherwise column by column, as in ChangeSprite.
-				int elementIndex = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
+				int elementIndex = ((m_ScrollDir != eScroll.HORIZON) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
 				// Slots past the element count fall back to element 0, so every sprite slot still
 				// gets a sprite; those extra slots are hidden by the renderer flag below.
 				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
@@ -153,12 +153,12 @@ public class ItemWindowMission : ItemWindowBase
 					new Vector3(m_ItemSize.x * -0.43f, m_ItemSize.y * 0f, -1f)
 				};
 				Transform transform = m_SpriteItem[slot].transform;
-				int titleIndex = 0;
+				int titleIndex = (int)eKind.TEXT_TITLE;
 				string title = ((selectCardMissionData != null) ? selectCardMissionData.m_Title : string.Empty);
 				m_ItemParamMissionName[slot] = CreateFont(title, transform, offsets[titleIndex].x, offsets[titleIndex].y, offsets[titleIndex].z, 0.5f, (int)m_SpriteLayer, enabled);
 				m_ItemParamMissionName[slot].SetLineSpacing(0.5f);
 				m_ItemParamMissionName[slot].SetAnchor(TextAnchor.MiddleLeft);
-				int condIndex = 1;
+				int condIndex = (int)eKind.TEXT_COND;
 				string condText = GetAchievementParamText(m_ItemParamMissionNowParam[slot], m_ItemParamMissionFinishParam[slot]);
 				// A completed mission shows no progress count, only its title and icon.
 				if (selectCardMissionData != null && selectCardMissionData.m_IsComplete)
@@ -167,7 +167,7 @@ public class ItemWindowMission : ItemWindowBase
 				}
 				m_ItemParamMissionCond[slot] = CreateFont(condText, transform, offsets[condIndex].x, offsets[condIndex].y, offsets[condIndex].z, 0.5f, (int)m_SpriteLayer, enabled);
 				m_ItemParamMissionCond[slot].SetAnchor(TextAnchor.MiddleRight);
-				int iconIndex = 2;
+				int iconIndex = (int)eKind.ICON_MISSION_NUMBER;
 				// Missing mission data falls back to part 1 so the icon still has something valid
 				// to display.
 				int cardPartID = ((selectCardMissionData != null) ? selectCardMissionData.m_CardPartID : 1);
@@ -206,7 +206,7 @@ public class ItemWindowMission : ItemWindowBase
 		Vector3 spritePos = GetSpritePos(iItemH, iItemV);
 		MissionInfoData selectCardMissionData = MenuServerDataMan.GetComponent().GetSelectCardMissionData(element);
 		bool isComplete = ((selectCardMissionData != null) ? selectCardMissionData.m_IsComplete : false);
-		GameSpriteMan.SpriteInit plateInit = (isComplete ? m_SpriteInitMission[2] : m_SpriteInitMission[0]);
+		GameSpriteMan.SpriteInit plateInit = (isComplete ? m_SpriteInitMission[(int)eSprite.PLATE_CLEAR_OFF] : m_SpriteInitMission[(int)eSprite.PLATE_CHALLENGE_OFF]);
 		spriteInit.m_Rect = plateInit.m_Rect;
 		spriteInit.m_Rect.x = spritePos.x;
 		spriteInit.m_Rect.y = spritePos.y;
@@ -257,7 +257,7 @@ public class ItemWindowMission : ItemWindowBase
 		{
 			// m_PushIndex is a slot index into the per-slot arrays, not an element index.
 			bool isClear = m_ItemParamMissionClearFlag[m_PushIndex];
-			GameSpriteMan.SpriteInit spriteInit = (isClear ? m_SpriteInitMission[3] : m_SpriteInitMission[1]);
+			GameSpriteMan.SpriteInit spriteInit = (isClear ? m_SpriteInitMission[(int)eSprite.PLATE_CLEAR_ON] : m_SpriteInitMission[(int)eSprite.PLATE_CHALLENGE_ON]);
 			m_SpriteTouchCursor.ChangeSpriteTexture(spriteInit);
 		}
 	}
@@ -341,7 +341,7 @@ public class ItemWindowMission : ItemWindowBase
 		{
 			for (int j = 0; j < m_ItemMax.x; j++)
 			{
-				int elementIndex = ((m_ScrollDir != 0) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
+				int elementIndex = ((m_ScrollDir != eScroll.HORIZON) ? (i * m_ItemLineMax + j) : (j * m_ItemLineMax + i));
 				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
 				GameSprite2D gameSprite2D = RecycleItem(elementIndex, slot, element, j, i);
 				m_ItemIndexList[slot] = elementIndex;
