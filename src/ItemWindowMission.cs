@@ -142,7 +142,7 @@ public class ItemWindowMission : ItemWindowBase
 				m_ItemIndexList[slot] = elementIndex;
 				// Only the first m_ItemNum slots are drawn; for example with m_ItemNum 3 and five
 				// slots, slots 3 and 4 stay hidden.
-				bool enabled = ((slot + 1 <= m_ItemNum) ? true : false);
+				bool enabled = slot + 1 <= m_ItemNum;
 				gameSprite2D.transform.GetComponent<Renderer>().enabled = enabled;
 				// Offsets for title, progress and part icon, in that order and as fractions of the
 				// item size; titleIndex, condIndex and iconIndex index into this array.
@@ -283,7 +283,7 @@ public class ItemWindowMission : ItemWindowBase
 				{
 					// Children without a Renderer, such as the icon, are switched through
 					// DispObject if they have one.
-					if ((bool)child.GetComponent<Renderer>())
+					if (child.GetComponent<Renderer>())
 					{
 						child.GetComponent<Renderer>().enabled = slotVisible;
 						continue;
@@ -304,7 +304,7 @@ public class ItemWindowMission : ItemWindowBase
 				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = slotVisible;
 				foreach (Transform child in m_SpriteItem[j].transform)
 				{
-					if ((bool)child.GetComponent<Renderer>())
+					if (child.GetComponent<Renderer>())
 					{
 						child.GetComponent<Renderer>().enabled = slotVisible;
 						continue;
@@ -321,7 +321,7 @@ public class ItemWindowMission : ItemWindowBase
 		{
 			SetCursor(m_SelectCursor);
 		}
-		else if ((bool)m_SpriteCursor)
+		else if (m_SpriteCursor)
 		{
 			m_SpriteCursor.transform.GetComponent<Renderer>().enabled = false;
 		}
@@ -348,7 +348,7 @@ public class ItemWindowMission : ItemWindowBase
 				slot++;
 				// slot has already been incremented at this point, so the test is against the
 				// one-based count; slot indices 0 to m_ItemNum-1 stay visible.
-				gameSprite2D.transform.GetComponent<Renderer>().enabled = ((slot > m_ItemNum) ? false : true);
+				gameSprite2D.transform.GetComponent<Renderer>().enabled = slot <= m_ItemNum;
 				if (slot >= m_ItemMax.num)
 				{
 					j = m_ItemMax.x;
