@@ -129,14 +129,12 @@ public class ItemWindowParts : ItemWindowBase
 
 	public static ItemWindowParts Initialize(CreateParam createParam)
 	{
-		GameObject gameObject = null;
-		ItemWindowParts itemWindowParts = null;
-		gameObject = new GameObject(createParam.m_SpriteInitBase.m_Name);
+		GameObject gameObject = new GameObject(createParam.m_SpriteInitBase.m_Name);
 		if (createParam.m_Parent != null)
 		{
 			gameObject.transform.parent = createParam.m_Parent;
 		}
-		itemWindowParts = gameObject.AddComponent<ItemWindowParts>();
+		ItemWindowParts itemWindowParts = gameObject.AddComponent<ItemWindowParts>();
 		// This runs after AddComponent, so it overrides the m_TagFlag = false that Awake sets.
 		// InitSprite reads m_TagFlag, so this call must come first.
 		itemWindowParts.SetItemWindowParam(createParam.m_TagFlag);
@@ -181,20 +179,19 @@ public class ItemWindowParts : ItemWindowBase
 		m_ItemParamPartsNewAppearFlag = new bool[m_SpriteItemNum];
 		m_ItemParamPartsSpecialFlag = new bool[m_SpriteItemNum];
 		m_ItemParamPartsRegulationFlag = new bool[m_SpriteItemNum];
-		int num = 0;
+		int slot = 0;
 		for (int i = 0; i < m_ItemMax.y; i++)
 		{
 			for (int j = 0; j < m_ItemMax.x; j++)
 			{
 				// With LEFT scrolling, cells map column-major, otherwise row-major. For example,
 				// with m_ItemLineMax = 4, i = 1 and j = 2 gives index 9 for LEFT and 6 otherwise.
-				int num2 = ((m_ScrollDir == eScrollDir.LEFT) ? (j * m_ItemLineMax + i) : (i * m_ItemLineMax + j));
+				int elementIndex = ((m_ScrollDir == eScrollDir.LEFT) ? (j * m_ItemLineMax + i) : (i * m_ItemLineMax + j));
 				// Cells past the end of the element list get element 0 and are treated as empty.
-				int num3 = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
-				int num4 = num3;
-				EditPartsData editPartsData = ((num4 >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(num4) : null);
-				bool haveFlag = ((num4 >= 1) ? editPartsData.HaveFlag : false);
-				MenuServerDataMan.ShopItemParam shopItemParam = ((num4 >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(num4) : null);
+				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
+				EditPartsData editPartsData = ((element >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(element) : null);
+				bool haveFlag = ((element >= 1) ? editPartsData.HaveFlag : false);
+				MenuServerDataMan.ShopItemParam shopItemParam = ((element >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(element) : null);
 				// In tag mode, a part with no stage or level condition counts as owned. This hides
 				// its sale and price marks and keeps it from being disabled.
 				if (m_TagFlag && editPartsData != null && editPartsData.TagCondStage <= 0 && editPartsData.TagCondLevel <= 0)
@@ -203,104 +200,94 @@ public class ItemWindowParts : ItemWindowBase
 				}
 				// A cell is disabled only when the part is not owned, has shop data, and neither
 				// price is above zero. A part without shop data is never disabled.
-				m_DisableItem[num] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
-				GameSprite2D gameSprite2D = CreateSprite(num, num3, j, i);
-				m_ItemIndexList[num] = num2;
+				m_DisableItem[slot] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
+				GameSprite2D gameSprite2D = CreateSprite(slot, element, j, i);
+				m_ItemIndexList[slot] = elementIndex;
 				// Sprite slots beyond m_ItemNum are built but start hidden.
-				bool visible = ((num + 1 <= m_ItemNum) ? true : false);
+				bool visible = ((slot + 1 <= m_ItemNum) ? true : false);
 				gameSprite2D.transform.GetComponent<Renderer>().enabled = visible;
-				Transform transform = m_SpriteItem[num].transform;
+				Transform transform = m_SpriteItem[slot].transform;
 				int kind = 0;
-				GameSpriteMan.SpriteInit spriteInitIcon = GetSpriteInitIcon(kind);
+				GameSpriteMan.SpriteInit spriteInitPriceA = GetSpriteInitIcon(kind);
 				// The z offsets set the stacking: price A at -1.2, price B at -1.1, the disable
 				// plate at -1.5, the flag icons at -2.5 and the regulation mark at -2.7.
-				m_ItemParamPartsPriceKindSpriteA[num] = CreateSprite(spriteInitIcon, transform, 32f, 32f, -1.2f, 1f, (int)m_SpriteLayer, visible);
+				m_ItemParamPartsPriceKindSpriteA[slot] = CreateSprite(spriteInitPriceA, transform, 32f, 32f, -1.2f, 1f, (int)m_SpriteLayer, visible);
 				int kind2 = 1;
-				GameSpriteMan.SpriteInit spriteInitIcon2 = GetSpriteInitIcon(kind2);
-				m_ItemParamPartsPriceKindSpriteB[num] = CreateSprite(spriteInitIcon2, transform, 32f, 32f, -1.1f, 1f, (int)m_SpriteLayer, visible);
+				GameSpriteMan.SpriteInit spriteInitPriceB = GetSpriteInitIcon(kind2);
+				m_ItemParamPartsPriceKindSpriteB[slot] = CreateSprite(spriteInitPriceB, transform, 32f, 32f, -1.1f, 1f, (int)m_SpriteLayer, visible);
 				GameSpriteMan.SpriteInit spriteInitDisablePlate = GetSpriteInitDisablePlate(j, i);
-				m_ItemParamPartsDisableSprite[num] = MonoSingleton<GameSpriteMan>.instance.Create(spriteInitDisablePlate, GameSpriteMan.eOriginMode.CENTER, m_SpriteParent.transform);
-				m_ItemParamPartsDisableSprite[num].SetLayer(m_SpriteLayer);
-				m_ItemParamPartsDisableSprite[num].transform.parent = transform;
-				m_ItemParamPartsDisableSprite[num].SetVisible(m_DisableItem[num] ? true : false);
+				m_ItemParamPartsDisableSprite[slot] = MonoSingleton<GameSpriteMan>.instance.Create(spriteInitDisablePlate, GameSpriteMan.eOriginMode.CENTER, m_SpriteParent.transform);
+				m_ItemParamPartsDisableSprite[slot].SetLayer(m_SpriteLayer);
+				m_ItemParamPartsDisableSprite[slot].transform.parent = transform;
+				m_ItemParamPartsDisableSprite[slot].SetVisible(m_DisableItem[slot] ? true : false);
 				int kind3 = 2;
-				bool flag = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(num4);
-				m_ItemParamPartsRegulationFlag[num] = flag;
-				GameSpriteMan.SpriteInit spriteInitIcon3 = GetSpriteInitIcon(kind3);
-				m_ItemParamPartsRegulationSprite[num] = CreateSprite(spriteInitIcon3, transform, 0f, -1f, -2.7f, 1f, (int)m_SpriteLayer, visible);
-				m_ItemParamPartsRegulationSprite[num].transform.parent = transform;
-				m_ItemParamPartsRegulationSprite[num].SetVisible(m_ItemParamPartsRegulationFlag[num] ? true : false);
-				bool flag2 = ((editPartsData != null) ? editPartsData.NewFlag : false);
-				m_ItemParamPartsNewFlag[num] = flag2;
-				m_ItemParamPartsNew[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNew, 0);
-				bool visible2 = visible && flag2;
-				m_ItemParamPartsNew[num].SetVisible(visible2);
-				Vector3 distance2D = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-24f, -36f, -2.5f);
-				m_ItemParamPartsNew[num].transform.localPosition = distance2D;
-				m_ItemParamPartsNew[num].SetLayer((int)m_SpriteLayer);
-				m_ItemParamPartsNew[num].StartAnime(0.125f);
-				m_ItemParamPartsNew[num].transform.name = "IconNew_" + i + "_" + j;
+				bool isRegulation = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(element);
+				m_ItemParamPartsRegulationFlag[slot] = isRegulation;
+				GameSpriteMan.SpriteInit spriteInitRegulation = GetSpriteInitIcon(kind3);
+				m_ItemParamPartsRegulationSprite[slot] = CreateSprite(spriteInitRegulation, transform, 0f, -1f, -2.7f, 1f, (int)m_SpriteLayer, visible);
+				m_ItemParamPartsRegulationSprite[slot].transform.parent = transform;
+				m_ItemParamPartsRegulationSprite[slot].SetVisible(m_ItemParamPartsRegulationFlag[slot] ? true : false);
+				bool isNew = ((editPartsData != null) ? editPartsData.NewFlag : false);
+				m_ItemParamPartsNewFlag[slot] = isNew;
+				m_ItemParamPartsNew[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNew, 0);
+				m_ItemParamPartsNew[slot].SetVisible(visible && isNew);
+				m_ItemParamPartsNew[slot].transform.localPosition = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-24f, -36f, -2.5f);
+				m_ItemParamPartsNew[slot].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsNew[slot].StartAnime(0.125f);
+				m_ItemParamPartsNew[slot].transform.name = "IconNew_" + i + "_" + j;
 				// m_Sale holds a single value, so sale (1), new release (2) and new appear (3)
 				// exclude each other. This is why release and appear can share one position.
-				bool flag3 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
-				m_ItemParamPartsSaleFlag[num] = flag3;
-				m_ItemParamPartsSale[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconSale, 0);
-				bool visible3 = visible && flag3;
-				m_ItemParamPartsSale[num].SetVisible(visible3);
-				Vector3 distance2D2 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-1f, -38f, -2.5f);
-				m_ItemParamPartsSale[num].transform.localPosition = distance2D2;
-				m_ItemParamPartsSale[num].SetLayer((int)m_SpriteLayer);
-				m_ItemParamPartsSale[num].StartAnime(0.125f);
-				m_ItemParamPartsSale[num].transform.name = "IconSale_" + i + "_" + j;
-				bool flag4 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
-				m_ItemParamPartsNewReleaseFlag[num] = flag4;
-				m_ItemParamPartsNewRelease[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNewRelease, 0);
-				bool visible4 = visible && flag4;
-				m_ItemParamPartsNewRelease[num].SetVisible(visible4);
-				Vector3 distance2D3 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(20f, -38f, -2.5f);
-				m_ItemParamPartsNewRelease[num].transform.localPosition = distance2D3;
-				m_ItemParamPartsNewRelease[num].SetLayer((int)m_SpriteLayer);
-				m_ItemParamPartsNewRelease[num].StartAnime(0.125f);
-				m_ItemParamPartsNewRelease[num].transform.name = "IconNewRelease_" + i + "_" + j;
-				bool flag5 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
-				m_ItemParamPartsNewAppearFlag[num] = flag5;
-				m_ItemParamPartsNewAppear[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNewAppear, 0);
-				bool visible5 = visible && flag5;
-				m_ItemParamPartsNewAppear[num].SetVisible(visible5);
+				bool isSale = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
+				m_ItemParamPartsSaleFlag[slot] = isSale;
+				m_ItemParamPartsSale[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconSale, 0);
+				m_ItemParamPartsSale[slot].SetVisible(visible && isSale);
+				m_ItemParamPartsSale[slot].transform.localPosition = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-1f, -38f, -2.5f);
+				m_ItemParamPartsSale[slot].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsSale[slot].StartAnime(0.125f);
+				m_ItemParamPartsSale[slot].transform.name = "IconSale_" + i + "_" + j;
+				bool isNewRelease = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
+				m_ItemParamPartsNewReleaseFlag[slot] = isNewRelease;
+				m_ItemParamPartsNewRelease[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNewRelease, 0);
+				m_ItemParamPartsNewRelease[slot].SetVisible(visible && isNewRelease);
+				m_ItemParamPartsNewRelease[slot].transform.localPosition = MonoSingleton<GameScreenMan>.instance.GetDistance2D(20f, -38f, -2.5f);
+				m_ItemParamPartsNewRelease[slot].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsNewRelease[slot].StartAnime(0.125f);
+				m_ItemParamPartsNewRelease[slot].transform.name = "IconNewRelease_" + i + "_" + j;
+				bool isNewAppear = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
+				m_ItemParamPartsNewAppearFlag[slot] = isNewAppear;
+				m_ItemParamPartsNewAppear[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNewAppear, 0);
+				m_ItemParamPartsNewAppear[slot].SetVisible(visible && isNewAppear);
 				// This is the same offset as the new-release icon. Only one of the two can be
 				// visible at once.
-				Vector3 distance2D4 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(20f, -38f, -2.5f);
-				m_ItemParamPartsNewAppear[num].transform.localPosition = distance2D4;
-				m_ItemParamPartsNewAppear[num].SetLayer((int)m_SpriteLayer);
-				m_ItemParamPartsNewAppear[num].StartAnime(0.1f);
-				m_ItemParamPartsNewAppear[num].transform.name = "IconNewAppear_" + i + "_" + j;
-				SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, num4);
-				bool flag6 = specialPartsData != null;
+				m_ItemParamPartsNewAppear[slot].transform.localPosition = MonoSingleton<GameScreenMan>.instance.GetDistance2D(20f, -38f, -2.5f);
+				m_ItemParamPartsNewAppear[slot].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsNewAppear[slot].StartAnime(0.1f);
+				m_ItemParamPartsNewAppear[slot].transform.name = "IconNewAppear_" + i + "_" + j;
+				SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, element);
+				bool isSpecial = specialPartsData != null;
 				// Special marks are never shown in tag mode.
 				if (m_TagFlag)
 				{
-					flag6 = false;
+					isSpecial = false;
 				}
-				m_ItemParamPartsSpecialFlag[num] = flag6;
-				m_ItemParamPartsSpecial[num] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconSpecialParts, 0);
-				bool visible6 = visible && flag6;
-				m_ItemParamPartsSpecial[num].SetVisible(visible6);
-				Vector3 distance2D5 = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-3f, 26f, -2.5f);
-				m_ItemParamPartsSpecial[num].transform.localPosition = distance2D5;
-				m_ItemParamPartsSpecial[num].SetLayer((int)m_SpriteLayer);
-				m_ItemParamPartsSpecial[num].StartAnime(0.125f);
-				m_ItemParamPartsSpecial[num].transform.name = "IconSpecial_" + i + "_" + j;
-				bool flag7 = !haveFlag;
+				m_ItemParamPartsSpecialFlag[slot] = isSpecial;
+				m_ItemParamPartsSpecial[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconSpecialParts, 0);
+				m_ItemParamPartsSpecial[slot].SetVisible(visible && isSpecial);
+				m_ItemParamPartsSpecial[slot].transform.localPosition = MonoSingleton<GameScreenMan>.instance.GetDistance2D(-3f, 26f, -2.5f);
+				m_ItemParamPartsSpecial[slot].SetLayer((int)m_SpriteLayer);
+				m_ItemParamPartsSpecial[slot].StartAnime(0.125f);
+				m_ItemParamPartsSpecial[slot].transform.name = "IconSpecial_" + i + "_" + j;
+				bool notOwned = !haveFlag;
 				// A price icon shows when that price is zero or more and the part is not owned. A
 				// zero price still shows its icon.
-				bool visible7 = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? flag7 : false);
-				m_ItemParamPartsPriceKindSpriteA[num].SetVisible(visible7);
-				bool visible8 = ((shopItemParam != null && shopItemParam.m_Gold >= 0) ? flag7 : false);
-				m_ItemParamPartsPriceKindSpriteB[num].SetVisible(visible8);
-				num++;
+				bool moneyVisible = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? notOwned : false);
+				m_ItemParamPartsPriceKindSpriteA[slot].SetVisible(moneyVisible);
+				bool goldVisible = ((shopItemParam != null && shopItemParam.m_Gold >= 0) ? notOwned : false);
+				m_ItemParamPartsPriceKindSpriteB[slot].SetVisible(goldVisible);
+				slot++;
 				// Setting both counters to their limits before breaking also ends the outer loop.
 				// This stops filling once every sprite slot is used.
-				if (num >= m_ItemMax.num)
+				if (slot >= m_ItemMax.num)
 				{
 					j = m_ItemMax.x;
 					i = m_ItemMax.y;
@@ -331,10 +318,9 @@ public class ItemWindowParts : ItemWindowBase
 	protected override GameSpriteMan.SpriteInit GetSpriteInit(int element, int iItemH, int iItemV)
 	{
 		GameSpriteMan.SpriteInit spriteInit = new GameSpriteMan.SpriteInit();
-		int num = element;
 		// An element of 0 or less is an empty cell. It gets a zero UV rect and no texture or
 		// position.
-		if (num <= 0)
+		if (element <= 0)
 		{
 			spriteInit.m_TexUv = new Rect(0f, 0f, 0f, 0f);
 			return spriteInit;
@@ -344,7 +330,7 @@ public class ItemWindowParts : ItemWindowBase
 		spriteInit.m_Rect.x = spritePos.x;
 		spriteInit.m_Rect.y = spritePos.y;
 		spriteInit.m_Depth = 0f;
-		spriteInit.m_Tex = MonoSingleton<EditPartsInfo>.instance.GetDataIconTexture(num, true);
+		spriteInit.m_Tex = MonoSingleton<EditPartsInfo>.instance.GetDataIconTexture(element, true);
 		// The UV rect covers the whole texture in pixels. It is left unset when no icon texture is
 		// found.
 		if (spriteInit.m_Tex != null)
@@ -394,66 +380,65 @@ public class ItemWindowParts : ItemWindowBase
 	/// </summary>
 	protected override GameSprite2D RecycleItem(int elementIndex, int iIndex, int element, int iItemH, int iItemV)
 	{
-		int num = element;
-		EditPartsData editPartsData = ((num >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(num) : null);
-		bool haveFlag = ((num >= 1) ? editPartsData.HaveFlag : false);
-		MenuServerDataMan.ShopItemParam shopItemParam = ((num >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(num) : null);
+		EditPartsData editPartsData = ((element >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(element) : null);
+		bool haveFlag = ((element >= 1) ? editPartsData.HaveFlag : false);
+		MenuServerDataMan.ShopItemParam shopItemParam = ((element >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(element) : null);
 		// Same tag-mode ownership rule as in InitSprite; keep the two in step.
 		if (m_TagFlag && editPartsData != null && editPartsData.TagCondStage <= 0 && editPartsData.TagCondLevel <= 0)
 		{
 			haveFlag = true;
 		}
 		m_DisableItem[iIndex] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
-		GameSprite2D result = ChangeSprite(iIndex, num, iItemH, iItemV);
+		GameSprite2D result = ChangeSprite(iIndex, element, iItemH, iItemV);
 		m_ItemParamPartsDisableSprite[iIndex].SetVisible(m_DisableItem[iIndex] ? true : false);
-		bool flag = ((editPartsData != null) ? editPartsData.NewFlag : false);
-		m_ItemParamPartsNewFlag[iIndex] = flag;
+		bool isNew = ((editPartsData != null) ? editPartsData.NewFlag : false);
+		m_ItemParamPartsNewFlag[iIndex] = isNew;
 		// Unlike InitSprite, these are not combined with the slot's range visibility. SetVisible
 		// applies that later.
-		m_ItemParamPartsNew[iIndex].SetVisible(flag ? true : false);
-		bool flag2 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
-		m_ItemParamPartsSaleFlag[iIndex] = flag2;
-		m_ItemParamPartsSale[iIndex].SetVisible(flag2 ? true : false);
-		bool flag3 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
-		m_ItemParamPartsNewReleaseFlag[iIndex] = flag3;
-		m_ItemParamPartsNewRelease[iIndex].SetVisible(flag3 ? true : false);
-		bool flag4 = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
-		m_ItemParamPartsNewAppearFlag[iIndex] = flag4;
-		m_ItemParamPartsNewAppear[iIndex].SetVisible(flag4 ? true : false);
-		SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, num);
-		bool flag5 = specialPartsData != null;
+		m_ItemParamPartsNew[iIndex].SetVisible(isNew ? true : false);
+		bool isSale = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
+		m_ItemParamPartsSaleFlag[iIndex] = isSale;
+		m_ItemParamPartsSale[iIndex].SetVisible(isSale ? true : false);
+		bool isNewRelease = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
+		m_ItemParamPartsNewReleaseFlag[iIndex] = isNewRelease;
+		m_ItemParamPartsNewRelease[iIndex].SetVisible(isNewRelease ? true : false);
+		bool isNewAppear = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
+		m_ItemParamPartsNewAppearFlag[iIndex] = isNewAppear;
+		m_ItemParamPartsNewAppear[iIndex].SetVisible(isNewAppear ? true : false);
+		SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, element);
+		bool isSpecial = specialPartsData != null;
 		if (m_TagFlag)
 		{
-			flag5 = false;
+			isSpecial = false;
 		}
-		m_ItemParamPartsSpecialFlag[iIndex] = flag5;
-		m_ItemParamPartsSpecial[iIndex].SetVisible(flag5 ? true : false);
-		bool flag6 = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(num);
-		m_ItemParamPartsRegulationFlag[iIndex] = flag6;
-		m_ItemParamPartsRegulationSprite[iIndex].SetVisible(flag6 ? true : false);
-		bool flag7 = !haveFlag;
-		bool visible = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? flag7 : false);
-		m_ItemParamPartsPriceKindSpriteA[iIndex].SetVisible(visible);
-		bool visible2 = ((shopItemParam != null && shopItemParam.m_Gold >= 0) ? flag7 : false);
-		m_ItemParamPartsPriceKindSpriteB[iIndex].SetVisible(visible2);
+		m_ItemParamPartsSpecialFlag[iIndex] = isSpecial;
+		m_ItemParamPartsSpecial[iIndex].SetVisible(isSpecial ? true : false);
+		bool isRegulation = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(element);
+		m_ItemParamPartsRegulationFlag[iIndex] = isRegulation;
+		m_ItemParamPartsRegulationSprite[iIndex].SetVisible(isRegulation ? true : false);
+		bool notOwned = !haveFlag;
+		bool moneyVisible = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? notOwned : false);
+		m_ItemParamPartsPriceKindSpriteA[iIndex].SetVisible(moneyVisible);
+		bool goldVisible = ((shopItemParam != null && shopItemParam.m_Gold >= 0) ? notOwned : false);
+		m_ItemParamPartsPriceKindSpriteB[iIndex].SetVisible(goldVisible);
 		return result;
 	}
 
-	private void ResetSlotMarks(int i, bool flag)
+	private void ResetSlotMarks(int i, bool slotVisible)
 	{
-		m_ItemParamPartsDisableSprite[i].SetVisible(flag && m_DisableItem[i]);
-		m_ItemParamPartsRegulationSprite[i].SetVisible(flag && m_ItemParamPartsRegulationFlag[i]);
-		int num2 = m_ItemIndexList[i];
-		int num = ((num2 >= 0 && num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
-		EditPartsData editPartsData = ((num >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(num) : null);
-		bool haveFlag = ((num >= 1) ? editPartsData.HaveFlag : false);
-		MenuServerDataMan.ShopItemParam shopItemParam = ((num >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(num) : null);
+		m_ItemParamPartsDisableSprite[i].SetVisible(slotVisible && m_DisableItem[i]);
+		m_ItemParamPartsRegulationSprite[i].SetVisible(slotVisible && m_ItemParamPartsRegulationFlag[i]);
+		int elementIndex = m_ItemIndexList[i];
+		int element = ((elementIndex >= 0 && elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
+		EditPartsData editPartsData = ((element >= 1) ? MonoSingleton<EditPartsInfo>.instance.GetData(element) : null);
+		bool haveFlag = ((element >= 1) ? editPartsData.HaveFlag : false);
+		MenuServerDataMan.ShopItemParam shopItemParam = ((element >= 1) ? MenuServerDataMan.GetComponent().GetShopItemPartsData(element) : null);
 		if (m_TagFlag && editPartsData != null && editPartsData.TagCondStage <= 0 && editPartsData.TagCondLevel <= 0)
 		{
 			haveFlag = true;
 		}
-		m_ItemParamPartsPriceKindSpriteA[i].SetVisible(flag && !haveFlag && shopItemParam != null && shopItemParam.m_Money >= 0);
-		m_ItemParamPartsPriceKindSpriteB[i].SetVisible(flag && !haveFlag && shopItemParam != null && shopItemParam.m_Gold >= 0);
+		m_ItemParamPartsPriceKindSpriteA[i].SetVisible(slotVisible && !haveFlag && shopItemParam != null && shopItemParam.m_Money >= 0);
+		m_ItemParamPartsPriceKindSpriteB[i].SetVisible(slotVisible && !haveFlag && shopItemParam != null && shopItemParam.m_Gold >= 0);
 	}
 
 	public override void SetVisible(bool visible)
@@ -463,17 +448,17 @@ public class ItemWindowParts : ItemWindowBase
 		{
 			for (int i = 0; i < m_SpriteItemNum; i++)
 			{
-				bool flag = ((i < m_ItemNum) ? visible : false);
-				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = flag;
+				bool slotVisible = ((i < m_ItemNum) ? visible : false);
+				m_SpriteItem[i].transform.GetComponent<Renderer>().enabled = slotVisible;
 				// Every child that has a Renderer follows the cell's visibility. IconBase children
 				// are then narrowed by their own stored flag.
-				foreach (Transform item in m_SpriteItem[i].transform)
+				foreach (Transform child in m_SpriteItem[i].transform)
 				{
-					if ((bool)item.GetComponent<Renderer>())
+					if ((bool)child.GetComponent<Renderer>())
 					{
-						item.GetComponent<Renderer>().enabled = flag;
+						child.GetComponent<Renderer>().enabled = slotVisible;
 					}
-					IconBase iconBase = item.gameObject.GetComponent<IconBase>();
+					IconBase iconBase = child.gameObject.GetComponent<IconBase>();
 					if (!(iconBase != null))
 					{
 						continue;
@@ -481,79 +466,69 @@ public class ItemWindowParts : ItemWindowBase
 					// "NewRelease" and "NewAppear" also contain "New", so they must be tested
 					// before the plain "New" check. Otherwise they would take the New flag. This
 					// matching depends on the names given in InitSprite.
-					if (item.transform.name.Contains("NewRelease"))
+					if (child.transform.name.Contains("NewRelease"))
 					{
-						bool visible2 = flag && m_ItemParamPartsNewReleaseFlag[i];
-						iconBase.SetVisible(visible2);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsNewReleaseFlag[i]);
 					}
-					else if (item.transform.name.Contains("NewAppear"))
+					else if (child.transform.name.Contains("NewAppear"))
 					{
-						bool visible3 = flag && m_ItemParamPartsNewAppearFlag[i];
-						iconBase.SetVisible(visible3);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsNewAppearFlag[i]);
 					}
-					else if (item.transform.name.Contains("New"))
+					else if (child.transform.name.Contains("New"))
 					{
-						bool visible4 = flag && m_ItemParamPartsNewFlag[i];
-						iconBase.SetVisible(visible4);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsNewFlag[i]);
 					}
-					else if (item.transform.name.Contains("Sale"))
+					else if (child.transform.name.Contains("Sale"))
 					{
-						bool visible5 = flag && m_ItemParamPartsSaleFlag[i];
-						iconBase.SetVisible(visible5);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsSaleFlag[i]);
 					}
-					else if (item.transform.name.Contains("Special"))
+					else if (child.transform.name.Contains("Special"))
 					{
-						bool visible6 = flag && m_ItemParamPartsSpecialFlag[i];
-						iconBase.SetVisible(visible6);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsSpecialFlag[i]);
 					}
 				}
-				ResetSlotMarks(i, flag);
+				ResetSlotMarks(i, slotVisible);
 			}
 		}
 		else
 		{
 			for (int j = 0; j < m_SpriteItemNum; j++)
 			{
-				bool flag2 = ((j < m_ItemNum) ? visible : false);
-				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = flag2;
-				foreach (Transform item2 in m_SpriteItem[j].transform)
+				bool slotVisible = ((j < m_ItemNum) ? visible : false);
+				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = slotVisible;
+				foreach (Transform child in m_SpriteItem[j].transform)
 				{
-					if ((bool)item2.GetComponent<Renderer>())
+					if ((bool)child.GetComponent<Renderer>())
 					{
-						item2.GetComponent<Renderer>().enabled = flag2;
+						child.GetComponent<Renderer>().enabled = slotVisible;
 					}
-					IconBase iconBase2 = item2.gameObject.GetComponent<IconBase>();
-					if (!(iconBase2 != null))
+					IconBase iconBase = child.gameObject.GetComponent<IconBase>();
+					if (!(iconBase != null))
 					{
 						continue;
 					}
-					if (item2.transform.name.Contains("NewRelease"))
+					if (child.transform.name.Contains("NewRelease"))
 					{
-						bool visible7 = flag2 && m_ItemParamPartsNewReleaseFlag[j];
-						iconBase2.SetVisible(visible7);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsNewReleaseFlag[j]);
 					}
-					else if (item2.transform.name.Contains("NewAppear"))
+					else if (child.transform.name.Contains("NewAppear"))
 					{
-						bool visible8 = flag2 && m_ItemParamPartsNewAppearFlag[j];
-						iconBase2.SetVisible(visible8);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsNewAppearFlag[j]);
 					}
-					else if (item2.transform.name.Contains("New"))
+					else if (child.transform.name.Contains("New"))
 					{
-						bool visible9 = flag2 && m_ItemParamPartsNewFlag[j];
-						iconBase2.SetVisible(visible9);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsNewFlag[j]);
 					}
-					else if (item2.transform.name.Contains("Sale"))
+					else if (child.transform.name.Contains("Sale"))
 					{
-						bool visible10 = flag2 && m_ItemParamPartsSaleFlag[j];
-						iconBase2.SetVisible(visible10);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsSaleFlag[j]);
 					}
-					else if (item2.transform.name.Contains("Special"))
+					else if (child.transform.name.Contains("Special"))
 					{
-						bool visible11 = flag2 && m_ItemParamPartsSpecialFlag[j];
-						iconBase2.SetVisible(visible11);
+						iconBase.SetVisible(slotVisible && m_ItemParamPartsSpecialFlag[j]);
 					}
 				}
-				ResetSlotMarks(j, flag2);
+				ResetSlotMarks(j, slotVisible);
 			}
 		}
 		// The cursor is redrawn only when shown. When hiding, only its renderer is turned off, and
@@ -576,21 +551,21 @@ public class ItemWindowParts : ItemWindowBase
 	{
 		m_ElementDataIndexX = new int[MenuCommon.ArraySize(m_ElementNum.num)];
 		m_ElementDataIndexY = new int[MenuCommon.ArraySize(m_ElementNum.num)];
-		int num = 0;
+		int slot = 0;
 		for (int i = 0; i < m_ItemMax.x; i++)
 		{
 			for (int j = 0; j < m_ItemMax.y; j++)
 			{
 				// Always uses the i * m_ItemLineMax + j mapping, with i passed as the horizontal
 				// cell position.
-				int num2 = i * m_ItemLineMax + j;
-				int element = ((num2 < m_ElementNum.num) ? m_ElementList[num2] : 0);
-				GameSprite2D gameSprite2D = RecycleItem(num2, num, element, i, j);
-				m_ItemIndexList[num] = num2;
-				// num is incremented before the comparison, so slot k is visible when k + 1 <=
+				int elementIndex = i * m_ItemLineMax + j;
+				int element = ((elementIndex < m_ElementNum.num) ? m_ElementList[elementIndex] : 0);
+				GameSprite2D gameSprite2D = RecycleItem(elementIndex, slot, element, i, j);
+				m_ItemIndexList[slot] = elementIndex;
+				// slot is incremented before the comparison, so slot k is visible when k + 1 <=
 				// m_ItemNum.
-				gameSprite2D.transform.GetComponent<Renderer>().enabled = ++num > m_ItemNum ? false : true;
-				if (num >= m_ItemMax.num)
+				gameSprite2D.transform.GetComponent<Renderer>().enabled = ++slot > m_ItemNum ? false : true;
+				if (slot >= m_ItemMax.num)
 				{
 					i = m_ItemMax.x;
 					j = m_ItemMax.y;
