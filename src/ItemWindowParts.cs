@@ -207,23 +207,20 @@ public class ItemWindowParts : ItemWindowBase
 				bool visible = ((slot + 1 <= m_ItemNum) ? true : false);
 				gameSprite2D.transform.GetComponent<Renderer>().enabled = visible;
 				Transform transform = m_SpriteItem[slot].transform;
-				int kind = 0;
-				GameSpriteMan.SpriteInit spriteInitPriceA = GetSpriteInitIcon(kind);
+				GameSpriteMan.SpriteInit spriteInitPriceA = GetSpriteInitIcon((int)eIcon.COIN_A);
 				// The z offsets set the stacking: price A at -1.2, price B at -1.1, the disable
 				// plate at -1.5, the flag icons at -2.5 and the regulation mark at -2.7.
 				m_ItemParamPartsPriceKindSpriteA[slot] = CreateSprite(spriteInitPriceA, transform, 32f, 32f, -1.2f, 1f, (int)m_SpriteLayer, visible);
-				int kind2 = 1;
-				GameSpriteMan.SpriteInit spriteInitPriceB = GetSpriteInitIcon(kind2);
+				GameSpriteMan.SpriteInit spriteInitPriceB = GetSpriteInitIcon((int)eIcon.COIN_B);
 				m_ItemParamPartsPriceKindSpriteB[slot] = CreateSprite(spriteInitPriceB, transform, 32f, 32f, -1.1f, 1f, (int)m_SpriteLayer, visible);
 				GameSpriteMan.SpriteInit spriteInitDisablePlate = GetSpriteInitDisablePlate(j, i);
 				m_ItemParamPartsDisableSprite[slot] = MonoSingleton<GameSpriteMan>.instance.Create(spriteInitDisablePlate, GameSpriteMan.eOriginMode.CENTER, m_SpriteParent.transform);
 				m_ItemParamPartsDisableSprite[slot].SetLayer(m_SpriteLayer);
 				m_ItemParamPartsDisableSprite[slot].transform.parent = transform;
 				m_ItemParamPartsDisableSprite[slot].SetVisible(m_DisableItem[slot] ? true : false);
-				int kind3 = 2;
 				bool isRegulation = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(element);
 				m_ItemParamPartsRegulationFlag[slot] = isRegulation;
-				GameSpriteMan.SpriteInit spriteInitRegulation = GetSpriteInitIcon(kind3);
+				GameSpriteMan.SpriteInit spriteInitRegulation = GetSpriteInitIcon((int)eIcon.MARK_REGULATION_USE);
 				m_ItemParamPartsRegulationSprite[slot] = CreateSprite(spriteInitRegulation, transform, 0f, -1f, -2.7f, 1f, (int)m_SpriteLayer, visible);
 				m_ItemParamPartsRegulationSprite[slot].transform.parent = transform;
 				m_ItemParamPartsRegulationSprite[slot].SetVisible(m_ItemParamPartsRegulationFlag[slot] ? true : false);
