@@ -200,11 +200,11 @@ public class ItemWindowParts : ItemWindowBase
 				}
 				// A cell is disabled only when the part is not owned, has shop data, and neither
 				// price is above zero. A part without shop data is never disabled.
-				m_DisableItem[slot] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
+				m_DisableItem[slot] = !haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0;
 				GameSprite2D gameSprite2D = CreateSprite(slot, element, j, i);
 				m_ItemIndexList[slot] = elementIndex;
 				// Sprite slots beyond m_ItemNum are built but start hidden.
-				bool visible = ((slot + 1 <= m_ItemNum) ? true : false);
+				bool visible = slot + 1 <= m_ItemNum;
 				gameSprite2D.transform.GetComponent<Renderer>().enabled = visible;
 				Transform transform = m_SpriteItem[slot].transform;
 				GameSpriteMan.SpriteInit spriteInitPriceA = GetSpriteInitIcon((int)eIcon.COIN_A);
@@ -217,13 +217,13 @@ public class ItemWindowParts : ItemWindowBase
 				m_ItemParamPartsDisableSprite[slot] = MonoSingleton<GameSpriteMan>.instance.Create(spriteInitDisablePlate, GameSpriteMan.eOriginMode.CENTER, m_SpriteParent.transform);
 				m_ItemParamPartsDisableSprite[slot].SetLayer(m_SpriteLayer);
 				m_ItemParamPartsDisableSprite[slot].transform.parent = transform;
-				m_ItemParamPartsDisableSprite[slot].SetVisible(m_DisableItem[slot] ? true : false);
+				m_ItemParamPartsDisableSprite[slot].SetVisible(m_DisableItem[slot]);
 				bool isRegulation = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(element);
 				m_ItemParamPartsRegulationFlag[slot] = isRegulation;
 				GameSpriteMan.SpriteInit spriteInitRegulation = GetSpriteInitIcon((int)eIcon.MARK_REGULATION_USE);
 				m_ItemParamPartsRegulationSprite[slot] = CreateSprite(spriteInitRegulation, transform, 0f, -1f, -2.7f, 1f, (int)m_SpriteLayer, visible);
 				m_ItemParamPartsRegulationSprite[slot].transform.parent = transform;
-				m_ItemParamPartsRegulationSprite[slot].SetVisible(m_ItemParamPartsRegulationFlag[slot] ? true : false);
+				m_ItemParamPartsRegulationSprite[slot].SetVisible(m_ItemParamPartsRegulationFlag[slot]);
 				bool isNew = ((editPartsData != null) ? editPartsData.NewFlag : false);
 				m_ItemParamPartsNewFlag[slot] = isNew;
 				m_ItemParamPartsNew[slot] = IconBase.Initialize(m_SpriteInitBase, transform, m_SpriteInitIconNew, 0);
@@ -385,23 +385,23 @@ public class ItemWindowParts : ItemWindowBase
 		{
 			haveFlag = true;
 		}
-		m_DisableItem[iIndex] = (!haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0) ? true : false;
+		m_DisableItem[iIndex] = !haveFlag && shopItemParam != null && shopItemParam.m_Money <= 0 && shopItemParam.m_Gold <= 0;
 		GameSprite2D result = ChangeSprite(iIndex, element, iItemH, iItemV);
-		m_ItemParamPartsDisableSprite[iIndex].SetVisible(m_DisableItem[iIndex] ? true : false);
+		m_ItemParamPartsDisableSprite[iIndex].SetVisible(m_DisableItem[iIndex]);
 		bool isNew = ((editPartsData != null) ? editPartsData.NewFlag : false);
 		m_ItemParamPartsNewFlag[iIndex] = isNew;
 		// Unlike InitSprite, these are not combined with the slot's range visibility. SetVisible
 		// applies that later.
-		m_ItemParamPartsNew[iIndex].SetVisible(isNew ? true : false);
+		m_ItemParamPartsNew[iIndex].SetVisible(isNew);
 		bool isSale = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 1;
 		m_ItemParamPartsSaleFlag[iIndex] = isSale;
-		m_ItemParamPartsSale[iIndex].SetVisible(isSale ? true : false);
+		m_ItemParamPartsSale[iIndex].SetVisible(isSale);
 		bool isNewRelease = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 2;
 		m_ItemParamPartsNewReleaseFlag[iIndex] = isNewRelease;
-		m_ItemParamPartsNewRelease[iIndex].SetVisible(isNewRelease ? true : false);
+		m_ItemParamPartsNewRelease[iIndex].SetVisible(isNewRelease);
 		bool isNewAppear = !haveFlag && shopItemParam != null && shopItemParam.m_Sale == 3;
 		m_ItemParamPartsNewAppearFlag[iIndex] = isNewAppear;
-		m_ItemParamPartsNewAppear[iIndex].SetVisible(isNewAppear ? true : false);
+		m_ItemParamPartsNewAppear[iIndex].SetVisible(isNewAppear);
 		SpecialPartsData specialPartsData = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsData(MenuServerDataMan.eItemKind.EDIT_PARTS, element);
 		bool isSpecial = specialPartsData != null;
 		if (m_TagFlag)
@@ -409,10 +409,10 @@ public class ItemWindowParts : ItemWindowBase
 			isSpecial = false;
 		}
 		m_ItemParamPartsSpecialFlag[iIndex] = isSpecial;
-		m_ItemParamPartsSpecial[iIndex].SetVisible(isSpecial ? true : false);
+		m_ItemParamPartsSpecial[iIndex].SetVisible(isSpecial);
 		bool isRegulation = MonoSingleton<RegulationBattleInfo>.instance.IsContainConditionParts(element);
 		m_ItemParamPartsRegulationFlag[iIndex] = isRegulation;
-		m_ItemParamPartsRegulationSprite[iIndex].SetVisible(isRegulation ? true : false);
+		m_ItemParamPartsRegulationSprite[iIndex].SetVisible(isRegulation);
 		bool notOwned = !haveFlag;
 		bool moneyVisible = ((shopItemParam != null && shopItemParam.m_Money >= 0) ? notOwned : false);
 		m_ItemParamPartsPriceKindSpriteA[iIndex].SetVisible(moneyVisible);
@@ -451,12 +451,12 @@ public class ItemWindowParts : ItemWindowBase
 				// are then narrowed by their own stored flag.
 				foreach (Transform child in m_SpriteItem[i].transform)
 				{
-					if ((bool)child.GetComponent<Renderer>())
+					if (child.GetComponent<Renderer>())
 					{
 						child.GetComponent<Renderer>().enabled = slotVisible;
 					}
 					IconBase iconBase = child.gameObject.GetComponent<IconBase>();
-					if (!(iconBase != null))
+					if (iconBase == null)
 					{
 						continue;
 					}
@@ -495,12 +495,12 @@ public class ItemWindowParts : ItemWindowBase
 				m_SpriteItem[j].transform.GetComponent<Renderer>().enabled = slotVisible;
 				foreach (Transform child in m_SpriteItem[j].transform)
 				{
-					if ((bool)child.GetComponent<Renderer>())
+					if (child.GetComponent<Renderer>())
 					{
 						child.GetComponent<Renderer>().enabled = slotVisible;
 					}
 					IconBase iconBase = child.gameObject.GetComponent<IconBase>();
-					if (!(iconBase != null))
+					if (iconBase == null)
 					{
 						continue;
 					}
@@ -534,7 +534,7 @@ public class ItemWindowParts : ItemWindowBase
 		{
 			SetCursor(m_SelectCursor);
 		}
-		else if ((bool)m_SpriteCursor)
+		else if (m_SpriteCursor)
 		{
 			m_SpriteCursor.transform.GetComponent<Renderer>().enabled = false;
 		}
@@ -561,7 +561,7 @@ public class ItemWindowParts : ItemWindowBase
 				m_ItemIndexList[slot] = elementIndex;
 				// slot is incremented before the comparison, so slot k is visible when k + 1 <=
 				// m_ItemNum.
-				gameSprite2D.transform.GetComponent<Renderer>().enabled = ++slot > m_ItemNum ? false : true;
+				gameSprite2D.transform.GetComponent<Renderer>().enabled = ++slot <= m_ItemNum;
 				if (slot >= m_ItemMax.num)
 				{
 					i = m_ItemMax.x;
