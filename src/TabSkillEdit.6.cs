@@ -63,93 +63,91 @@ public partial class TabSkillEdit : MonoBehaviour
 			}
 		}
 		int playerDamageCondition = MenuCommon.GetPlayerDamageCondition();
-		for (int num = 0; num <= 2; num++)
+		for (int slot = 0; slot <= 2; slot++)
 		{
 			// An empty slot (id 0 or below) falls back to skill 1, so GetData always receives a
 			// positive id and the row still fills.
-			int num2 = (m_SelectItem[num] <= 0) ? 1 : m_SelectItem[num];
-			SkillInfoData data2 = MonoSingleton<SkillInfo>.instance.GetData(num2);
-			int num3 = data2.DefaultCount + data2.BaseAddCount;
-			string text = (data2.AddCount < 1) ? string.Empty : ("＋" + data2.AddCount);
+			int skillId = (m_SelectItem[slot] <= 0) ? 1 : m_SelectItem[slot];
+			SkillInfoData skillData = MonoSingleton<SkillInfo>.instance.GetData(skillId);
+			int useCount = skillData.DefaultCount + skillData.BaseAddCount;
+			string addCountText = (skillData.AddCount < 1) ? string.Empty : ("＋" + skillData.AddCount);
 			// Discipline, and later damage, is padded to three characters so the formatted text
 			// keeps its column width.
-			string text2 = (0 <= data2.Discipline) ? data2.Discipline.ToString().PadRight(3, ' ') : string.Empty;
-			int num4 = (int)GetDamage(num2, playerDamageCondition);
+			string disciplineText = (0 <= skillData.Discipline) ? skillData.Discipline.ToString().PadRight(3, ' ') : string.Empty;
+			int damage = (int)GetDamage(skillId, playerDamageCondition);
 			// A discipline above the type's maximum is shown as that maximum. A negative maximum
 			// means no limit applies.
-			if (0 <= m_TypeDisciplineMax && data2.Discipline > m_TypeDisciplineMax)
+			if (0 <= m_TypeDisciplineMax && skillData.Discipline > m_TypeDisciplineMax)
 			{
-				text2 = ((0 <= m_TypeDisciplineMax) ? m_TypeDisciplineMax.ToString().PadRight(3, ' ') : string.Empty);
+				disciplineText = ((0 <= m_TypeDisciplineMax) ? m_TypeDisciplineMax.ToString().PadRight(3, ' ') : string.Empty);
 			}
-			int num5 = m_TypeMaxSkillCount;
+			int countCap = m_TypeMaxSkillCount;
 			// The shown use-count cap is the smallest of the type-wide limit, the limit for this
 			// skill's attack attribute and the limit for its SkillRange. For example, limits of
 			// 10, 6 and 8 give a cap of 6.
-			num5 = ((num5 >= m_TypeMaxSkillAttributeCount[(int)data2.AttackAttribute]) ? m_TypeMaxSkillAttributeCount[(int)data2.AttackAttribute] : num5);
-			num5 = ((num5 >= m_TypeMaxSkillLevelCount[data2.SkillRange]) ? m_TypeMaxSkillLevelCount[data2.SkillRange] : num5);
+			countCap = ((countCap >= m_TypeMaxSkillAttributeCount[(int)skillData.AttackAttribute]) ? m_TypeMaxSkillAttributeCount[(int)skillData.AttackAttribute] : countCap);
+			countCap = ((countCap >= m_TypeMaxSkillLevelCount[skillData.SkillRange]) ? m_TypeMaxSkillLevelCount[skillData.SkillRange] : countCap);
 			// When base plus bonus exceeds the cap, the bonus is trimmed so the sum equals the
 			// cap. With base 5, bonus 3 and cap 6, this shows "5＋1". With base 7 and cap 6, it
 			// shows "6" with no bonus.
-			if (num3 + data2.AddCount > num5)
+			if (useCount + skillData.AddCount > countCap)
 			{
-				if (num3 >= num5)
+				if (useCount >= countCap)
 				{
-					num3 = num5;
-					text = string.Empty;
+					useCount = countCap;
+					addCountText = string.Empty;
 				}
 				else
 				{
-					int num6 = num5 - num3;
-					text = "＋" + num6;
+					addCountText = "＋" + (countCap - useCount);
 				}
 			}
-			string text3 = num4.ToString().PadRight(3, ' ');
-			string text4 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.TSE_PARAM_SKILL_LEVEL_AND_DAMAGE, data2.SkillRange, text3);
-			string text5 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, text2);
-			string text6 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, num3 + text);
-			m_SelectSlotName[num].SetText(data2.SkillName);
-			m_SelectSlotExplain[num].SetText(text4);
-			m_SelectSlotExplainDiscipline[num].SetText(text5);
-			m_SelectSlotExplainCount[num].SetText(text6);
+			string damageText = damage.ToString().PadRight(3, ' ');
+			string levelAndDamageLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.TSE_PARAM_SKILL_LEVEL_AND_DAMAGE, skillData.SkillRange, damageText);
+			string disciplineLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, disciplineText);
+			string useCountLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, useCount + addCountText);
+			m_SelectSlotName[slot].SetText(skillData.SkillName);
+			m_SelectSlotExplain[slot].SetText(levelAndDamageLine);
+			m_SelectSlotExplainDiscipline[slot].SetText(disciplineLine);
+			m_SelectSlotExplainCount[slot].SetText(useCountLine);
 		}
-		for (int num7 = 3; num7 <= 3; num7++)
+		for (int slot = 3; slot <= 3; slot++)
 		{
 			// Performance ids below 1 fall back to 1. Voice ids below 0 fall back to 0 instead, so
 			// voice 0 is a valid entry.
-			int num8 = (m_SelectItem[num7] <= 0) ? 1 : m_SelectItem[num7];
-			PerformanceInfoData data3 = MonoSingleton<PerformanceInfo>.instance.GetData(num8);
-			m_SelectSlotName[num7].SetText(data3.m_Name);
+			int performanceId = (m_SelectItem[slot] <= 0) ? 1 : m_SelectItem[slot];
+			PerformanceInfoData performanceData = MonoSingleton<PerformanceInfo>.instance.GetData(performanceId);
+			m_SelectSlotName[slot].SetText(performanceData.m_Name);
 		}
-		for (int num9 = 4; num9 <= 4; num9++)
+		for (int slot = 4; slot <= 4; slot++)
 		{
-			int num10 = (m_SelectItem[num9] >= 0) ? m_SelectItem[num9] : 0;
-			VoiceInfoData data4 = MonoSingleton<VoiceInfo>.instance.GetData(num10);
-			m_SelectSlotName[num9].SetText(data4.m_Name);
-			m_SelectSlotExplain[num9].SetText(data4.m_Serif);
+			int voiceId = (m_SelectItem[slot] >= 0) ? m_SelectItem[slot] : 0;
+			VoiceInfoData voiceData = MonoSingleton<VoiceInfo>.instance.GetData(voiceId);
+			m_SelectSlotName[slot].SetText(voiceData.m_Name);
+			m_SelectSlotExplain[slot].SetText(voiceData.m_Serif);
 			// The serif line is cleared right after it is set, so the voice row shows only the
 			// name.
-			m_SelectSlotExplain[num9].SetText(string.Empty);
+			m_SelectSlotExplain[slot].SetText(string.Empty);
 		}
 		m_Number[3].ChangeDisp(m_AddPower);
 		m_Number[3].SetVisible(false);
 		// Decks are 0-based internally but shown to the player starting at 1.
-		int num11 = MonoSingleton<UserData>.instance.SelectDeck + 1;
-		m_Number[0].ChangeDisp(num11);
+		m_Number[0].ChangeDisp(MonoSingleton<UserData>.instance.SelectDeck + 1);
 		m_Number[0].SetVisible(true);
 		m_Number[1].ChangeDisp(m_TotalPower);
-		bool flag = true;
-		flag &= ((m_Type != eType._01_Battle) ? true : false);
-		m_Number[1].SetVisible(flag);
+		bool showTotal = true;
+		showTotal &= ((m_Type != eType._01_Battle) ? true : false);
+		m_Number[1].SetVisible(showTotal);
 		// The total power animates only when it goes over the regulation maximum. Equal to the
 		// maximum counts as within the limit.
-		bool flag2 = (m_TotalPower <= m_RegulationMaxPower) ? false : true;
-		m_Number[1].SetAnime(flag2, 1f, 0);
+		bool overLimit = (m_TotalPower <= m_RegulationMaxPower) ? false : true;
+		m_Number[1].SetAnime(overLimit, 1f, 0);
 		m_Number[2].ChangeDisp(m_RegulationMaxPower);
 		// The limit number is shown only for a positive regulation maximum. Zero or below is
 		// treated as no limit.
-		bool flag3 = (0 < m_RegulationMaxPower) ? true : false;
-		flag3 &= ((m_Type != eType._01_Battle) ? true : false);
-		m_Number[2].SetVisible(flag3);
+		bool showLimit = (0 < m_RegulationMaxPower) ? true : false;
+		showLimit &= ((m_Type != eType._01_Battle) ? true : false);
+		m_Number[2].SetVisible(showLimit);
 		m_GaugeMeter[0].ChangeDisp((float)m_EquipPower, -1f);
 		SetDispUserPowerUpRate(false, false);
 		m_Process = eProcess.SELECT_SLOT;
@@ -187,44 +185,43 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			m_Icon[l].SetVisible(true);
 		}
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
+		int window = 0;
+		int swipe = 0;
+		int scrollButton = 0;
 		if (changeProcess)
 		{
 			CsvToArray itemWindowSpriteLayout = new CsvToArray(m_ItemWindowSpriteLayout);
-			int[] array = CreateSkillIDList();
-			m_ItemWindow[num].Change(itemWindowSpriteLayout, array, array.Length);
-			m_Scroll[num2] = 0f;
-			m_ItemWindow[num].SetScrollV(m_Scroll[num2]);
+			int[] idList = CreateSkillIDList();
+			m_ItemWindow[window].Change(itemWindowSpriteLayout, idList, idList.Length);
+			m_Scroll[swipe] = 0f;
+			m_ItemWindow[window].SetScrollV(m_Scroll[swipe]);
 		}
-		m_ItemWindow[num].SetCursor(m_SelectItem[m_SelectSlot]);
-		m_ItemWindow[num].SetVisible(true);
+		m_ItemWindow[window].SetCursor(m_SelectItem[m_SelectSlot]);
+		m_ItemWindow[window].SetVisible(true);
 		// The window ignores input for 0.3 s after opening, so the tap that opened it does not
 		// also select an item.
-		m_ItemWindow[num].SetDisableTime(0.3f);
+		m_ItemWindow[window].SetDisableTime(0.3f);
 		if (changeProcess)
 		{
-			float maxScrollY = m_ItemWindow[num].GetMaxScrollY();
+			float maxScrollY = m_ItemWindow[window].GetMaxScrollY();
 			// Swipe runs from -maxScroll up to 0, so 0 is the top of the list.
 			float scrollMinPos = maxScrollY * -1f;
 			float scrollMaxPos = 0f;
-			m_InputSwipe[num2].ResetScroll();
-			m_InputSwipe[num2].SetScrollLoop(false, false);
-			m_InputSwipe[num2].Initialize(scrollMinPos, scrollMaxPos, m_Scroll[num2], 0);
+			m_InputSwipe[swipe].ResetScroll();
+			m_InputSwipe[swipe].SetScrollLoop(false, false);
+			m_InputSwipe[swipe].Initialize(scrollMinPos, scrollMaxPos, m_Scroll[swipe], 0);
 		}
-		m_ScrollButton[num3].SetVisible(true);
+		m_ScrollButton[scrollButton].SetVisible(true);
 		if (changeProcess)
 		{
-			float windowHeight = m_ItemWindow[num].GetWindowHeight();
-			float maxSizeY = m_ItemWindow[num].GetMaxSizeY();
-			m_ScrollButton[num3].ChangeDispParam(maxSizeY, windowHeight, 0f);
+			float windowHeight = m_ItemWindow[window].GetWindowHeight();
+			float maxSizeY = m_ItemWindow[window].GetMaxSizeY();
+			m_ScrollButton[scrollButton].ChangeDispParam(maxSizeY, windowHeight, 0f);
 		}
 		m_Text[0].SetVisible(false);
 		m_Number[3].SetVisible(true);
 		m_Number[3].SetUseSymbol(false);
-		int v = (int)GetDamage(m_SelectItem[m_SelectSlot], -1);
-		m_Number[3].ChangeDisp(v);
+		m_Number[3].ChangeDisp((int)GetDamage(m_SelectItem[m_SelectSlot], -1));
 		m_GaugeMeter[0].ChangeDisp((float)m_EquipPower, -1f);
 		ChangeDispUserTotalPowerUpRate(m_SelectItem[m_SelectSlot]);
 		SetDispUserPowerUpRate(true, false);
@@ -252,8 +249,8 @@ public partial class TabSkillEdit : MonoBehaviour
 		int tempSelectItem = m_TempSelectItem;
 		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(tempSelectItem);
 		MenuServerDataMan.ShopItemParam shopItemSkillData = MenuServerDataMan.GetComponent().GetShopItemSkillData(tempSelectItem);
-		bool flag = data != null && data.HaveFlag;
-		bool flag2 = (!flag) ? true : false;
+		bool owned = data != null && data.HaveFlag;
+		bool notOwned = (!owned) ? true : false;
 		// Buying is possible if either currency covers its price. A price of 0 or below means that
 		// currency is not offered.
 		this.m_EnableBuy = false;
@@ -270,8 +267,8 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
-		m_Sprite[13].SetVisible(flag2);
-		m_Sprite[14].SetVisible(flag2);
+		m_Sprite[13].SetVisible(notOwned);
+		m_Sprite[14].SetVisible(notOwned);
 		// Price sprites and price texts appear only for unowned items whose shop entry allows
 		// buying.
 		if (shopItemSkillData == null || !shopItemSkillData.m_EnableBuy)
@@ -279,10 +276,10 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Sprite[13].SetVisible(false);
 			m_Sprite[14].SetVisible(false);
 		}
-		int num = 12;
+		int photoSprite = 12;
 		string skillPhotoTexturePath = MenuCommon.GetSkillPhotoTexturePath(tempSelectItem);
-		Rect rRect = new Rect(0f, 0f, m_SpriteInit[num].m_Rect.width, m_SpriteInit[num].m_Rect.height);
-		m_Sprite[num].ChangeSpriteTexture(skillPhotoTexturePath, rRect, false);
+		Rect rRect = new Rect(0f, 0f, m_SpriteInit[photoSprite].m_Rect.width, m_SpriteInit[photoSprite].m_Rect.height);
+		m_Sprite[photoSprite].ChangeSpriteTexture(skillPhotoTexturePath, rRect, false);
 		if (changeProcess && m_ProcessPlayAnimeStart)
 		{
 			for (int j = 10; j <= 10; j++)
@@ -300,7 +297,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		// item is already in this slot. Sell needs BaseAddCount above 0 and IsSale. Unowned items
 		// priced in either currency can be bought when the shop allows it. Anything else can only
 		// be closed or viewed.
-		if (flag)
+		if (owned)
 		{
 			m_Button[10].SetDisable(false, false);
 			m_Button[11].SetDisable(true, false);
@@ -333,14 +330,13 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Button[12].SetDisable(true, false);
 			m_Button[13].SetDisable(true, false);
 		}
-		int num2 = (data != null) ? data.MaxEnhanceLevel : 0;
-		m_Number[14].ChangeDisp(num2);
+		m_Number[14].ChangeDisp((data != null) ? data.MaxEnhanceLevel : 0);
 		m_Number[14].SetVisible(true);
 		// The discipline gauge is shown only for owned skills and is scaled to 100.
-		bool state = (!flag) ? false : true;
+		bool gaugeVisible = (!owned) ? false : true;
 		for (int l = 1; l <= 1; l++)
 		{
-			m_GaugeMeter[l].SetVisible(state);
+			m_GaugeMeter[l].SetVisible(gaugeVisible);
 		}
 		m_SelectDisciplinePoint = ((data != null) ? data.DisciplinePoint : 0f);
 		m_GaugeMeter[1].ChangeDisp(m_SelectDisciplinePoint, 100f);
@@ -350,7 +346,6 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			m_Icon[m].SetVisible(true);
 		}
-		int v = 0;
 		for (int n = 0; n < 9; n++)
 		{
 			if (n != 5 && n != 6)
@@ -358,81 +353,80 @@ public partial class TabSkillEdit : MonoBehaviour
 				m_SkillExplain[n].SetVisible(true);
 			}
 		}
-		m_SkillExplain[5].SetVisible(flag2);
-		m_SkillExplain[6].SetVisible(flag2);
+		m_SkillExplain[5].SetVisible(notOwned);
+		m_SkillExplain[6].SetVisible(notOwned);
 		if (shopItemSkillData == null || !shopItemSkillData.m_EnableBuy)
 		{
 			m_SkillExplain[5].SetVisible(false);
 			m_SkillExplain[6].SetVisible(false);
 		}
-		string changeText = (data != null) ? data.SkillName : "DisableData";
-		int num3 = (data != null) ? data.Damage : 1;
-		int num4 = (data != null) ? data.Discipline : 0;
-		int num5 = (data != null) ? data.MaxEnhanceLevel : 0;
-		int num6 = (data != null) ? data.DefaultCount : 1;
-		int num7 = (data != null) ? data.BaseAddCount : 0;
-		int num8 = num6 + num7;
-		string text = (data != null && 1 <= data.AddCount) ? ("＋" + data.AddCount) : string.Empty;
-		int num9 = (shopItemSkillData != null) ? shopItemSkillData.m_Money : -1;
-		int num10 = (shopItemSkillData != null) ? shopItemSkillData.m_Gold : -1;
+		string skillName = (data != null) ? data.SkillName : "DisableData";
+		int baseDamage = (data != null) ? data.Damage : 1;
+		int discipline = (data != null) ? data.Discipline : 0;
+		int maxEnhanceLevel = (data != null) ? data.MaxEnhanceLevel : 0;
+		int defaultCount = (data != null) ? data.DefaultCount : 1;
+		int baseAddCount = (data != null) ? data.BaseAddCount : 0;
+		int useCount = defaultCount + baseAddCount;
+		string addCountText = (data != null && 1 <= data.AddCount) ? ("＋" + data.AddCount) : string.Empty;
+		int money = (shopItemSkillData != null) ? shopItemSkillData.m_Money : -1;
+		int gold = (shopItemSkillData != null) ? shopItemSkillData.m_Gold : -1;
 		// Shows MAX in red once the discipline reaches MaxEnhanceLevel.
-		string text2 = (num5 > num4) ? num4.ToString() : "<color=#ff2222ff>MAX</color>";
-		string text3 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, (data != null) ? data.SkillRange : 0);
-		string text4 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE, num3);
-		string text5 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, text2);
-		string text6 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, num8 + text);
-		string changeText2 = (num9 > 0) ? num9.ToString() : "----";
-		string changeText3 = (num10 > 0) ? num10.ToString() : "----";
-		m_SkillExplain[0].SetText(changeText);
-		m_SkillExplain[1].SetText(text3);
-		m_SkillExplain[2].SetText(text4);
-		m_SkillExplain[3].SetText(text5);
-		m_SkillExplain[4].SetText(text6);
-		m_SkillExplain[5].SetText(changeText2);
-		m_SkillExplain[6].SetText(changeText3);
+		string disciplineText = (maxEnhanceLevel > discipline) ? discipline.ToString() : "<color=#ff2222ff>MAX</color>";
+		string levelLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_LEVEL, (data != null) ? data.SkillRange : 0);
+		string damageLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DAMAGE, baseDamage);
+		string disciplineLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_DISCIPLINE_STRING, disciplineText);
+		string useCountLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, useCount + addCountText);
+		string moneyText = (money > 0) ? money.ToString() : "----";
+		string goldText = (gold > 0) ? gold.ToString() : "----";
+		m_SkillExplain[0].SetText(skillName);
+		m_SkillExplain[1].SetText(levelLine);
+		m_SkillExplain[2].SetText(damageLine);
+		m_SkillExplain[3].SetText(disciplineLine);
+		m_SkillExplain[4].SetText(useCountLine);
+		m_SkillExplain[5].SetText(moneyText);
+		m_SkillExplain[6].SetText(goldText);
 		// Names longer than 16 characters are squeezed horizontally by 3.5% per extra character. A
 		// 20-character name scales to 1 - 4*0.035 = 0.86. Names beyond about 44 characters would
 		// reach zero or a negative scale.
-		int num11 = 16;
-		if (changeText.Length <= num11)
+		int nameLengthMax = 16;
+		if (skillName.Length <= nameLengthMax)
 		{
 			m_SkillExplain[0].transform.localScale = Vector3.one;
 		}
 		else
 		{
-			float num12 = 1f - (float)(changeText.Length - num11) * 0.035f;
-			m_SkillExplain[0].transform.localScale = new Vector3(num12, 1f, 1f);
+			float nameScaleX = 1f - (float)(skillName.Length - nameLengthMax) * 0.035f;
+			m_SkillExplain[0].transform.localScale = new Vector3(nameScaleX, 1f, 1f);
 		}
-		string text7 = (data != null) ? data.SkillComment : "DisableData";
+		string comment = (data != null) ? data.SkillComment : "DisableData";
 		// Breaks are inserted every 20 characters, working from the end so earlier insert
 		// positions stay valid. Using length-1 avoids a break after a final full line: a
 		// 40-character comment gets one break at 20, not a second at 40.
-		int length = text7.Length;
+		int length = comment.Length;
 		length--;
-		int num13 = 20;
-		for (int num14 = length / num13; num14 > 0; num14--)
+		int lineLength = 20;
+		for (int line = length / lineLength; line > 0; line--)
 		{
-			text7 = text7.Insert(num13 * num14, "\n");
+			comment = comment.Insert(lineLength * line, "\n");
 		}
-		m_SkillExplain[7].SetText(text7);
+		m_SkillExplain[7].SetText(comment);
 		m_SkillExplain[7].SetVisible(false);
 		// The acquisition-means text is shown only for items that are neither owned nor
 		// purchasable.
-		if (flag || 0 < num9 || 0 < num10)
+		if (owned || 0 < money || 0 < gold)
 		{
 			m_SkillExplain[8].SetVisible(false);
 			m_SkillExplain[8].SetText(string.Empty);
 		}
 		else
 		{
-			int num15 = (data != null) ? data.SalesType : 0;
-			string itemMeansText = MenuCommon.GetItemMeansText((MenuServerDataMan.eItemMeans)num15);
+			int salesType = (data != null) ? data.SalesType : 0;
+			string itemMeansText = MenuCommon.GetItemMeansText((MenuServerDataMan.eItemMeans)salesType);
 			itemMeansText = "(" + itemMeansText + ")";
 			m_SkillExplain[8].SetVisible(true);
 			m_SkillExplain[8].SetText(itemMeansText);
 		}
-		v = ((data != null) ? ((int)GetDamage(tempSelectItem, -1)) : 1);
-		m_Number[3].ChangeDisp(v);
+		m_Number[3].ChangeDisp((data != null) ? ((int)GetDamage(tempSelectItem, -1)) : 1);
 		m_GaugeMeter[0].ChangeDisp((float)m_EquipPower, (float)m_SelectPower);
 		m_Process = eProcess.EXPLAIN_SKILL;
 	}
@@ -443,8 +437,7 @@ public partial class TabSkillEdit : MonoBehaviour
 	/// </summary>
 	private void SetDrawConfirmSellSkill(bool changeProcess = false)
 	{
-		int tempSelectItem = m_TempSelectItem;
-		m_WindowSellSkill.Open(tempSelectItem, false, true);
+		m_WindowSellSkill.Open(m_TempSelectItem, false, true);
 		m_Process = eProcess.CONFIRM_SELL_SKILL;
 	}
 
@@ -482,35 +475,35 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Button[k].gameObject.SetActive(true);
 		}
 		SetDispButtonSortHavePerformance();
-		int num = 1;
-		int num2 = 0;
-		int num3 = 1;
+		int window = 1;
+		int swipe = 0;
+		int scrollButton = 1;
 		if (changeProcess)
 		{
 			CsvToArray itemWindowSpriteLayout = new CsvToArray(m_ItemWindowSpriteLayout);
-			int[] array = CreatePerformanceIDList();
-			m_ItemWindow[num].Change(itemWindowSpriteLayout, array, array.Length);
-			m_Scroll[num2] = 0f;
-			m_ItemWindow[num].SetScrollV(m_Scroll[num2]);
+			int[] idList = CreatePerformanceIDList();
+			m_ItemWindow[window].Change(itemWindowSpriteLayout, idList, idList.Length);
+			m_Scroll[swipe] = 0f;
+			m_ItemWindow[window].SetScrollV(m_Scroll[swipe]);
 		}
-		m_ItemWindow[num].SetCursor(m_SelectItem[m_SelectSlot]);
-		m_ItemWindow[num].SetVisible(true);
-		m_ItemWindow[num].SetDisableTime(0.3f);
+		m_ItemWindow[window].SetCursor(m_SelectItem[m_SelectSlot]);
+		m_ItemWindow[window].SetVisible(true);
+		m_ItemWindow[window].SetDisableTime(0.3f);
 		if (changeProcess)
 		{
-			float maxScrollY = m_ItemWindow[num].GetMaxScrollY();
+			float maxScrollY = m_ItemWindow[window].GetMaxScrollY();
 			float scrollMinPos = maxScrollY * -1f;
 			float scrollMaxPos = 0f;
-			m_InputSwipe[num2].ResetScroll();
-			m_InputSwipe[num2].SetScrollLoop(false, false);
-			m_InputSwipe[num2].Initialize(scrollMinPos, scrollMaxPos, m_Scroll[num2], 0);
+			m_InputSwipe[swipe].ResetScroll();
+			m_InputSwipe[swipe].SetScrollLoop(false, false);
+			m_InputSwipe[swipe].Initialize(scrollMinPos, scrollMaxPos, m_Scroll[swipe], 0);
 		}
-		m_ScrollButton[num3].SetVisible(true);
+		m_ScrollButton[scrollButton].SetVisible(true);
 		if (changeProcess)
 		{
-			float windowHeight = m_ItemWindow[num].GetWindowHeight();
-			float maxSizeY = m_ItemWindow[num].GetMaxSizeY();
-			m_ScrollButton[num3].ChangeDispParam(maxSizeY, windowHeight, 0f);
+			float windowHeight = m_ItemWindow[window].GetWindowHeight();
+			float maxSizeY = m_ItemWindow[window].GetMaxSizeY();
+			m_ScrollButton[scrollButton].ChangeDispParam(maxSizeY, windowHeight, 0f);
 		}
 		m_TouchPerformanceID = -1;
 		m_Process = eProcess.SELECT_PERFORMANCE;
@@ -523,10 +516,10 @@ public partial class TabSkillEdit : MonoBehaviour
 	private void SetDrawExplainPerformance(bool changeProcess = false)
 	{
 		int tempSelectItem = m_TempSelectItem;
-		bool flag = MenuServerDataMan.GetComponent().IsHavePerformance(tempSelectItem);
+		bool owned = MenuServerDataMan.GetComponent().IsHavePerformance(tempSelectItem);
 		PerformanceInfoData data = MonoSingleton<PerformanceInfo>.instance.GetData(tempSelectItem);
 		MenuServerDataMan.ShopItemParam shopItemPerformanceData = MenuServerDataMan.GetComponent().GetShopItemPerformanceData(tempSelectItem);
-		bool flag2 = (!flag) ? true : false;
+		bool notOwned = (!owned) ? true : false;
 		this.m_EnableBuy = false;
 		if (shopItemPerformanceData != null && shopItemPerformanceData.m_Money > 0)
 		{
@@ -540,8 +533,8 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
-		m_Sprite[18].SetVisible(flag2);
-		m_Sprite[19].SetVisible(flag2);
+		m_Sprite[18].SetVisible(notOwned);
+		m_Sprite[19].SetVisible(notOwned);
 		if (shopItemPerformanceData == null || !shopItemPerformanceData.m_EnableBuy)
 		{
 			m_Sprite[18].SetVisible(false);
@@ -560,7 +553,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			m_Button[k].gameObject.SetActive(true);
 		}
-		if (flag)
+		if (owned)
 		{
 			m_Button[17].SetDisable(false, false);
 			m_Button[18].SetDisable(true, false);
@@ -585,10 +578,10 @@ public partial class TabSkillEdit : MonoBehaviour
 		// Up to four special-parts ids are kept, right-aligned into m_SelectCompIDList. With 2
 		// ids, entries 2 and 3 are filled and 0 and 1 stay 0.
 		int[] specialPartsDataIDListForItemID = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsDataIDListForItemID(MenuServerDataMan.eItemKind.PERFORMANCE, tempSelectItem);
-		int num = (specialPartsDataIDListForItemID != null) ? specialPartsDataIDListForItemID.Length : 0;
-		if (4 < num)
+		int compCount = (specialPartsDataIDListForItemID != null) ? specialPartsDataIDListForItemID.Length : 0;
+		if (4 < compCount)
 		{
-			num = 4;
+			compCount = 4;
 		}
 		for (int l = 0; l < 4; l++)
 		{
@@ -596,11 +589,9 @@ public partial class TabSkillEdit : MonoBehaviour
 		}
 		m_SelectCompID = 0;
 		m_SelectCompIndex = 0;
-		for (int m = 0; m < num; m++)
+		for (int m = 0; m < compCount; m++)
 		{
-			int num2 = 3 - m;
-			int num3 = num - 1 - m;
-			m_SelectCompIDList[num2] = specialPartsDataIDListForItemID[num3];
+			m_SelectCompIDList[3 - m] = specialPartsDataIDListForItemID[compCount - 1 - m];
 		}
 		// Completion buttons 20-23 map to the list from the right: n = 0 is button 23 with the
 		// last id. Where several ids have marks, the loop runs right to left and keeps overwriting
@@ -608,62 +599,60 @@ public partial class TabSkillEdit : MonoBehaviour
 		// mark number of 0 hides the button.
 		for (int n = 0; n < 4; n++)
 		{
-			int num4 = 20 + (3 - n);
-			int num5 = 0;
-			if (n < num)
+			int button = 20 + (3 - n);
+			int markNo = 0;
+			if (n < compCount)
 			{
-				int num6 = num - 1 - n;
-				SpecialPartsData specialPartsDataMulti = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsDataMulti(specialPartsDataIDListForItemID[num6]);
-				num5 = specialPartsDataMulti.m_MarkNo;
+				SpecialPartsData specialPartsDataMulti = MonoSingleton<RegulationBattleInfo>.instance.GetSpecialPartsDataMulti(specialPartsDataIDListForItemID[compCount - 1 - n]);
+				markNo = specialPartsDataMulti.m_MarkNo;
 			}
-			if (0 < num5)
+			if (0 < markNo)
 			{
-				m_Button[num4].SetVisible(true);
+				m_Button[button].SetVisible(true);
 				string path = "Ui/Textures/Icon/new_mark";
-				string name = "complete_button_" + num5 + ".png";
-				string name2 = "complete_button_" + num5 + "_on.png";
-				m_Button[num4].GetInActiveSprite().ChangeSpriteTexture(path, name, false);
-				m_Button[num4].GetActiveSprite().ChangeSpriteTexture(path, name2, false);
-				int num7 = num - 1 - n;
-				m_SelectCompID = specialPartsDataIDListForItemID[num7];
+				string name = "complete_button_" + markNo + ".png";
+				string nameOn = "complete_button_" + markNo + "_on.png";
+				m_Button[button].GetInActiveSprite().ChangeSpriteTexture(path, name, false);
+				m_Button[button].GetActiveSprite().ChangeSpriteTexture(path, nameOn, false);
+				m_SelectCompID = specialPartsDataIDListForItemID[compCount - 1 - n];
 				m_SelectCompIndex = 3 - n;
 			}
 			else
 			{
-				m_Button[num4].SetVisible(false);
+				m_Button[button].SetVisible(false);
 			}
 		}
-		for (int num8 = 0; num8 < 4; num8++)
+		for (int textIndex = 0; textIndex < 4; textIndex++)
 		{
-			if (num8 != 1 && num8 != 2)
+			if (textIndex != 1 && textIndex != 2)
 			{
-				m_PerformanceExplain[num8].SetVisible(true);
+				m_PerformanceExplain[textIndex].SetVisible(true);
 			}
 		}
-		m_PerformanceExplain[1].SetVisible(flag2);
-		m_PerformanceExplain[2].SetVisible(flag2);
+		m_PerformanceExplain[1].SetVisible(notOwned);
+		m_PerformanceExplain[2].SetVisible(notOwned);
 		if (shopItemPerformanceData == null || !shopItemPerformanceData.m_EnableBuy)
 		{
 			m_PerformanceExplain[1].SetVisible(false);
 			m_PerformanceExplain[2].SetVisible(false);
 		}
-		string changeText = (data != null) ? data.m_Name : "DisableData";
-		int num9 = (shopItemPerformanceData != null) ? shopItemPerformanceData.m_Money : -1;
-		int num10 = (shopItemPerformanceData != null) ? shopItemPerformanceData.m_Gold : -1;
-		string changeText2 = (num9 > 0) ? num9.ToString() : "----";
-		string changeText3 = (num10 > 0) ? num10.ToString() : "----";
-		m_PerformanceExplain[0].SetText(changeText);
-		m_PerformanceExplain[1].SetText(changeText2);
-		m_PerformanceExplain[2].SetText(changeText3);
-		if (flag || 0 < num9 || 0 < num10)
+		string performanceName = (data != null) ? data.m_Name : "DisableData";
+		int money = (shopItemPerformanceData != null) ? shopItemPerformanceData.m_Money : -1;
+		int gold = (shopItemPerformanceData != null) ? shopItemPerformanceData.m_Gold : -1;
+		string moneyText = (money > 0) ? money.ToString() : "----";
+		string goldText = (gold > 0) ? gold.ToString() : "----";
+		m_PerformanceExplain[0].SetText(performanceName);
+		m_PerformanceExplain[1].SetText(moneyText);
+		m_PerformanceExplain[2].SetText(goldText);
+		if (owned || 0 < money || 0 < gold)
 		{
 			m_PerformanceExplain[3].SetVisible(false);
 			m_PerformanceExplain[3].SetText(string.Empty);
 		}
 		else
 		{
-			int num11 = (data != null) ? data.m_SalesType : 0;
-			string itemMeansText = MenuCommon.GetItemMeansText((MenuServerDataMan.eItemMeans)num11);
+			int salesType = (data != null) ? data.m_SalesType : 0;
+			string itemMeansText = MenuCommon.GetItemMeansText((MenuServerDataMan.eItemMeans)salesType);
 			itemMeansText = "(" + itemMeansText + ")";
 			m_PerformanceExplain[3].SetVisible(true);
 			m_PerformanceExplain[3].SetText(itemMeansText);
@@ -694,35 +683,35 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Button[k].gameObject.SetActive(true);
 		}
 		SetDispButtonSortHaveVoice();
-		int num = 2;
-		int num2 = 0;
-		int num3 = 2;
+		int window = 2;
+		int swipe = 0;
+		int scrollButton = 2;
 		if (changeProcess)
 		{
 			CsvToArray itemWindowSpriteLayout = new CsvToArray(m_ItemWindowSpriteLayout);
-			int[] array = CreateVoiceIDList();
-			m_ItemWindow[num].Change(itemWindowSpriteLayout, array, array.Length);
-			m_Scroll[num2] = 0f;
-			m_ItemWindow[num].SetScrollV(m_Scroll[num2]);
+			int[] idList = CreateVoiceIDList();
+			m_ItemWindow[window].Change(itemWindowSpriteLayout, idList, idList.Length);
+			m_Scroll[swipe] = 0f;
+			m_ItemWindow[window].SetScrollV(m_Scroll[swipe]);
 		}
-		m_ItemWindow[num].SetCursor(m_SelectItem[m_SelectSlot]);
-		m_ItemWindow[num].SetVisible(true);
-		m_ItemWindow[num].SetDisableTime(0.3f);
+		m_ItemWindow[window].SetCursor(m_SelectItem[m_SelectSlot]);
+		m_ItemWindow[window].SetVisible(true);
+		m_ItemWindow[window].SetDisableTime(0.3f);
 		if (changeProcess)
 		{
-			float maxScrollY = m_ItemWindow[num].GetMaxScrollY();
+			float maxScrollY = m_ItemWindow[window].GetMaxScrollY();
 			float scrollMinPos = maxScrollY * -1f;
 			float scrollMaxPos = 0f;
-			m_InputSwipe[num2].ResetScroll();
-			m_InputSwipe[num2].SetScrollLoop(false, false);
-			m_InputSwipe[num2].Initialize(scrollMinPos, scrollMaxPos, m_Scroll[num2], 0);
+			m_InputSwipe[swipe].ResetScroll();
+			m_InputSwipe[swipe].SetScrollLoop(false, false);
+			m_InputSwipe[swipe].Initialize(scrollMinPos, scrollMaxPos, m_Scroll[swipe], 0);
 		}
-		m_ScrollButton[num3].SetVisible(true);
+		m_ScrollButton[scrollButton].SetVisible(true);
 		if (changeProcess)
 		{
-			float windowHeight = m_ItemWindow[num].GetWindowHeight();
-			float maxSizeY = m_ItemWindow[num].GetMaxSizeY();
-			m_ScrollButton[num3].ChangeDispParam(maxSizeY, windowHeight, 0f);
+			float windowHeight = m_ItemWindow[window].GetWindowHeight();
+			float maxSizeY = m_ItemWindow[window].GetMaxSizeY();
+			m_ScrollButton[scrollButton].ChangeDispParam(maxSizeY, windowHeight, 0f);
 		}
 		m_TouchVoiceID = -1;
 		m_Process = eProcess.SELECT_VOICE;
