@@ -13,37 +13,37 @@ public partial class TabSkillEdit : MonoBehaviour
 		// 0..DeckNum-1.
 		m_EnableSelectDeckL = ((0 < MonoSingleton<UserData>.instance.SelectDeck) ? true : false);
 		m_EnableSelectDeckR = ((MonoSingleton<UserData>.instance.SelectDeck < MonoSingleton<UserData>.instance.DeckNum - 1) ? true : false);
-		for (int i = 0; i <= 2; i++)
+		for (int i = (int)eSlot.SKILL_SLOT_1; i <= (int)eSlot.SKILL_SLOT_3; i++)
 		{
 			m_SelectItem[i] = MonoSingleton<UserData>.instance.GetDeckSkillId(MonoSingleton<UserData>.instance.SelectDeck, i);
 		}
 		SetSkillPower(0, 0);
 		GetUserTotalSkillAttack();
-		for (int j = 2; j <= 4; j++)
+		for (int j = (int)eSprite.WindowSelectSlot; j <= (int)eSprite.PlateSkillAttackFade; j++)
 		{
 			m_Sprite[j].gameObject.SetActive(true);
 		}
 		// Sprites 3 and 4 and the total and limit numbers are hidden in the _01_Battle type.
 		bool state = (m_Type != eType._01_Battle) ? true : false;
-		for (int k = 3; k <= 4; k++)
+		for (int k = (int)eSprite.TextSelectSkillAttack; k <= (int)eSprite.PlateSkillAttackFade; k++)
 		{
 			m_Sprite[k].gameObject.SetActive(state);
 		}
 		SetDispCombo(MonoSingleton<UserData>.instance.Performance, MonoSingleton<UserData>.instance.VoiceNumber, -1, 0);
-		for (int l = 0; l <= 4; l++)
+		for (int l = (int)eButton.Equipment_Plate_Skill01; l <= (int)eButton.Equipment_Plate_Voice; l++)
 		{
 			m_Button[l].gameObject.SetActive(true);
 		}
-		m_Button[5].SetVisible(m_EnableSelectDeckL);
-		m_Button[6].SetVisible(m_EnableSelectDeckR);
-		for (int m = 0; m <= 2; m++)
+		m_Button[(int)eButton.Select_Deck_L].SetVisible(m_EnableSelectDeckL);
+		m_Button[(int)eButton.Select_Deck_R].SetVisible(m_EnableSelectDeckR);
+		for (int m = (int)eSlot.SKILL_SLOT_1; m <= (int)eSlot.SKILL_SLOT_3; m++)
 		{
 			SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(m_SelectItem[m]);
 			m_Icon[m].ChangeDisp((int)data.AttackAttribute);
 			m_Icon[m].SetVisible(true);
 		}
-		m_Text[0].SetVisible(false);
-		for (int n = 0; n < 5; n++)
+		m_Text[(int)eText.SKILL_DAMAGE_REVISE].SetVisible(false);
+		for (int n = 0; n < (int)eSlot.MAX; n++)
 		{
 			if (m_SelectSlotName[n] != null)
 			{
@@ -63,7 +63,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			}
 		}
 		int playerDamageCondition = MenuCommon.GetPlayerDamageCondition();
-		for (int slot = 0; slot <= 2; slot++)
+		for (int slot = (int)eSlot.SKILL_SLOT_1; slot <= (int)eSlot.SKILL_SLOT_3; slot++)
 		{
 			// An empty slot (id 0 or below) falls back to skill 1, so GetData always receives a
 			// positive id and the row still fills.
@@ -111,7 +111,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_SelectSlotExplainDiscipline[slot].SetText(disciplineLine);
 			m_SelectSlotExplainCount[slot].SetText(useCountLine);
 		}
-		for (int slot = 3; slot <= 3; slot++)
+		for (int slot = (int)eSlot.PERFORMANCE_SLOT; slot <= (int)eSlot.PERFORMANCE_SLOT; slot++)
 		{
 			// Performance ids below 1 fall back to 1. Voice ids below 0 fall back to 0 instead, so
 			// voice 0 is a valid entry.
@@ -119,7 +119,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			PerformanceInfoData performanceData = MonoSingleton<PerformanceInfo>.instance.GetData(performanceId);
 			m_SelectSlotName[slot].SetText(performanceData.m_Name);
 		}
-		for (int slot = 4; slot <= 4; slot++)
+		for (int slot = (int)eSlot.VOICE_SLOT; slot <= (int)eSlot.VOICE_SLOT; slot++)
 		{
 			int voiceId = (m_SelectItem[slot] >= 0) ? m_SelectItem[slot] : 0;
 			VoiceInfoData voiceData = MonoSingleton<VoiceInfo>.instance.GetData(voiceId);
@@ -129,26 +129,26 @@ public partial class TabSkillEdit : MonoBehaviour
 			// name.
 			m_SelectSlotExplain[slot].SetText(string.Empty);
 		}
-		m_Number[3].ChangeDisp(m_AddPower);
-		m_Number[3].SetVisible(false);
+		m_Number[(int)eNumber.NOW_SKILL_POWER].ChangeDisp(m_AddPower);
+		m_Number[(int)eNumber.NOW_SKILL_POWER].SetVisible(false);
 		// Decks are 0-based internally but shown to the player starting at 1.
-		m_Number[0].ChangeDisp(MonoSingleton<UserData>.instance.SelectDeck + 1);
-		m_Number[0].SetVisible(true);
-		m_Number[1].ChangeDisp(m_TotalPower);
+		m_Number[(int)eNumber.SELECT_DECK].ChangeDisp(MonoSingleton<UserData>.instance.SelectDeck + 1);
+		m_Number[(int)eNumber.SELECT_DECK].SetVisible(true);
+		m_Number[(int)eNumber.TOTAL_POWER].ChangeDisp(m_TotalPower);
 		bool showTotal = true;
 		showTotal &= ((m_Type != eType._01_Battle) ? true : false);
-		m_Number[1].SetVisible(showTotal);
+		m_Number[(int)eNumber.TOTAL_POWER].SetVisible(showTotal);
 		// The total power animates only when it goes over the regulation maximum. Equal to the
 		// maximum counts as within the limit.
 		bool overLimit = (m_TotalPower <= m_RegulationMaxPower) ? false : true;
-		m_Number[1].SetAnime(overLimit, 1f, 0);
-		m_Number[2].ChangeDisp(m_RegulationMaxPower);
+		m_Number[(int)eNumber.TOTAL_POWER].SetAnime(overLimit, 1f, 0);
+		m_Number[(int)eNumber.REGULATION_MAX_POWER].ChangeDisp(m_RegulationMaxPower);
 		// The limit number is shown only for a positive regulation maximum. Zero or below is
 		// treated as no limit.
 		bool showLimit = (0 < m_RegulationMaxPower) ? true : false;
 		showLimit &= ((m_Type != eType._01_Battle) ? true : false);
-		m_Number[2].SetVisible(showLimit);
-		m_GaugeMeter[0].ChangeDisp((float)m_EquipPower, -1f);
+		m_Number[(int)eNumber.REGULATION_MAX_POWER].SetVisible(showLimit);
+		m_GaugeMeter[(int)eGaugeMeter.POWER].ChangeDisp((float)m_EquipPower, -1f);
 		SetDispUserPowerUpRate(false, false);
 		m_Process = eProcess.SELECT_SLOT;
 		if (changeProcess)
@@ -164,30 +164,30 @@ public partial class TabSkillEdit : MonoBehaviour
 	private void SetDrawSelectSkill(bool changeProcess = false)
 	{
 		SetSkillPowerForID(m_SelectItem[m_SelectSlot], m_SelectItem[m_SelectSlot]);
-		for (int i = 5; i <= 6; i++)
+		for (int i = (int)eSprite.WindowSelectSkill; i <= (int)eSprite.WindowTitleSelectSkill; i++)
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
 		if (m_ProcessPlayAnimeStart)
 		{
-			for (int j = 5; j <= 5; j++)
+			for (int j = (int)eSprite.WindowSelectSkill; j <= (int)eSprite.WindowSelectSkill; j++)
 			{
 				m_Sprite[j].AnimPlay(0);
 				m_Sprite[j].AnimSample();
 			}
 		}
 		SetDispCombo(MonoSingleton<UserData>.instance.Performance, MonoSingleton<UserData>.instance.VoiceNumber, -1, 0);
-		for (int k = 7; k <= 8; k++)
+		for (int k = (int)eButton.SelectSkill_Back; k <= (int)eButton.SkillSort; k++)
 		{
 			m_Button[k].gameObject.SetActive(true);
 		}
-		for (int l = 4; l <= 4; l++)
+		for (int l = (int)eIcon.SKILL_ICON_UP_STYLE; l <= (int)eIcon.SKILL_ICON_UP_STYLE; l++)
 		{
 			m_Icon[l].SetVisible(true);
 		}
-		int window = 0;
-		int swipe = 0;
-		int scrollButton = 0;
+		int window = (int)eWindow.SELECT_SKILL;
+		int swipe = (int)eSwipe.SCROLL_ITEM_WINDOW;
+		int scrollButton = (int)eScrollButton.SELECT_SKILL_SCROLL;
 		if (changeProcess)
 		{
 			CsvToArray itemWindowSpriteLayout = new CsvToArray(m_ItemWindowSpriteLayout);
@@ -218,11 +218,11 @@ public partial class TabSkillEdit : MonoBehaviour
 			float maxSizeY = m_ItemWindow[window].GetMaxSizeY();
 			m_ScrollButton[scrollButton].ChangeDispParam(maxSizeY, windowHeight, 0f);
 		}
-		m_Text[0].SetVisible(false);
-		m_Number[3].SetVisible(true);
-		m_Number[3].SetUseSymbol(false);
-		m_Number[3].ChangeDisp((int)GetDamage(m_SelectItem[m_SelectSlot], -1));
-		m_GaugeMeter[0].ChangeDisp((float)m_EquipPower, -1f);
+		m_Text[(int)eText.SKILL_DAMAGE_REVISE].SetVisible(false);
+		m_Number[(int)eNumber.NOW_SKILL_POWER].SetVisible(true);
+		m_Number[(int)eNumber.NOW_SKILL_POWER].SetUseSymbol(false);
+		m_Number[(int)eNumber.NOW_SKILL_POWER].ChangeDisp((int)GetDamage(m_SelectItem[m_SelectSlot], -1));
+		m_GaugeMeter[(int)eGaugeMeter.POWER].ChangeDisp((float)m_EquipPower, -1f);
 		ChangeDispUserTotalPowerUpRate(m_SelectItem[m_SelectSlot]);
 		SetDispUserPowerUpRate(true, false);
 		// The regulation limit check uses the stored deck contents, not m_SelectItem, so it
@@ -263,33 +263,33 @@ public partial class TabSkillEdit : MonoBehaviour
 			this.m_EnableBuy |= ((MonoSingleton<UserData>.instance.SpecialMoney >= shopItemSkillData.m_Gold) ? true : false);
 		}
 		SetSkillPowerForID(-1, tempSelectItem);
-		for (int i = 10; i <= 14; i++)
+		for (int i = (int)eSprite.WindowExplainSkill; i <= (int)eSprite.PriceKindExplainSkillB; i++)
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
-		m_Sprite[13].SetVisible(notOwned);
-		m_Sprite[14].SetVisible(notOwned);
+		m_Sprite[(int)eSprite.PriceKindExplainSkillA].SetVisible(notOwned);
+		m_Sprite[(int)eSprite.PriceKindExplainSkillB].SetVisible(notOwned);
 		// Price sprites and price texts appear only for unowned items whose shop entry allows
 		// buying.
 		if (shopItemSkillData == null || !shopItemSkillData.m_EnableBuy)
 		{
-			m_Sprite[13].SetVisible(false);
-			m_Sprite[14].SetVisible(false);
+			m_Sprite[(int)eSprite.PriceKindExplainSkillA].SetVisible(false);
+			m_Sprite[(int)eSprite.PriceKindExplainSkillB].SetVisible(false);
 		}
-		int photoSprite = 12;
+		int photoSprite = (int)eSprite.PhotoExplainSkill;
 		string skillPhotoTexturePath = MenuCommon.GetSkillPhotoTexturePath(tempSelectItem);
 		Rect rRect = new Rect(0f, 0f, m_SpriteInit[photoSprite].m_Rect.width, m_SpriteInit[photoSprite].m_Rect.height);
 		m_Sprite[photoSprite].ChangeSpriteTexture(skillPhotoTexturePath, rRect, false);
 		if (changeProcess && m_ProcessPlayAnimeStart)
 		{
-			for (int j = 10; j <= 10; j++)
+			for (int j = (int)eSprite.WindowExplainSkill; j <= (int)eSprite.WindowExplainSkill; j++)
 			{
 				m_Sprite[j].AnimPlay(0);
 				m_Sprite[j].AnimSample();
 			}
 		}
 		SetDispCombo(MonoSingleton<UserData>.instance.Performance, MonoSingleton<UserData>.instance.VoiceNumber, m_SelectSlot, tempSelectItem);
-		for (int k = 9; k <= 13; k++)
+		for (int k = (int)eButton.ExplainSkill_Back; k <= (int)eButton.SkillSale; k++)
 		{
 			m_Button[k].gameObject.SetActive(true);
 		}
@@ -299,66 +299,66 @@ public partial class TabSkillEdit : MonoBehaviour
 		// be closed or viewed.
 		if (owned)
 		{
-			m_Button[10].SetDisable(false, false);
-			m_Button[11].SetDisable(true, false);
-			m_Button[12].SetDisable(false, false);
-			m_Button[13].SetDisable(false, false);
+			m_Button[(int)eButton.SkillPlay].SetDisable(false, false);
+			m_Button[(int)eButton.SkillBuy].SetDisable(true, false);
+			m_Button[(int)eButton.SkillEquipment].SetDisable(false, false);
+			m_Button[(int)eButton.SkillSale].SetDisable(false, false);
 			if (m_SelectItem[m_SelectSlot] == tempSelectItem)
 			{
-				m_Button[12].SetDisable(true, false);
+				m_Button[(int)eButton.SkillEquipment].SetDisable(true, false);
 			}
 			if (data == null || data.BaseAddCount <= 0 || !data.IsSale)
 			{
-				m_Button[13].SetDisable(true, false);
+				m_Button[(int)eButton.SkillSale].SetDisable(true, false);
 			}
 		}
 		else if (shopItemSkillData != null && (shopItemSkillData.m_Money > 0 || shopItemSkillData.m_Gold > 0))
 		{
-			m_Button[10].SetDisable(false, false);
-			m_Button[11].SetDisable(false, false);
-			m_Button[12].SetDisable(true, false);
-			m_Button[13].SetDisable(true, false);
+			m_Button[(int)eButton.SkillPlay].SetDisable(false, false);
+			m_Button[(int)eButton.SkillBuy].SetDisable(false, false);
+			m_Button[(int)eButton.SkillEquipment].SetDisable(true, false);
+			m_Button[(int)eButton.SkillSale].SetDisable(true, false);
 			if (!shopItemSkillData.m_EnableBuy)
 			{
-				m_Button[11].SetDisable(true, false);
+				m_Button[(int)eButton.SkillBuy].SetDisable(true, false);
 			}
 		}
 		else
 		{
-			m_Button[10].SetDisable(false, false);
-			m_Button[11].SetDisable(true, false);
-			m_Button[12].SetDisable(true, false);
-			m_Button[13].SetDisable(true, false);
+			m_Button[(int)eButton.SkillPlay].SetDisable(false, false);
+			m_Button[(int)eButton.SkillBuy].SetDisable(true, false);
+			m_Button[(int)eButton.SkillEquipment].SetDisable(true, false);
+			m_Button[(int)eButton.SkillSale].SetDisable(true, false);
 		}
-		m_Number[14].ChangeDisp((data != null) ? data.MaxEnhanceLevel : 0);
-		m_Number[14].SetVisible(true);
+		m_Number[(int)eNumber.EXPLAIN_DISCIPLINE].ChangeDisp((data != null) ? data.MaxEnhanceLevel : 0);
+		m_Number[(int)eNumber.EXPLAIN_DISCIPLINE].SetVisible(true);
 		// The discipline gauge is shown only for owned skills and is scaled to 100.
 		bool gaugeVisible = (!owned) ? false : true;
-		for (int l = 1; l <= 1; l++)
+		for (int l = (int)eGaugeMeter.SKILL_DISCIPLINE_POINT; l <= (int)eGaugeMeter.SKILL_DISCIPLINE_POINT; l++)
 		{
 			m_GaugeMeter[l].SetVisible(gaugeVisible);
 		}
 		m_SelectDisciplinePoint = ((data != null) ? data.DisciplinePoint : 0f);
-		m_GaugeMeter[1].ChangeDisp(m_SelectDisciplinePoint, 100f);
+		m_GaugeMeter[(int)eGaugeMeter.SKILL_DISCIPLINE_POINT].ChangeDisp(m_SelectDisciplinePoint, 100f);
 		int changeAttribute = (int)((data != null) ? data.AttackAttribute : BattleConst.eAttackAttribute.STRIKE);
-		m_Icon[3].ChangeDisp(changeAttribute);
-		for (int m = 3; m <= 3; m++)
+		m_Icon[(int)eIcon.SKILL_ICON_DETAIL].ChangeDisp(changeAttribute);
+		for (int m = (int)eIcon.SKILL_ICON_DETAIL; m <= (int)eIcon.SKILL_ICON_DETAIL; m++)
 		{
 			m_Icon[m].SetVisible(true);
 		}
-		for (int n = 0; n < 9; n++)
+		for (int n = 0; n < (int)eTextExplainSkill.MAX; n++)
 		{
-			if (n != 5 && n != 6)
+			if (n != (int)eTextExplainSkill.PRICE_A && n != (int)eTextExplainSkill.PRICE_B)
 			{
 				m_SkillExplain[n].SetVisible(true);
 			}
 		}
-		m_SkillExplain[5].SetVisible(notOwned);
-		m_SkillExplain[6].SetVisible(notOwned);
+		m_SkillExplain[(int)eTextExplainSkill.PRICE_A].SetVisible(notOwned);
+		m_SkillExplain[(int)eTextExplainSkill.PRICE_B].SetVisible(notOwned);
 		if (shopItemSkillData == null || !shopItemSkillData.m_EnableBuy)
 		{
-			m_SkillExplain[5].SetVisible(false);
-			m_SkillExplain[6].SetVisible(false);
+			m_SkillExplain[(int)eTextExplainSkill.PRICE_A].SetVisible(false);
+			m_SkillExplain[(int)eTextExplainSkill.PRICE_B].SetVisible(false);
 		}
 		string skillName = (data != null) ? data.SkillName : "DisableData";
 		int baseDamage = (data != null) ? data.Damage : 1;
@@ -378,25 +378,25 @@ public partial class TabSkillEdit : MonoBehaviour
 		string useCountLine = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_PARAM_SKILL_USE_COUNT_STRING, useCount + addCountText);
 		string moneyText = (money > 0) ? money.ToString() : "----";
 		string goldText = (gold > 0) ? gold.ToString() : "----";
-		m_SkillExplain[0].SetText(skillName);
-		m_SkillExplain[1].SetText(levelLine);
-		m_SkillExplain[2].SetText(damageLine);
-		m_SkillExplain[3].SetText(disciplineLine);
-		m_SkillExplain[4].SetText(useCountLine);
-		m_SkillExplain[5].SetText(moneyText);
-		m_SkillExplain[6].SetText(goldText);
+		m_SkillExplain[(int)eTextExplainSkill.NAME].SetText(skillName);
+		m_SkillExplain[(int)eTextExplainSkill.LEVEL].SetText(levelLine);
+		m_SkillExplain[(int)eTextExplainSkill.DAMAGE].SetText(damageLine);
+		m_SkillExplain[(int)eTextExplainSkill.DISCIPLINE].SetText(disciplineLine);
+		m_SkillExplain[(int)eTextExplainSkill.USE].SetText(useCountLine);
+		m_SkillExplain[(int)eTextExplainSkill.PRICE_A].SetText(moneyText);
+		m_SkillExplain[(int)eTextExplainSkill.PRICE_B].SetText(goldText);
 		// Names longer than 16 characters are squeezed horizontally by 3.5% per extra character. A
 		// 20-character name scales to 1 - 4*0.035 = 0.86. Names beyond about 44 characters would
 		// reach zero or a negative scale.
 		int nameLengthMax = 16;
 		if (skillName.Length <= nameLengthMax)
 		{
-			m_SkillExplain[0].transform.localScale = Vector3.one;
+			m_SkillExplain[(int)eTextExplainSkill.NAME].transform.localScale = Vector3.one;
 		}
 		else
 		{
 			float nameScaleX = 1f - (float)(skillName.Length - nameLengthMax) * 0.035f;
-			m_SkillExplain[0].transform.localScale = new Vector3(nameScaleX, 1f, 1f);
+			m_SkillExplain[(int)eTextExplainSkill.NAME].transform.localScale = new Vector3(nameScaleX, 1f, 1f);
 		}
 		string comment = (data != null) ? data.SkillComment : "DisableData";
 		// Breaks are inserted every 20 characters, working from the end so earlier insert
@@ -409,25 +409,25 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			comment = comment.Insert(lineLength * line, "\n");
 		}
-		m_SkillExplain[7].SetText(comment);
-		m_SkillExplain[7].SetVisible(false);
+		m_SkillExplain[(int)eTextExplainSkill.EXPLAIN].SetText(comment);
+		m_SkillExplain[(int)eTextExplainSkill.EXPLAIN].SetVisible(false);
 		// The acquisition-means text is shown only for items that are neither owned nor
 		// purchasable.
 		if (owned || 0 < money || 0 < gold)
 		{
-			m_SkillExplain[8].SetVisible(false);
-			m_SkillExplain[8].SetText(string.Empty);
+			m_SkillExplain[(int)eTextExplainSkill.GET_MEANS].SetVisible(false);
+			m_SkillExplain[(int)eTextExplainSkill.GET_MEANS].SetText(string.Empty);
 		}
 		else
 		{
 			int salesType = (data != null) ? data.SalesType : 0;
 			string itemMeansText = MenuCommon.GetItemMeansText((MenuServerDataMan.eItemMeans)salesType);
 			itemMeansText = "(" + itemMeansText + ")";
-			m_SkillExplain[8].SetVisible(true);
-			m_SkillExplain[8].SetText(itemMeansText);
+			m_SkillExplain[(int)eTextExplainSkill.GET_MEANS].SetVisible(true);
+			m_SkillExplain[(int)eTextExplainSkill.GET_MEANS].SetText(itemMeansText);
 		}
-		m_Number[3].ChangeDisp((data != null) ? ((int)GetDamage(tempSelectItem, -1)) : 1);
-		m_GaugeMeter[0].ChangeDisp((float)m_EquipPower, (float)m_SelectPower);
+		m_Number[(int)eNumber.NOW_SKILL_POWER].ChangeDisp((data != null) ? ((int)GetDamage(tempSelectItem, -1)) : 1);
+		m_GaugeMeter[(int)eGaugeMeter.POWER].ChangeDisp((float)m_EquipPower, (float)m_SelectPower);
 		m_Process = eProcess.EXPLAIN_SKILL;
 	}
 
@@ -457,27 +457,27 @@ public partial class TabSkillEdit : MonoBehaviour
 	/// </summary>
 	private void SetDrawSelectPerformance(bool changeProcess = false)
 	{
-		for (int i = 15; i <= 16; i++)
+		for (int i = (int)eSprite.WindowSelectPerformance; i <= (int)eSprite.WindowTitleSelectPerformance; i++)
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
 		if (m_ProcessPlayAnimeStart)
 		{
-			for (int j = 15; j <= 15; j++)
+			for (int j = (int)eSprite.WindowSelectPerformance; j <= (int)eSprite.WindowSelectPerformance; j++)
 			{
 				m_Sprite[j].AnimPlay(0);
 				m_Sprite[j].AnimSample();
 			}
 		}
 		SetDispCombo(MonoSingleton<UserData>.instance.Performance, MonoSingleton<UserData>.instance.VoiceNumber, -1, 0);
-		for (int k = 14; k <= 15; k++)
+		for (int k = (int)eButton.SelectPerformance_Back; k <= (int)eButton.SelectPerformance_SortHave; k++)
 		{
 			m_Button[k].gameObject.SetActive(true);
 		}
 		SetDispButtonSortHavePerformance();
-		int window = 1;
-		int swipe = 0;
-		int scrollButton = 1;
+		int window = (int)eWindow.SELECT_PERFORMANCE;
+		int swipe = (int)eSwipe.SCROLL_ITEM_WINDOW;
+		int scrollButton = (int)eScrollButton.SELECT_PERFORMANCE_SCROLL;
 		if (changeProcess)
 		{
 			CsvToArray itemWindowSpriteLayout = new CsvToArray(m_ItemWindowSpriteLayout);
@@ -529,51 +529,51 @@ public partial class TabSkillEdit : MonoBehaviour
 		{
 			this.m_EnableBuy |= ((MonoSingleton<UserData>.instance.SpecialMoney >= shopItemPerformanceData.m_Gold) ? true : false);
 		}
-		for (int i = 17; i <= 20; i++)
+		for (int i = (int)eSprite.WindowExplainPerformance; i <= (int)eSprite.BackExplainPerformance; i++)
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
-		m_Sprite[18].SetVisible(notOwned);
-		m_Sprite[19].SetVisible(notOwned);
+		m_Sprite[(int)eSprite.PriceKindExplainPerformanceA].SetVisible(notOwned);
+		m_Sprite[(int)eSprite.PriceKindExplainPerformanceB].SetVisible(notOwned);
 		if (shopItemPerformanceData == null || !shopItemPerformanceData.m_EnableBuy)
 		{
-			m_Sprite[18].SetVisible(false);
-			m_Sprite[19].SetVisible(false);
+			m_Sprite[(int)eSprite.PriceKindExplainPerformanceA].SetVisible(false);
+			m_Sprite[(int)eSprite.PriceKindExplainPerformanceB].SetVisible(false);
 		}
 		if (changeProcess && m_ProcessPlayAnimeStart)
 		{
-			for (int j = 17; j <= 17; j++)
+			for (int j = (int)eSprite.WindowExplainPerformance; j <= (int)eSprite.WindowExplainPerformance; j++)
 			{
 				m_Sprite[j].AnimPlay(0);
 				m_Sprite[j].AnimSample();
 			}
 		}
 		SetDispCombo(tempSelectItem, MonoSingleton<UserData>.instance.VoiceNumber, -1, 0);
-		for (int k = 16; k <= 19; k++)
+		for (int k = (int)eButton.ExplainPerformance_Back; k <= (int)eButton.PerformanceEquipment; k++)
 		{
 			m_Button[k].gameObject.SetActive(true);
 		}
 		if (owned)
 		{
-			m_Button[17].SetDisable(false, false);
-			m_Button[18].SetDisable(true, false);
-			m_Button[19].SetDisable(false, false);
+			m_Button[(int)eButton.PerformancePlay].SetDisable(false, false);
+			m_Button[(int)eButton.PerformanceBuy].SetDisable(true, false);
+			m_Button[(int)eButton.PerformanceEquipment].SetDisable(false, false);
 		}
 		else if (shopItemPerformanceData != null && (shopItemPerformanceData.m_Money > 0 || shopItemPerformanceData.m_Gold > 0))
 		{
-			m_Button[17].SetDisable(false, false);
-			m_Button[18].SetDisable(false, false);
-			m_Button[19].SetDisable(true, false);
+			m_Button[(int)eButton.PerformancePlay].SetDisable(false, false);
+			m_Button[(int)eButton.PerformanceBuy].SetDisable(false, false);
+			m_Button[(int)eButton.PerformanceEquipment].SetDisable(true, false);
 			if (!shopItemPerformanceData.m_EnableBuy)
 			{
-				m_Button[18].SetDisable(true, false);
+				m_Button[(int)eButton.PerformanceBuy].SetDisable(true, false);
 			}
 		}
 		else
 		{
-			m_Button[17].SetDisable(false, false);
-			m_Button[18].SetDisable(true, false);
-			m_Button[19].SetDisable(true, false);
+			m_Button[(int)eButton.PerformancePlay].SetDisable(false, false);
+			m_Button[(int)eButton.PerformanceBuy].SetDisable(true, false);
+			m_Button[(int)eButton.PerformanceEquipment].SetDisable(true, false);
 		}
 		// Up to four special-parts ids are kept, right-aligned into m_SelectCompIDList. With 2
 		// ids, entries 2 and 3 are filled and 0 and 1 stay 0.
@@ -599,7 +599,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		// mark number of 0 hides the button.
 		for (int n = 0; n < 4; n++)
 		{
-			int button = 20 + (3 - n);
+			int button = (int)eButton.PerformanceConfirmComp_00 + (3 - n);
 			int markNo = 0;
 			if (n < compCount)
 			{
@@ -622,40 +622,40 @@ public partial class TabSkillEdit : MonoBehaviour
 				m_Button[button].SetVisible(false);
 			}
 		}
-		for (int textIndex = 0; textIndex < 4; textIndex++)
+		for (int textIndex = 0; textIndex < (int)eTextExplainPerformance.MAX; textIndex++)
 		{
-			if (textIndex != 1 && textIndex != 2)
+			if (textIndex != (int)eTextExplainPerformance.PRICE_A && textIndex != (int)eTextExplainPerformance.PRICE_B)
 			{
 				m_PerformanceExplain[textIndex].SetVisible(true);
 			}
 		}
-		m_PerformanceExplain[1].SetVisible(notOwned);
-		m_PerformanceExplain[2].SetVisible(notOwned);
+		m_PerformanceExplain[(int)eTextExplainPerformance.PRICE_A].SetVisible(notOwned);
+		m_PerformanceExplain[(int)eTextExplainPerformance.PRICE_B].SetVisible(notOwned);
 		if (shopItemPerformanceData == null || !shopItemPerformanceData.m_EnableBuy)
 		{
-			m_PerformanceExplain[1].SetVisible(false);
-			m_PerformanceExplain[2].SetVisible(false);
+			m_PerformanceExplain[(int)eTextExplainPerformance.PRICE_A].SetVisible(false);
+			m_PerformanceExplain[(int)eTextExplainPerformance.PRICE_B].SetVisible(false);
 		}
 		string performanceName = (data != null) ? data.m_Name : "DisableData";
 		int money = (shopItemPerformanceData != null) ? shopItemPerformanceData.m_Money : -1;
 		int gold = (shopItemPerformanceData != null) ? shopItemPerformanceData.m_Gold : -1;
 		string moneyText = (money > 0) ? money.ToString() : "----";
 		string goldText = (gold > 0) ? gold.ToString() : "----";
-		m_PerformanceExplain[0].SetText(performanceName);
-		m_PerformanceExplain[1].SetText(moneyText);
-		m_PerformanceExplain[2].SetText(goldText);
+		m_PerformanceExplain[(int)eTextExplainPerformance.NAME].SetText(performanceName);
+		m_PerformanceExplain[(int)eTextExplainPerformance.PRICE_A].SetText(moneyText);
+		m_PerformanceExplain[(int)eTextExplainPerformance.PRICE_B].SetText(goldText);
 		if (owned || 0 < money || 0 < gold)
 		{
-			m_PerformanceExplain[3].SetVisible(false);
-			m_PerformanceExplain[3].SetText(string.Empty);
+			m_PerformanceExplain[(int)eTextExplainPerformance.GET_MEANS].SetVisible(false);
+			m_PerformanceExplain[(int)eTextExplainPerformance.GET_MEANS].SetText(string.Empty);
 		}
 		else
 		{
 			int salesType = (data != null) ? data.m_SalesType : 0;
 			string itemMeansText = MenuCommon.GetItemMeansText((MenuServerDataMan.eItemMeans)salesType);
 			itemMeansText = "(" + itemMeansText + ")";
-			m_PerformanceExplain[3].SetVisible(true);
-			m_PerformanceExplain[3].SetText(itemMeansText);
+			m_PerformanceExplain[(int)eTextExplainPerformance.GET_MEANS].SetVisible(true);
+			m_PerformanceExplain[(int)eTextExplainPerformance.GET_MEANS].SetText(itemMeansText);
 		}
 		m_Process = eProcess.EXPLAIN_PERFORMANCE;
 	}
@@ -665,27 +665,27 @@ public partial class TabSkillEdit : MonoBehaviour
 	/// </summary>
 	private void SetDrawSelectVoice(bool changeProcess = false)
 	{
-		for (int i = 21; i <= 22; i++)
+		for (int i = (int)eSprite.WindowSelectVoice; i <= (int)eSprite.WindowTitleSelectVoice; i++)
 		{
 			m_Sprite[i].gameObject.SetActive(true);
 		}
 		if (m_ProcessPlayAnimeStart)
 		{
-			for (int j = 21; j <= 21; j++)
+			for (int j = (int)eSprite.WindowSelectVoice; j <= (int)eSprite.WindowSelectVoice; j++)
 			{
 				m_Sprite[j].AnimPlay(0);
 				m_Sprite[j].AnimSample();
 			}
 		}
 		SetDispCombo(MonoSingleton<UserData>.instance.Performance, MonoSingleton<UserData>.instance.VoiceNumber, -1, 0);
-		for (int k = 24; k <= 25; k++)
+		for (int k = (int)eButton.SelectVoice_Back; k <= (int)eButton.SelectVoice_SortHave; k++)
 		{
 			m_Button[k].gameObject.SetActive(true);
 		}
 		SetDispButtonSortHaveVoice();
-		int window = 2;
-		int swipe = 0;
-		int scrollButton = 2;
+		int window = (int)eWindow.SELECT_VOICE;
+		int swipe = (int)eSwipe.SCROLL_ITEM_WINDOW;
+		int scrollButton = (int)eScrollButton.SELECT_VOICE_SCROLL;
 		if (changeProcess)
 		{
 			CsvToArray itemWindowSpriteLayout = new CsvToArray(m_ItemWindowSpriteLayout);
