@@ -11,8 +11,8 @@ public partial class TabSkillEdit : MonoBehaviour
 	{
 		// The left and right deck arrows are shown only when a neighbouring deck exists within
 		// 0..DeckNum-1.
-		m_EnableSelectDeckL = ((0 < MonoSingleton<UserData>.instance.SelectDeck) ? true : false);
-		m_EnableSelectDeckR = ((MonoSingleton<UserData>.instance.SelectDeck < MonoSingleton<UserData>.instance.DeckNum - 1) ? true : false);
+		m_EnableSelectDeckL = 0 < MonoSingleton<UserData>.instance.SelectDeck;
+		m_EnableSelectDeckR = MonoSingleton<UserData>.instance.SelectDeck < MonoSingleton<UserData>.instance.DeckNum - 1;
 		for (int i = (int)eSlot.SKILL_SLOT_1; i <= (int)eSlot.SKILL_SLOT_3; i++)
 		{
 			m_SelectItem[i] = MonoSingleton<UserData>.instance.GetDeckSkillId(MonoSingleton<UserData>.instance.SelectDeck, i);
@@ -24,7 +24,7 @@ public partial class TabSkillEdit : MonoBehaviour
 			m_Sprite[j].gameObject.SetActive(true);
 		}
 		// Sprites 3 and 4 and the total and limit numbers are hidden in the _01_Battle type.
-		bool state = (m_Type != eType._01_Battle) ? true : false;
+		bool state = m_Type != eType._01_Battle;
 		for (int k = (int)eSprite.TextSelectSkillAttack; k <= (int)eSprite.PlateSkillAttackFade; k++)
 		{
 			m_Sprite[k].gameObject.SetActive(state);
@@ -136,17 +136,17 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_Number[(int)eNumber.SELECT_DECK].SetVisible(true);
 		m_Number[(int)eNumber.TOTAL_POWER].ChangeDisp(m_TotalPower);
 		bool showTotal = true;
-		showTotal &= ((m_Type != eType._01_Battle) ? true : false);
+		showTotal &= m_Type != eType._01_Battle;
 		m_Number[(int)eNumber.TOTAL_POWER].SetVisible(showTotal);
 		// The total power animates only when it goes over the regulation maximum. Equal to the
 		// maximum counts as within the limit.
-		bool overLimit = (m_TotalPower <= m_RegulationMaxPower) ? false : true;
+		bool overLimit = m_TotalPower > m_RegulationMaxPower;
 		m_Number[(int)eNumber.TOTAL_POWER].SetAnime(overLimit, 1f, 0);
 		m_Number[(int)eNumber.REGULATION_MAX_POWER].ChangeDisp(m_RegulationMaxPower);
 		// The limit number is shown only for a positive regulation maximum. Zero or below is
 		// treated as no limit.
-		bool showLimit = (0 < m_RegulationMaxPower) ? true : false;
-		showLimit &= ((m_Type != eType._01_Battle) ? true : false);
+		bool showLimit = 0 < m_RegulationMaxPower;
+		showLimit &= m_Type != eType._01_Battle;
 		m_Number[(int)eNumber.REGULATION_MAX_POWER].SetVisible(showLimit);
 		m_GaugeMeter[(int)eGaugeMeter.POWER].ChangeDisp((float)m_EquipPower, -1f);
 		SetDispUserPowerUpRate(false, false);
@@ -250,7 +250,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(tempSelectItem);
 		MenuServerDataMan.ShopItemParam shopItemSkillData = MenuServerDataMan.GetComponent().GetShopItemSkillData(tempSelectItem);
 		bool owned = data != null && data.HaveFlag;
-		bool notOwned = (!owned) ? true : false;
+		bool notOwned = !owned;
 		// Buying is possible if either currency covers its price. A price of 0 or below means that
 		// currency is not offered.
 		this.m_EnableBuy = false;
@@ -333,7 +333,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		m_Number[(int)eNumber.EXPLAIN_DISCIPLINE].ChangeDisp((data != null) ? data.MaxEnhanceLevel : 0);
 		m_Number[(int)eNumber.EXPLAIN_DISCIPLINE].SetVisible(true);
 		// The discipline gauge is shown only for owned skills and is scaled to 100.
-		bool gaugeVisible = (!owned) ? false : true;
+		bool gaugeVisible = owned;
 		for (int l = (int)eGaugeMeter.SKILL_DISCIPLINE_POINT; l <= (int)eGaugeMeter.SKILL_DISCIPLINE_POINT; l++)
 		{
 			m_GaugeMeter[l].SetVisible(gaugeVisible);
@@ -519,7 +519,7 @@ public partial class TabSkillEdit : MonoBehaviour
 		bool owned = MenuServerDataMan.GetComponent().IsHavePerformance(tempSelectItem);
 		PerformanceInfoData data = MonoSingleton<PerformanceInfo>.instance.GetData(tempSelectItem);
 		MenuServerDataMan.ShopItemParam shopItemPerformanceData = MenuServerDataMan.GetComponent().GetShopItemPerformanceData(tempSelectItem);
-		bool notOwned = (!owned) ? true : false;
+		bool notOwned = !owned;
 		this.m_EnableBuy = false;
 		if (shopItemPerformanceData != null && shopItemPerformanceData.m_Money > 0)
 		{
