@@ -26,8 +26,8 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     private bool m_InputEnable;
     private UnityEngine.Rect[] m_ClipRect;
     private bool m_DisableInput;
-    private TabStatusView.eProcess m_Process;
-    private TabStatusView.eProcess m_NextProcess;
+    private eProcess m_Process;
+    private eProcess m_NextProcess;
     private bool[] m_CancelProcessFlag;
     private bool m_InitProcess;
     private float m_ProcessTimer;
@@ -36,7 +36,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     private bool m_ProcessClearDraw;
     private InputSwipe[] m_InputSwipe;
     private float[] m_Scroll;
-    private TabStatusView.ConnectData m_Connect;
+    private ConnectData m_Connect;
     [UnityEngine.SerializeField]
     private UnityEngine.TextAsset[] m_NumberSpriteLayout = new UnityEngine.TextAsset[2];
     [UnityEngine.SerializeField]
@@ -59,8 +59,8 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             m_ClipRect[i] = new UnityEngine.Rect(0f, 0f, 960f, 640f);
         }
         m_DisableInput = false;
-        m_Process = TabStatusView.eProcess.NULL;
-        m_NextProcess = TabStatusView.eProcess.NULL;
+        m_Process = eProcess.NULL;
+        m_NextProcess = eProcess.NULL;
         m_CancelProcessFlag = new bool[3];
         for (int i = 0; i < 3; i++) {
             m_CancelProcessFlag[i] = false;
@@ -74,7 +74,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         for (int i = 0; i < 2; i++) {
             m_Scroll[i] = 0f;
         }
-        m_Connect = new TabStatusView.ConnectData();
+        m_Connect = new ConnectData();
         m_Gui = new UnityEngine.GameObject("GUI");
         m_Gui.transform.parent = base.transform;
         m_Btn = new UnityEngine.GameObject("BTN");
@@ -277,7 +277,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         }
         m_Number[0].ChangeDisp(m_GetPrize);
         m_Number[1].ChangeDisp(m_TotalPrize);
-        m_Process = TabStatusView.eProcess.VIEW_DATA;
+        m_Process = eProcess.VIEW_DATA;
         // A first pass runs with input off, so the windows and scroll bars are laid out before the
         // first real input frame.
         UpdateInput(false);
@@ -288,7 +288,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     /// </summary>
     public bool UpdateInput(bool enable = true) {
         // Nothing runs and no connect data is refreshed until InitDisp has set a process.
-        if (m_Process == TabStatusView.eProcess.NULL) {
+        if (m_Process == eProcess.NULL) {
             return false;
         }
         // Connect data is rebuilt every frame. Flags such as m_EnableControl3D hold only for the
@@ -298,20 +298,20 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         enable &= !m_DisableInput;
         m_InputEnable = enable;
         switch (m_Process) {
-            case TabStatusView.eProcess.WAIT_EFFECT:
-                this.UpdateWaitEffect();
+            case eProcess.WAIT_EFFECT:
+                UpdateWaitEffect();
                 break;
-            case TabStatusView.eProcess.VIEW_DATA:
-                this.UpdateViewData();
+            case eProcess.VIEW_DATA:
+                UpdateViewData();
                 break;
-            case TabStatusView.eProcess.MESSAGE:
-                this.UpdateMessage();
+            case eProcess.MESSAGE:
+                UpdateMessage();
                 break;
         }
         m_Connect.Set(m_InputEnable, m_Process);
         return enable && !m_InputEnable;
     }
-    public TabStatusView.ConnectData GetConnectData() {
+    public ConnectData GetConnectData() {
         return m_Connect;
     }
     /// <summary>
@@ -327,7 +327,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         base.gameObject.SetActive(active);
         // Cameras are only re-clipped when the tab is shown. Hiding it leaves them as they are.
         if (active) {
-            this.SetWindowCameraRect(true, true);
+            SetWindowCameraRect(true, true);
         }
     }
     public void SetWindowCameraRect(bool window1, bool window2) {
@@ -357,10 +357,10 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         }
         m_ProcessTimer += UnityEngine.Time.deltaTime;
         switch (m_NextProcess) {
-            case TabStatusView.eProcess.VIEW_DATA:
+            case eProcess.VIEW_DATA:
                 flag = (m_ProcessTimer >= 0f);
                 break;
-            case TabStatusView.eProcess.MESSAGE:
+            case eProcess.MESSAGE:
                 flag = (m_ProcessTimer >= 0f);
                 break;
         }
@@ -370,19 +370,19 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             if (m_ProcessClearDraw) {
                 for (int i = 0; i < 3; i++) {
                     if (m_CancelProcessFlag[i]) {
-                        switch ((TabStatusView.eProcess)i) {
-                            case TabStatusView.eProcess.VIEW_DATA:
-                                this.ClearDrawViewData();
+                        switch ((eProcess)i) {
+                            case eProcess.VIEW_DATA:
+                                ClearDrawViewData();
                                 break;
-                            case TabStatusView.eProcess.MESSAGE:
-                                this.ClearDrawMessage();
+                            case eProcess.MESSAGE:
+                                ClearDrawMessage();
                                 break;
                         }
                     }
                 }
             }
             m_Process = m_NextProcess;
-            m_NextProcess = TabStatusView.eProcess.NULL;
+            m_NextProcess = eProcess.NULL;
             for (int j = 0; j < 3; j++) {
                 m_CancelProcessFlag[j] = false;
             }
@@ -393,7 +393,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             m_ProcessClearDraw = true;
             // This signals the switch to the caller for this frame only, because Clear resets it
             // on the next UpdateInput.
-            m_Connect.m_Condition = TabStatusView.eCondition.CHANGE_PROCESS;
+            m_Connect.m_Condition = eCondition.CHANGE_PROCESS;
         }
     }
     private void UpdateViewData() {
@@ -408,7 +408,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             m_ProcessPlayAnimeStart = true;
             m_ProcessPlayAnimeEnd = false;
             m_ProcessClearDraw = false;
-            this.SetDrawWaitEffect(TabStatusView.eProcess.MESSAGE, true);
+            SetDrawWaitEffect(eProcess.MESSAGE, true);
             // Selection is locked while the popup is open. UpdateMessage unlocks it once the
             // window has closed.
             m_ItemWindow[1].SetDisableSelect(true);
@@ -475,7 +475,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             m_ProcessPlayAnimeStart = false;
             m_ProcessPlayAnimeEnd = true;
             m_ProcessClearDraw = true;
-            this.SetDrawWaitEffect(TabStatusView.eProcess.VIEW_DATA, true);
+            SetDrawWaitEffect(eProcess.VIEW_DATA, true);
         }
     }
     /// <summary>
@@ -483,28 +483,28 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     /// WAIT_EFFECT is then forced, which overrides the m_Process set inside SetDrawViewData or
     /// SetDrawMessage.
     /// </summary>
-    private void SetDrawWaitEffect(TabStatusView.eProcess nextProcess, bool changeProcess = false) {
-        if (m_Process != TabStatusView.eProcess.NULL) {
+    private void SetDrawWaitEffect(eProcess nextProcess, bool changeProcess = false) {
+        if (m_Process != eProcess.NULL) {
             // Indexed by the eProcess value; the array has 3 slots, matching eProcess.MAX.
             m_CancelProcessFlag[(int)m_Process] = true;
         }
         switch (nextProcess) {
-            case TabStatusView.eProcess.NULL:
-            case TabStatusView.eProcess.WAIT_EFFECT:
+            case eProcess.NULL:
+            case eProcess.WAIT_EFFECT:
                 break;
-            case TabStatusView.eProcess.VIEW_DATA:
-                this.SetDrawViewData(changeProcess);
+            case eProcess.VIEW_DATA:
+                SetDrawViewData(changeProcess);
                 break;
-            case TabStatusView.eProcess.MESSAGE:
-                this.SetDrawMessage(changeProcess);
+            case eProcess.MESSAGE:
+                SetDrawMessage(changeProcess);
                 break;
         }
-        m_Process = TabStatusView.eProcess.WAIT_EFFECT;
+        m_Process = eProcess.WAIT_EFFECT;
         m_NextProcess = nextProcess;
         m_ProcessTimer = 0f;
     }
     private void SetDrawViewData(bool changeProcess = false) {
-        m_Process = TabStatusView.eProcess.VIEW_DATA;
+        m_Process = eProcess.VIEW_DATA;
     }
     private void SetDrawMessage(bool changeProcess = false) {
         m_WindowMessage.SetPosition(480f, 320f);
@@ -602,7 +602,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         // SetDrawMessage sets MESSAGE here, but SetDrawWaitEffect then replaces it with
         // WAIT_EFFECT until the wait ends.
         m_WindowMessage.Open(string.Empty);
-        m_Process = TabStatusView.eProcess.MESSAGE;
+        m_Process = eProcess.MESSAGE;
     }
     private void ClearDrawViewData() {
     }
@@ -687,25 +687,25 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     /// </summary>
     public class ConnectData {
         public bool m_InputEnable;
-        public TabStatusView.eProcess m_Process;
-        public TabStatusView.eCondition m_Condition;
+        public eProcess m_Process;
+        public eCondition m_Condition;
         public bool m_EnableControl3D;
         public bool m_DisableParentInput;
         public int m_GetAchievementID;
         public ConnectData() {
-            this.Clear();
+            Clear();
         }
         /// <summary>
         /// m_GetAchievementID is left unchanged here.
         /// </summary>
         public void Clear() {
             m_InputEnable = false;
-            m_Process = TabStatusView.eProcess.NULL;
-            m_Condition = TabStatusView.eCondition.NULL;
+            m_Process = eProcess.NULL;
+            m_Condition = eCondition.NULL;
             m_EnableControl3D = false;
             m_DisableParentInput = false;
         }
-        public void Set(bool input, TabStatusView.eProcess proc) {
+        public void Set(bool input, eProcess proc) {
             m_InputEnable = input;
             m_Process = proc;
         }
