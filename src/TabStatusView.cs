@@ -84,12 +84,11 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_SpriteLayout, 13);
         m_Sprite = new GameSprite2D[2];
         for (int i = 0; i < 2; i++) {
-            int num = i;
-            m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
+            m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
             m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
         }
         m_Text = new GameFont[3];
-        UnityEngine.TextAnchor[] array = new UnityEngine.TextAnchor[] {
+        UnityEngine.TextAnchor[] textAnchors = new UnityEngine.TextAnchor[] {
             UnityEngine.TextAnchor.MiddleLeft,
             UnityEngine.TextAnchor.MiddleRight,
             UnityEngine.TextAnchor.MiddleCenter
@@ -102,39 +101,38 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             // Layer 28 is set by hand because these texts are built by the font manager rather
             // than through GameSpriteMan layers.
             m_Text[i].gameObject.layer = 28;
-            m_Text[i].SetAnchor(array[i]);
+            m_Text[i].SetAnchor(textAnchors[i]);
             m_Text[i].transform.parent = m_Gui.transform;
             m_Text[i].transform.localScale = UnityEngine.Vector3.one;
         }
-        NumberBase.InitParam[] array2 = new NumberBase.InitParam[2];
+        NumberBase.InitParam[] numberParams = new NumberBase.InitParam[2];
         // m_GetPrize and m_TotalPrize are still 0 here; InitDisp pushes the real counts through
         // ChangeDisp.
-        array2[0] = new NumberBase.InitParam(m_GetPrize, 3, NumberBase.ePivot.RIGHT, false, false, true, 18f, 18f, false, 0f);
-        array2[1] = new NumberBase.InitParam(m_TotalPrize, 3, NumberBase.ePivot.LEFT_DISP, false, false, true, 16f, 16f, false, 0f);
+        numberParams[0] = new NumberBase.InitParam(m_GetPrize, 3, NumberBase.ePivot.RIGHT, false, false, true, 18f, 18f, false, 0f);
+        numberParams[1] = new NumberBase.InitParam(m_TotalPrize, 3, NumberBase.ePivot.LEFT_DISP, false, false, true, 16f, 16f, false, 0f);
         m_Number = new NumberBase[2];
         for (int i = 0; i < 2; i++) {
-            GameSpriteMan.SpriteInit[] array3 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_NumberSpriteLayout[i]);
-            int num2 = 2 + i;
-            m_Number[i] = NumberBase.Initialize(m_SpriteInit[num2], m_Gui.transform, array3, array2[i]);
+            GameSpriteMan.SpriteInit[] numberSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_NumberSpriteLayout[i]);
+            m_Number[i] = NumberBase.Initialize(m_SpriteInit[2 + i], m_Gui.transform, numberSprites, numberParams[i]);
             m_Number[i].SetLayer(GameSpriteMan.eLayer.BUTTON);
         }
-        UnityEngine.Rect[] array4 = new UnityEngine.Rect[2];
-        UnityEngine.Vector2[] array5 = new UnityEngine.Vector2[2];
-        UnityEngine.Vector2[] array6 = new UnityEngine.Vector2[2];
+        UnityEngine.Rect[] clipRects = new UnityEngine.Rect[2];
+        UnityEngine.Vector2[] windowSizes = new UnityEngine.Vector2[2];
+        UnityEngine.Vector2[] itemSizes = new UnityEngine.Vector2[2];
         m_ItemWindow = new ItemWindowBase[2];
         CsvToArray csvToArray = null;
-        int num3 = 0;
-        int num4 = 4;
-        array4[num3] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
-        array5[num3] = new UnityEngine.Vector2(350f, 175f);
-        array6[num3] = new UnityEngine.Vector2(m_SpriteInit[num4].m_Rect.width, m_SpriteInit[num4].m_Rect.height);
-        ItemWindowBase.InitParam initParam = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, array5[num3].x, array5[num3].y, array6[num3].x, array6[num3].y, 1, GameSpriteMan.eLayer.WINDOW_1);
+        int resultWindow = 0;
+        int resultLayout = 4;
+        clipRects[resultWindow] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
+        windowSizes[resultWindow] = new UnityEngine.Vector2(350f, 175f);
+        itemSizes[resultWindow] = new UnityEngine.Vector2(m_SpriteInit[resultLayout].m_Rect.width, m_SpriteInit[resultLayout].m_Rect.height);
+        ItemWindowBase.InitParam resultInitParam = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, windowSizes[resultWindow].x, windowSizes[resultWindow].y, itemSizes[resultWindow].x, itemSizes[resultWindow].y, 1, GameSpriteMan.eLayer.WINDOW_1);
         // One champion ID per record slot; if the server reports zero, the result window gets an
         // empty list.
         m_RecordMax = MenuServerDataMan.GetComponent().GetChampionMax();
-        int[] array7 = new int[m_RecordMax];
+        int[] championIds = new int[m_RecordMax];
         for (int i = 0; i < m_RecordMax; i++) {
-            array7[i] = MenuServerDataMan.GetComponent().GetChampionDataForIndex(i).m_ID;
+            championIds[i] = MenuServerDataMan.GetComponent().GetChampionDataForIndex(i).m_ID;
         }
         int missionMax = MenuServerDataMan.GetComponent().GetMissionMax();
         ItemWindowResult.MissionParam[] missionParam = null;
@@ -147,124 +145,116 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
                 missionParam[j] = new ItemWindowResult.MissionParam(missionDataForIndex.m_Title, missionDataForIndex.m_NowCount, missionDataForIndex.m_TargetNum);
             }
         }
-        int num5 = MonoSingleton<UserData>.instance.WinCount;
-        int num6 = MonoSingleton<UserData>.instance.LoseCount;
+        int winCount = MonoSingleton<UserData>.instance.WinCount;
+        int loseCount = MonoSingleton<UserData>.instance.LoseCount;
         int wrestlerPointTotal = MonoSingleton<UserData>.instance.WrestlerPointTotal;
         int popularCount = MonoSingleton<UserData>.instance.PopularCount;
         // In tag mode every stat is replaced by its tag counterpart, so the four values always
         // come from one mode.
         if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.TAG) {
-            num5 = MonoSingleton<UserData>.instance.TagWin;
-            num6 = MonoSingleton<UserData>.instance.TagLose;
+            winCount = MonoSingleton<UserData>.instance.TagWin;
+            loseCount = MonoSingleton<UserData>.instance.TagLose;
             wrestlerPointTotal = MonoSingleton<UserData>.instance.TagWrestlerPoint;
             popularCount = MonoSingleton<UserData>.instance.TagPopularPoint;
         }
-        ItemWindowResult.CreateParam param = new ItemWindowResult.CreateParam(m_SpriteInit[num4], m_SpriteInit[5], m_SpriteInit[6], m_SpriteInit[7], m_Gui.transform, csvToArray, initParam, array7, array7.Length, num5, num6, wrestlerPointTotal, popularCount, missionParam);
-        m_ItemWindow[num3] = ItemWindowResult.Initialize(param);
-        int num7 = 1;
-        int num8 = 8;
-        array4[num7] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
-        array5[num7] = new UnityEngine.Vector2(360f, 255f);
-        array6[num7] = new UnityEngine.Vector2(m_SpriteInit[num8].m_Rect.width, m_SpriteInit[num8].m_Rect.height);
-        ItemWindowBase.InitParam initParam2 = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, array5[num7].x, array5[num7].y, array6[num7].x, array6[num7].y, 1, GameSpriteMan.eLayer.WINDOW_2);
-        int[] array8 = null;
+        ItemWindowResult.CreateParam resultParam = new ItemWindowResult.CreateParam(m_SpriteInit[resultLayout], m_SpriteInit[5], m_SpriteInit[6], m_SpriteInit[7], m_Gui.transform, csvToArray, resultInitParam, championIds, championIds.Length, winCount, loseCount, wrestlerPointTotal, popularCount, missionParam);
+        m_ItemWindow[resultWindow] = ItemWindowResult.Initialize(resultParam);
+        int prizeWindow = 1;
+        int prizeLayout = 8;
+        clipRects[prizeWindow] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
+        windowSizes[prizeWindow] = new UnityEngine.Vector2(360f, 255f);
+        itemSizes[prizeWindow] = new UnityEngine.Vector2(m_SpriteInit[prizeLayout].m_Rect.width, m_SpriteInit[prizeLayout].m_Rect.height);
+        ItemWindowBase.InitParam prizeInitParam = new ItemWindowBase.InitParam(false, ItemWindowBase.eScroll.VERTICAL, windowSizes[prizeWindow].x, windowSizes[prizeWindow].y, itemSizes[prizeWindow].x, itemSizes[prizeWindow].y, 1, GameSpriteMan.eLayer.WINDOW_2);
+        int[] prizeIds = null;
         // The prize list follows the match mode: single uses the main achievement list, tag uses
         // the tag list.
         if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.SINGLE) {
             m_PrizeMax = MonoSingleton<AchievementInfo>.instance.GetListDataMax();
-            array8 = new int[m_PrizeMax];
+            prizeIds = new int[m_PrizeMax];
             for (int k = 0; k < m_PrizeMax; k++) {
                 AchievementInfoData listData = MonoSingleton<AchievementInfo>.instance.GetListData(k);
-                array8[k] = listData.Id;
+                prizeIds[k] = listData.Id;
             }
         } else if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.TAG) {
             m_PrizeMax = MonoSingleton<AchievementInfo>.instance.GetTagListDataMax();
-            array8 = new int[m_PrizeMax];
+            prizeIds = new int[m_PrizeMax];
             for (int l = 0; l < m_PrizeMax; l++) {
                 AchievementInfoData tagListData = MonoSingleton<AchievementInfo>.instance.GetTagListData(l);
-                array8[l] = tagListData.Id;
+                prizeIds[l] = tagListData.Id;
             }
         }
-        ItemWindowPrize.CreateParam param2 = new ItemWindowPrize.CreateParam(m_SpriteInit[num8], m_SpriteInit[9], m_Gui.transform, csvToArray, initParam2, array8, array8.Length);
-        m_ItemWindow[num7] = ItemWindowPrize.Initialize(param2);
+        ItemWindowPrize.CreateParam prizeParam = new ItemWindowPrize.CreateParam(m_SpriteInit[prizeLayout], m_SpriteInit[9], m_Gui.transform, csvToArray, prizeInitParam, prizeIds, prizeIds.Length);
+        m_ItemWindow[prizeWindow] = ItemWindowPrize.Initialize(prizeParam);
         // Only the prize window gets a touch cursor, since it is the only window whose items can
         // be chosen.
-        m_ItemWindow[num7].InitTouchCursor(m_SpriteInit[10]);
+        m_ItemWindow[prizeWindow].InitTouchCursor(m_SpriteInit[10]);
         m_ScrollButton = new ScrollButtonBase[2];
-        int num9 = 0;
-        float windowHeight = m_ItemWindow[num9].GetWindowHeight();
-        float maxSizeY = m_ItemWindow[num9].GetMaxSizeY();
+        float resultWindowHeight = m_ItemWindow[resultWindow].GetWindowHeight();
+        float resultMaxSizeY = m_ItemWindow[resultWindow].GetMaxSizeY();
         // The scroll button is sized from the window's visible height against its full content
         // height.
-        ScrollButtonBase.InitParam param3 = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, maxSizeY, windowHeight, 0f, true);
-        int num10 = 0;
-        int num11 = 11;
-        GameSpriteMan.SpriteInit[] spriteInitArray = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[num10], 6);
-        m_ScrollButton[num10] = ScrollButtonBase.Initialize(m_SpriteInit[num11], m_Gui.transform, spriteInitArray, param3);
-        m_ScrollButton[num10].SetLayer(GameSpriteMan.eLayer.BUTTON);
-        int num12 = 1;
-        float windowHeight2 = m_ItemWindow[num12].GetWindowHeight();
-        float maxSizeY2 = m_ItemWindow[num12].GetMaxSizeY();
-        ScrollButtonBase.InitParam param4 = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, maxSizeY2, windowHeight2, 0f, true);
-        int num13 = 1;
-        int num14 = 12;
-        GameSpriteMan.SpriteInit[] spriteInitArray2 = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[num13], 6);
-        m_ScrollButton[num13] = ScrollButtonBase.Initialize(m_SpriteInit[num14], m_Gui.transform, spriteInitArray2, param4);
-        m_ScrollButton[num13].SetLayer(GameSpriteMan.eLayer.BUTTON);
-        int num15 = 0;
-        UnityEngine.Vector2 centerPos = m_ItemWindow[num15].GetCenterPos();
+        ScrollButtonBase.InitParam resultBarParam = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, resultMaxSizeY, resultWindowHeight, 0f, true);
+        int resultBar = 0;
+        GameSpriteMan.SpriteInit[] resultBarSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[resultBar], 6);
+        m_ScrollButton[resultBar] = ScrollButtonBase.Initialize(m_SpriteInit[11], m_Gui.transform, resultBarSprites, resultBarParam);
+        m_ScrollButton[resultBar].SetLayer(GameSpriteMan.eLayer.BUTTON);
+        float prizeWindowHeight = m_ItemWindow[prizeWindow].GetWindowHeight();
+        float prizeMaxSizeY = m_ItemWindow[prizeWindow].GetMaxSizeY();
+        ScrollButtonBase.InitParam prizeBarParam = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, prizeMaxSizeY, prizeWindowHeight, 0f, true);
+        int prizeBar = 1;
+        GameSpriteMan.SpriteInit[] prizeBarSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[prizeBar], 6);
+        m_ScrollButton[prizeBar] = ScrollButtonBase.Initialize(m_SpriteInit[12], m_Gui.transform, prizeBarSprites, prizeBarParam);
+        m_ScrollButton[prizeBar].SetLayer(GameSpriteMan.eLayer.BUTTON);
+        UnityEngine.Vector2 resultCenter = m_ItemWindow[resultWindow].GetCenterPos();
         // The window centre is moved to the top-left corner by half the window size. Example:
         // centre (480, 300) and size 350x175 give (305, 212.5).
-        UnityEngine.Vector2 vector = new UnityEngine.Vector2(centerPos.x - (array5[num15].x * 0.5f), centerPos.y - (array5[num15].y * 0.5f));
-        array4[num15] = new UnityEngine.Rect(vector.x, vector.y, array5[num15].x, array5[num15].y);
+        UnityEngine.Vector2 resultCorner = new UnityEngine.Vector2(resultCenter.x - (windowSizes[resultWindow].x * 0.5f), resultCenter.y - (windowSizes[resultWindow].y * 0.5f));
+        clipRects[resultWindow] = new UnityEngine.Rect(resultCorner.x, resultCorner.y, windowSizes[resultWindow].x, windowSizes[resultWindow].y);
         // The left edge moves 15 further left and the width grows by 15, so the right edge stays
         // put. Example: x 305, width 350 becomes x 290, width 365.
-        array4[num15].x -= 15f;
-        array4[num15].width += 15f;
+        clipRects[resultWindow].x -= 15f;
+        clipRects[resultWindow].width += 15f;
         // The clip rects are kept so SetWindowCameraRect can put them back after the shared
         // cameras are reset or changed elsewhere.
-        m_ClipRect[0] = array4[num15];
-        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(array4[num15], GameCameraMan.eCamera.WINDOW_1);
-        int num16 = 1;
-        UnityEngine.Vector2 centerPos2 = m_ItemWindow[num16].GetCenterPos();
-        UnityEngine.Vector2 vector2 = new UnityEngine.Vector2(centerPos2.x - (array5[num16].x * 0.5f), centerPos2.y - (array5[num16].y * 0.5f));
-        array4[num16] = new UnityEngine.Rect(vector2.x, vector2.y, array5[num16].x, array5[num16].y);
-        m_ClipRect[1] = array4[num16];
-        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(array4[num16], GameCameraMan.eCamera.WINDOW_2);
-        UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCamera4Prefab);
-        gameObject.transform.parent = base.transform;
+        m_ClipRect[0] = clipRects[resultWindow];
+        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(clipRects[resultWindow], GameCameraMan.eCamera.WINDOW_1);
+        UnityEngine.Vector2 prizeCenter = m_ItemWindow[prizeWindow].GetCenterPos();
+        UnityEngine.Vector2 prizeCorner = new UnityEngine.Vector2(prizeCenter.x - (windowSizes[prizeWindow].x * 0.5f), prizeCenter.y - (windowSizes[prizeWindow].y * 0.5f));
+        clipRects[prizeWindow] = new UnityEngine.Rect(prizeCorner.x, prizeCorner.y, windowSizes[prizeWindow].x, windowSizes[prizeWindow].y);
+        m_ClipRect[1] = clipRects[prizeWindow];
+        MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(clipRects[prizeWindow], GameCameraMan.eCamera.WINDOW_2);
+        UnityEngine.GameObject windowCamera = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCamera4Prefab);
+        windowCamera.transform.parent = base.transform;
         m_InputSwipe = new InputSwipe[2];
-        int num17 = 0;
-        int num18 = 0;
+        int resultSwipe = 0;
         // Scrolling runs from 0 (top) down to minus the maximum scroll, so scroll values are zero
         // or negative. Example: max scroll 200 gives a range of -200 to 0.
-        float minScrollV = m_ItemWindow[num18].GetMaxScrollY() * -1f;
-        float maxScrollV = 0f;
-        m_InputSwipe[num17] = new InputSwipe();
-        m_InputSwipe[num17].SetSwipeParam(10f, 0.78f, 0.88f, 0.03f);
+        float resultMinScrollV = m_ItemWindow[resultWindow].GetMaxScrollY() * -1f;
+        float resultMaxScrollV = 0f;
+        m_InputSwipe[resultSwipe] = new InputSwipe();
+        m_InputSwipe[resultSwipe].SetSwipeParam(10f, 0.78f, 0.88f, 0.03f);
         // The swipe area is the window's clip rect, so a drag only counts inside that window. The
         // result window's area includes the 15-unit widening.
-        m_InputSwipe[num17].SetEnableArea(array4[num18]);
-        m_InputSwipe[num17].Initialize(minScrollV, maxScrollV, m_Scroll[num17]);
-        int num19 = 1;
-        int num20 = 1;
-        float minScrollV2 = m_ItemWindow[num20].GetMaxScrollY() * -1f;
-        float maxScrollV2 = 0f;
-        m_InputSwipe[num19] = new InputSwipe();
-        m_InputSwipe[num19].SetSwipeParam(10f, 0.78f, 0.88f, 0.03f);
-        m_InputSwipe[num19].SetEnableArea(array4[num20]);
-        m_InputSwipe[num19].Initialize(minScrollV2, maxScrollV2, m_Scroll[num19]);
+        m_InputSwipe[resultSwipe].SetEnableArea(clipRects[resultWindow]);
+        m_InputSwipe[resultSwipe].Initialize(resultMinScrollV, resultMaxScrollV, m_Scroll[resultSwipe]);
+        int prizeSwipe = 1;
+        float prizeMinScrollV = m_ItemWindow[prizeWindow].GetMaxScrollY() * -1f;
+        float prizeMaxScrollV = 0f;
+        m_InputSwipe[prizeSwipe] = new InputSwipe();
+        m_InputSwipe[prizeSwipe].SetSwipeParam(10f, 0.78f, 0.88f, 0.03f);
+        m_InputSwipe[prizeSwipe].SetEnableArea(clipRects[prizeWindow]);
+        m_InputSwipe[prizeSwipe].Initialize(prizeMinScrollV, prizeMaxScrollV, m_Scroll[prizeSwipe]);
         UnityEngine.AnimationClip clip = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
         UnityEngine.AnimationClip clipOut = MonoSingleton<GameDataMan>.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
-        UnityEngine.GameObject gameObject2 = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCommonPrefab);
-        m_WindowMessage = gameObject2.GetComponent<WindowCommon>();
+        UnityEngine.GameObject windowMessageObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCommonPrefab);
+        m_WindowMessage = windowMessageObject.GetComponent<WindowCommon>();
         m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_4, false, clip, clipOut);
-        UnityEngine.Transform transform = m_WindowMessage.GetRootTransform();
+        UnityEngine.Transform messageRoot = m_WindowMessage.GetRootTransform();
         // The three texts are moved under the message window root so they move and animate with
         // the popup instead of staying on the GUI root.
-        m_Text[0].transform.parent = transform;
-        m_Text[1].transform.parent = transform;
-        m_Text[2].transform.parent = transform;
+        m_Text[0].transform.parent = messageRoot;
+        m_Text[1].transform.parent = messageRoot;
+        m_Text[2].transform.parent = messageRoot;
     }
     public void InitDisp() {
         m_GetPrize = MenuServerDataMan.GetComponent().GetHaveSingleAchievementNum();
@@ -351,20 +341,20 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     /// seconds, so the switch comes on the next update after the wait starts.
     /// </summary>
     private void UpdateWaitEffect() {
-        bool flag = false;
+        bool waitEnded = false;
         if (!m_InitProcess) {
             m_InitProcess = true;
         }
         m_ProcessTimer += UnityEngine.Time.deltaTime;
         switch (m_NextProcess) {
             case eProcess.VIEW_DATA:
-                flag = (m_ProcessTimer >= 0f);
+                waitEnded = (m_ProcessTimer >= 0f);
                 break;
             case eProcess.MESSAGE:
-                flag = (m_ProcessTimer >= 0f);
+                waitEnded = (m_ProcessTimer >= 0f);
                 break;
         }
-        if (flag) {
+        if (waitEnded) {
             // Only processes flagged by SetDrawWaitEffect are cleared. The loop index is cast
             // straight to eProcess, so the flag array must follow the enum order.
             if (m_ProcessClearDraw) {
@@ -397,11 +387,11 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         }
     }
     private void UpdateViewData() {
-        int num = 1;
-        int chosenElement = m_ItemWindow[num].GetChosenElement();
+        int prizeWindow = 1;
+        int chosenElement = m_ItemWindow[prizeWindow].GetChosenElement();
         // A chosen prize takes priority over scrolling on that frame. The early return skips all
         // swipe and scroll-button updates.
-        if (chosenElement != -1 && m_ItemWindow[num].IsChosenItem()) {
+        if (chosenElement != -1 && m_ItemWindow[prizeWindow].IsChosenItem()) {
             m_PrizeID = chosenElement;
             // These flags are set before SetDrawWaitEffect: clearing draw is off so the list stays
             // visible behind the popup.
@@ -415,44 +405,39 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
             return;
         }
-        m_InputEnable &= !m_ItemWindow[num].IsInput();
+        m_InputEnable &= !m_ItemWindow[prizeWindow].IsInput();
         for (int i = 0; i < 2; i++) {
-            int idx = i;
-            int num2 = i;
-            int num3 = i;
-            bool flag = false;
             // Swipe updates every frame even when input is off, so inertia keeps running. Its
             // input then blocks the scroll button for the rest of this frame.
-            m_InputSwipe[num2].Update(true);
-            m_Scroll[num2] = m_InputSwipe[num2].GetScrollV();
-            m_ItemWindow[idx].SetScrollV(m_Scroll[num2]);
-            m_InputEnable &= !m_InputSwipe[num2].IsInput();
-            flag = m_InputSwipe[num2].IsInput();
-            bool flag2 = false;
-            flag2 = m_ScrollButton[num3].UpdateInput(m_InputEnable);
-            m_InputEnable &= !flag2;
-            if (flag) {
-                float minScrollV = m_InputSwipe[num2].GetMinScrollV();
+            m_InputSwipe[i].Update(true);
+            m_Scroll[i] = m_InputSwipe[i].GetScrollV();
+            m_ItemWindow[i].SetScrollV(m_Scroll[i]);
+            m_InputEnable &= !m_InputSwipe[i].IsInput();
+            bool swiping = m_InputSwipe[i].IsInput();
+            bool barInput = m_ScrollButton[i].UpdateInput(m_InputEnable);
+            m_InputEnable &= !barInput;
+            if (swiping) {
+                float minScrollV = m_InputSwipe[i].GetMinScrollV();
                 // Scroll position is turned into a 0..1 bar rate. Example: scroll -50 and min -200
                 // give 0.25.
-                float num4 = MenuCommon.Division(m_Scroll[num2], minScrollV, 0f);
-                m_ScrollButton[num3].ChangeDispRate(num4);
-            } else if (flag2) {
-                float moveRate = m_ScrollButton[num3].GetMoveRate();
+                float rate = MenuCommon.Division(m_Scroll[i], minScrollV, 0f);
+                m_ScrollButton[i].ChangeDispRate(rate);
+            } else if (barInput) {
+                float moveRate = m_ScrollButton[i].GetMoveRate();
                 // Inertia is stopped first so the swipe does not move the list away from where the
                 // bar was dragged.
-                m_InputSwipe[num2].StopScroll();
-                float minScrollV2 = m_InputSwipe[num2].GetMinScrollV();
-                float maxScrollV = m_InputSwipe[num2].GetMaxScrollV();
+                m_InputSwipe[i].StopScroll();
+                float minScrollV = m_InputSwipe[i].GetMinScrollV();
+                float maxScrollV = m_InputSwipe[i].GetMaxScrollV();
                 // This is the reverse of the rate mapping. Example: max 0, min -200, rate 0.25
                 // give -50.
-                float num5 = maxScrollV + (minScrollV2 - maxScrollV) * moveRate;
-                m_InputSwipe[num2].SetScrollV(num5);
-                m_ItemWindow[idx].SetScrollV(num5);
+                float scrollV = maxScrollV + (minScrollV - maxScrollV) * moveRate;
+                m_InputSwipe[i].SetScrollV(scrollV);
+                m_ItemWindow[i].SetScrollV(scrollV);
             } else {
-                float minScrollV3 = m_InputSwipe[num2].GetMinScrollV();
-                float num6 = MenuCommon.Division(m_Scroll[num2], minScrollV3, 0f);
-                m_ScrollButton[num3].ChangeDispRate(num6);
+                float minScrollV = m_InputSwipe[i].GetMinScrollV();
+                float rate = MenuCommon.Division(m_Scroll[i], minScrollV, 0f);
+                m_ScrollButton[i].ChangeDispRate(rate);
             }
         }
         m_Connect.m_EnableControl3D = true;
@@ -513,92 +498,92 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         // data and the player's earned state are both looked up by that ID.
         AchievementInfoData data = MonoSingleton<AchievementInfo>.instance.GetData(m_PrizeID);
         MenuServerDataMan.HaveAchievementParam haveAchievementData = MenuServerDataMan.GetComponent().GetHaveAchievementData(m_PrizeID);
-        string text = string.Empty;
-        string text2 = string.Empty;
-        string text3 = string.Empty;
+        string title = string.Empty;
+        string status = string.Empty;
+        string rewards = string.Empty;
         switch ((AchievementInfoData.eCategory)data.Category) {
             // Single-mode one-time-win conditions use the stage clear template. Tag ones show the
             // title directly.
             case AchievementInfoData.eCategory.ONCE_WIN:
                 if (data.TagFlag) {
-                    text += data.Title;
+                    title += data.Title;
                 } else {
-                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_STAGE_CLEAR, data.Value);
+                    title += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_STAGE_CLEAR, data.Value);
                 }
                 break;
             default:
                 // A few titles are matched literally to pick their own templates, so renaming
                 // those titles in data changes which text is shown.
                 if (data.Title == "人気ポイント") {
-                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_POPULAR_POINT, data.Value);
+                    title += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_POPULAR_POINT, data.Value);
                 } else if (data.Title == "対戦回数") {
-                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_ONLINE_BATTLE, data.Value);
+                    title += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_ONLINE_BATTLE, data.Value);
                 } else {
-                    text += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value, data.Title);
+                    title += MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value, data.Title);
                 }
                 break;
         }
         // Streak categories replace whatever the switch built and use Value2 instead of Value.
         if (data.Category == (int)AchievementInfoData.eCategory.CONTINUE_WIN || data.Category == (int)AchievementInfoData.eCategory.CONTINUE_WIN_ALL_TIME) {
-            text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value2, data.Title);
+            title = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.IWP_ACHIEVEMENT_DEFAULT, data.Value2, data.Title);
         }
-        text2 = ((!haveAchievementData.m_Achieve) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_NOT_COMPLETE) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_COMPLETED));
+        status = ((!haveAchievementData.m_Achieve) ? MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_NOT_COMPLETE) : MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_NAME_COMPLETED));
         // One reward per line, each ending in a newline, including the last. A kind not listed
         // adds an empty line.
         for (int i = 0; i < data.BonusNum; i++) {
-            string text4 = string.Empty;
+            string reward = string.Empty;
             switch (data.Bonus[i].ItemKind) {
                 case AchievementInfoData.eItemKind.MONEY:
-                    text4 = data.Bonus[i].Value + "NJS";
+                    reward = data.Bonus[i].Value + "NJS";
                     break;
                 case AchievementInfoData.eItemKind.GOLD:
-                    text4 = data.Bonus[i].Value + "NJG";
+                    reward = data.Bonus[i].Value + "NJG";
                     break;
                 case AchievementInfoData.eItemKind.CONSUME_ITEM: {
-                        ConsumeItemData data2 = MonoSingleton<ConsumeItemInfo>.instance.GetData(data.Bonus[i].ItemId);
-                        text4 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, data.Bonus[i].Value, data2.Name);
+                        ConsumeItemData consumeItem = MonoSingleton<ConsumeItemInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        reward = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.COMMON_CONTENT_GET_CONSUME_ITEM_SYMPLE, data.Bonus[i].Value, consumeItem.Name);
                         break;
                     }
                 case AchievementInfoData.eItemKind.EDIT_PARTS: {
-                        EditPartsData data3 = MonoSingleton<EditPartsInfo>.instance.GetData(data.Bonus[i].ItemId);
-                        text4 = data3.Name;
+                        EditPartsData parts = MonoSingleton<EditPartsInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        reward = parts.Name;
                         break;
                     }
                 case AchievementInfoData.eItemKind.TECHNIC: {
-                        SkillInfoData data4 = MonoSingleton<SkillInfo>.instance.GetData(data.Bonus[i].ItemId);
-                        text4 = data4.SkillName;
+                        SkillInfoData skill = MonoSingleton<SkillInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        reward = skill.SkillName;
                         break;
                     }
                 case AchievementInfoData.eItemKind.PERFORMANCE: {
-                        PerformanceInfoData data5 = MonoSingleton<PerformanceInfo>.instance.GetData(data.Bonus[i].ItemId);
-                        text4 = data5.m_Name;
+                        PerformanceInfoData performance = MonoSingleton<PerformanceInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        reward = performance.m_Name;
                         break;
                     }
                 case AchievementInfoData.eItemKind.VOICE: {
-                        VoiceInfoData data6 = MonoSingleton<VoiceInfo>.instance.GetData(data.Bonus[i].ItemId);
-                        text4 = data6.m_Name;
+                        VoiceInfoData voice = MonoSingleton<VoiceInfo>.instance.GetData(data.Bonus[i].ItemId);
+                        reward = voice.m_Name;
                         break;
                     }
                 case AchievementInfoData.eItemKind.TRIVIA:
-                    text4 = "格闘トリヴィア " + data.Bonus[i].ItemId;
+                    reward = "格闘トリヴィア " + data.Bonus[i].ItemId;
                     break;
             }
-            text3 = text3 + text4 + "\n";
+            rewards = rewards + reward + "\n";
         }
         // Fixed positions for title, status and rewards in the 960x640 layout, placed around the
         // popup set at (480, 320).
-        UnityEngine.Vector3[] array = new UnityEngine.Vector3[] {
+        UnityEngine.Vector3[] textPositions = new UnityEngine.Vector3[] {
             new UnityEngine.Vector3(290f, 220f, 0f),
             new UnityEngine.Vector3(650f, 290f, 0f),
             new UnityEngine.Vector3(480f, 360f, 0f)
         };
         for (int j = 0; j < 3; j++) {
             m_Text[j].SetVisible(true);
-            m_Text[j].SetPosition(new UnityEngine.Vector2(array[j].x, array[j].y));
+            m_Text[j].SetPosition(new UnityEngine.Vector2(textPositions[j].x, textPositions[j].y));
         }
-        m_Text[0].SetText(text);
-        m_Text[1].SetText(text2);
-        m_Text[2].SetText(text3);
+        m_Text[0].SetText(title);
+        m_Text[1].SetText(status);
+        m_Text[2].SetText(rewards);
         // SetDrawMessage sets MESSAGE here, but SetDrawWaitEffect then replaces it with
         // WAIT_EFFECT until the wait ends.
         m_WindowMessage.Open(string.Empty);
