@@ -54,15 +54,15 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         m_PrizeMax = 0;
         m_PrizeID = 0;
         m_InputEnable = false;
-        m_ClipRect = new UnityEngine.Rect[2];
-        for (int i = 0; i < 2; i++) {
+        m_ClipRect = new UnityEngine.Rect[(int)eClip.MAX];
+        for (int i = 0; i < (int)eClip.MAX; i++) {
             m_ClipRect[i] = new UnityEngine.Rect(0f, 0f, 960f, 640f);
         }
         m_DisableInput = false;
         m_Process = eProcess.NULL;
         m_NextProcess = eProcess.NULL;
-        m_CancelProcessFlag = new bool[3];
-        for (int i = 0; i < 3; i++) {
+        m_CancelProcessFlag = new bool[(int)eProcess.MAX];
+        for (int i = 0; i < (int)eProcess.MAX; i++) {
             m_CancelProcessFlag[i] = false;
         }
         m_InitProcess = false;
@@ -70,8 +70,8 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         m_ProcessPlayAnimeStart = true;
         m_ProcessPlayAnimeEnd = true;
         m_ProcessClearDraw = true;
-        m_Scroll = new float[2];
-        for (int i = 0; i < 2; i++) {
+        m_Scroll = new float[(int)eSwipe.MAX];
+        for (int i = 0; i < (int)eSwipe.MAX; i++) {
             m_Scroll[i] = 0f;
         }
         m_Connect = new ConnectData();
@@ -81,19 +81,19 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         m_Btn.transform.parent = base.transform;
         // The layout is read as 13 entries, indexed by eLayout: 0-1 sprites, 2-3 number anchors,
         // 4-7 result window parts, 8-10 prize window parts, 11-12 scroll button anchors.
-        m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_SpriteLayout, 13);
-        m_Sprite = new GameSprite2D[2];
-        for (int i = 0; i < 2; i++) {
+        m_SpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_SpriteLayout, (int)eLayout.MAX);
+        m_Sprite = new GameSprite2D[(int)eSprite.MAX];
+        for (int i = 0; i < (int)eSprite.MAX; i++) {
             m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
             m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
         }
-        m_Text = new GameFont[3];
+        m_Text = new GameFont[(int)eText.MAX];
         UnityEngine.TextAnchor[] textAnchors = new UnityEngine.TextAnchor[] {
             UnityEngine.TextAnchor.MiddleLeft,
             UnityEngine.TextAnchor.MiddleRight,
             UnityEngine.TextAnchor.MiddleCenter
         };
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < (int)eText.MAX; i++) {
             m_Text[i] = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE);
             m_Text[i].SetSize(0.7f);
             m_Text[i].SetLineSpacing(0.6f);
@@ -105,24 +105,24 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             m_Text[i].transform.parent = m_Gui.transform;
             m_Text[i].transform.localScale = UnityEngine.Vector3.one;
         }
-        NumberBase.InitParam[] numberParams = new NumberBase.InitParam[2];
+        NumberBase.InitParam[] numberParams = new NumberBase.InitParam[(int)eNumber.MAX];
         // m_GetPrize and m_TotalPrize are still 0 here; InitDisp pushes the real counts through
         // ChangeDisp.
-        numberParams[0] = new NumberBase.InitParam(m_GetPrize, 3, NumberBase.ePivot.RIGHT, false, false, true, 18f, 18f, false, 0f);
-        numberParams[1] = new NumberBase.InitParam(m_TotalPrize, 3, NumberBase.ePivot.LEFT_DISP, false, false, true, 16f, 16f, false, 0f);
-        m_Number = new NumberBase[2];
-        for (int i = 0; i < 2; i++) {
+        numberParams[(int)eNumber.GET_PRIZE] = new NumberBase.InitParam(m_GetPrize, 3, NumberBase.ePivot.RIGHT, false, false, true, 18f, 18f, false, 0f);
+        numberParams[(int)eNumber.TOTAL_PRIZE] = new NumberBase.InitParam(m_TotalPrize, 3, NumberBase.ePivot.LEFT_DISP, false, false, true, 16f, 16f, false, 0f);
+        m_Number = new NumberBase[(int)eNumber.MAX];
+        for (int i = 0; i < (int)eNumber.MAX; i++) {
             GameSpriteMan.SpriteInit[] numberSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_NumberSpriteLayout[i]);
-            m_Number[i] = NumberBase.Initialize(m_SpriteInit[2 + i], m_Gui.transform, numberSprites, numberParams[i]);
+            m_Number[i] = NumberBase.Initialize(m_SpriteInit[(int)eLayout.Number_GetRecord + i], m_Gui.transform, numberSprites, numberParams[i]);
             m_Number[i].SetLayer(GameSpriteMan.eLayer.BUTTON);
         }
-        UnityEngine.Rect[] clipRects = new UnityEngine.Rect[2];
-        UnityEngine.Vector2[] windowSizes = new UnityEngine.Vector2[2];
-        UnityEngine.Vector2[] itemSizes = new UnityEngine.Vector2[2];
-        m_ItemWindow = new ItemWindowBase[2];
+        UnityEngine.Rect[] clipRects = new UnityEngine.Rect[(int)eWindow.MAX];
+        UnityEngine.Vector2[] windowSizes = new UnityEngine.Vector2[(int)eWindow.MAX];
+        UnityEngine.Vector2[] itemSizes = new UnityEngine.Vector2[(int)eWindow.MAX];
+        m_ItemWindow = new ItemWindowBase[(int)eWindow.MAX];
         CsvToArray csvToArray = null;
-        int resultWindow = 0;
-        int resultLayout = 4;
+        int resultWindow = (int)eWindow.SELECT_RESULT;
+        int resultLayout = (int)eLayout.ItemWindow_SelectResult;
         clipRects[resultWindow] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
         windowSizes[resultWindow] = new UnityEngine.Vector2(350f, 175f);
         itemSizes[resultWindow] = new UnityEngine.Vector2(m_SpriteInit[resultLayout].m_Rect.width, m_SpriteInit[resultLayout].m_Rect.height);
@@ -157,10 +157,10 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             wrestlerPointTotal = MonoSingleton<UserData>.instance.TagWrestlerPoint;
             popularCount = MonoSingleton<UserData>.instance.TagPopularPoint;
         }
-        ItemWindowResult.CreateParam resultParam = new ItemWindowResult.CreateParam(m_SpriteInit[resultLayout], m_SpriteInit[5], m_SpriteInit[6], m_SpriteInit[7], m_Gui.transform, csvToArray, resultInitParam, championIds, championIds.Length, winCount, loseCount, wrestlerPointTotal, popularCount, missionParam);
+        ItemWindowResult.CreateParam resultParam = new ItemWindowResult.CreateParam(m_SpriteInit[resultLayout], m_SpriteInit[(int)eLayout.PlateMission], m_SpriteInit[(int)eLayout.PlateTitle], m_SpriteInit[(int)eLayout.Line], m_Gui.transform, csvToArray, resultInitParam, championIds, championIds.Length, winCount, loseCount, wrestlerPointTotal, popularCount, missionParam);
         m_ItemWindow[resultWindow] = ItemWindowResult.Initialize(resultParam);
-        int prizeWindow = 1;
-        int prizeLayout = 8;
+        int prizeWindow = (int)eWindow.SELECT_PRIZE;
+        int prizeLayout = (int)eLayout.ItemWindow_SelectPrize;
         clipRects[prizeWindow] = new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
         windowSizes[prizeWindow] = new UnityEngine.Vector2(360f, 255f);
         itemSizes[prizeWindow] = new UnityEngine.Vector2(m_SpriteInit[prizeLayout].m_Rect.width, m_SpriteInit[prizeLayout].m_Rect.height);
@@ -183,27 +183,27 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
                 prizeIds[l] = tagListData.Id;
             }
         }
-        ItemWindowPrize.CreateParam prizeParam = new ItemWindowPrize.CreateParam(m_SpriteInit[prizeLayout], m_SpriteInit[9], m_Gui.transform, csvToArray, prizeInitParam, prizeIds, prizeIds.Length);
+        ItemWindowPrize.CreateParam prizeParam = new ItemWindowPrize.CreateParam(m_SpriteInit[prizeLayout], m_SpriteInit[(int)eLayout.PlateOnAchievePrize], m_Gui.transform, csvToArray, prizeInitParam, prizeIds, prizeIds.Length);
         m_ItemWindow[prizeWindow] = ItemWindowPrize.Initialize(prizeParam);
         // Only the prize window gets a touch cursor, since it is the only window whose items can
         // be chosen.
-        m_ItemWindow[prizeWindow].InitTouchCursor(m_SpriteInit[10]);
-        m_ScrollButton = new ScrollButtonBase[2];
+        m_ItemWindow[prizeWindow].InitTouchCursor(m_SpriteInit[(int)eLayout.ItemWindow_SelectPrizeCursor]);
+        m_ScrollButton = new ScrollButtonBase[(int)eScrollButton.MAX];
         float resultWindowHeight = m_ItemWindow[resultWindow].GetWindowHeight();
         float resultMaxSizeY = m_ItemWindow[resultWindow].GetMaxSizeY();
         // The scroll button is sized from the window's visible height against its full content
         // height.
         ScrollButtonBase.InitParam resultBarParam = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, resultMaxSizeY, resultWindowHeight, 0f, true);
-        int resultBar = 0;
+        int resultBar = (int)eScrollButton.SELECT_RESULT_SCROLL;
         GameSpriteMan.SpriteInit[] resultBarSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[resultBar], 6);
-        m_ScrollButton[resultBar] = ScrollButtonBase.Initialize(m_SpriteInit[11], m_Gui.transform, resultBarSprites, resultBarParam);
+        m_ScrollButton[resultBar] = ScrollButtonBase.Initialize(m_SpriteInit[(int)eLayout.ScrollButton_SelectResult], m_Gui.transform, resultBarSprites, resultBarParam);
         m_ScrollButton[resultBar].SetLayer(GameSpriteMan.eLayer.BUTTON);
         float prizeWindowHeight = m_ItemWindow[prizeWindow].GetWindowHeight();
         float prizeMaxSizeY = m_ItemWindow[prizeWindow].GetMaxSizeY();
         ScrollButtonBase.InitParam prizeBarParam = new ScrollButtonBase.InitParam(ScrollButtonBase.eDir.VERTICAL, prizeMaxSizeY, prizeWindowHeight, 0f, true);
-        int prizeBar = 1;
+        int prizeBar = (int)eScrollButton.SELECT_PRIZE_SCROLL;
         GameSpriteMan.SpriteInit[] prizeBarSprites = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_ScrollButtonSpriteLayout[prizeBar], 6);
-        m_ScrollButton[prizeBar] = ScrollButtonBase.Initialize(m_SpriteInit[12], m_Gui.transform, prizeBarSprites, prizeBarParam);
+        m_ScrollButton[prizeBar] = ScrollButtonBase.Initialize(m_SpriteInit[(int)eLayout.ScrollButton_SelectPrize], m_Gui.transform, prizeBarSprites, prizeBarParam);
         m_ScrollButton[prizeBar].SetLayer(GameSpriteMan.eLayer.BUTTON);
         UnityEngine.Vector2 resultCenter = m_ItemWindow[resultWindow].GetCenterPos();
         // The window centre is moved to the top-left corner by half the window size. Example:
@@ -216,17 +216,17 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         clipRects[resultWindow].width += 15f;
         // The clip rects are kept so SetWindowCameraRect can put them back after the shared
         // cameras are reset or changed elsewhere.
-        m_ClipRect[0] = clipRects[resultWindow];
+        m_ClipRect[(int)eClip.WINDOW_CAMERA_1] = clipRects[resultWindow];
         MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(clipRects[resultWindow], GameCameraMan.eCamera.WINDOW_1);
         UnityEngine.Vector2 prizeCenter = m_ItemWindow[prizeWindow].GetCenterPos();
         UnityEngine.Vector2 prizeCorner = new UnityEngine.Vector2(prizeCenter.x - (windowSizes[prizeWindow].x * 0.5f), prizeCenter.y - (windowSizes[prizeWindow].y * 0.5f));
         clipRects[prizeWindow] = new UnityEngine.Rect(prizeCorner.x, prizeCorner.y, windowSizes[prizeWindow].x, windowSizes[prizeWindow].y);
-        m_ClipRect[1] = clipRects[prizeWindow];
+        m_ClipRect[(int)eClip.WINDOW_CAMERA_2] = clipRects[prizeWindow];
         MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(clipRects[prizeWindow], GameCameraMan.eCamera.WINDOW_2);
         UnityEngine.GameObject windowCamera = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(m_WindowCamera4Prefab);
         windowCamera.transform.parent = base.transform;
-        m_InputSwipe = new InputSwipe[2];
-        int resultSwipe = 0;
+        m_InputSwipe = new InputSwipe[(int)eSwipe.MAX];
+        int resultSwipe = (int)eSwipe.SCROLL_ITEM_WINDOW_RESULT;
         // Scrolling runs from 0 (top) down to minus the maximum scroll, so scroll values are zero
         // or negative. Example: max scroll 200 gives a range of -200 to 0.
         float resultMinScrollV = m_ItemWindow[resultWindow].GetMaxScrollY() * -1f;
@@ -237,7 +237,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         // result window's area includes the 15-unit widening.
         m_InputSwipe[resultSwipe].SetEnableArea(clipRects[resultWindow]);
         m_InputSwipe[resultSwipe].Initialize(resultMinScrollV, resultMaxScrollV, m_Scroll[resultSwipe]);
-        int prizeSwipe = 1;
+        int prizeSwipe = (int)eSwipe.SCROLL_ITEM_WINDOW_PRIZE;
         float prizeMinScrollV = m_ItemWindow[prizeWindow].GetMaxScrollY() * -1f;
         float prizeMaxScrollV = 0f;
         m_InputSwipe[prizeSwipe] = new InputSwipe();
@@ -252,9 +252,9 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         UnityEngine.Transform messageRoot = m_WindowMessage.GetRootTransform();
         // The three texts are moved under the message window root so they move and animate with
         // the popup instead of staying on the GUI root.
-        m_Text[0].transform.parent = messageRoot;
-        m_Text[1].transform.parent = messageRoot;
-        m_Text[2].transform.parent = messageRoot;
+        m_Text[(int)eText.TITLE].transform.parent = messageRoot;
+        m_Text[(int)eText.SUB_TITLE].transform.parent = messageRoot;
+        m_Text[(int)eText.MESSAGE].transform.parent = messageRoot;
     }
     public void InitDisp() {
         m_GetPrize = MenuServerDataMan.GetComponent().GetHaveSingleAchievementNum();
@@ -265,8 +265,8 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         if (MonoSingleton<UserData>.instance.GameMatchMode == UserData.eMatch.TAG) {
             m_GetPrize = MenuServerDataMan.GetComponent().GetHaveTagAchievementNum();
         }
-        m_Number[0].ChangeDisp(m_GetPrize);
-        m_Number[1].ChangeDisp(m_TotalPrize);
+        m_Number[(int)eNumber.GET_PRIZE].ChangeDisp(m_GetPrize);
+        m_Number[(int)eNumber.TOTAL_PRIZE].ChangeDisp(m_TotalPrize);
         m_Process = eProcess.VIEW_DATA;
         // A first pass runs with input off, so the windows and scroll bars are laid out before the
         // first real input frame.
@@ -322,19 +322,19 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
     }
     public void SetWindowCameraRect(bool window1, bool window2) {
         if (window1) {
-            MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(m_ClipRect[0], GameCameraMan.eCamera.WINDOW_1);
+            MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(m_ClipRect[(int)eClip.WINDOW_CAMERA_1], GameCameraMan.eCamera.WINDOW_1);
         }
         if (window2) {
-            MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(m_ClipRect[1], GameCameraMan.eCamera.WINDOW_2);
+            MonoSingleton<GameCameraMan>.instance.SetWindowSizeEx(m_ClipRect[(int)eClip.WINDOW_CAMERA_2], GameCameraMan.eCamera.WINDOW_2);
         }
     }
     public void SetDisableInput(bool disable) {
         m_DisableInput = disable;
-        m_ItemWindow[0].SetDisableSelect2(disable);
-        m_ItemWindow[1].SetDisableSelect2(disable);
+        m_ItemWindow[(int)eWindow.SELECT_RESULT].SetDisableSelect2(disable);
+        m_ItemWindow[(int)eWindow.SELECT_PRIZE].SetDisableSelect2(disable);
     }
     public void ChangeDispViewData() {
-        m_ItemWindow[1].Reload();
+        m_ItemWindow[(int)eWindow.SELECT_PRIZE].Reload();
     }
     /// <summary>
     /// Moves to m_NextProcess when its wait ends. The wait for both VIEW_DATA and MESSAGE is 0
@@ -358,7 +358,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             // Only processes flagged by SetDrawWaitEffect are cleared. The loop index is cast
             // straight to eProcess, so the flag array must follow the enum order.
             if (m_ProcessClearDraw) {
-                for (int i = 0; i < 3; i++) {
+                for (int i = 0; i < (int)eProcess.MAX; i++) {
                     if (m_CancelProcessFlag[i]) {
                         switch ((eProcess)i) {
                             case eProcess.VIEW_DATA:
@@ -373,7 +373,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             }
             m_Process = m_NextProcess;
             m_NextProcess = eProcess.NULL;
-            for (int j = 0; j < 3; j++) {
+            for (int j = 0; j < (int)eProcess.MAX; j++) {
                 m_CancelProcessFlag[j] = false;
             }
             m_InitProcess = false;
@@ -387,7 +387,7 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
         }
     }
     private void UpdateViewData() {
-        int prizeWindow = 1;
+        int prizeWindow = (int)eWindow.SELECT_PRIZE;
         int chosenElement = m_ItemWindow[prizeWindow].GetChosenElement();
         // A chosen prize takes priority over scrolling on that frame. The early return skips all
         // swipe and scroll-button updates.
@@ -401,12 +401,12 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             SetDrawWaitEffect(eProcess.MESSAGE, true);
             // Selection is locked while the popup is open. UpdateMessage unlocks it once the
             // window has closed.
-            m_ItemWindow[1].SetDisableSelect(true);
+            m_ItemWindow[(int)eWindow.SELECT_PRIZE].SetDisableSelect(true);
             MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
             return;
         }
         m_InputEnable &= !m_ItemWindow[prizeWindow].IsInput();
-        for (int i = 0; i < 2; i++) {
+        for (int i = 0; i < (int)eWindow.MAX; i++) {
             // Swipe updates every frame even when input is off, so inertia keeps running. Its
             // input then blocks the scroll button for the rest of this frame.
             m_InputSwipe[i].Update(true);
@@ -453,10 +453,10 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
                 MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_001);
             }
         } else if (m_WindowMessage.IsClose()) {
-            for (int i = 0; i < 3; i++) {
+            for (int i = 0; i < (int)eText.MAX; i++) {
                 m_Text[i].SetVisible(false);
             }
-            m_ItemWindow[1].SetDisableSelect(false);
+            m_ItemWindow[(int)eWindow.SELECT_PRIZE].SetDisableSelect(false);
             m_ProcessPlayAnimeStart = false;
             m_ProcessPlayAnimeEnd = true;
             m_ProcessClearDraw = true;
@@ -577,13 +577,13 @@ public class TabStatusView : UnityEngine.MonoBehaviour {
             new UnityEngine.Vector3(650f, 290f, 0f),
             new UnityEngine.Vector3(480f, 360f, 0f)
         };
-        for (int j = 0; j < 3; j++) {
+        for (int j = 0; j < (int)eText.MAX; j++) {
             m_Text[j].SetVisible(true);
             m_Text[j].SetPosition(new UnityEngine.Vector2(textPositions[j].x, textPositions[j].y));
         }
-        m_Text[0].SetText(title);
-        m_Text[1].SetText(status);
-        m_Text[2].SetText(rewards);
+        m_Text[(int)eText.TITLE].SetText(title);
+        m_Text[(int)eText.SUB_TITLE].SetText(status);
+        m_Text[(int)eText.MESSAGE].SetText(rewards);
         // SetDrawMessage sets MESSAGE here, but SetDrawWaitEffect then replaces it with
         // WAIT_EFFECT until the wait ends.
         m_WindowMessage.Open(string.Empty);
