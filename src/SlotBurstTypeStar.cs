@@ -248,15 +248,13 @@ public class SlotBurstTypeStar : MonoBehaviour
 		m_Gui.transform.parent = base.transform;
 		m_Btn = new GameObject("BTN");
 		m_Btn.transform.parent = base.transform;
-		Transform transform = null;
 		// 15 layout entries are read, but only the first 12 become sprites. Entries 12 to 14 are
 		// the per-level frame textures that ChangeSlot uses.
 		m_SpriteInit = GameSpriteMan.instance.CreateSpriteInitArray(m_SpriteLayout, 15);
 		m_Sprite = new GameSprite2D[12];
 		for (int i = 0; i < 12; i++)
 		{
-			int num = i;
-			m_Sprite[i] = GameSpriteMan.instance.Create(m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
+			m_Sprite[i] = GameSpriteMan.instance.Create(m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
 		}
 		m_Sprite[0].SetLayer(GameSpriteMan.eLayer.BACK);
 		m_Sprite[2].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
@@ -270,12 +268,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 		m_Sprite[9].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
 		m_Sprite[10].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
 		m_Sprite[11].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-		transform = m_Sprite[1].transform;
-		m_Sprite[2].transform.parent = transform;
-		m_Sprite[3].transform.parent = transform;
-		m_Sprite[4].transform.parent = transform;
-		m_Sprite[5].transform.parent = transform;
-		m_Sprite[6].transform.parent = transform;
+		Transform frame = m_Sprite[1].transform;
+		m_Sprite[2].transform.parent = frame;
+		m_Sprite[3].transform.parent = frame;
+		m_Sprite[4].transform.parent = frame;
+		m_Sprite[5].transform.parent = frame;
+		m_Sprite[6].transform.parent = frame;
 		m_Sprite[11].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
 		for (int j = 11; j <= 11; j++)
 		{
@@ -288,15 +286,15 @@ public class SlotBurstTypeStar : MonoBehaviour
 		m_Sprite[11].SetRender(false);
 		m_BtnSpriteInit = GameSpriteMan.instance.CreateSpriteInitArray(m_BtnSpriteLayout, -1);
 		// Sprite counts per button. Each button takes count + 1 entries from the button layout,
-		// and num2 tracks the running start index.
-		int[] array = new int[5] { 1, 2, 2, 1, 1 };
-		int num2 = 0;
+		// and spriteStart tracks the running start index.
+		int[] spriteCounts = new int[5] { 1, 2, 2, 1, 1 };
+		int spriteStart = 0;
 		m_Button = new GameButton[5];
 		for (int k = 0; k < 5; k++)
 		{
-			m_Button[k] = GameButtonMan.instance.Create(ref m_BtnSpriteInit, array[k] + 1, num2, m_Btn.transform, null);
+			m_Button[k] = GameButtonMan.instance.Create(ref m_BtnSpriteInit, spriteCounts[k] + 1, spriteStart, m_Btn.transform, null);
 			m_Button[k].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-			num2 += array[k] + 1;
+			spriteStart += spriteCounts[k] + 1;
 		}
 		for (int l = 0; l <= 2; l++)
 		{
@@ -311,45 +309,43 @@ public class SlotBurstTypeStar : MonoBehaviour
 			m_Button[n].SetVisible(false);
 		}
 		m_Text = new GameFont[2];
-		MenuCommon.InitTextParam[] array2 = new MenuCommon.InitTextParam[2]
+		MenuCommon.InitTextParam[] textParams = new MenuCommon.InitTextParam[2]
 		{
 			new MenuCommon.InitTextParam(true, new Vector3(150f, 580f, 8f), 0.6f, 0.7f, TextAnchor.MiddleLeft, GameSpriteMan.eLayer.WINDOW_4, string.Empty, GameFontMan.eFontType.JAPANESE, 0),
 			new MenuCommon.InitTextParam(true, new Vector3(190f, 610f, 8f), 0.6f, 0.7f, TextAnchor.MiddleLeft, GameSpriteMan.eLayer.WINDOW_4, string.Empty, GameFontMan.eFontType.JAPANESE, 0)
 		};
-		for (int num3 = 0; num3 < 2; num3++)
+		for (int textIndex = 0; textIndex < 2; textIndex++)
 		{
-			Vector2 vector = (Vector2)array2[num3].m_Position;
-			m_Text[num3] = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, vector.x, vector.y, string.Empty, null);
-			m_Text[num3].SetSize(array2[num3].m_Size);
-			m_Text[num3].SetLineSpacing(array2[num3].m_LineSpace);
-			m_Text[num3].SetAnchor(array2[num3].m_Anchor);
-			m_Text[num3].gameObject.layer = (int)array2[num3].m_Layer;
-			m_Text[num3].transform.parent = m_Gui.transform;
-			m_Text[num3].transform.localScale = Vector3.one;
-			MenuCommon.SetGameObjectPosZ(m_Text[num3].transform, array2[num3].m_Position.z);
-			m_Text[num3].transform.name = "GAME_FONT_" + (eText)num3;
-			m_Text[num3].SetVisible(false);
+			Vector2 textPos = (Vector2)textParams[textIndex].m_Position;
+			m_Text[textIndex] = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, textPos.x, textPos.y, string.Empty, null);
+			m_Text[textIndex].SetSize(textParams[textIndex].m_Size);
+			m_Text[textIndex].SetLineSpacing(textParams[textIndex].m_LineSpace);
+			m_Text[textIndex].SetAnchor(textParams[textIndex].m_Anchor);
+			m_Text[textIndex].gameObject.layer = (int)textParams[textIndex].m_Layer;
+			m_Text[textIndex].transform.parent = m_Gui.transform;
+			m_Text[textIndex].transform.localScale = Vector3.one;
+			MenuCommon.SetGameObjectPosZ(m_Text[textIndex].transform, textParams[textIndex].m_Position.z);
+			m_Text[textIndex].transform.name = "GAME_FONT_" + (eText)textIndex;
+			m_Text[textIndex].SetVisible(false);
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(m_WindowCamera3Prefab);
-		Camera component = gameObject.GetComponent<Camera>();
-		gameObject.transform.parent = base.transform;
+		GameObject windowCamera3 = UnityEngine.Object.Instantiate(m_WindowCamera3Prefab);
+		Camera camera3 = windowCamera3.GetComponent<Camera>();
+		windowCamera3.transform.parent = base.transform;
 		// The reel camera window is one square wide plus 20 and three squares tall, centred on the
 		// slot frame sprite.
-		float num4 = m_SpriteInit[2].m_Rect.width + 20f;
-		float num5 = m_SpriteInit[2].m_Rect.height * 3f;
-		float num6 = m_SpriteInit[1].m_Rect.x - num4 * 0.5f;
-		float num7 = m_SpriteInit[1].m_Rect.y - num5 * 0.5f;
-		Rect rect = new Rect(num6, num7, num4, num5);
-		GameCameraMan.instance.SetWindowSizeEx(rect, component, false);
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(m_WindowCamera4Prefab);
-		gameObject2.transform.parent = base.transform;
-		float num8 = 100f;
+		float reelWidth = m_SpriteInit[2].m_Rect.width + 20f;
+		float reelHeight = m_SpriteInit[2].m_Rect.height * 3f;
+		float reelX = m_SpriteInit[1].m_Rect.x - reelWidth * 0.5f;
+		float reelY = m_SpriteInit[1].m_Rect.y - reelHeight * 0.5f;
+		Rect rect = new Rect(reelX, reelY, reelWidth, reelHeight);
+		GameCameraMan.instance.SetWindowSizeEx(rect, camera3, false);
+		GameObject windowCamera4 = UnityEngine.Object.Instantiate(m_WindowCamera4Prefab);
+		windowCamera4.transform.parent = base.transform;
+		float scrollStep = 100f;
 		// The scroll starts at minus one scroll step, 100.
-		m_Scroll = num8 * -1f;
-		Vector2 vector2 = new Vector2(m_SpriteInit[2].m_Rect.width, m_SpriteInit[2].m_Rect.height);
-		Vector2 vector3 = new Vector2(num8, num8);
-		Vector2 controlSize = vector2;
-		Vector2 scrollSize = vector3;
+		m_Scroll = scrollStep * -1f;
+		Vector2 controlSize = new Vector2(m_SpriteInit[2].m_Rect.width, m_SpriteInit[2].m_Rect.height);
+		Vector2 scrollSize = new Vector2(scrollStep, scrollStep);
 		Vector2 controlPos = new Vector2(0f, 0f);
 		Vector2 controlOffset = new Vector2(0f, -2f);
 		m_RotCalc = new RotationCalculator();
@@ -357,7 +353,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		m_ReelSpriteNum = 0;
 		// Sprites 2 to 6 are the five reel squares. RotationCalculator list index i maps to sprite
 		// 2 + i.
-		for (int num9 = 2; num9 <= 6; num9++)
+		for (int reelSprite = 2; reelSprite <= 6; reelSprite++)
 		{
 			m_RotCalc.AddList(controlSize, null);
 			m_ReelSpriteNum++;
@@ -379,9 +375,9 @@ public class SlotBurstTypeStar : MonoBehaviour
 		base.gameObject.SetActive(active);
 		if (active)
 		{
-			int num = 1;
-			m_Sprite[num].AnimPlay(0);
-			m_Sprite[num].AnimSample();
+			int frameSprite = 1;
+			m_Sprite[frameSprite].AnimPlay(0);
+			m_Sprite[frameSprite].AnimSample();
 			ChangeOverBlackBG(eRank.NORMAL);
 		}
 	}
@@ -460,13 +456,13 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			return false;
 		}
-		bool flag = enable;
+		bool inputFree = enable;
 		if (m_SelectSlotFlag)
 		{
-			int num = 3;
-			if (flag && m_Button[num].IsButton())
+			int okButton = 3;
+			if (inputFree && m_Button[okButton].IsButton())
 			{
-				flag = false;
+				inputFree = false;
 				SetVisibleSelectSlot(false);
 				m_SelectSlotFlag = false;
 				// The caller has to answer this request with SetRotateReelPermit. SELECT_SLOT
@@ -474,21 +470,21 @@ public class SlotBurstTypeStar : MonoBehaviour
 				m_RequestSendStartFlag = true;
 				GameSeMan.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
 			}
-			else if (flag && m_Button[num].IsDown())
+			else if (inputFree && m_Button[okButton].IsDown())
 			{
-				flag = false;
+				inputFree = false;
 			}
-			bool flag2 = false;
+			bool toggleHeld = false;
 			int j;
 			for (j = 0; j <= 2; j++)
 			{
-				if (!flag)
+				if (!inputFree)
 				{
 					break;
 				}
 				if (m_Button[j].IsToggle(-1f))
 				{
-					flag = false;
+					inputFree = false;
 					eLevel level = (eLevel)j;
 					ChangeSlot(level);
 					m_SelectToggleSlot = (int)level;
@@ -501,15 +497,14 @@ public class SlotBurstTypeStar : MonoBehaviour
 				{
 					continue;
 				}
-				flag = false;
-				flag2 = true;
+				inputFree = false;
+				toggleHeld = true;
 				// Holding a toggle shows it as selected right away, while m_SelectToggleSlot keeps
 				// the committed slot. The preview is undone below once no toggle is held.
 				if (m_OldSelectToggleSlot == -1)
 				{
-					int selectToggleSlot = j;
 					m_OldSelectToggleSlot = m_SelectToggleSlot;
-					m_SelectToggleSlot = selectToggleSlot;
+					m_SelectToggleSlot = j;
 					SetToggleButtonSlot();
 					m_SelectToggleSlot = m_OldSelectToggleSlot;
 				}
@@ -517,24 +512,24 @@ public class SlotBurstTypeStar : MonoBehaviour
 			}
 			// Restore the committed toggle after a press is released or moved off without a
 			// toggle.
-			if (!flag2 && m_OldSelectToggleSlot != -1)
+			if (!toggleHeld && m_OldSelectToggleSlot != -1)
 			{
 				m_SelectToggleSlot = m_OldSelectToggleSlot;
 				SetToggleButtonSlot();
 				m_OldSelectToggleSlot = -1;
 			}
 		}
-		else if (m_RotateReelFlag && flag)
+		else if (m_RotateReelFlag && inputFree)
 		{
-			int num2 = 4;
-			if (m_Button[num2].IsButton())
+			int stopButton = 4;
+			if (m_Button[stopButton].IsButton())
 			{
-				flag = false;
+				inputFree = false;
 				StopRotate();
 				int count = m_RotCalc.GetListCount();
-				float num3 = 99999f;
-				float num4 = 0f;
-				float num5 = 0f;
+				float nearestDistance = 99999f;
+				float nearestOffset = 0f;
+				float targetOffset = 0f;
 				// Find the visible reel square whose offset is closest to 0. The reel ID shown
 				// there becomes m_StopEffect, the result of the spin.
 				for (int i = 0; i < count; i++)
@@ -542,32 +537,32 @@ public class SlotBurstTypeStar : MonoBehaviour
 					// Sprite slots and reel IDs wrap on separate counters: 5 sprites against a 35-
 					// or 45-entry table. With top sprite 3 and i = 4, sprite (3+4)%5 = 2 shows
 					// table entry (top effect + 4) % table length.
-					int num6 = (m_TopReelSpriteIndex + i) % count;
-					int num7 = (m_TopReelEffectIndex + i) % m_ReelIDNum;
-					int num8 = m_ReelIDArray[num7];
-					RotationCalculator.ControlData data = m_RotCalc.GetData(num6);
-					float num9 = Math.Abs(data.m_Offset.y - num5);
-					if (num3 > num9)
+					int listIndex = (m_TopReelSpriteIndex + i) % count;
+					int tableIndex = (m_TopReelEffectIndex + i) % m_ReelIDNum;
+					int reelId = m_ReelIDArray[tableIndex];
+					RotationCalculator.ControlData data = m_RotCalc.GetData(listIndex);
+					float distance = Math.Abs(data.m_Offset.y - targetOffset);
+					if (nearestDistance > distance)
 					{
-						num3 = num9;
-						num4 = data.m_Offset.y;
-						m_StopEffect = num8;
+						nearestDistance = distance;
+						nearestOffset = data.m_Offset.y;
+						m_StopEffect = reelId;
 					}
 				}
 				// Shift the scroll so the square nearest offset 0 lands exactly there; the next
 				// UpdateReel call applies the snap in the same frame.
-				m_Scroll -= num4 - num5;
+				m_Scroll -= nearestOffset - targetOffset;
 				UpdateReel();
 				GameSeMan.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_003);
 			}
-			else if (m_Button[num2].IsDown())
+			else if (m_Button[stopButton].IsDown())
 			{
-				flag = false;
+				inputFree = false;
 			}
 		}
 		// The result is true when this component consumed input in this frame. It is always false
 		// when enable is false.
-		return enable && !flag;
+		return enable && !inputFree;
 	}
 
 	private void UpdateReel()
@@ -580,13 +575,13 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			// Limit a frame's travel to 70% of one square's height so no square is skipped when
 			// the frame time is long.
-			float num = m_RotateReelSpeed * Time.deltaTime;
-			float num2 = m_SpriteInit[2].m_Rect.height * -0.7f;
-			if (num < num2)
+			float travel = m_RotateReelSpeed * Time.deltaTime;
+			float maxTravel = m_SpriteInit[2].m_Rect.height * -0.7f;
+			if (travel < maxTravel)
 			{
-				num = num2;
+				travel = maxTravel;
 			}
-			m_Scroll += num;
+			m_Scroll += travel;
 		}
 		m_RotCalc.SetRotationV(m_Scroll);
 		m_RotCalc.Update();
@@ -603,8 +598,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			RotationCalculator.ControlData data = m_RotCalc.GetData(i);
 			Vector2 offset = data.m_Offset;
-			int num3 = 2 + i;
-			m_Sprite[num3].SetPosOffset(0f, offset.y);
+			m_Sprite[2 + i].SetPosOffset(0f, offset.y);
 		}
 	}
 
@@ -646,20 +640,20 @@ public class SlotBurstTypeStar : MonoBehaviour
 			}
 			else
 			{
-				float num = -937.5f;
-				m_RotateReelSpeed = num * m_RotateReelTime * m_RotateReelTime;
+				float accel = -937.5f;
+				m_RotateReelSpeed = accel * m_RotateReelTime * m_RotateReelTime;
 			}
 			// The threshold sits just above full speed, so the stop button appears once, in the
 			// frame the reel first reaches -600.
-			float num2 = -599f;
-			if (rotateReelSpeed > num2 && num2 >= m_RotateReelSpeed)
+			float stopButtonSpeed = -599f;
+			if (rotateReelSpeed > stopButtonSpeed && stopButtonSpeed >= m_RotateReelSpeed)
 			{
 				m_Button[4].SetVisible(true);
 			}
-			float num3 = 0.4f;
+			float spinSeTime = 0.4f;
 			// Comparing the previous and current time makes the sound fire once, in the frame that
 			// crosses 0.4 s.
-			if (rotateReelTime < num3 && num3 <= m_RotateReelTime)
+			if (rotateReelTime < spinSeTime && spinSeTime <= m_RotateReelTime)
 			{
 				GameSeMan.instance.BattleCommonPlay(GameSeMan.eBattleCommonNum.SE_BC_002);
 			}
@@ -669,7 +663,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			if (!m_InitializeTaskFlag)
 			{
 				m_InitializeTaskFlag = true;
-				float[,] array = new float[4, 3]
+				float[,] flashColors = new float[4, 3]
 				{
 					{ 1f, 1f, 1f },
 					{ 0.2f, 0.5f, 1f },
@@ -679,7 +673,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 				m_FadeAlpha = 1f;
 				// The flash colour is chosen by rank. Row 3 is only reachable if the rank were
 				// MAX.
-				FadeScreen.instance.SetColor(array[(int)m_Rank, 0], array[(int)m_Rank, 1], array[(int)m_Rank, 2]);
+				FadeScreen.instance.SetColor(flashColors[(int)m_Rank, 0], flashColors[(int)m_Rank, 1], flashColors[(int)m_Rank, 2]);
 				FadeScreen.instance.SetForceAlpha(m_FadeAlpha);
 			}
 			else
@@ -699,14 +693,13 @@ public class SlotBurstTypeStar : MonoBehaviour
 						SetTask(eTask.RANK_UP_EFFECT);
 						break;
 					}
-					int num4 = 7;
-					int stopEffect = m_StopEffect;
+					int flashSprite = 7;
 					// The texture folder suffix is rank + 1: NORMAL uses _01 and STEP_UP_2 uses
 					// _03. The same pattern appears in SetReelEffectPicture and SetRankUp*.
-					int num5 = (int)(m_Rank + 1);
-					string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + num5.ToString("00");
-					string fileName = "slot_" + stopEffect.ToString("00") + ".png";
-					m_Sprite[num4].ChangeSpriteTexture(folder, fileName, true);
+					int folderNumber = (int)(m_Rank + 1);
+					string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + folderNumber.ToString("00");
+					string fileName = "slot_" + m_StopEffect.ToString("00") + ".png";
+					m_Sprite[flashSprite].ChangeSpriteTexture(folder, fileName, true);
 					SetTask(eTask.FINISH);
 				}
 			}
@@ -732,14 +725,13 @@ public class SlotBurstTypeStar : MonoBehaviour
 				{
 					break;
 				}
-				int[] array2 = new int[16]
+				int[] cryVoices = new int[16]
 				{
 					2, 9, 11, 14, 20, 24, 33, 45, 72, 116,
 					126, 158, 165, 174, 177, 179
 				};
-				int num6 = array2.Length;
-				int num7 = UnityEngine.Random.Range(0, num6);
-				GameVoiceMan.instance.RegisterSampleCryVoice(array2[num7]);
+				int voiceIndex = UnityEngine.Random.Range(0, cryVoices.Length);
+				GameVoiceMan.instance.RegisterSampleCryVoice(cryVoices[voiceIndex]);
 				GameVoiceMan.instance.CrySamplePlay();
 				m_Sprite[9].AnimPlay(3);
 				m_Sprite[10].AnimPlay(3);
@@ -775,17 +767,15 @@ public class SlotBurstTypeStar : MonoBehaviour
 				}
 				else if (m_Rank == eRank.STEP_UP_1)
 				{
-					int num8 = 20;
-					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + num8);
+					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + 20);
 				}
 				else if (m_Rank == eRank.STEP_UP_2)
 				{
-					int num9 = 40;
-					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + num9);
+					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + 40);
 				}
-				int num10 = 7;
-				m_Sprite[num10].SetVisible(true);
-				m_Sprite[num10].AnimPlay(0);
+				int flashSprite = 7;
+				m_Sprite[flashSprite].SetVisible(true);
+				m_Sprite[flashSprite].AnimPlay(0);
 				m_FinishFlag = true;
 				break;
 			}
@@ -793,8 +783,8 @@ public class SlotBurstTypeStar : MonoBehaviour
 			// breaks before the timer starts.
 			float taskTimer = m_TaskTimer;
 			m_TaskTimer += Time.deltaTime;
-			float num11 = 0.78f;
-			if (taskTimer < num11 && num11 <= m_TaskTimer)
+			float finishSeTime = 0.78f;
+			if (taskTimer < finishSeTime && finishSeTime <= m_TaskTimer)
 			{
 				GameSeMan.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
 			}
@@ -807,14 +797,14 @@ public class SlotBurstTypeStar : MonoBehaviour
 		int listCount = m_RotCalc.GetListCount();
 		for (int i = 0; i < listCount; i++)
 		{
-			int num = (m_TopReelSpriteIndex + i) % listCount;
-			int num2 = 2 + num;
-			int num3 = (m_TopReelEffectIndex + i) % m_ReelIDNum;
-			int num4 = m_ReelIDArray[num3];
-			int num5 = (int)(m_Rank + 1);
-			string text = "Ui/Textures/MapStar/map_star_slot_effect_l_" + num5.ToString("00");
-			string texName = "slot_" + num4.ToString("00") + ".png";
-			m_Sprite[num2].ChangeSpriteTexture(text, texName, false);
+			int listIndex = (m_TopReelSpriteIndex + i) % listCount;
+			int spriteIndex = 2 + listIndex;
+			int tableIndex = (m_TopReelEffectIndex + i) % m_ReelIDNum;
+			int reelId = m_ReelIDArray[tableIndex];
+			int folderNumber = (int)(m_Rank + 1);
+			string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + folderNumber.ToString("00");
+			string texName = "slot_" + reelId.ToString("00") + ".png";
+			m_Sprite[spriteIndex].ChangeSpriteTexture(folder, texName, false);
 		}
 	}
 
@@ -832,11 +822,11 @@ public class SlotBurstTypeStar : MonoBehaviour
 
 	private void ChangeOverBlackBG(eRank rank)
 	{
-		int num = 0;
+		int overBlack = 0;
 		// Indexed by eRank: black for NORMAL, blue for STEP_UP_1, red for STEP_UP_2.
-		string[] array = new string[3] { "Ui/Textures/Common/common_black", "Ui/Textures/Common/common_blue", "Ui/Textures/Common/common_red" };
-		Rect spriteInitRect = new Rect(0f, 0f, m_SpriteInit[num].m_Rect.width, m_SpriteInit[num].m_Rect.height);
-		m_Sprite[num].ChangeSpriteTexture(array[(int)rank], spriteInitRect, false);
+		string[] textures = new string[3] { "Ui/Textures/Common/common_black", "Ui/Textures/Common/common_blue", "Ui/Textures/Common/common_red" };
+		Rect spriteInitRect = new Rect(0f, 0f, m_SpriteInit[overBlack].m_Rect.width, m_SpriteInit[overBlack].m_Rect.height);
+		m_Sprite[overBlack].ChangeSpriteTexture(textures[(int)rank], spriteInitRect, false);
 	}
 
 	private void SetVisibleSelectSlot(bool visible)
@@ -910,10 +900,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			m_Sprite[1].ChangeSpriteTexture(m_SpriteInit[12]);
 			m_Sprite[11].ChangeSpriteTexture(m_SpriteInit[12]);
-			string text3 = "ノーマルスロット";
-			string text4 = "スロットで試合を有利に進めよう！";
-			m_Text[0].SetText(text3);
-			m_Text[1].SetText(text4);
+			string title = "ノーマルスロット";
+			string explain = "スロットで試合を有利に進めよう！";
+			m_Text[0].SetText(title);
+			m_Text[1].SetText(explain);
 			m_ReelIDArray = GetReelID(m_SelectSlotLevel);
 			m_ReelIDNum = m_ReelIDArray.Length;
 			SetReelEffectPicture();
@@ -923,10 +913,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			m_Sprite[1].ChangeSpriteTexture(m_SpriteInit[13]);
 			m_Sprite[11].ChangeSpriteTexture(m_SpriteInit[13]);
-			string text = "チャンス２倍スロット　" + m_PayChanceSlotNJG + " NJG";
-			string text2 = "スロットの「ＳＴＥＰ　ＵＰ」が２倍になります！";
-			m_Text[0].SetText(text);
-			m_Text[1].SetText(text2);
+			string title = "チャンス２倍スロット　" + m_PayChanceSlotNJG + " NJG";
+			string explain = "スロットの「ＳＴＥＰ　ＵＰ」が２倍になります！";
+			m_Text[0].SetText(title);
+			m_Text[1].SetText(explain);
 			m_ReelIDArray = GetReelID(m_SelectSlotLevel);
 			m_ReelIDNum = m_ReelIDArray.Length;
 			SetReelEffectPicture();
@@ -936,10 +926,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			m_Sprite[1].ChangeSpriteTexture(m_SpriteInit[14]);
 			m_Sprite[11].ChangeSpriteTexture(m_SpriteInit[14]);
-			string text5 = "チャンス３倍スロット　" + m_PaySuperChanceSlotNJG + " NJG";
-			string text6 = "スロットの「ＳＴＥＰ　ＵＰ」が３倍になります！";
-			m_Text[0].SetText(text5);
-			m_Text[1].SetText(text6);
+			string title = "チャンス３倍スロット　" + m_PaySuperChanceSlotNJG + " NJG";
+			string explain = "スロットの「ＳＴＥＰ　ＵＰ」が３倍になります！";
+			m_Text[0].SetText(title);
+			m_Text[1].SetText(explain);
 			m_ReelIDArray = GetReelID(m_SelectSlotLevel);
 			m_ReelIDNum = m_ReelIDArray.Length;
 			SetReelEffectPicture();
@@ -981,24 +971,21 @@ public class SlotBurstTypeStar : MonoBehaviour
 				}
 				if (m_SelectSlotLevel == eLevel.NORMAL)
 				{
-					int[] array = new int[5] { 9, 3, 4, 5, 6 };
-					int num = array.Length;
-					int num2 = UnityEngine.Random.Range(0, num);
-					m_ReelIDArray[i] = array[num2];
+					int[] pool = new int[5] { 9, 3, 4, 5, 6 };
+					int poolIndex = UnityEngine.Random.Range(0, pool.Length);
+					m_ReelIDArray[i] = pool[poolIndex];
 				}
 				else if (m_SelectSlotLevel == eLevel.CHANCE)
 				{
-					int[] array2 = new int[6] { 9, 3, 5, 6, 1, 2 };
-					int num3 = array2.Length;
-					int num4 = UnityEngine.Random.Range(0, num3);
-					m_ReelIDArray[i] = array2[num4];
+					int[] pool = new int[6] { 9, 3, 5, 6, 1, 2 };
+					int poolIndex = UnityEngine.Random.Range(0, pool.Length);
+					m_ReelIDArray[i] = pool[poolIndex];
 				}
 				else
 				{
-					int[] array3 = new int[6] { 3, 5, 6, 1, 2, 8 };
-					int num5 = array3.Length;
-					int num6 = UnityEngine.Random.Range(0, num5);
-					m_ReelIDArray[i] = array3[num6];
+					int[] pool = new int[6] { 3, 5, 6, 1, 2, 8 };
+					int poolIndex = UnityEngine.Random.Range(0, pool.Length);
+					m_ReelIDArray[i] = pool[poolIndex];
 				}
 			}
 		}
@@ -1007,14 +994,14 @@ public class SlotBurstTypeStar : MonoBehaviour
 		int listCount = m_RotCalc.GetListCount();
 		for (int j = 0; j < listCount; j++)
 		{
-			int num7 = (m_TopReelSpriteIndex + j) % listCount;
-			int num8 = 2 + num7;
-			int num9 = (m_TopReelEffectIndex + j) % m_ReelIDNum;
-			int num10 = m_ReelIDArray[num9];
-			int num11 = (int)(m_Rank + 1);
-			string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + num11.ToString("00");
-			string fileName = "slot_" + num10.ToString("00") + ".png";
-			m_Sprite[num8].ChangeSpriteTexture(folder, fileName, true);
+			int listIndex = (m_TopReelSpriteIndex + j) % listCount;
+			int spriteIndex = 2 + listIndex;
+			int tableIndex = (m_TopReelEffectIndex + j) % m_ReelIDNum;
+			int reelId = m_ReelIDArray[tableIndex];
+			int folderNumber = (int)(m_Rank + 1);
+			string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + folderNumber.ToString("00");
+			string fileName = "slot_" + reelId.ToString("00") + ".png";
+			m_Sprite[spriteIndex].ChangeSpriteTexture(folder, fileName, true);
 		}
 		ChangeOverBlackBG(m_Rank);
 	}
@@ -1038,38 +1025,35 @@ public class SlotBurstTypeStar : MonoBehaviour
 				}
 				if (m_SelectSlotLevel == eLevel.NORMAL)
 				{
-					int[] array = new int[5] { 9, 3, 4, 12, 13 };
-					int num = array.Length;
-					int num2 = UnityEngine.Random.Range(0, num);
-					m_ReelIDArray[i] = array[num2];
+					int[] pool = new int[5] { 9, 3, 4, 12, 13 };
+					int poolIndex = UnityEngine.Random.Range(0, pool.Length);
+					m_ReelIDArray[i] = pool[poolIndex];
 				}
 				else if (m_SelectSlotLevel == eLevel.CHANCE)
 				{
-					int[] array2 = new int[9] { 3, 12, 13, 10, 11, 5, 6, 14, 15 };
-					int num3 = array2.Length;
-					int num4 = UnityEngine.Random.Range(0, num3);
-					m_ReelIDArray[i] = array2[num4];
+					int[] pool = new int[9] { 3, 12, 13, 10, 11, 5, 6, 14, 15 };
+					int poolIndex = UnityEngine.Random.Range(0, pool.Length);
+					m_ReelIDArray[i] = pool[poolIndex];
 				}
 				else
 				{
-					int[] array3 = new int[8] { 3, 10, 11, 5, 6, 14, 15, 8 };
-					int num5 = array3.Length;
-					int num6 = UnityEngine.Random.Range(0, num5);
-					m_ReelIDArray[i] = array3[num6];
+					int[] pool = new int[8] { 3, 10, 11, 5, 6, 14, 15, 8 };
+					int poolIndex = UnityEngine.Random.Range(0, pool.Length);
+					m_ReelIDArray[i] = pool[poolIndex];
 				}
 			}
 		}
 		int listCount = m_RotCalc.GetListCount();
 		for (int j = 0; j < listCount; j++)
 		{
-			int num7 = (m_TopReelSpriteIndex + j) % listCount;
-			int num8 = 2 + num7;
-			int num9 = (m_TopReelEffectIndex + j) % m_ReelIDNum;
-			int num10 = m_ReelIDArray[num9];
-			int num11 = (int)(m_Rank + 1);
-			string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + num11.ToString("00");
-			string fileName = "slot_" + num10.ToString("00") + ".png";
-			m_Sprite[num8].ChangeSpriteTexture(folder, fileName, true);
+			int listIndex = (m_TopReelSpriteIndex + j) % listCount;
+			int spriteIndex = 2 + listIndex;
+			int tableIndex = (m_TopReelEffectIndex + j) % m_ReelIDNum;
+			int reelId = m_ReelIDArray[tableIndex];
+			int folderNumber = (int)(m_Rank + 1);
+			string folder = "Ui/Textures/MapStar/map_star_slot_effect_l_" + folderNumber.ToString("00");
+			string fileName = "slot_" + reelId.ToString("00") + ".png";
+			m_Sprite[spriteIndex].ChangeSpriteTexture(folder, fileName, true);
 		}
 		ChangeOverBlackBG(m_Rank);
 	}
@@ -1137,118 +1121,118 @@ public class SlotBurstTypeStar : MonoBehaviour
 		// Ranks 2 to 50 and ranks above 50 get tables with fewer step-up squares.
 		if (m_EventMyRank <= 1)
 		{
-			int[] array = new int[35]
+			int[] defaultTable = new int[35]
 			{
 				0, 3, 5, 4, 2, 5, 3, 6, 1, 9,
 				3, 4, 8, 6, 3, 1, 9, 2, 5, 4,
 				0, 3, 1, 9, 6, 4, 5, 8, 4, 1,
 				3, 2, 5, 4, 9
 			};
-			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + array.Length + "]");
-			return array;
+			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + defaultTable.Length + "]");
+			return defaultTable;
 		}
 		if (2 <= m_EventMyRank && m_EventMyRank <= 50)
 		{
-			int[] array2 = new int[35]
+			int[] betterTable = new int[35]
 			{
 				0, 3, 5, 4, 2, 5, 3, 6, 1, 9,
 				3, 4, 8, 5, 3, 1, 9, 2, 6, 4,
 				0, 3, 1, 9, 6, 2, 5, 8, 4, 1,
 				3, 2, 6, 4, 9
 			};
-			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + array2.Length + "]");
-			return array2;
+			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + betterTable.Length + "]");
+			return betterTable;
 		}
-		int[] array3 = new int[35]
+		int[] bestTable = new int[35]
 		{
 			0, 3, 6, 4, 2, 1, 3, 6, 1, 9,
 			1, 4, 8, 5, 2, 1, 9, 2, 6, 4,
 			0, 3, 1, 9, 6, 2, 5, 8, 4, 1,
 			3, 2, 6, 4, 9
 		};
-		Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + array3.Length + "]");
-		return array3;
+		Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + bestTable.Length + "]");
+		return bestTable;
 	}
 
 	private int[] GetReelIDSingleChanceMyRank()
 	{
 		if (m_EventMyRank <= 1)
 		{
-			int[] array = new int[35]
+			int[] defaultTable = new int[35]
 			{
 				0, 4, 9, 3, 5, 1, 8, 9, 1, 4,
 				0, 2, 6, 3, 5, 2, 4, 1, 9, 8,
 				5, 2, 3, 0, 1, 8, 4, 1, 3, 6,
 				0, 9, 2, 5, 3
 			};
-			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + array.Length + "]");
-			return array;
+			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + defaultTable.Length + "]");
+			return defaultTable;
 		}
 		if (2 <= m_EventMyRank && m_EventMyRank <= 50)
 		{
-			int[] array2 = new int[35]
+			int[] betterTable = new int[35]
 			{
 				0, 2, 9, 3, 6, 1, 8, 9, 1, 4,
 				0, 2, 6, 1, 5, 2, 4, 1, 9, 8,
 				5, 2, 3, 0, 1, 8, 4, 1, 3, 6,
 				0, 9, 2, 5, 3
 			};
-			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + array2.Length + "]");
-			return array2;
+			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + betterTable.Length + "]");
+			return betterTable;
 		}
-		int[] array3 = new int[35]
+		int[] bestTable = new int[35]
 		{
 			0, 2, 9, 3, 6, 1, 8, 9, 1, 4,
 			0, 2, 6, 1, 6, 2, 4, 1, 6, 8,
 			5, 2, 1, 0, 2, 8, 4, 1, 3, 6,
 			0, 9, 2, 1, 3
 		};
-		Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + array3.Length + "]");
-		return array3;
+		Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + bestTable.Length + "]");
+		return bestTable;
 	}
 
 	private int[] GetReelIDSingleSuperChanceMyRank()
 	{
 		if (m_EventMyRank <= 1)
 		{
-			int[] array = new int[35]
+			int[] defaultTable = new int[35]
 			{
 				0, 9, 8, 2, 5, 4, 0, 1, 8, 3,
 				6, 2, 9, 1, 4, 0, 1, 6, 2, 0,
 				1, 2, 5, 3, 0, 8, 6, 9, 2, 4,
 				5, 1, 0, 8, 3
 			};
-			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 35%：35マス：デフォルト : table size[" + array.Length + "]");
-			return array;
+			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 35%：35マス：デフォルト : table size[" + defaultTable.Length + "]");
+			return defaultTable;
 		}
 		if (2 <= m_EventMyRank && m_EventMyRank <= 50)
 		{
-			int[] array2 = new int[35]
+			int[] betterTable = new int[35]
 			{
 				0, 9, 2, 6, 5, 4, 0, 1, 8, 3,
 				6, 2, 9, 1, 2, 0, 1, 6, 2, 0,
 				1, 8, 2, 6, 0, 8, 2, 9, 2, 4,
 				5, 1, 0, 8, 3
 			};
-			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 2～50位：35マス：ちょい良く : table size[" + array2.Length + "]");
-			return array2;
+			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 2～50位：35マス：ちょい良く : table size[" + betterTable.Length + "]");
+			return betterTable;
 		}
-		int[] array3 = new int[35]
+		int[] bestTable = new int[35]
 		{
 			0, 9, 2, 6, 5, 2, 0, 1, 8, 1,
 			6, 2, 9, 1, 2, 0, 1, 6, 8, 0,
 			1, 2, 6, 2, 0, 8, 2, 6, 2, 4,
 			6, 1, 0, 8, 3
 		};
-		Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 50位以降：35マス：さらに良く : table size[" + array3.Length + "]");
-		return array3;
+		Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 50位以降：35マス：さらに良く : table size[" + bestTable.Length + "]");
+		return bestTable;
 	}
 
 	private int[] GetReelIDTagNormalMyRank()
 	{
 		if (m_EventMyRank <= 1)
 		{
-			int[] array = new int[45]
+			int[] defaultTable = new int[45]
 			{
 				0, 4, 3, 10, 6, 13, 5, 8, 9, 4,
 				11, 12, 4, 14, 16, 10, 6, 15, 4, 13,
@@ -1256,12 +1240,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 				16, 12, 9, 14, 5, 11, 3, 4, 8, 10,
 				3, 6, 15, 12, 9
 			};
-			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + array.Length + "]");
-			return array;
+			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + defaultTable.Length + "]");
+			return defaultTable;
 		}
 		if (2 <= m_EventMyRank && m_EventMyRank <= 50)
 		{
-			int[] array2 = new int[45]
+			int[] betterTable = new int[45]
 			{
 				0, 4, 3, 10, 6, 13, 5, 8, 9, 15,
 				11, 12, 4, 14, 16, 10, 6, 15, 4, 13,
@@ -1269,10 +1253,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 				16, 12, 9, 14, 5, 11, 14, 4, 8, 10,
 				3, 6, 15, 12, 9
 			};
-			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + array2.Length + "]");
-			return array2;
+			Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + betterTable.Length + "]");
+			return betterTable;
 		}
-		int[] array3 = new int[45]
+		int[] bestTable = new int[45]
 		{
 			0, 4, 3, 10, 6, 13, 5, 8, 9, 15,
 			11, 12, 4, 14, 16, 10, 6, 15, 5, 13,
@@ -1280,15 +1264,15 @@ public class SlotBurstTypeStar : MonoBehaviour
 			16, 12, 9, 14, 5, 11, 14, 4, 8, 10,
 			3, 6, 15, 12, 14
 		};
-		Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + array3.Length + "]");
-		return array3;
+		Debug.Log("リールランダム取得 : 通常スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + bestTable.Length + "]");
+		return bestTable;
 	}
 
 	private int[] GetReelIDTagChanceMyRank()
 	{
 		if (m_EventMyRank <= 1)
 		{
-			int[] array = new int[45]
+			int[] defaultTable = new int[45]
 			{
 				0, 4, 3, 10, 6, 15, 5, 8, 14, 4,
 				11, 12, 0, 14, 16, 10, 6, 15, 4, 13,
@@ -1296,12 +1280,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 				16, 12, 9, 14, 5, 8, 11, 3, 4, 0,
 				3, 6, 15, 12, 9
 			};
-			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + array.Length + "]");
-			return array;
+			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 1位かランク外：35マス：デフォルト : table size[" + defaultTable.Length + "]");
+			return defaultTable;
 		}
 		if (2 <= m_EventMyRank && m_EventMyRank <= 50)
 		{
-			int[] array2 = new int[45]
+			int[] betterTable = new int[45]
 			{
 				0, 4, 3, 10, 6, 15, 5, 8, 14, 15,
 				11, 12, 0, 14, 16, 10, 6, 15, 4, 13,
@@ -1309,10 +1293,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 				16, 12, 9, 14, 5, 8, 11, 14, 4, 0,
 				3, 6, 15, 12, 9
 			};
-			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + array2.Length + "]");
-			return array2;
+			Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 2～50位：35マス：ちょい良く : table size[" + betterTable.Length + "]");
+			return betterTable;
 		}
-		int[] array3 = new int[45]
+		int[] bestTable = new int[45]
 		{
 			0, 4, 3, 10, 6, 15, 5, 8, 14, 15,
 			11, 6, 0, 14, 16, 10, 6, 15, 4, 13,
@@ -1320,15 +1304,15 @@ public class SlotBurstTypeStar : MonoBehaviour
 			16, 12, 6, 14, 5, 8, 11, 14, 4, 0,
 			3, 6, 15, 12, 9
 		};
-		Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + array3.Length + "]");
-		return array3;
+		Debug.Log("リールランダム取得 : チャンス2倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] my rank[" + m_EventMyRank + "] 50位以降：35マス：さらに良く : table size[" + bestTable.Length + "]");
+		return bestTable;
 	}
 
 	private int[] GetReelIDTagSuperChanceMyRank()
 	{
 		if (m_EventMyRank <= 1)
 		{
-			int[] array = new int[45]
+			int[] defaultTable = new int[45]
 			{
 				0, 4, 14, 10, 6, 15, 5, 8, 14, 0,
 				11, 12, 0, 14, 16, 10, 6, 15, 4, 13,
@@ -1336,12 +1320,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 				16, 12, 9, 14, 5, 8, 11, 5, 4, 0,
 				3, 6, 15, 8, 9
 			};
-			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 35%：35マス：デフォルト : table size[" + array.Length + "]");
-			return array;
+			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 35%：35マス：デフォルト : table size[" + defaultTable.Length + "]");
+			return defaultTable;
 		}
 		if (2 <= m_EventMyRank && m_EventMyRank <= 50)
 		{
-			int[] array2 = new int[45]
+			int[] betterTable = new int[45]
 			{
 				0, 6, 14, 10, 6, 15, 5, 8, 14, 0,
 				11, 12, 0, 14, 16, 10, 6, 15, 4, 13,
@@ -1349,10 +1333,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 				16, 12, 15, 14, 5, 8, 11, 5, 4, 0,
 				3, 6, 15, 8, 9
 			};
-			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 2～50位：35マス：ちょい良く : table size[" + array2.Length + "]");
-			return array2;
+			Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 2～50位：35マス：ちょい良く : table size[" + betterTable.Length + "]");
+			return betterTable;
 		}
-		int[] array3 = new int[45]
+		int[] bestTable = new int[45]
 		{
 			0, 6, 14, 10, 6, 15, 5, 8, 14, 0,
 			11, 12, 0, 14, 16, 10, 6, 15, 5, 14,
@@ -1360,7 +1344,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			16, 12, 15, 14, 5, 8, 11, 5, 4, 0,
 			3, 6, 15, 8, 9
 		};
-		Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 50位以降：35マス：さらに良く : table size[" + array3.Length + "]");
-		return array3;
+		Debug.Log("リールランダム取得 : チャンス3倍スロット : level[" + m_SelectSlotLevel + "] mode[" + m_Mode + "] rank[" + m_Rank + "] pattern[" + m_SelectSlotIndex + "] 50位以降：35マス：さらに良く : table size[" + bestTable.Length + "]");
+		return bestTable;
 	}
 }
