@@ -250,71 +250,71 @@ public class SlotBurstTypeStar : MonoBehaviour
 		m_Btn.transform.parent = base.transform;
 		// 15 layout entries are read, but only the first 12 become sprites. Entries 12 to 14 are
 		// the per-level frame textures that ChangeSlot uses.
-		m_SpriteInit = GameSpriteMan.instance.CreateSpriteInitArray(m_SpriteLayout, 15);
-		m_Sprite = new GameSprite2D[12];
-		for (int i = 0; i < 12; i++)
+		m_SpriteInit = GameSpriteMan.instance.CreateSpriteInitArray(m_SpriteLayout, (int)eLayout.MAX);
+		m_Sprite = new GameSprite2D[(int)eSprite.MAX];
+		for (int i = 0; i < (int)eSprite.MAX; i++)
 		{
 			m_Sprite[i] = GameSpriteMan.instance.Create(m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
 		}
-		m_Sprite[0].SetLayer(GameSpriteMan.eLayer.BACK);
-		m_Sprite[2].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
-		m_Sprite[3].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
-		m_Sprite[4].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
-		m_Sprite[5].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
-		m_Sprite[6].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
-		m_Sprite[7].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
-		m_Sprite[1].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-		m_Sprite[8].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-		m_Sprite[9].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-		m_Sprite[10].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-		m_Sprite[11].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
-		Transform frame = m_Sprite[1].transform;
-		m_Sprite[2].transform.parent = frame;
-		m_Sprite[3].transform.parent = frame;
-		m_Sprite[4].transform.parent = frame;
-		m_Sprite[5].transform.parent = frame;
-		m_Sprite[6].transform.parent = frame;
-		m_Sprite[11].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
-		for (int j = 11; j <= 11; j++)
+		m_Sprite[(int)eSprite.OVER_BLACK].SetLayer(GameSpriteMan.eLayer.BACK);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_00].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_01].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_02].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_03].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_04].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_FLASH].SetLayer(GameSpriteMan.eLayer.WINDOW_3);
+		m_Sprite[(int)eSprite.FRAME_SLOT].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
+		m_Sprite[(int)eSprite.WINDOW_SELECT_SLOT_EXPLAIN].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
+		m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
+		m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
+		m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
+		Transform frame = m_Sprite[(int)eSprite.FRAME_SLOT].transform;
+		m_Sprite[(int)eSprite.PLATE_EFFECT_00].transform.parent = frame;
+		m_Sprite[(int)eSprite.PLATE_EFFECT_01].transform.parent = frame;
+		m_Sprite[(int)eSprite.PLATE_EFFECT_02].transform.parent = frame;
+		m_Sprite[(int)eSprite.PLATE_EFFECT_03].transform.parent = frame;
+		m_Sprite[(int)eSprite.PLATE_EFFECT_04].transform.parent = frame;
+		m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
+		for (int j = (int)eSprite.EFFECT_FRAME_STEPUP; j <= (int)eSprite.EFFECT_FRAME_STEPUP; j++)
 		{
 			m_Sprite[j].AnimPlay(0);
 		}
-		m_Sprite[7].SetVisible(false);
-		m_Sprite[8].SetVisible(false);
-		m_Sprite[9].SetVisible(false);
-		m_Sprite[10].SetVisible(false);
-		m_Sprite[11].SetRender(false);
+		m_Sprite[(int)eSprite.PLATE_EFFECT_FLASH].SetVisible(false);
+		m_Sprite[(int)eSprite.WINDOW_SELECT_SLOT_EXPLAIN].SetVisible(false);
+		m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].SetVisible(false);
+		m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].SetVisible(false);
+		m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].SetRender(false);
 		m_BtnSpriteInit = GameSpriteMan.instance.CreateSpriteInitArray(m_BtnSpriteLayout, -1);
 		// Sprite counts per button. Each button takes count + 1 entries from the button layout,
 		// and spriteStart tracks the running start index.
 		int[] spriteCounts = new int[5] { 1, 2, 2, 1, 1 };
 		int spriteStart = 0;
-		m_Button = new GameButton[5];
-		for (int k = 0; k < 5; k++)
+		m_Button = new GameButton[(int)eButton.MAX];
+		for (int k = 0; k < (int)eButton.MAX; k++)
 		{
 			m_Button[k] = GameButtonMan.instance.Create(ref m_BtnSpriteInit, spriteCounts[k] + 1, spriteStart, m_Btn.transform, null);
 			m_Button[k].SetLayer(GameSpriteMan.eLayer.WINDOW_4);
 			spriteStart += spriteCounts[k] + 1;
 		}
-		for (int l = 0; l <= 2; l++)
+		for (int l = (int)eButton.SELECT_SLOT_00; l <= (int)eButton.SELECT_SLOT_02; l++)
 		{
 			m_Button[l].SetToggleReactionOff(true);
 		}
-		for (int m = 0; m <= 2; m++)
+		for (int m = (int)eButton.SELECT_SLOT_00; m <= (int)eButton.SELECT_SLOT_02; m++)
 		{
 			m_Button[m].SetToggleOff();
 		}
-		for (int n = 0; n <= 4; n++)
+		for (int n = 0; n <= (int)eButton.STOP_SLOT; n++)
 		{
 			m_Button[n].SetVisible(false);
 		}
-		m_Text = new GameFont[2];
-		MenuCommon.InitTextParam[] textParams = new MenuCommon.InitTextParam[2]
+		m_Text = new GameFont[(int)eText.MAX];
+		MenuCommon.InitTextParam[] textParams = new MenuCommon.InitTextParam[(int)eText.MAX]
 		{
 			new MenuCommon.InitTextParam(true, new Vector3(150f, 580f, 8f), 0.6f, 0.7f, TextAnchor.MiddleLeft, GameSpriteMan.eLayer.WINDOW_4, string.Empty, GameFontMan.eFontType.JAPANESE, 0),
 			new MenuCommon.InitTextParam(true, new Vector3(190f, 610f, 8f), 0.6f, 0.7f, TextAnchor.MiddleLeft, GameSpriteMan.eLayer.WINDOW_4, string.Empty, GameFontMan.eFontType.JAPANESE, 0)
 		};
-		for (int textIndex = 0; textIndex < 2; textIndex++)
+		for (int textIndex = 0; textIndex < (int)eText.MAX; textIndex++)
 		{
 			Vector2 textPos = (Vector2)textParams[textIndex].m_Position;
 			m_Text[textIndex] = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, textPos.x, textPos.y, string.Empty, null);
@@ -333,10 +333,10 @@ public class SlotBurstTypeStar : MonoBehaviour
 		windowCamera3.transform.parent = base.transform;
 		// The reel camera window is one square wide plus 20 and three squares tall, centred on the
 		// slot frame sprite.
-		float reelWidth = m_SpriteInit[2].m_Rect.width + 20f;
-		float reelHeight = m_SpriteInit[2].m_Rect.height * 3f;
-		float reelX = m_SpriteInit[1].m_Rect.x - reelWidth * 0.5f;
-		float reelY = m_SpriteInit[1].m_Rect.y - reelHeight * 0.5f;
+		float reelWidth = m_SpriteInit[(int)eLayout.PLATE_EFFECT_00].m_Rect.width + 20f;
+		float reelHeight = m_SpriteInit[(int)eLayout.PLATE_EFFECT_00].m_Rect.height * 3f;
+		float reelX = m_SpriteInit[(int)eLayout.FRAME_SLOT].m_Rect.x - reelWidth * 0.5f;
+		float reelY = m_SpriteInit[(int)eLayout.FRAME_SLOT].m_Rect.y - reelHeight * 0.5f;
 		Rect rect = new Rect(reelX, reelY, reelWidth, reelHeight);
 		GameCameraMan.instance.SetWindowSizeEx(rect, camera3, false);
 		GameObject windowCamera4 = UnityEngine.Object.Instantiate(m_WindowCamera4Prefab);
@@ -344,7 +344,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		float scrollStep = 100f;
 		// The scroll starts at minus one scroll step, 100.
 		m_Scroll = scrollStep * -1f;
-		Vector2 controlSize = new Vector2(m_SpriteInit[2].m_Rect.width, m_SpriteInit[2].m_Rect.height);
+		Vector2 controlSize = new Vector2(m_SpriteInit[(int)eLayout.PLATE_EFFECT_00].m_Rect.width, m_SpriteInit[(int)eLayout.PLATE_EFFECT_00].m_Rect.height);
 		Vector2 scrollSize = new Vector2(scrollStep, scrollStep);
 		Vector2 controlPos = new Vector2(0f, 0f);
 		Vector2 controlOffset = new Vector2(0f, -2f);
@@ -353,7 +353,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		m_ReelSpriteNum = 0;
 		// Sprites 2 to 6 are the five reel squares. RotationCalculator list index i maps to sprite
 		// 2 + i.
-		for (int reelSprite = 2; reelSprite <= 6; reelSprite++)
+		for (int reelSprite = (int)eSprite.PLATE_EFFECT_00; reelSprite <= (int)eSprite.PLATE_EFFECT_04; reelSprite++)
 		{
 			m_RotCalc.AddList(controlSize, null);
 			m_ReelSpriteNum++;
@@ -375,7 +375,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		base.gameObject.SetActive(active);
 		if (active)
 		{
-			int frameSprite = 1;
+			int frameSprite = (int)eSprite.FRAME_SLOT;
 			m_Sprite[frameSprite].AnimPlay(0);
 			m_Sprite[frameSprite].AnimSample();
 			ChangeOverBlackBG(eRank.NORMAL);
@@ -459,7 +459,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		bool inputFree = enable;
 		if (m_SelectSlotFlag)
 		{
-			int okButton = 3;
+			int okButton = (int)eButton.SELECT_SLOT_OK;
 			if (inputFree && m_Button[okButton].IsButton())
 			{
 				inputFree = false;
@@ -476,7 +476,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			}
 			bool toggleHeld = false;
 			int j;
-			for (j = 0; j <= 2; j++)
+			for (j = (int)eButton.SELECT_SLOT_00; j <= (int)eButton.SELECT_SLOT_02; j++)
 			{
 				if (!inputFree)
 				{
@@ -521,7 +521,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		}
 		else if (m_RotateReelFlag && inputFree)
 		{
-			int stopButton = 4;
+			int stopButton = (int)eButton.STOP_SLOT;
 			if (m_Button[stopButton].IsButton())
 			{
 				inputFree = false;
@@ -576,7 +576,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			// Limit a frame's travel to 70% of one square's height so no square is skipped when
 			// the frame time is long.
 			float travel = m_RotateReelSpeed * Time.deltaTime;
-			float maxTravel = m_SpriteInit[2].m_Rect.height * -0.7f;
+			float maxTravel = m_SpriteInit[(int)eLayout.PLATE_EFFECT_00].m_Rect.height * -0.7f;
 			if (travel < maxTravel)
 			{
 				travel = maxTravel;
@@ -598,7 +598,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 			RotationCalculator.ControlData data = m_RotCalc.GetData(i);
 			Vector2 offset = data.m_Offset;
-			m_Sprite[2 + i].SetPosOffset(0f, offset.y);
+			m_Sprite[(int)eSprite.PLATE_EFFECT_00 + i].SetPosOffset(0f, offset.y);
 		}
 	}
 
@@ -634,9 +634,9 @@ public class SlotBurstTypeStar : MonoBehaviour
 			float rotateReelSpeed = m_RotateReelSpeed;
 			// Speed ramps quadratically, then holds. -937.5 * 0.8 * 0.8 = -600, so the curve meets
 			// MAX_REEL_SPEED exactly at REEL_ACCEL_TIME.
-			if (m_RotateReelTime >= 0.8f)
+			if (m_RotateReelTime >= REEL_ACCEL_TIME)
 			{
-				m_RotateReelSpeed = -600f;
+				m_RotateReelSpeed = MAX_REEL_SPEED;
 			}
 			else
 			{
@@ -648,7 +648,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			float stopButtonSpeed = -599f;
 			if (rotateReelSpeed > stopButtonSpeed && stopButtonSpeed >= m_RotateReelSpeed)
 			{
-				m_Button[4].SetVisible(true);
+				m_Button[(int)eButton.STOP_SLOT].SetVisible(true);
 			}
 			float spinSeTime = 0.4f;
 			// Comparing the previous and current time makes the sound fire once, in the frame that
@@ -693,7 +693,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 						SetTask(eTask.RANK_UP_EFFECT);
 						break;
 					}
-					int flashSprite = 7;
+					int flashSprite = (int)eSprite.PLATE_EFFECT_FLASH;
 					// The texture folder suffix is rank + 1: NORMAL uses _01 and STEP_UP_2 uses
 					// _03. The same pattern appears in SetReelEffectPicture and SetRankUp*.
 					int folderNumber = (int)(m_Rank + 1);
@@ -707,12 +707,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 		case eTask.RANK_UP_EFFECT:
 			if (!m_InitializeTaskFlag)
 			{
-				m_Sprite[9].SetVisible(true);
-				m_Sprite[10].SetVisible(true);
-				m_Sprite[11].SetRender(true);
-				m_Sprite[9].AnimPlay(0);
-				m_Sprite[11].AnimPlay(0);
-				m_Button[4].SetVisible(false);
+				m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].SetVisible(true);
+				m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].SetVisible(true);
+				m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].SetRender(true);
+				m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].AnimPlay(0);
+				m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].AnimPlay(0);
+				m_Button[(int)eButton.STOP_SLOT].SetVisible(false);
 				m_InitializeTaskFlag = true;
 				break;
 			}
@@ -721,7 +721,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			case 0:
 				// Wait for both cut-in animations to finish before the voice plays and the rank is
 				// raised.
-				if (m_Sprite[9].IsAnim(0) || m_Sprite[10].IsAnim(0))
+				if (m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].IsAnim(0) || m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].IsAnim(0))
 				{
 					break;
 				}
@@ -733,18 +733,18 @@ public class SlotBurstTypeStar : MonoBehaviour
 				int voiceIndex = UnityEngine.Random.Range(0, cryVoices.Length);
 				GameVoiceMan.instance.RegisterSampleCryVoice(cryVoices[voiceIndex]);
 				GameVoiceMan.instance.CrySamplePlay();
-				m_Sprite[9].AnimPlay(3);
-				m_Sprite[10].AnimPlay(3);
+				m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].AnimPlay(3);
+				m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].AnimPlay(3);
 				// The rank rises while cut-in animation 3 plays, so the reel already shows the new
 				// rank's textures when RETRY_SLOT starts the respin.
 				SetRankUp();
 				m_TaskState = 1;
 				break;
 			case 1:
-				if (!m_Sprite[9].IsAnim(3) && !m_Sprite[10].IsAnim(3))
+				if (!m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].IsAnim(3) && !m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].IsAnim(3))
 				{
-					m_Sprite[9].SetVisible(false);
-					m_Sprite[10].SetVisible(false);
+					m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN].SetVisible(false);
+					m_Sprite[(int)eSprite.LOGO_STEPUP_CUTIN_FLASH].SetVisible(false);
 					SetTask(eTask.RETRY_SLOT);
 				}
 				break;
@@ -767,13 +767,13 @@ public class SlotBurstTypeStar : MonoBehaviour
 				}
 				else if (m_Rank == eRank.STEP_UP_1)
 				{
-					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + 20);
+					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + ADD_EFFECT_RANK_UP_ID);
 				}
 				else if (m_Rank == eRank.STEP_UP_2)
 				{
 					m_StarBonus = (BattleConst.eStarBonus)(m_StopEffect + 40);
 				}
-				int flashSprite = 7;
+				int flashSprite = (int)eSprite.PLATE_EFFECT_FLASH;
 				m_Sprite[flashSprite].SetVisible(true);
 				m_Sprite[flashSprite].AnimPlay(0);
 				m_FinishFlag = true;
@@ -798,7 +798,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		for (int i = 0; i < listCount; i++)
 		{
 			int listIndex = (m_TopReelSpriteIndex + i) % listCount;
-			int spriteIndex = 2 + listIndex;
+			int spriteIndex = (int)eSprite.PLATE_EFFECT_00 + listIndex;
 			int tableIndex = (m_TopReelEffectIndex + i) % m_ReelIDNum;
 			int reelId = m_ReelIDArray[tableIndex];
 			int folderNumber = (int)(m_Rank + 1);
@@ -822,7 +822,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 
 	private void ChangeOverBlackBG(eRank rank)
 	{
-		int overBlack = 0;
+		int overBlack = (int)eSprite.OVER_BLACK;
 		// Indexed by eRank: black for NORMAL, blue for STEP_UP_1, red for STEP_UP_2.
 		string[] textures = new string[3] { "Ui/Textures/Common/common_black", "Ui/Textures/Common/common_blue", "Ui/Textures/Common/common_red" };
 		Rect spriteInitRect = new Rect(0f, 0f, m_SpriteInit[overBlack].m_Rect.width, m_SpriteInit[overBlack].m_Rect.height);
@@ -831,8 +831,8 @@ public class SlotBurstTypeStar : MonoBehaviour
 
 	private void SetVisibleSelectSlot(bool visible)
 	{
-		m_Sprite[8].SetVisible(visible);
-		for (int i = 0; i <= 3; i++)
+		m_Sprite[(int)eSprite.WINDOW_SELECT_SLOT_EXPLAIN].SetVisible(visible);
+		for (int i = 0; i <= (int)eButton.SELECT_SLOT_OK; i++)
 		{
 			m_Button[i].SetVisible(visible);
 		}
@@ -854,7 +854,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 			m_Button[2].SetDisable(true, false);
 		}
 		SetToggleButtonSlot();
-		for (int j = 0; j <= 1; j++)
+		for (int j = 0; j <= (int)eText.SELECT_SLOT_EXPLAIN; j++)
 		{
 			m_Text[j].SetVisible(visible);
 		}
@@ -862,7 +862,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 
 	private void SetToggleButtonSlot()
 	{
-		for (int i = 0; i <= 2; i++)
+		for (int i = (int)eButton.SELECT_SLOT_00; i <= (int)eButton.SELECT_SLOT_02; i++)
 		{
 			if (m_SelectToggleSlot != i)
 			{
@@ -898,12 +898,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 		{
 		case eLevel.NORMAL:
 		{
-			m_Sprite[1].ChangeSpriteTexture(m_SpriteInit[12]);
-			m_Sprite[11].ChangeSpriteTexture(m_SpriteInit[12]);
+			m_Sprite[(int)eSprite.FRAME_SLOT].ChangeSpriteTexture(m_SpriteInit[(int)eLayout.LAYOUT_FRAME_SLOT_00]);
+			m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].ChangeSpriteTexture(m_SpriteInit[(int)eLayout.LAYOUT_FRAME_SLOT_00]);
 			string title = "ノーマルスロット";
 			string explain = "スロットで試合を有利に進めよう！";
-			m_Text[0].SetText(title);
-			m_Text[1].SetText(explain);
+			m_Text[(int)eText.SELECT_SLOT_NAME].SetText(title);
+			m_Text[(int)eText.SELECT_SLOT_EXPLAIN].SetText(explain);
 			m_ReelIDArray = GetReelID(m_SelectSlotLevel);
 			m_ReelIDNum = m_ReelIDArray.Length;
 			SetReelEffectPicture();
@@ -911,12 +911,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 		}
 		case eLevel.CHANCE:
 		{
-			m_Sprite[1].ChangeSpriteTexture(m_SpriteInit[13]);
-			m_Sprite[11].ChangeSpriteTexture(m_SpriteInit[13]);
+			m_Sprite[(int)eSprite.FRAME_SLOT].ChangeSpriteTexture(m_SpriteInit[(int)eLayout.LAYOUT_FRAME_SLOT_01]);
+			m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].ChangeSpriteTexture(m_SpriteInit[(int)eLayout.LAYOUT_FRAME_SLOT_01]);
 			string title = "チャンス２倍スロット　" + m_PayChanceSlotNJG + " NJG";
 			string explain = "スロットの「ＳＴＥＰ　ＵＰ」が２倍になります！";
-			m_Text[0].SetText(title);
-			m_Text[1].SetText(explain);
+			m_Text[(int)eText.SELECT_SLOT_NAME].SetText(title);
+			m_Text[(int)eText.SELECT_SLOT_EXPLAIN].SetText(explain);
 			m_ReelIDArray = GetReelID(m_SelectSlotLevel);
 			m_ReelIDNum = m_ReelIDArray.Length;
 			SetReelEffectPicture();
@@ -924,12 +924,12 @@ public class SlotBurstTypeStar : MonoBehaviour
 		}
 		case eLevel.SUPER_CHANCE:
 		{
-			m_Sprite[1].ChangeSpriteTexture(m_SpriteInit[14]);
-			m_Sprite[11].ChangeSpriteTexture(m_SpriteInit[14]);
+			m_Sprite[(int)eSprite.FRAME_SLOT].ChangeSpriteTexture(m_SpriteInit[(int)eLayout.LAYOUT_FRAME_SLOT_02]);
+			m_Sprite[(int)eSprite.EFFECT_FRAME_STEPUP].ChangeSpriteTexture(m_SpriteInit[(int)eLayout.LAYOUT_FRAME_SLOT_02]);
 			string title = "チャンス３倍スロット　" + m_PaySuperChanceSlotNJG + " NJG";
 			string explain = "スロットの「ＳＴＥＰ　ＵＰ」が３倍になります！";
-			m_Text[0].SetText(title);
-			m_Text[1].SetText(explain);
+			m_Text[(int)eText.SELECT_SLOT_NAME].SetText(title);
+			m_Text[(int)eText.SELECT_SLOT_EXPLAIN].SetText(explain);
 			m_ReelIDArray = GetReelID(m_SelectSlotLevel);
 			m_ReelIDNum = m_ReelIDArray.Length;
 			SetReelEffectPicture();
@@ -995,7 +995,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		for (int j = 0; j < listCount; j++)
 		{
 			int listIndex = (m_TopReelSpriteIndex + j) % listCount;
-			int spriteIndex = 2 + listIndex;
+			int spriteIndex = (int)eSprite.PLATE_EFFECT_00 + listIndex;
 			int tableIndex = (m_TopReelEffectIndex + j) % m_ReelIDNum;
 			int reelId = m_ReelIDArray[tableIndex];
 			int folderNumber = (int)(m_Rank + 1);
@@ -1047,7 +1047,7 @@ public class SlotBurstTypeStar : MonoBehaviour
 		for (int j = 0; j < listCount; j++)
 		{
 			int listIndex = (m_TopReelSpriteIndex + j) % listCount;
-			int spriteIndex = 2 + listIndex;
+			int spriteIndex = (int)eSprite.PLATE_EFFECT_00 + listIndex;
 			int tableIndex = (m_TopReelEffectIndex + j) % m_ReelIDNum;
 			int reelId = m_ReelIDArray[tableIndex];
 			int folderNumber = (int)(m_Rank + 1);
