@@ -9,22 +9,22 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		// The result is true when the training state plays on any non-null layer. When none is
 		// playing, the training number is reset, so later
 		// time and length queries return -1 and 0.
-		bool flag = false;
+		bool playing = false;
 		if (m_TrainingPlayAnimNum != BattleConst.eTrainingAnim.NULL)
 		{
 			for (int i = 0; i < 5; i++)
 			{
 				if (m_Animations[i] != null)
 				{
-					flag |= m_Animations[i].IsPlaying(BattleConst.GetWrestlerAnimName((int)m_TrainingPlayAnimNum, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false));
+					playing |= m_Animations[i].IsPlaying(BattleConst.GetWrestlerAnimName((int)m_TrainingPlayAnimNum, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false));
 				}
 			}
-			if (!flag)
+			if (!playing)
 			{
 				m_TrainingPlayAnimNum = BattleConst.eTrainingAnim.NULL;
 			}
 		}
-		return flag;
+		return playing;
 	}
 
 	public float GetTrainingPlayTime()
@@ -90,8 +90,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		{
 			if (m_Animations[i] != null)
 			{
-				UnityEngine.Animation animation = m_Animations[i];
-				foreach (AnimationState animationState in animation)
+				foreach (AnimationState animationState in m_Animations[i])
 				{
 					animationState.speed = speed;
 				}
@@ -126,25 +125,21 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	private void addSkillEffectAnimationData(int skillId, BattleConst.eAction act)
 	{
 		SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
-		UnityEngine.TextAsset textAsset = null;
-		textAsset = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, false, true, false));
-		addEffAnimDataList(textAsset, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, false, false, false));
+		UnityEngine.TextAsset skillTable = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, false, true, false));
+		addEffAnimDataList(skillTable, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, false, false, false));
 		// Any skill with a fall type also loads the fall-variant skill table and the escape table.
 		// Only GIVEUP adds the give-up table on top.
 		if (data.FallType != BattleConst.eFallType.NULL)
 		{
-			UnityEngine.TextAsset text = null;
-			UnityEngine.TextAsset text2 = null;
-			text = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, true, true, false));
-			addEffAnimDataList(text, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, true, false, false));
-			text2 = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.ESCAPE, false, true, false));
-			addEffAnimDataList(text2, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.ESCAPE, false, false, false));
+			UnityEngine.TextAsset fallTable = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, true, true, false));
+			addEffAnimDataList(fallTable, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.SKILL, true, false, false));
+			UnityEngine.TextAsset escapeTable = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.ESCAPE, false, true, false));
+			addEffAnimDataList(escapeTable, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.ESCAPE, false, false, false));
 		}
 		if (data.FallType == BattleConst.eFallType.GIVEUP)
 		{
-			UnityEngine.TextAsset text3 = null;
-			text3 = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.GIVEUP, false, true, false));
-			addEffAnimDataList(text3, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.GIVEUP, false, false, false));
+			UnityEngine.TextAsset giveupTable = MonoSingleton<GameDataMan>.instance.LoadTextAsset(BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.GIVEUP, false, true, false));
+			addEffAnimDataList(giveupTable, BattleConst.GetEffectAnimDataName(skillId, act, BattleConst.eAnimationType.GIVEUP, false, false, false));
 		}
 	}
 
@@ -198,114 +193,114 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 			return;
 		}
 		CsvToArray csvToArray = new CsvToArray(text);
-		List<EffAnimData> list = new List<EffAnimData>();
-		List<EffAnimData> list2 = new List<EffAnimData>();
-		List<EffAnimData> list3 = new List<EffAnimData>();
-		List<EffAnimData> list4 = new List<EffAnimData>();
-		List<EffAnimData> list5 = new List<EffAnimData>();
-		List<EffAnimData> list6 = new List<EffAnimData>();
+		List<EffAnimData> seList = new List<EffAnimData>();
+		List<EffAnimData> effectList = new List<EffAnimData>();
+		List<EffAnimData> damageList = new List<EffAnimData>();
+		List<EffAnimData> injuryList = new List<EffAnimData>();
+		List<EffAnimData> itemList = new List<EffAnimData>();
+		List<EffAnimData> voiceList = new List<EffAnimData>();
 		for (int i = 0; i < csvToArray.GetLineCount(); i++)
 		{
-			string[] array = csvToArray.GetArray(i);
-			if (array[2] == "SE")
+			string[] row = csvToArray.GetArray(i);
+			if (row[2] == "SE")
 			{
 				// An SE row whose id column is -1 is dropped, so it never appears in the SE list
 				// and does not count toward its Length.
-				if (int.Parse(array[3]) != -1)
+				if (int.Parse(row[3]) != -1)
 				{
-					list.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.SE, int.Parse(array[3]), "NULL"));
+					seList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.SE, int.Parse(row[3]), "NULL"));
 				}
 			}
-			else if (array[2] == "EFF_ON")
+			else if (row[2] == "EFF_ON")
 			{
-				list2.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.EFFECT_ON, int.Parse(array[3]), array[4]));
+				effectList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.EFFECT_ON, int.Parse(row[3]), row[4]));
 			}
-			else if (array[2] == "EFF_OFF")
+			else if (row[2] == "EFF_OFF")
 			{
-				list2.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.EFFECT_OFF, int.Parse(array[3]), array[4]));
+				effectList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.EFFECT_OFF, int.Parse(row[3]), row[4]));
 			}
-			else if (array[2] == "S_EFF_ON")
+			else if (row[2] == "S_EFF_ON")
 			{
 				// S_EFF rows share the effect list with EFF rows but their id is shifted by
 				// SUPER_SKILL_EFFECT_ID, which keeps their keys apart from plain effect ids.
-				int key = int.Parse(array[3]) + SUPER_SKILL_EFFECT_ID;
-				list2.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.EFFECT_ON, key, array[4]));
+				int key = int.Parse(row[3]) + SUPER_SKILL_EFFECT_ID;
+				effectList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.EFFECT_ON, key, row[4]));
 			}
-			else if (array[2] == "S_EFF_OFF")
+			else if (row[2] == "S_EFF_OFF")
 			{
-				int key2 = int.Parse(array[3]) + SUPER_SKILL_EFFECT_ID;
-				list2.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.EFFECT_OFF, key2, array[4]));
+				int key = int.Parse(row[3]) + SUPER_SKILL_EFFECT_ID;
+				effectList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.EFFECT_OFF, key, row[4]));
 			}
-			else if (array[2] == "DAMAGE")
+			else if (row[2] == "DAMAGE")
 			{
-				list3.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.DAMAGE, 0, "NULL"));
+				damageList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.DAMAGE, 0, "NULL"));
 				// Each DAMAGE row also schedules an INJURY event 0.1677 seconds later on the same
 				// animation, so a damage row at 1.2 s yields an injury event at 1.3677 s. The
 				// injury list is sorted separately and shares the key of this animation.
-				list4.Add(new EffAnimData(float.Parse(array[1]) + 0.1677f, BattleConst.eEffectAnimType.INJURY, 0, "NULL"));
+				injuryList.Add(new EffAnimData(float.Parse(row[1]) + 0.1677f, BattleConst.eEffectAnimType.INJURY, 0, "NULL"));
 			}
-			else if (array[2] == "ITEM_ON")
+			else if (row[2] == "ITEM_ON")
 			{
-				list5.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.ITEM_ON, int.Parse(array[3]), array[4]));
+				itemList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.ITEM_ON, int.Parse(row[3]), row[4]));
 			}
-			else if (array[2] == "ITEM_OFF")
+			else if (row[2] == "ITEM_OFF")
 			{
-				list5.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.ITEM_OFF, int.Parse(array[3]), "NULL"));
+				itemList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.ITEM_OFF, int.Parse(row[3]), "NULL"));
 			}
-			else if (array[2] == "VOICE")
+			else if (row[2] == "VOICE")
 			{
-				list6.Add(new EffAnimData(float.Parse(array[1]), BattleConst.eEffectAnimType.VOICE, int.Parse(array[3]), "NULL"));
+				voiceList.Add(new EffAnimData(float.Parse(row[1]), BattleConst.eEffectAnimType.VOICE, int.Parse(row[3]), "NULL"));
 			}
 		}
 		// The comparer scales seconds to milliseconds before truncating to int, so two events less
 		// than 1 ms apart compare as equal and their relative order after the sort is not
 		// guaranteed, since List.Sort is unstable. Example: 0.5004 and 0.5000 give (int)0.4, which
 		// is 0.
-		list.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
-		list2.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
-		list3.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
-		list4.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
-		list5.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
-		list6.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
-		EffAnimInfo effAnimInfo = new EffAnimInfo();
-		effAnimInfo.Length = list.Count;
-		effAnimInfo.KeyNum = 0;
-		effAnimInfo.LoopCnt = -1;
-		effAnimInfo.Data = list;
+		seList.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
+		effectList.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
+		damageList.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
+		injuryList.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
+		itemList.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
+		voiceList.Sort((EffAnimData data1, EffAnimData data2) => (int)(data1.Time * 1000f - data2.Time * 1000f));
+		EffAnimInfo seInfo = new EffAnimInfo();
+		seInfo.Length = seList.Count;
+		seInfo.KeyNum = 0;
+		seInfo.LoopCnt = -1;
+		seInfo.Data = seList;
 		// All six dictionaries are filled under the same key in a fixed order. removeEffAnimData
 		// and effectAnimDataReset rely on this, since they index the other five directly after
 		// checking only the SE table.
-		m_SeEffAnimInfo.Add(animName, effAnimInfo);
-		EffAnimInfo effAnimInfo2 = new EffAnimInfo();
-		effAnimInfo2.Length = list2.Count;
-		effAnimInfo2.KeyNum = 0;
-		effAnimInfo2.LoopCnt = -1;
-		effAnimInfo2.Data = list2;
-		m_EffectEffAnimInfo.Add(animName, effAnimInfo2);
-		EffAnimInfo effAnimInfo3 = new EffAnimInfo();
-		effAnimInfo3.Length = list3.Count;
-		effAnimInfo3.KeyNum = 0;
-		effAnimInfo3.LoopCnt = -1;
-		effAnimInfo3.Data = list3;
-		m_DamageEffAnimInfo.Add(animName, effAnimInfo3);
-		EffAnimInfo effAnimInfo4 = new EffAnimInfo();
-		effAnimInfo4.Length = list4.Count;
-		effAnimInfo4.KeyNum = 0;
-		effAnimInfo4.LoopCnt = -1;
-		effAnimInfo4.Data = list4;
-		m_InjuryEffAnimInfo.Add(animName, effAnimInfo4);
-		EffAnimInfo effAnimInfo5 = new EffAnimInfo();
-		effAnimInfo5.Length = list5.Count;
-		effAnimInfo5.KeyNum = 0;
-		effAnimInfo5.LoopCnt = -1;
-		effAnimInfo5.Data = list5;
-		m_ItemEffAnimInfo.Add(animName, effAnimInfo5);
-		EffAnimInfo effAnimInfo6 = new EffAnimInfo();
-		effAnimInfo6.Length = list6.Count;
-		effAnimInfo6.KeyNum = 0;
-		effAnimInfo6.LoopCnt = -1;
-		effAnimInfo6.Data = list6;
-		m_VoiceEffAnimInfo.Add(animName, effAnimInfo6);
+		m_SeEffAnimInfo.Add(animName, seInfo);
+		EffAnimInfo effectInfo = new EffAnimInfo();
+		effectInfo.Length = effectList.Count;
+		effectInfo.KeyNum = 0;
+		effectInfo.LoopCnt = -1;
+		effectInfo.Data = effectList;
+		m_EffectEffAnimInfo.Add(animName, effectInfo);
+		EffAnimInfo damageInfo = new EffAnimInfo();
+		damageInfo.Length = damageList.Count;
+		damageInfo.KeyNum = 0;
+		damageInfo.LoopCnt = -1;
+		damageInfo.Data = damageList;
+		m_DamageEffAnimInfo.Add(animName, damageInfo);
+		EffAnimInfo injuryInfo = new EffAnimInfo();
+		injuryInfo.Length = injuryList.Count;
+		injuryInfo.KeyNum = 0;
+		injuryInfo.LoopCnt = -1;
+		injuryInfo.Data = injuryList;
+		m_InjuryEffAnimInfo.Add(animName, injuryInfo);
+		EffAnimInfo itemInfo = new EffAnimInfo();
+		itemInfo.Length = itemList.Count;
+		itemInfo.KeyNum = 0;
+		itemInfo.LoopCnt = -1;
+		itemInfo.Data = itemList;
+		m_ItemEffAnimInfo.Add(animName, itemInfo);
+		EffAnimInfo voiceInfo = new EffAnimInfo();
+		voiceInfo.Length = voiceList.Count;
+		voiceInfo.KeyNum = 0;
+		voiceInfo.LoopCnt = -1;
+		voiceInfo.Data = voiceList;
+		m_VoiceEffAnimInfo.Add(animName, voiceInfo);
 	}
 
 	/// <summary>
@@ -316,25 +311,25 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	{
 		CsvToArray csvToArray = new CsvToArray(text);
 		int lineCount = csvToArray.GetLineCount();
-		int[] array = new int[8];
-		int num = 0;
+		int[] itemIds = new int[8];
+		int itemCount = 0;
 		for (int i = 0; i < 8; i++)
 		{
-			array[i] = -1;
+			itemIds[i] = -1;
 		}
 		for (int j = 0; j < lineCount; j++)
 		{
-			string[] array2 = csvToArray.GetArray(j);
-			if (array2[2] == "ITEM_ON")
+			string[] row = csvToArray.GetArray(j);
+			if (row[2] == "ITEM_ON")
 			{
-				if (num < 8)
+				if (itemCount < 8)
 				{
-					array[num] = int.Parse(array2[3]);
-					num++;
+					itemIds[itemCount] = int.Parse(row[3]);
+					itemCount++;
 				}
 			}
 		}
-		return array;
+		return itemIds;
 	}
 
 	/// <summary>
@@ -347,48 +342,48 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		EffAnimInfo effAnimInfo = m_SeEffAnimInfo[animName];
+		EffAnimInfo seInfo = m_SeEffAnimInfo[animName];
 		// Tables with Length 0 keep their empty list; only non-empty lists are cleared before the
 		// entry is removed.
-		if (effAnimInfo != null && effAnimInfo.Length > 0)
+		if (seInfo != null && seInfo.Length > 0)
 		{
-			effAnimInfo.Data.Clear();
-			effAnimInfo.Data = null;
+			seInfo.Data.Clear();
+			seInfo.Data = null;
 		}
 		m_SeEffAnimInfo.Remove(animName);
-		EffAnimInfo effAnimInfo2 = m_EffectEffAnimInfo[animName];
-		if (effAnimInfo2 != null && effAnimInfo2.Length > 0)
+		EffAnimInfo effectInfo = m_EffectEffAnimInfo[animName];
+		if (effectInfo != null && effectInfo.Length > 0)
 		{
-			effAnimInfo2.Data.Clear();
-			effAnimInfo2.Data = null;
+			effectInfo.Data.Clear();
+			effectInfo.Data = null;
 		}
 		m_EffectEffAnimInfo.Remove(animName);
-		EffAnimInfo effAnimInfo3 = m_DamageEffAnimInfo[animName];
-		if (effAnimInfo3 != null && effAnimInfo3.Length > 0)
+		EffAnimInfo damageInfo = m_DamageEffAnimInfo[animName];
+		if (damageInfo != null && damageInfo.Length > 0)
 		{
-			effAnimInfo3.Data.Clear();
-			effAnimInfo3.Data = null;
+			damageInfo.Data.Clear();
+			damageInfo.Data = null;
 		}
 		m_DamageEffAnimInfo.Remove(animName);
-		EffAnimInfo effAnimInfo4 = m_InjuryEffAnimInfo[animName];
-		if (effAnimInfo4 != null && effAnimInfo4.Length > 0)
+		EffAnimInfo injuryInfo = m_InjuryEffAnimInfo[animName];
+		if (injuryInfo != null && injuryInfo.Length > 0)
 		{
-			effAnimInfo4.Data.Clear();
-			effAnimInfo4.Data = null;
+			injuryInfo.Data.Clear();
+			injuryInfo.Data = null;
 		}
 		m_InjuryEffAnimInfo.Remove(animName);
-		EffAnimInfo effAnimInfo5 = m_ItemEffAnimInfo[animName];
-		if (effAnimInfo5 != null && effAnimInfo5.Length > 0)
+		EffAnimInfo itemInfo = m_ItemEffAnimInfo[animName];
+		if (itemInfo != null && itemInfo.Length > 0)
 		{
-			effAnimInfo5.Data.Clear();
-			effAnimInfo5.Data = null;
+			itemInfo.Data.Clear();
+			itemInfo.Data = null;
 		}
 		m_ItemEffAnimInfo.Remove(animName);
-		EffAnimInfo effAnimInfo6 = m_VoiceEffAnimInfo[animName];
-		if (effAnimInfo6 != null && effAnimInfo6.Length > 0)
+		EffAnimInfo voiceInfo = m_VoiceEffAnimInfo[animName];
+		if (voiceInfo != null && voiceInfo.Length > 0)
 		{
-			effAnimInfo6.Data.Clear();
-			effAnimInfo6.Data = null;
+			voiceInfo.Data.Clear();
+			voiceInfo.Data = null;
 		}
 		m_VoiceEffAnimInfo.Remove(animName);
 	}
@@ -400,41 +395,41 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void effectAnimDataReset(string animName)
 	{
-		EffAnimInfo effAnimInfo = m_SeEffAnimInfo[animName];
-		if (effAnimInfo != null && effAnimInfo.Length > 0)
+		EffAnimInfo seInfo = m_SeEffAnimInfo[animName];
+		if (seInfo != null && seInfo.Length > 0)
 		{
-			effAnimInfo.KeyNum = 0;
-			effAnimInfo.LoopCnt = -1;
+			seInfo.KeyNum = 0;
+			seInfo.LoopCnt = -1;
 		}
-		m_SeEffAnimInfo[animName] = effAnimInfo;
-		EffAnimInfo effAnimInfo2 = m_EffectEffAnimInfo[animName];
-		if (effAnimInfo2 != null && effAnimInfo2.Length > 0)
+		m_SeEffAnimInfo[animName] = seInfo;
+		EffAnimInfo effectInfo = m_EffectEffAnimInfo[animName];
+		if (effectInfo != null && effectInfo.Length > 0)
 		{
-			effAnimInfo2.KeyNum = 0;
-			effAnimInfo2.LoopCnt = -1;
+			effectInfo.KeyNum = 0;
+			effectInfo.LoopCnt = -1;
 		}
-		m_EffectEffAnimInfo[animName] = effAnimInfo2;
-		EffAnimInfo effAnimInfo3 = m_DamageEffAnimInfo[animName];
-		if (effAnimInfo3 != null && effAnimInfo3.Length > 0)
+		m_EffectEffAnimInfo[animName] = effectInfo;
+		EffAnimInfo damageInfo = m_DamageEffAnimInfo[animName];
+		if (damageInfo != null && damageInfo.Length > 0)
 		{
-			effAnimInfo3.KeyNum = 0;
-			effAnimInfo3.LoopCnt = -1;
+			damageInfo.KeyNum = 0;
+			damageInfo.LoopCnt = -1;
 		}
-		m_DamageEffAnimInfo[animName] = effAnimInfo3;
-		EffAnimInfo effAnimInfo4 = m_InjuryEffAnimInfo[animName];
-		if (effAnimInfo4 != null && effAnimInfo4.Length > 0)
+		m_DamageEffAnimInfo[animName] = damageInfo;
+		EffAnimInfo injuryInfo = m_InjuryEffAnimInfo[animName];
+		if (injuryInfo != null && injuryInfo.Length > 0)
 		{
-			effAnimInfo4.KeyNum = 0;
-			effAnimInfo4.LoopCnt = -1;
+			injuryInfo.KeyNum = 0;
+			injuryInfo.LoopCnt = -1;
 		}
-		m_InjuryEffAnimInfo[animName] = effAnimInfo4;
-		EffAnimInfo effAnimInfo5 = m_ItemEffAnimInfo[animName];
-		if (effAnimInfo5 != null && effAnimInfo5.Length > 0)
+		m_InjuryEffAnimInfo[animName] = injuryInfo;
+		EffAnimInfo itemInfo = m_ItemEffAnimInfo[animName];
+		if (itemInfo != null && itemInfo.Length > 0)
 		{
-			effAnimInfo5.KeyNum = 0;
-			effAnimInfo5.LoopCnt = -1;
+			itemInfo.KeyNum = 0;
+			itemInfo.LoopCnt = -1;
 		}
-		m_ItemEffAnimInfo[animName] = effAnimInfo5;
+		m_ItemEffAnimInfo[animName] = itemInfo;
 		if (m_ItemRedPipeIsuModel != null)
 		{
 			m_ItemRedPipeIsuModel.SetActive(false);
@@ -467,13 +462,13 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		{
 			m_PerfomanceItemModel.SetActive(false);
 		}
-		EffAnimInfo effAnimInfo6 = m_VoiceEffAnimInfo[animName];
-		if (effAnimInfo6 != null && effAnimInfo6.Length > 0)
+		EffAnimInfo voiceInfo = m_VoiceEffAnimInfo[animName];
+		if (voiceInfo != null && voiceInfo.Length > 0)
 		{
-			effAnimInfo6.KeyNum = 0;
-			effAnimInfo6.LoopCnt = -1;
+			voiceInfo.KeyNum = 0;
+			voiceInfo.LoopCnt = -1;
 		}
-		m_VoiceEffAnimInfo[animName] = effAnimInfo6;
+		m_VoiceEffAnimInfo[animName] = voiceInfo;
 	}
 
 	private void effectAnimationUpdate()
@@ -537,7 +532,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	private void Create_InjuryText()
 	{
 		string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.WC_MESSAGE_GET_INJURY);
-		UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("FNT");
+		UnityEngine.GameObject fontRoot = UnityEngine.GameObject.Find("FNT");
 		// The black copy sits one unit behind and is slightly larger at 1.4 against 1.395, which
 		// gives the white text a dark outline.
 		m_InjuryText2 = MonoSingleton<GameFontMan>.instance.Create(GameFontMan.eFontType.JAPANESE, 480f, 580f, text, null);
@@ -545,7 +540,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		m_InjuryText2.SetSize(1.4f);
 		m_InjuryText2.SetVisible(false);
 		m_InjuryText2.gameObject.layer = 26;
-		m_InjuryText2.gameObject.transform.parent = gameObject.transform;
+		m_InjuryText2.gameObject.transform.parent = fontRoot.transform;
 		m_InjuryText2.SetPosition(new Vector3(479.5f, 580f, 9f));
 		m_InjuryText2.SetColor(0f, 0f, 0f, 1f);
 		m_InjuryText2.transform.localScale = Vector3.one;
@@ -554,7 +549,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		m_InjuryText.SetSize(1.395f);
 		m_InjuryText.SetVisible(false);
 		m_InjuryText.gameObject.layer = 26;
-		m_InjuryText.gameObject.transform.parent = gameObject.transform;
+		m_InjuryText.gameObject.transform.parent = fontRoot.transform;
 		m_InjuryText.SetPosition(new Vector3(480f, 580f, 10f));
 		m_InjuryText.SetColor(1f, 1f, 1f, 1f);
 		m_InjuryText.transform.localScale = Vector3.one;
@@ -621,12 +616,12 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		}
 		m_InjuryText2.SetVisible(true);
 		m_InjuryText2.SetText(message);
-		TextMesh component = m_InjuryText2.GetInstance().GetComponent<TextMesh>();
-		component.offsetZ = 1f;
+		TextMesh textMesh = m_InjuryText2.GetInstance().GetComponent<TextMesh>();
+		textMesh.offsetZ = 1f;
 		m_InjuryText.SetVisible(true);
 		m_InjuryText.SetText(message);
-		component = m_InjuryText.GetInstance().GetComponent<TextMesh>();
-		component.offsetZ = 0f;
+		textMesh = m_InjuryText.GetInstance().GetComponent<TextMesh>();
+		textMesh.offsetZ = 0f;
 		m_flg_HitStopInjury = true;
 		Time.timeScale = HIT_STOP_INJURY_TIME_SCALE;
 		m_HitStop_StartFrameInjury = Time.realtimeSinceStartup;
