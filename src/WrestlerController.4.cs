@@ -12,7 +12,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		bool playing = false;
 		if (m_TrainingPlayAnimNum != BattleConst.eTrainingAnim.NULL)
 		{
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < (int)BattleConst.ePartsNode.MAX; i++)
 			{
 				if (m_Animations[i] != null)
 				{
@@ -32,7 +32,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 		if (m_TrainingPlayAnimNum != BattleConst.eTrainingAnim.NULL)
 		{
 			// Time and length are read from layer 2 only, and the named state must exist on it.
-			return m_Animations[2][BattleConst.GetWrestlerAnimName((int)m_TrainingPlayAnimNum, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false)].time;
+			return m_Animations[(int)BattleConst.ePartsNode.BUST][BattleConst.GetWrestlerAnimName((int)m_TrainingPlayAnimNum, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false)].time;
 		}
 		return -1f;
 	}
@@ -41,14 +41,14 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	{
 		if (m_TrainingPlayAnimNum != BattleConst.eTrainingAnim.NULL)
 		{
-			return m_Animations[2][BattleConst.GetWrestlerAnimName((int)m_TrainingPlayAnimNum, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false)].length;
+			return m_Animations[(int)BattleConst.ePartsNode.BUST][BattleConst.GetWrestlerAnimName((int)m_TrainingPlayAnimNum, m_TrainingPlayAction, BattleConst.eAnimationType.TRAINING, false, false, false)].length;
 		}
 		return 0f;
 	}
 
 	public void AnimationStop()
 	{
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < (int)BattleConst.ePartsNode.MAX; i++)
 		{
 			if (m_Animations[i] != null)
 			{
@@ -86,7 +86,7 @@ public partial class WrestlerController : UnityEngine.MonoBehaviour
 	/// </summary>
 	public void SetAnimationPlaySpeed(float speed = 1f)
 	{
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < (int)BattleConst.ePartsNode.MAX; i++)
 		{
 			if (m_Animations[i] != null)
 			{
