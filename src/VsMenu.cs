@@ -348,14 +348,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
         CsvToArray csvToArray2 = new CsvToArray(this.m_GuiSpriteLayout);
         int lineCount2 = csvToArray2.GetLineCount();
         this.m_SpriteInit = new GameSpriteMan.SpriteInit[lineCount2];
-        // 82 is eSprite.MAX. The GUI layout CSV must provide at least 82 rows, in eSprite order.
+        // The GUI layout CSV must provide at least eSprite.MAX (82) rows, in eSprite order.
         // The first 5 (up to BG_MAX) go on the back layer and the rest on the front.
-        this.m_Sprite = new GameSprite2D[82];
-        for (int num = 0; num < 82; num++)
+        this.m_Sprite = new GameSprite2D[(int)VsMenu.eSprite.MAX];
+        for (int num = 0; num < (int)VsMenu.eSprite.MAX; num++)
         {
             this.m_SpriteInit[num] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(csvToArray2.GetArray(num));
             this.m_Sprite[num] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
-            if (num < 5)
+            if (num < (int)VsMenu.eSprite.BG_MAX)
             {
                 this.m_Sprite[num].SetLayer(GameSpriteMan.eLayer.BACK);
             }
@@ -365,8 +365,8 @@ public class VsMenu : UnityEngine.MonoBehaviour
             }
         }
         this.m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_BtnSpriteLayout, -1);
-        this.m_Button = new GameButton[1];
-        for (int index = 0; index < 1; index++)
+        this.m_Button = new GameButton[(int)VsMenu.eButton.MAX];
+        for (int index = 0; index < (int)VsMenu.eButton.MAX; index++)
         {
             // Each button takes two consecutive layout rows, the off sprite and then the on
             // sprite.
@@ -384,11 +384,11 @@ public class VsMenu : UnityEngine.MonoBehaviour
             this.m_Btn_Select_SpecialSkill[num2].SetLayer(GameSpriteMan.eLayer.FRONT);
             this.m_Btn_Select_SpecialSkill[num2].SetVisible(false);
         }
-        this.m_Sprite[0].SetMaterial(GameSpriteMan.eMaterial.UV_SCROLL);
-        this.m_Sprite[0].SetShaderUvScroll(1f, 0f, -1f);
+        this.m_Sprite[(int)VsMenu.eSprite.SCROLL_BG].SetMaterial(GameSpriteMan.eMaterial.UV_SCROLL);
+        this.m_Sprite[(int)VsMenu.eSprite.SCROLL_BG].SetShaderUvScroll(1f, 0f, -1f);
         // Sprites 1-4 are the four background stars. They start hidden and transparent, and
         // starStart turns them on in sequence.
-        for (int num = 1; num <= 4; num++)
+        for (int num = (int)VsMenu.eSprite.STAR_R_1; num <= (int)VsMenu.eSprite.STAR_B_2; num++)
         {
             this.m_Sprite[num].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
             this.m_Sprite[num].SetBlink(1f, 0f, 2f, true);
@@ -431,7 +431,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
         this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetAlpha(0f);
         // Tag mode moves both burst plates 24 px to sit under the taller name block.
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             this.m_Sprite[(int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT].SetPosOffset(0f, -24f);
             this.m_Sprite[(int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT].SetPosOffset(0f, -24f);
@@ -492,7 +492,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_MessageText.SetVisible(false);
         // The message text is put on layer 25 and reparented under the message window further
         // down, so it moves and hides with that window.
-        this.m_MessageText.gameObject.layer = 25;
+        this.m_MessageText.gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_1;
         this.m_MessageText.SetAnchor(TextAnchor.LowerCenter);
         this.m_MessageText.SetSize(0.6f);
         this.m_MessageText.SetLineSpacing(0.63f);
@@ -526,7 +526,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         Transform rootTransform = this.m_WindowMessage.GetRootTransform();
         // The OK button and message text are parented to the window root, so opening and closing
         // the window moves them with it.
-        this.m_Button[0].transform.parent = rootTransform;
+        this.m_Button[(int)VsMenu.eButton.OK].transform.parent = rootTransform;
         this.m_MessageText.transform.parent = rootTransform;
         this.m_Battle = base.gameObject.GetComponent<Battle>();
         this.m_Phase = VsMenu.ePhase.STANDBY;
@@ -554,7 +554,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         WrestlerController wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, 0);
         this.m_PlayerName.SetText(UserData.instance.NickName);
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             this.m_PlayerName.SetText(UserData.instance.TagNickName);
             this.m_PlayerTeam.SetVisible(true);
@@ -562,7 +562,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_PlayerPoint.SetText(UserData.instance.WrestlerPointTotal.ToString());
         // A ranking of -1 means it is still being counted. A text label is shown in place of the
         // number, moved and re-anchored.
-        if (UserData.instance.GetRanking(20007) == -1)
+        if (UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL) == -1)
         {
             string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE);
             this.m_PlayerRanking.SetText(text);
@@ -572,7 +572,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         else
         {
-            string text2 = UserData.instance.GetRanking(20007).ToString();
+            string text2 = UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString();
             this.m_PlayerRanking.SetText(text2);
             this.m_PlayerRanking.SetAnchor(TextAnchor.MiddleRight);
         }
@@ -585,7 +585,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
             int skillId = wrestlerController.GetSkillId(i);
             SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
             // Skill buttons take the attack attribute's icon row (30 + attribute) for both states.
-            int num = 30 + (int)data.AttackAttribute;
+            int num = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
             this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[num].m_TexUv, this.m_SkillSpriteInit[num].m_Rot);
             this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[num].m_TexUv, this.m_SkillSpriteInit[num].m_Rot);
             this.m_Btn_Select_SpecialSkill[i].SetVisible(true);
@@ -608,7 +608,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         WrestlerInfoData wrestlerInfoData;
         // The enemy data source is chosen by mode. Regulation mode 4 has priority over the
         // fight-mode checks.
-        if (UserData.instance.NetworkRegulation_Mode == 4)
+        if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.RAID)
         {
             wrestlerInfoData = UserData.instance.RaidWrestlerData;
         }
@@ -626,7 +626,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         this.m_EnemyName.SetText(wrestlerInfoData.Name);
         // In tag mode the team name replaces the single wrestler name.
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             MenuServerDataMan.TagTeamParam enemyTagTeamData = UserData.instance.EnemyTagTeamData;
             this.m_EnemyName.SetText(enemyTagTeamData.m_TeamName);
@@ -641,14 +641,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         WrestlerController wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, 0);
         this.m_EnemyName.SetText(UserData.instance.OppositionNickname);
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             this.m_EnemyName.SetText(UserData.instance.OppositionTagNickName);
             this.m_EnemyTeam.SetVisible(true);
         }
         this.m_EnemyPoint.SetText(UserData.instance.OppositionWrestlerPointTotal.ToString());
         this.m_EnemyPoint.SetVisible(true);
-        if (UserData.instance.OppositionGetRanking(20007) == -1)
+        if (UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL) == -1)
         {
             string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE);
             this.m_EnemyRanking.SetText(text);
@@ -658,7 +658,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         else
         {
-            string text2 = UserData.instance.OppositionGetRanking(20007).ToString();
+            string text2 = UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString();
             this.m_EnemyRanking.SetText(text2);
             this.m_EnemyRanking.SetAnchor(TextAnchor.MiddleRight);
         }
@@ -838,11 +838,11 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // matchmaking from START.
         if (UserData.instance.FightMode != BattleConst.eFightMode.ONLINE)
         {
-            this.m_Sprite[20].SetVisible(true);
-            this.m_Sprite[21].SetVisible(true);
-            this.m_Sprite[22].SetVisible(true);
-            this.m_Sprite[21].AnimPlay(0);
-            this.m_Sprite[22].AnimPlay(0);
+            this.m_Sprite[(int)VsMenu.eSprite.START].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].AnimPlay(0);
+            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].AnimPlay(0);
             this.m_StartButton.SetVisible(true);
         }
         // The screen always fades in first, and START follows once the fade completes.
@@ -878,7 +878,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // includes the star window and the star number sprites.
         if (visible)
         {
-            int num2 = 74;
+            int num2 = (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT;
             if (UserData.instance.OppositionEventBurstType != 0)
             {
                 int oppositionEventBurstType = UserData.instance.OppositionEventBurstType;
@@ -923,7 +923,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         else
         {
-            for (int i = 70; i <= 74; i++)
+            for (int i = (int)VsMenu.eSprite.WINDOW_STAR; i <= (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT; i++)
             {
                 this.m_Sprite[i].SetVisible(visible);
             }
@@ -934,12 +934,12 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         // The player burst star is shown only when NetworkBattle_Mode is 2, NetworkRegulation_Mode
         // is 6 and EventBurstType is non-zero. In every other case sprite 73 is hidden.
-        if (!visible || UserData.instance.NetworkBattle_Mode != 2 || UserData.instance.NetworkRegulation_Mode != 6 || UserData.instance.EventBurstType == 0)
+        if (!visible || UserData.instance.NetworkBattle_Mode != 2 || UserData.instance.NetworkRegulation_Mode != (int)BattleConst.eNetworkRegulationMode.STAR || UserData.instance.EventBurstType == 0)
         {
-            this.m_Sprite[73].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT].SetVisible(false);
             return;
         }
-        int num = 73;
+        int num = (int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT;
         int num2 = UserData.instance.EventBurstType;
         int num3;
         int num4;
@@ -1030,7 +1030,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
             this.Select_SpecialSkill_Slot_scale = 1.1f;
         }
         float showTime = 0.3f;
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             // The tag hint cycles every 4 s. For the first 0.3 s of each cycle both tag messages
             // are hidden. On the frame that crosses 0.3 s, the message type is toggled and one of
@@ -1116,7 +1116,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
     private void updateChangeWrestlerOrder(bool enableEnemy = true)
     {
         // Mode 0 never lets the player change the shown wrestler.
-        if (UserData.instance.NetworkMatch_Mode == 0)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO)
         {
             return;
         }
@@ -1136,7 +1136,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // and any other non-zero mode keeps the index at 0, so a click only re-selects the first
         // wrestler.
         int num = 1;
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             num = 2;
         }
@@ -1211,7 +1211,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         MonoSingleton<GameDialog>.instance.OpenDialog(text, false, GameDialog.eType.STOP, null);
         MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, -80f);
         bool isTag = false;
-        if (UserData.instance.NetworkMatch_Mode == 1)
+        if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             isTag = true;
         }
@@ -1435,7 +1435,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 UserData.instance.OppositionParamEditText = MonoSingleton<NetworkUtility>.instance.GetData();
                 // Tag matches take an extra step (ID5005) for the opponent's tag data before the
                 // edit data request, ID5002.
-                if (UserData.instance.NetworkMatch_Mode == 1)
+                if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
                 {
                     MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5005, new string[0]);
                     this.m_Phase = VsMenu.ePhase.ONLINE_TAG_PARAM_WAIT;
@@ -1524,14 +1524,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     // The countdown starts at 5 s, or 8 s in tag mode. The extra 0.9 s keeps the
                     // truncated value at the full number for almost a second before the first
                     // drop; for example, 5.9 shows as 5.
-                    this.m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == 0) ? 5 : 8;
+                    this.m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO) ? 5 : 8;
                     this.m_BattleMoveTimer = (float)this.m_LastDispTimer + 0.9f;
                     // The window and text sit 30 px lower than in the network path, and the OK
                     // button is moved down by the same amount.
                     this.m_WindowMessage.SetPosition(480f, 220f, -1f);
                     this.m_WindowMessage.SetSize(360f, 180f);
-                    this.m_Button[0].SetVisible(true);
-                    this.m_Button[0].SetPosition(this.m_BtnSpriteInit[0].m_Rect.x, this.m_BtnSpriteInit[0].m_Rect.y + 30f);
+                    this.m_Button[(int)VsMenu.eButton.OK].SetVisible(true);
+                    this.m_Button[(int)VsMenu.eButton.OK].SetPosition(this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.x, this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.y + 30f);
                     string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
                     this.m_MessageText.SetVisible(true);
                     this.m_MessageText.SetText(text);
@@ -1551,12 +1551,12 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 // the server request instead.
                 base.gameObject.GetComponent<Battle>().SetOnlineWrestler(null);
                 this.onlinePlayerInit();
-                this.m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == 0) ? 5 : 8;
+                this.m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO) ? 5 : 8;
                 this.m_BattleMoveTimer = (float)this.m_LastDispTimer + 0.9f;
                 this.m_WindowMessage.SetPosition(480f, 190f, -1f);
                 this.m_WindowMessage.SetSize(360f, 180f);
-                this.m_Button[0].SetVisible(true);
-                this.m_Button[0].SetPosition(this.m_BtnSpriteInit[0].m_Rect.x, this.m_BtnSpriteInit[0].m_Rect.y);
+                this.m_Button[(int)VsMenu.eButton.OK].SetVisible(true);
+                this.m_Button[(int)VsMenu.eButton.OK].SetPosition(this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.x, this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.y);
                 string text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
                 this.m_MessageText.SetVisible(true);
                 this.m_MessageText.SetText(text2);
@@ -1593,12 +1593,12 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // otherwise.
         if (this.m_flg_ComBattle)
         {
-            if (this.m_BattleMoveTimer <= 0f || this.m_Button[0].IsButton())
+            if (this.m_BattleMoveTimer <= 0f || this.m_Button[(int)VsMenu.eButton.OK].IsButton())
             {
-                this.m_Button[0].SetVisible(false);
+                this.m_Button[(int)VsMenu.eButton.OK].SetVisible(false);
                 this.m_MessageText.SetVisible(false);
                 this.m_WindowMessage.Close(true);
-                if (UserData.instance.NetworkMatch_Mode == 1)
+                if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
                 {
                     MonoSingleton<NetworkUtility>.instance.SetRandomSelectTagOrder(2);
                 }
@@ -1616,7 +1616,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         if (this.m_BattleMoveTimer <= 0f)
         {
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Button[0].SetVisible(false);
+            this.m_Button[(int)VsMenu.eButton.OK].SetVisible(false);
             this.m_MessageText.SetVisible(false);
             this.m_WindowMessage.Close(true);
             this.m_TimeOut = 0f;
@@ -1624,10 +1624,10 @@ public class VsMenu : UnityEngine.MonoBehaviour
             this.m_Phase = VsMenu.ePhase.ONLINE_DECIDED_WAIT;
             return;
         }
-        if (this.m_Button[0].IsButton())
+        if (this.m_Button[(int)VsMenu.eButton.OK].IsButton())
         {
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Button[0].SetVisible(false);
+            this.m_Button[(int)VsMenu.eButton.OK].SetVisible(false);
             this.m_MessageText.SetVisible(false);
             this.m_WindowMessage.Close(true);
             MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
@@ -1638,7 +1638,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         // While OK is held, slot and order changes are ignored, so a release does not also count
         // as a screen tap.
-        if (this.m_Button[0].IsDown())
+        if (this.m_Button[(int)VsMenu.eButton.OK].IsDown())
         {
             return;
         }
@@ -1790,14 +1790,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
         camera.gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
         Debug.Log(" ======================= RegulationBattleInfo " + MonoSingleton<RegulationBattleInfo>.instance.GetRegulationBattleDataNum());
         // This uses the same scene selection order as the back-button exit in phaseFadeOut.
-        if (UserData.instance.NetworkRegulation_Mode == 5)
+        if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.G1)
         {
             MapG1.s_SourceScene = MapG1.eNextScene.BATTLE;
             Application.LoadLevel("MapG1");
         }
-        else if (UserData.instance.NetworkRegulation_Mode == 4)
+        else if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.RAID)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapRaidTag.s_SourceScene = MapRaidTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapRaidTag");
@@ -1808,9 +1808,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 Application.LoadLevel("MapRaid");
             }
         }
-        else if (UserData.instance.NetworkRegulation_Mode == 6)
+        else if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.STAR)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapStarTag.s_SourceScene = MapStarTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapStarTag");
@@ -1821,9 +1821,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 Application.LoadLevel("MapStar");
             }
         }
-        else if (UserData.instance.NetworkRegulation_Mode > 0)
+        else if (UserData.instance.NetworkRegulation_Mode > (int)BattleConst.eNetworkRegulationMode.NORMAL)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapRegulationTag.s_SourceScene = MapRegulationTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapRegulationTag");
@@ -1838,7 +1838,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE && UserData.instance.NetworkBattle_Mode == 2)
             {
-                if (UserData.instance.NetworkMatch_Mode == 1)
+                if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
                 {
                     MapRegulationTag.s_SourceScene = MapRegulationTag.eNextScene.BATTLE;
                     Application.LoadLevel("MapRegulationTag");
@@ -1849,7 +1849,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     Application.LoadLevel("MapRegulation");
                 }
             }
-            else if (UserData.instance.NetworkMatch_Mode == 1)
+            else if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapOnlineTag.s_SourceScene = MapOnlineTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapOnlineTag");
@@ -1862,7 +1862,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         else if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE && UserData.instance.NetworkBattle_Mode == 2)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapRegulationTag.s_SourceScene = MapRegulationTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapRegulationTag");
@@ -1881,7 +1881,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             Application.LoadLevel("EllaLioStage");
         }
-        else if (UserData.instance.NetworkMatch_Mode == 1)
+        else if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             Application.LoadLevel("MapMenuTag");
         }
@@ -1905,7 +1905,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             return;
         }
-        for (int i = 0; i < 82; i++)
+        for (int i = 0; i < (int)VsMenu.eSprite.MAX; i++)
         {
             this.m_Sprite[i].SetVisible(false);
         }
@@ -1952,14 +1952,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
         Debug.Log(" ======================= RegulationBattleInfo " + MonoSingleton<RegulationBattleInfo>.instance.GetRegulationBattleDataNum());
         // The order of these checks matters. Regulation modes 5, 4 and 6 must be tested before the
         // general "> 0" case, and online battles before the fight-mode fallbacks.
-        if (UserData.instance.NetworkRegulation_Mode == 5)
+        if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.G1)
         {
             MapG1.s_SourceScene = MapG1.eNextScene.BATTLE;
             Application.LoadLevel("MapG1");
         }
-        else if (UserData.instance.NetworkRegulation_Mode == 4)
+        else if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.RAID)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapRaidTag.s_SourceScene = MapRaidTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapRaidTag");
@@ -1970,9 +1970,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 Application.LoadLevel("MapRaid");
             }
         }
-        else if (UserData.instance.NetworkRegulation_Mode == 6)
+        else if (UserData.instance.NetworkRegulation_Mode == (int)BattleConst.eNetworkRegulationMode.STAR)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapStarTag.s_SourceScene = MapStarTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapStarTag");
@@ -1983,9 +1983,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 Application.LoadLevel("MapStar");
             }
         }
-        else if (UserData.instance.NetworkRegulation_Mode > 0)
+        else if (UserData.instance.NetworkRegulation_Mode > (int)BattleConst.eNetworkRegulationMode.NORMAL)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapRegulationTag.s_SourceScene = MapRegulationTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapRegulationTag");
@@ -2000,7 +2000,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE && UserData.instance.NetworkBattle_Mode == 2)
             {
-                if (UserData.instance.NetworkMatch_Mode == 1)
+                if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
                 {
                     MapRegulationTag.s_SourceScene = MapRegulationTag.eNextScene.BATTLE;
                     Application.LoadLevel("MapRegulationTag");
@@ -2011,7 +2011,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     Application.LoadLevel("MapRegulation");
                 }
             }
-            else if (UserData.instance.NetworkMatch_Mode == 1)
+            else if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapOnlineTag.s_SourceScene = MapOnlineTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapOnlineTag");
@@ -2024,7 +2024,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         else if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE && UserData.instance.NetworkBattle_Mode == 2)
         {
-            if (UserData.instance.NetworkMatch_Mode == 1)
+            if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
             {
                 MapRegulationTag.s_SourceScene = MapRegulationTag.eNextScene.BATTLE;
                 Application.LoadLevel("MapRegulationTag");
@@ -2043,7 +2043,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             Application.LoadLevel("EllaLioStage");
         }
-        else if (UserData.instance.NetworkMatch_Mode == 1)
+        else if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
             Application.LoadLevel("MapMenuTag");
         }
@@ -2068,23 +2068,23 @@ public class VsMenu : UnityEngine.MonoBehaviour
         int num = (int)(this.m_StarStartTime / 0.033333335f);
         if (num % 60 == 0)
         {
-            this.m_Sprite[1].SetVisible(true);
-            this.m_Sprite[1].BlinkEnable(true, true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_1].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_1].BlinkEnable(true, true);
         }
         else if (num % 60 == 15)
         {
-            this.m_Sprite[4].SetVisible(true);
-            this.m_Sprite[4].BlinkEnable(true, true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_2].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_2].BlinkEnable(true, true);
         }
         else if (num % 60 == 30)
         {
-            this.m_Sprite[3].SetVisible(true);
-            this.m_Sprite[3].BlinkEnable(true, true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_1].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_1].BlinkEnable(true, true);
         }
         else if (num % 60 == 45)
         {
-            this.m_Sprite[2].SetVisible(true);
-            this.m_Sprite[2].BlinkEnable(true, true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_2].SetVisible(true);
+            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_2].BlinkEnable(true, true);
         }
     }
 
@@ -2183,32 +2183,32 @@ public class VsMenu : UnityEngine.MonoBehaviour
         if (type == BattleConst.eCharaType.PLAYER)
         {
             wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, index);
-            num = 31;
-            num2 = 37;
+            num = (int)VsMenu.eSprite.PLAYER_TEC_1;
+            num2 = (int)VsMenu.eSprite.PLAYER_TEC_NUM_1_10000;
         }
         else
         {
             wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, index);
-            num = 34;
-            num2 = 52;
+            num = (int)VsMenu.eSprite.ENEMY_TEC_1;
+            num2 = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000;
         }
         for (int i = 0; i < 3; i++)
         {
             int skillId = wrestlerController.GetSkillId(i);
             SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
             int damage = (int)wrestlerController.GetDamage(i);
-            int[] array = new int[5];
+            int[] array = new int[(int)VsMenu.eDigit.MAX];
             // The digits are stored highest place first, matching the sprite order _10000 to _1. A
             // damage of 100000 or more would lose its highest digit, since only five places exist.
-            array[4] = MenuCommon.DigitNumber(damage, 1);
-            array[3] = MenuCommon.DigitNumber(damage, 10);
-            array[2] = MenuCommon.DigitNumber(damage, 100);
-            array[1] = MenuCommon.DigitNumber(damage, 1000);
-            array[0] = MenuCommon.DigitNumber(damage, 10000);
+            array[(int)VsMenu.eDigit.PLACE_1] = MenuCommon.DigitNumber(damage, 1);
+            array[(int)VsMenu.eDigit.PLACE_10] = MenuCommon.DigitNumber(damage, 10);
+            array[(int)VsMenu.eDigit.PLACE_100] = MenuCommon.DigitNumber(damage, 100);
+            array[(int)VsMenu.eDigit.PLACE_1000] = MenuCommon.DigitNumber(damage, 1000);
+            array[(int)VsMenu.eDigit.PLACE_10000] = MenuCommon.DigitNumber(damage, 10000);
             this.m_Sprite[num + i].SetVisible(visible);
             // The icon rows follow the 30 numeral rows, so 30 + attribute picks STRIKE_ICON,
             // CHOKE_ICON or FLIP_ICON.
-            int num3 = 30 + (int)data.AttackAttribute;
+            int num3 = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
             this.m_Sprite[num + i].SetUv(this.m_SkillSpriteInit[num3].m_TexUv, this.m_SkillSpriteInit[num3].m_Rot);
             if (type == BattleConst.eCharaType.PLAYER)
             {
@@ -2219,15 +2219,15 @@ public class VsMenu : UnityEngine.MonoBehaviour
             // Each skill owns five consecutive digit sprites, starting at the side's base. For the
             // player's third skill this is 37 + 2 * 5 = 47, which covers PLAYER_TEC_NUM_3_10000
             // through PLAYER_TEC_NUM_3_1.
-            int num4 = num2 + i * 5;
-            for (int j = 0; j < 5; j++)
+            int num4 = num2 + i * (int)VsMenu.eDigit.MAX;
+            for (int j = 0; j < (int)VsMenu.eDigit.MAX; j++)
             {
                 this.m_Sprite[num4 + j].SetVisible(visible);
             }
             // Leading zero digits are hidden, checking only the four highest places, so the ones
             // digit is always shown and a damage of 0 displays as "0". For example, 345 splits
             // into [0,0,3,4,5], and only the 10000 and 1000 sprites are hidden.
-            for (int k = 0; k <= 3; k++)
+            for (int k = 0; k <= (int)VsMenu.eDigit.PLACE_10; k++)
             {
                 if (array[k] > 0)
                 {
@@ -2235,7 +2235,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 }
                 this.m_Sprite[num4 + k].SetVisible(false);
             }
-            for (int m = 0; m < 5; m++)
+            for (int m = 0; m < (int)VsMenu.eDigit.MAX; m++)
             {
                 // Skill sprite rows are laid out as attribute * 10 + digit for the numerals.
                 // Attribute 0 uses rows 0-9, attribute 1 uses rows 10-19 and attribute 2 uses rows
@@ -2253,47 +2253,47 @@ public class VsMenu : UnityEngine.MonoBehaviour
             {
                 return;
             }
-            this.m_Sprite[23].SetVisible(false);
-            this.m_Sprite[24].SetVisible(false);
-            this.m_Sprite[25].SetVisible(false);
-            this.m_Sprite[26].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_STRONG].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_SHOOT].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_LUCHA].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_POWER].SetVisible(false);
             // Exactly one style icon stays visible. A type that is not one of the four leaves all
             // of them hidden.
             switch (wrestlerController.GetWrestlerType())
             {
                 case BattleConst.eWrestlerType.STRONG:
-                    this.m_Sprite[23].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_STRONG].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.SUBMISSION:
-                    this.m_Sprite[24].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_SHOOT].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.STRIKE:
-                    this.m_Sprite[25].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_LUCHA].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.POWER:
-                    this.m_Sprite[26].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_POWER].SetVisible(true);
                     break;
             }
         }
         else
         {
-            this.m_Sprite[27].SetVisible(false);
-            this.m_Sprite[28].SetVisible(false);
-            this.m_Sprite[29].SetVisible(false);
-            this.m_Sprite[30].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_STRONG].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_SHOOT].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_LUCHA].SetVisible(false);
+            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POWER].SetVisible(false);
             switch (wrestlerController.GetWrestlerType())
             {
                 case BattleConst.eWrestlerType.STRONG:
-                    this.m_Sprite[27].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_STRONG].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.SUBMISSION:
-                    this.m_Sprite[28].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_SHOOT].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.STRIKE:
-                    this.m_Sprite[29].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_LUCHA].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.POWER:
-                    this.m_Sprite[30].SetVisible(true);
+                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POWER].SetVisible(true);
                     break;
             }
         }
