@@ -338,30 +338,30 @@ public class VsMenu : UnityEngine.MonoBehaviour
     private void Awake()
     {
         base.gameObject.AddComponent<GlobalScriptManLoader>();
-        CsvToArray csvToArray = new CsvToArray(this.m_SkillInit);
-        int lineCount = csvToArray.GetLineCount();
-        this.m_SkillSpriteInit = new GameSpriteMan.SpriteInit[lineCount];
-        for (int i = 0; i < lineCount; i++)
+        CsvToArray skillCsv = new CsvToArray(this.m_SkillInit);
+        int skillLineCount = skillCsv.GetLineCount();
+        this.m_SkillSpriteInit = new GameSpriteMan.SpriteInit[skillLineCount];
+        for (int i = 0; i < skillLineCount; i++)
         {
-            this.m_SkillSpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(csvToArray.GetArray(i));
+            this.m_SkillSpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(skillCsv.GetArray(i));
         }
-        CsvToArray csvToArray2 = new CsvToArray(this.m_GuiSpriteLayout);
-        int lineCount2 = csvToArray2.GetLineCount();
-        this.m_SpriteInit = new GameSpriteMan.SpriteInit[lineCount2];
+        CsvToArray guiCsv = new CsvToArray(this.m_GuiSpriteLayout);
+        int guiLineCount = guiCsv.GetLineCount();
+        this.m_SpriteInit = new GameSpriteMan.SpriteInit[guiLineCount];
         // The GUI layout CSV must provide at least eSprite.MAX (82) rows, in eSprite order.
         // The first 5 (up to BG_MAX) go on the back layer and the rest on the front.
         this.m_Sprite = new GameSprite2D[(int)VsMenu.eSprite.MAX];
-        for (int num = 0; num < (int)VsMenu.eSprite.MAX; num++)
+        for (int i = 0; i < (int)VsMenu.eSprite.MAX; i++)
         {
-            this.m_SpriteInit[num] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(csvToArray2.GetArray(num));
-            this.m_Sprite[num] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[num], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
-            if (num < (int)VsMenu.eSprite.BG_MAX)
+            this.m_SpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(guiCsv.GetArray(i));
+            this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
+            if (i < (int)VsMenu.eSprite.BG_MAX)
             {
-                this.m_Sprite[num].SetLayer(GameSpriteMan.eLayer.BACK);
+                this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.BACK);
             }
             else
             {
-                this.m_Sprite[num].SetLayer(GameSpriteMan.eLayer.FRONT);
+                this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
             }
         }
         this.m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_BtnSpriteLayout, -1);
@@ -376,24 +376,24 @@ public class VsMenu : UnityEngine.MonoBehaviour
             this.m_Button[index].SetVisible(false);
         }
         this.m_Btn_Select_SpecialSkill = new GameButton[3];
-        for (int num2 = 0; num2 < 3; num2++)
+        for (int slot = 0; slot < 3; slot++)
         {
             // Skill slot buttons reuse the PLAYER_TEC layout row for both states, so they share
             // position and size with the skill icons drawn beneath them.
-            this.m_Btn_Select_SpecialSkill[num2] = MonoSingleton<GameButtonMan>.instance.Create(this.m_SpriteInit[(int)VsMenu.eSprite.PLAYER_TEC_1 + num2], this.m_SpriteInit[(int)VsMenu.eSprite.PLAYER_TEC_1 + num2], this.m_Btn.transform, null);
-            this.m_Btn_Select_SpecialSkill[num2].SetLayer(GameSpriteMan.eLayer.FRONT);
-            this.m_Btn_Select_SpecialSkill[num2].SetVisible(false);
+            this.m_Btn_Select_SpecialSkill[slot] = MonoSingleton<GameButtonMan>.instance.Create(this.m_SpriteInit[(int)VsMenu.eSprite.PLAYER_TEC_1 + slot], this.m_SpriteInit[(int)VsMenu.eSprite.PLAYER_TEC_1 + slot], this.m_Btn.transform, null);
+            this.m_Btn_Select_SpecialSkill[slot].SetLayer(GameSpriteMan.eLayer.FRONT);
+            this.m_Btn_Select_SpecialSkill[slot].SetVisible(false);
         }
         this.m_Sprite[(int)VsMenu.eSprite.SCROLL_BG].SetMaterial(GameSpriteMan.eMaterial.UV_SCROLL);
         this.m_Sprite[(int)VsMenu.eSprite.SCROLL_BG].SetShaderUvScroll(1f, 0f, -1f);
         // Sprites 1-4 are the four background stars. They start hidden and transparent, and
         // starStart turns them on in sequence.
-        for (int num = (int)VsMenu.eSprite.STAR_R_1; num <= (int)VsMenu.eSprite.STAR_B_2; num++)
+        for (int i = (int)VsMenu.eSprite.STAR_R_1; i <= (int)VsMenu.eSprite.STAR_B_2; i++)
         {
-            this.m_Sprite[num].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
-            this.m_Sprite[num].SetBlink(1f, 0f, 2f, true);
-            this.m_Sprite[num].SetAlpha(0f);
-            this.m_Sprite[num].SetVisible(false);
+            this.m_Sprite[i].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
+            this.m_Sprite[i].SetBlink(1f, 0f, 2f, true);
+            this.m_Sprite[i].SetAlpha(0f);
+            this.m_Sprite[i].SetVisible(false);
         }
         this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TYPE_FONT].SetVisible(false);
         this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POINT_FONT].SetVisible(false);
@@ -411,19 +411,19 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_1].SetVisible(false);
         this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_2].SetVisible(false);
         this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_3].SetVisible(false);
-        for (int num = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000; num <= (int)VsMenu.eSprite.ENEMY_TEC_NUM_3_1; num++)
+        for (int i = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000; i <= (int)VsMenu.eSprite.ENEMY_TEC_NUM_3_1; i++)
         {
-            this.m_Sprite[num].SetVisible(false);
+            this.m_Sprite[i].SetVisible(false);
         }
-        for (int num = (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS; num <= (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH; num++)
+        for (int i = (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS; i <= (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH; i++)
         {
-            this.m_Sprite[num].SetRender(false);
+            this.m_Sprite[i].SetRender(false);
         }
         this.m_Sprite[(int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
         this.m_Sprite[(int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH].AnimPlay(0);
-        for (int num = (int)VsMenu.eSprite.WINDOW_STAR; num <= (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT; num++)
+        for (int i = (int)VsMenu.eSprite.WINDOW_STAR; i <= (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT; i++)
         {
-            this.m_Sprite[num].SetVisible(false);
+            this.m_Sprite[i].SetVisible(false);
         }
         this.m_Sprite[(int)VsMenu.eSprite.LOGO_DAILY_CHAMPION_SHIP].SetVisible(false);
         this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].AddAnimation(0, this.m_StartButtonAnim[0], "START_MOJI_ANIM");
@@ -518,11 +518,11 @@ public class VsMenu : UnityEngine.MonoBehaviour
             visible = true;
         }
         this.m_BackButton.SetVisible(visible);
-        AnimationClip animationClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
-        AnimationClip animationClip2 = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab);
-        this.m_WindowMessage = gameObject.GetComponent<WindowCommon>();
-        this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_1, false, animationClip, animationClip2, 8f);
+        AnimationClip inClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
+        AnimationClip outClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
+        GameObject windowObject = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab);
+        this.m_WindowMessage = windowObject.GetComponent<WindowCommon>();
+        this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_1, false, inClip, outClip, 8f);
         Transform rootTransform = this.m_WindowMessage.GetRootTransform();
         // The OK button and message text are parented to the window root, so opening and closing
         // the window moves them with it.
@@ -585,9 +585,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
             int skillId = wrestlerController.GetSkillId(i);
             SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
             // Skill buttons take the attack attribute's icon row (30 + attribute) for both states.
-            int num = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
-            this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[num].m_TexUv, this.m_SkillSpriteInit[num].m_Rot);
-            this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[num].m_TexUv, this.m_SkillSpriteInit[num].m_Rot);
+            int iconRow = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
+            this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
+            this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
             this.m_Btn_Select_SpecialSkill[i].SetVisible(true);
             i++;
         }
@@ -714,23 +714,23 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_PlayerJob.SetPosOffset(0f, offset);
         this.m_EnemyName.SetPosOffset(0f, offset);
         this.m_EnemyJob.SetPosOffset(0f, offset);
-        string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHALLENGER);
+        string challengerText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHALLENGER);
         this.m_PlayerJob.SetVisible(true);
-        this.m_PlayerJob.SetText(text);
+        this.m_PlayerJob.SetText(challengerText);
         int dailyChampionNumber = UserData.instance.DailyChampionNumber;
-        string text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_NUMBER, dailyChampionNumber);
+        string championText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_NUMBER, dailyChampionNumber);
         // Champion number 1 shows a founder label and any number of 0 or less shows an interim
         // label. The numbered text is used only for 2 and above.
         if (dailyChampionNumber == 1)
         {
-            text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_FOUNDER);
+            championText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_FOUNDER);
         }
         else if (dailyChampionNumber <= 0)
         {
-            text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_INTERIM);
+            championText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_INTERIM);
         }
         this.m_EnemyJob.SetVisible(true);
-        this.m_EnemyJob.SetText(text2);
+        this.m_EnemyJob.SetText(championText);
     }
 
     private void init()
@@ -878,47 +878,47 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // includes the star window and the star number sprites.
         if (visible)
         {
-            int num2 = (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT;
+            int spriteIndex = (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT;
             if (UserData.instance.OppositionEventBurstType != 0)
             {
                 int oppositionEventBurstType = UserData.instance.OppositionEventBurstType;
-                int num3 = 0;
-                int num4 = 0;
+                int band = 0;
+                int indexInBand = 0;
                 // The burst type is split into bands of 20. Values 1-20 select slot_s1, 21-40
                 // select slot_s2 and 41 and up select slot_s3, and the index within the band is
                 // printed with two digits. For example, 23 gives "slot_s2_03.png".
                 if (oppositionEventBurstType >= 41)
                 {
-                    num3 = 2;
-                    num4 = oppositionEventBurstType - 41 + 1;
+                    band = 2;
+                    indexInBand = oppositionEventBurstType - 41 + 1;
                 }
                 else if (oppositionEventBurstType >= 21)
                 {
-                    num3 = 1;
-                    num4 = oppositionEventBurstType - 21 + 1;
+                    band = 1;
+                    indexInBand = oppositionEventBurstType - 21 + 1;
                 }
                 else
                 {
-                    num3 = 0;
-                    num4 = oppositionEventBurstType;
+                    band = 0;
+                    indexInBand = oppositionEventBurstType;
                 }
-                int num5 = num3 + 1;
+                int slotNumber = band + 1;
                 string p_pathName = "Ui/Textures/MapStar/map_star_slot_effect_s_01";
                 string p_sprite = string.Concat(new object[]
                 {
                     "slot_s",
-                    num5,
+                    slotNumber,
                     "_",
-                    num4.ToString("00"),
+                    indexInBand.ToString("00"),
                     ".png"
                 });
-                this.m_Sprite[num2].SetRender(true);
-                this.m_Sprite[num2].ChangeSpriteTexture(p_pathName, p_sprite, true);
-                this.m_Sprite[num2].SetVisible(visible);
+                this.m_Sprite[spriteIndex].SetRender(true);
+                this.m_Sprite[spriteIndex].ChangeSpriteTexture(p_pathName, p_sprite, true);
+                this.m_Sprite[spriteIndex].SetVisible(visible);
             }
             else
             {
-                this.m_Sprite[num2].SetVisible(false);
+                this.m_Sprite[spriteIndex].SetVisible(false);
             }
         }
         else
@@ -939,40 +939,40 @@ public class VsMenu : UnityEngine.MonoBehaviour
             this.m_Sprite[(int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT].SetVisible(false);
             return;
         }
-        int num = (int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT;
-        int num2 = UserData.instance.EventBurstType;
-        int num3;
-        int num4;
+        int spriteIndex = (int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT;
+        int burstType = UserData.instance.EventBurstType;
+        int band;
+        int indexInBand;
         // This uses the same banding as the opposition star. An EventBurstType of 45 gives
         // "slot_s3_05.png".
-        if (num2 >= 41)
+        if (burstType >= 41)
         {
-            num3 = 2;
-            num4 = num2 - 41 + 1;
+            band = 2;
+            indexInBand = burstType - 41 + 1;
         }
-        else if (num2 >= 21)
+        else if (burstType >= 21)
         {
-            num3 = 1;
-            num4 = num2 - 21 + 1;
+            band = 1;
+            indexInBand = burstType - 21 + 1;
         }
         else
         {
-            num3 = 0;
-            num4 = num2;
+            band = 0;
+            indexInBand = burstType;
         }
-        int num5 = num3 + 1;
+        int slotNumber = band + 1;
         string pathName = "Ui/Textures/MapStar/map_star_slot_effect_s_01";
         string p_sprite = string.Concat(new object[]
         {
             "slot_s",
-            num5,
+            slotNumber,
             "_",
-            num4.ToString("00"),
+            indexInBand.ToString("00"),
             ".png"
         });
-        this.m_Sprite[num].SetRender(true);
-        this.m_Sprite[num].ChangeSpriteTexture(pathName, p_sprite, true);
-        this.m_Sprite[num].SetVisible(visible);
+        this.m_Sprite[spriteIndex].SetRender(true);
+        this.m_Sprite[spriteIndex].ChangeSpriteTexture(pathName, p_sprite, true);
+        this.m_Sprite[spriteIndex].SetVisible(visible);
     }
 
     public Battle.eWrestler GetChangeWrestlerIndex()
@@ -1002,24 +1002,24 @@ public class VsMenu : UnityEngine.MonoBehaviour
             this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
             return;
         }
-        float num = this.Select_SpecialSkill_Slot_scale;
+        float scale = this.Select_SpecialSkill_Slot_scale;
         // A press on any skill slot stores that slot immediately through Set_SpecialSkill_Slot and
         // stops the loop. Slots after the pressed one keep whatever scale they had.
-        for (int num3 = 0; num3 < 3; num3++)
+        for (int slot = 0; slot < 3; slot++)
         {
-            if (this.m_Btn_Select_SpecialSkill[num3].IsButton())
+            if (this.m_Btn_Select_SpecialSkill[slot].IsButton())
             {
-                this.m_Select_SpecialSkill_Slot = num3;
-                Debug.Log("PRESS BUTTON " + num3);
+                this.m_Select_SpecialSkill_Slot = slot;
+                Debug.Log("PRESS BUTTON " + slot);
                 this.Set_SpecialSkill_Slot();
                 break;
             }
-            this.m_Btn_Select_SpecialSkill[num3].GetInActiveSprite().SetScale(1f, 1f);
-            this.m_Btn_Select_SpecialSkill[num3].GetActiveSprite().SetScale(1f, 1f);
+            this.m_Btn_Select_SpecialSkill[slot].GetInActiveSprite().SetScale(1f, 1f);
+            this.m_Btn_Select_SpecialSkill[slot].GetActiveSprite().SetScale(1f, 1f);
         }
         Vector3 position = this.m_Btn_Select_SpecialSkill[this.m_Select_SpecialSkill_Slot].GetInActiveSprite().GetPosition();
         this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetPosition(position.x, position.y, 18f);
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetScale(num, num);
+        this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetScale(scale, scale);
         this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetVisible(true);
         // The cursor shrinks by 3% every frame and jumps back to 1.1 once it drops below 0.75,
         // which makes a pulse. The scale step is per frame, not per second, so the speed of the
@@ -1085,7 +1085,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
             return;
         }
         this.m_DailyChampionLogoTimer += Time.deltaTime;
-        float[] array = new float[]
+        float[] frameDurations = new float[]
 		{
 			0.7f,
 			0.1f,
@@ -1096,16 +1096,16 @@ public class VsMenu : UnityEngine.MonoBehaviour
 			0.1f,
 			0.1f
 		};
-        int num = array.Length;
+        int frameCount = frameDurations.Length;
         // The daily champion logo holds its first frame for 0.7 s and then steps through seven
         // frames of 0.1 s each, in a loop of eight. Subtracting the duration instead of resetting
         // it carries over any remainder, so long frames do not drift the timing. The texture names
         // run from "01.png" to "08.png" because the index is shifted by one.
-        if (this.m_DailyChampionLogoTimer >= array[this.m_DailyChampionLogoIndex])
+        if (this.m_DailyChampionLogoTimer >= frameDurations[this.m_DailyChampionLogoIndex])
         {
-            this.m_DailyChampionLogoTimer -= array[this.m_DailyChampionLogoIndex];
+            this.m_DailyChampionLogoTimer -= frameDurations[this.m_DailyChampionLogoIndex];
             this.m_DailyChampionLogoIndex++;
-            this.m_DailyChampionLogoIndex %= num;
+            this.m_DailyChampionLogoIndex %= frameCount;
             int p_index = this.m_DailyChampionLogoIndex + 1;
             string p_path = "Ui/Textures/Battle/title_match_logo";
             string p_sprite = p_index.ToString("00") + ".png";
@@ -1135,15 +1135,15 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // The wrestler index wraps modulo the team size. Tag mode (1) alternates between 0 and 1,
         // and any other non-zero mode keeps the index at 0, so a click only re-selects the first
         // wrestler.
-        int num = 1;
+        int teamSize = 1;
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
-            num = 2;
+            teamSize = 2;
         }
         if (touchPosition.x < (float)Screen.width * 0.5f)
         {
             this.m_SelectPlayerIndex++;
-            this.m_SelectPlayerIndex %= num;
+            this.m_SelectPlayerIndex %= teamSize;
             if (this.m_SelectPlayerIndex == 0)
             {
                 this.m_ChangeWrestler = Battle.eWrestler.PLAYER;
@@ -1157,7 +1157,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         else if (enableEnemy)
         {
             this.m_SelectEnemyIndex++;
-            this.m_SelectEnemyIndex %= num;
+            this.m_SelectEnemyIndex %= teamSize;
             if (this.m_SelectEnemyIndex == 0)
             {
                 this.m_ChangeWrestler = Battle.eWrestler.ENEMY;
@@ -1238,11 +1238,11 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // before moving to the wait that handles the dismissal.
         if (this.m_TimeOut >= 150f)
         {
-            string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_NOT_FIND_OPPONENT);
+            string notFoundText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_NOT_FIND_OPPONENT);
             MonoSingleton<GameDialog>.instance.CloseDialog();
             MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, 0f);
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
-            MonoSingleton<GameDialog>.instance.OpenDialog(text, false, GameDialog.eType.OK, null);
+            MonoSingleton<GameDialog>.instance.OpenDialog(notFoundText, false, GameDialog.eType.OK, null);
             this.m_Phase = VsMenu.ePhase.ONLINE_MATCH_TIMEOUT_WAIT;
             return;
         }
@@ -1259,13 +1259,13 @@ public class VsMenu : UnityEngine.MonoBehaviour
             float oldTime = this.m_OldTime % BattleConst.m_OnlineBattle_WaitMinSec[UserData.instance.NowStageNumber];
             if (oldTime > time)
             {
-                int num = UnityEngine.Random.Range(0, 100);
-                int num2 = BattleConst.m_OnlineBattle_AppearProb[UserData.instance.NowStageNumber];
+                int roll = UnityEngine.Random.Range(0, 100);
+                int appearProb = BattleConst.m_OnlineBattle_AppearProb[UserData.instance.NowStageNumber];
                 // Each failed roll raises the chance by one percentage point. With a base
                 // probability of 20, the checks succeed on a roll below 20, then 21, then 22, and
                 // so on, until matchmaking succeeds or the 150 s limit is reached.
-                int num3 = num2 + this.m_count_CheckComBattle;
-                if (num < num3)
+                int threshold = appearProb + this.m_count_CheckComBattle;
+                if (roll < threshold)
                 {
                     MonoSingleton<GameDialog>.instance.CloseDialog();
                     MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, 0f);
@@ -1656,10 +1656,10 @@ public class VsMenu : UnityEngine.MonoBehaviour
     private void phaseOnlineDecidedWait()
     {
         this.m_TimeOut += Time.deltaTime;
-        float num = 1f;
+        float decideDelay = 1f;
         // After a 1 s pause, a computer match clears the enemy id to DISABLE_ENEMY_ID, drops the
         // network request and marks the battle as a computer battle. It then fades out to STANDBY.
-        if (this.m_flg_ComBattle && this.m_TimeOut >= num)
+        if (this.m_flg_ComBattle && this.m_TimeOut >= decideDelay)
         {
             UserData.instance.EnemyWrestlerId = VsMenu.DISABLE_ENEMY_ID;
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
@@ -1680,7 +1680,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
             return;
         }
         // The opponent's order is only read after the same 1 s pause used for computer battles.
-        if (this.m_TimeOut < num)
+        if (this.m_TimeOut < decideDelay)
         {
             return;
         }
@@ -1778,9 +1778,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
         MonoSingleton<GlobalScriptMan>.instance.SetDisableEscape(false);
         // The player wrestler must exist under /GlobalGameMan. Find returns null otherwise, and
         // the next line throws.
-        GameObject gameObject = GameObject.Find("/GlobalGameMan/PlayerWrestler");
-        gameObject.transform.localPosition = MenuCommon.WRESTLER_HIDE_POSITION;
-        gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+        GameObject playerWrestler = GameObject.Find("/GlobalGameMan/PlayerWrestler");
+        playerWrestler.transform.localPosition = MenuCommon.WRESTLER_HIDE_POSITION;
+        playerWrestler.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
         MonoSingleton<GameCameraMan>.instance.CameraAnimationPosReset();
         Camera camera = MonoSingleton<GameCameraMan>.instance.GetCamera(GameCameraMan.eCamera.CAMERA_3D);
         camera.gameObject.transform.localPosition = Vector3.zero;
@@ -1938,9 +1938,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = GameObject.Find("/GlobalGameMan/PlayerWrestler");
-        gameObject.transform.localPosition = MenuCommon.WRESTLER_HIDE_POSITION;
-        gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+        GameObject playerWrestler = GameObject.Find("/GlobalGameMan/PlayerWrestler");
+        playerWrestler.transform.localPosition = MenuCommon.WRESTLER_HIDE_POSITION;
+        playerWrestler.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
         MonoSingleton<GameCameraMan>.instance.CameraAnimationPosReset();
         Camera camera = MonoSingleton<GameCameraMan>.instance.GetCamera(GameCameraMan.eCamera.CAMERA_3D);
         camera.gameObject.transform.localPosition = Vector3.zero;
@@ -2061,27 +2061,27 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         this.m_StarStartTime += Time.deltaTime;
         // Elapsed time is turned into a frame count at 30 frames per second (0.0333 s is 1/30).
-        // Taking num % 60 gives a 2-second cycle, and one star starts blinking at frames 0, 15, 30
+        // Taking frame % 60 gives a 2-second cycle, and one star starts blinking at frames 0, 15, 30
         // and 45, so a new star starts every 0.5 s. The index stays on the same value for several
         // Update calls when the frame rate is above 30, so the same star may be re-enabled more
         // than once inside its frame.
-        int num = (int)(this.m_StarStartTime / 0.033333335f);
-        if (num % 60 == 0)
+        int frame = (int)(this.m_StarStartTime / 0.033333335f);
+        if (frame % 60 == 0)
         {
             this.m_Sprite[(int)VsMenu.eSprite.STAR_R_1].SetVisible(true);
             this.m_Sprite[(int)VsMenu.eSprite.STAR_R_1].BlinkEnable(true, true);
         }
-        else if (num % 60 == 15)
+        else if (frame % 60 == 15)
         {
             this.m_Sprite[(int)VsMenu.eSprite.STAR_B_2].SetVisible(true);
             this.m_Sprite[(int)VsMenu.eSprite.STAR_B_2].BlinkEnable(true, true);
         }
-        else if (num % 60 == 30)
+        else if (frame % 60 == 30)
         {
             this.m_Sprite[(int)VsMenu.eSprite.STAR_B_1].SetVisible(true);
             this.m_Sprite[(int)VsMenu.eSprite.STAR_B_1].BlinkEnable(true, true);
         }
-        else if (num % 60 == 45)
+        else if (frame % 60 == 45)
         {
             this.m_Sprite[(int)VsMenu.eSprite.STAR_R_2].SetVisible(true);
             this.m_Sprite[(int)VsMenu.eSprite.STAR_R_2].BlinkEnable(true, true);
@@ -2102,37 +2102,37 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private void Load_WrestlerEditData()
     {
-        string text = "1_1";
+        string fileSuffix = "1_1";
         this.select_wrestler_chardata = "wrestler_data";
         this.select_wrestler_costume = "wrestler_cos_data";
         // Only NetworkBattle_Mode 0 picks a random file. Every other mode keeps the "1_1" suffix.
         if (UserData.instance.NetworkBattle_Mode == 0)
         {
-            int b = UserData.instance.NowStageNumber;
-            int num2 = BattleConst.m_OnlineBattle_WrestlerNum[UserData.instance.NowStageNumber];
-            int num3 = UnityEngine.Random.Range(0, num2);
+            int stage = UserData.instance.NowStageNumber;
+            int wrestlerKinds = BattleConst.m_OnlineBattle_WrestlerNum[UserData.instance.NowStageNumber];
+            int wrestler = UnityEngine.Random.Range(0, wrestlerKinds);
             // The stage number is capped at 5 for the file name, and the wrestler number is drawn
             // from 1 to the stage's wrestler count. For example, stage 7 with 3 kinds might give
             // "5_2.txt", which makes "wrestler_data5_2.txt".
-            if (b >= 5)
+            if (stage >= 5)
             {
-                b = 5;
+                stage = 5;
             }
-            num3++;
+            wrestler++;
             Debug.Log(string.Concat(new object[]
             {
                 "オンラインでのＣＯＭ戦:ステージ[",
-                b,
+                stage,
                 "] レスラー[",
-                num3,
+                wrestler,
                 "] 種類数[",
-                num2,
+                wrestlerKinds,
                 "]"
             }));
-            text = b + "_" + num3 + ".txt";
+            fileSuffix = stage + "_" + wrestler + ".txt";
         }
-        this.select_wrestler_chardata += text;
-        this.select_wrestler_costume += text;
+        this.select_wrestler_chardata += fileSuffix;
+        this.select_wrestler_costume += fileSuffix;
     }
 
     private void Load_Server_WrestlerEditData(string file_name, int mode)
@@ -2178,62 +2178,62 @@ public class VsMenu : UnityEngine.MonoBehaviour
     public void SetWrestlerData(BattleConst.eCharaType type, int index, bool visible)
     {
         WrestlerController wrestlerController;
-        int num;
-        int num2;
+        int firstIconSprite;
+        int firstDigitSprite;
         if (type == BattleConst.eCharaType.PLAYER)
         {
             wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, index);
-            num = (int)VsMenu.eSprite.PLAYER_TEC_1;
-            num2 = (int)VsMenu.eSprite.PLAYER_TEC_NUM_1_10000;
+            firstIconSprite = (int)VsMenu.eSprite.PLAYER_TEC_1;
+            firstDigitSprite = (int)VsMenu.eSprite.PLAYER_TEC_NUM_1_10000;
         }
         else
         {
             wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, index);
-            num = (int)VsMenu.eSprite.ENEMY_TEC_1;
-            num2 = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000;
+            firstIconSprite = (int)VsMenu.eSprite.ENEMY_TEC_1;
+            firstDigitSprite = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000;
         }
         for (int i = 0; i < 3; i++)
         {
             int skillId = wrestlerController.GetSkillId(i);
             SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
             int damage = (int)wrestlerController.GetDamage(i);
-            int[] array = new int[(int)VsMenu.eDigit.MAX];
+            int[] digits = new int[(int)VsMenu.eDigit.MAX];
             // The digits are stored highest place first, matching the sprite order _10000 to _1. A
             // damage of 100000 or more would lose its highest digit, since only five places exist.
-            array[(int)VsMenu.eDigit.PLACE_1] = MenuCommon.DigitNumber(damage, 1);
-            array[(int)VsMenu.eDigit.PLACE_10] = MenuCommon.DigitNumber(damage, 10);
-            array[(int)VsMenu.eDigit.PLACE_100] = MenuCommon.DigitNumber(damage, 100);
-            array[(int)VsMenu.eDigit.PLACE_1000] = MenuCommon.DigitNumber(damage, 1000);
-            array[(int)VsMenu.eDigit.PLACE_10000] = MenuCommon.DigitNumber(damage, 10000);
-            this.m_Sprite[num + i].SetVisible(visible);
+            digits[(int)VsMenu.eDigit.PLACE_1] = MenuCommon.DigitNumber(damage, 1);
+            digits[(int)VsMenu.eDigit.PLACE_10] = MenuCommon.DigitNumber(damage, 10);
+            digits[(int)VsMenu.eDigit.PLACE_100] = MenuCommon.DigitNumber(damage, 100);
+            digits[(int)VsMenu.eDigit.PLACE_1000] = MenuCommon.DigitNumber(damage, 1000);
+            digits[(int)VsMenu.eDigit.PLACE_10000] = MenuCommon.DigitNumber(damage, 10000);
+            this.m_Sprite[firstIconSprite + i].SetVisible(visible);
             // The icon rows follow the 30 numeral rows, so 30 + attribute picks STRIKE_ICON,
             // CHOKE_ICON or FLIP_ICON.
-            int num3 = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
-            this.m_Sprite[num + i].SetUv(this.m_SkillSpriteInit[num3].m_TexUv, this.m_SkillSpriteInit[num3].m_Rot);
+            int iconRow = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
+            this.m_Sprite[firstIconSprite + i].SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
             if (type == BattleConst.eCharaType.PLAYER)
             {
-                this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[num3].m_TexUv, this.m_SkillSpriteInit[num3].m_Rot);
-                this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[num3].m_TexUv, this.m_SkillSpriteInit[num3].m_Rot);
+                this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
+                this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
                 this.m_Btn_Select_SpecialSkill[i].SetVisible(visible);
             }
             // Each skill owns five consecutive digit sprites, starting at the side's base. For the
             // player's third skill this is 37 + 2 * 5 = 47, which covers PLAYER_TEC_NUM_3_10000
             // through PLAYER_TEC_NUM_3_1.
-            int num4 = num2 + i * (int)VsMenu.eDigit.MAX;
+            int digitSprite = firstDigitSprite + i * (int)VsMenu.eDigit.MAX;
             for (int j = 0; j < (int)VsMenu.eDigit.MAX; j++)
             {
-                this.m_Sprite[num4 + j].SetVisible(visible);
+                this.m_Sprite[digitSprite + j].SetVisible(visible);
             }
             // Leading zero digits are hidden, checking only the four highest places, so the ones
             // digit is always shown and a damage of 0 displays as "0". For example, 345 splits
             // into [0,0,3,4,5], and only the 10000 and 1000 sprites are hidden.
             for (int k = 0; k <= (int)VsMenu.eDigit.PLACE_10; k++)
             {
-                if (array[k] > 0)
+                if (digits[k] > 0)
                 {
                     break;
                 }
-                this.m_Sprite[num4 + k].SetVisible(false);
+                this.m_Sprite[digitSprite + k].SetVisible(false);
             }
             for (int m = 0; m < (int)VsMenu.eDigit.MAX; m++)
             {
@@ -2241,8 +2241,8 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 // Attribute 0 uses rows 0-9, attribute 1 uses rows 10-19 and attribute 2 uses rows
                 // 20-29, in the STRIKE, CHOKE, FLIP order of eSpriteInit. An attribute value above
                 // 2 would read the icon rows or go past the table.
-                int num5 = (int)data.AttackAttribute * 10 + array[m];
-                this.m_Sprite[num4 + m].SetUv(this.m_SkillSpriteInit[num5].m_TexUv, this.m_SkillSpriteInit[num5].m_Rot);
+                int numeralRow = (int)data.AttackAttribute * 10 + digits[m];
+                this.m_Sprite[digitSprite + m].SetUv(this.m_SkillSpriteInit[numeralRow].m_TexUv, this.m_SkillSpriteInit[numeralRow].m_Rot);
             }
         }
         // The player's style icon is only updated in tutorial battles. The enemy's is updated
