@@ -520,8 +520,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_BackButton.SetVisible(visible);
         AnimationClip inClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
         AnimationClip outClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
-        GameObject windowObject = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab);
-        this.m_WindowMessage = windowObject.GetComponent<WindowCommon>();
+        this.m_WindowMessage = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab).GetComponent<WindowCommon>();
         this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_1, false, inClip, outClip, 8f);
         Transform rootTransform = this.m_WindowMessage.GetRootTransform();
         // The OK button and message text are parented to the window root, so opening and closing
@@ -564,16 +563,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // number, moved and re-anchored.
         if (UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL) == -1)
         {
-            string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE);
-            this.m_PlayerRanking.SetText(text);
+            this.m_PlayerRanking.SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE));
             this.m_PlayerRanking.SetAnchor(TextAnchor.LowerCenter);
             this.m_PlayerRanking.SetPosition(new Vector2(230f, 564f));
             this.m_PlayerRanking.SetSize(0.9f);
         }
         else
         {
-            string text2 = UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString();
-            this.m_PlayerRanking.SetText(text2);
+            this.m_PlayerRanking.SetText(UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString());
             this.m_PlayerRanking.SetAnchor(TextAnchor.MiddleRight);
         }
         // The player side is filled before the online branch in init, so the player's own skills
@@ -582,8 +579,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         int i = 0;
         while (i < 3)
         {
-            int skillId = wrestlerController.GetSkillId(i);
-            SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
+            SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(wrestlerController.GetSkillId(i));
             // Skill buttons take the attack attribute's icon row (30 + attribute) for both states.
             int iconRow = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
             this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
@@ -628,8 +624,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // In tag mode the team name replaces the single wrestler name.
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
-            MenuServerDataMan.TagTeamParam enemyTagTeamData = UserData.instance.EnemyTagTeamData;
-            this.m_EnemyName.SetText(enemyTagTeamData.m_TeamName);
+            this.m_EnemyName.SetText(UserData.instance.EnemyTagTeamData.m_TeamName);
             this.m_EnemyTeam.SetVisible(true);
         }
         this.SetWrestlerData(BattleConst.eCharaType.ENEMY, this.m_SelectEnemyIndex, true);
@@ -650,16 +645,14 @@ public class VsMenu : UnityEngine.MonoBehaviour
         this.m_EnemyPoint.SetVisible(true);
         if (UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL) == -1)
         {
-            string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE);
-            this.m_EnemyRanking.SetText(text);
+            this.m_EnemyRanking.SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE));
             this.m_EnemyRanking.SetAnchor(TextAnchor.LowerCenter);
             this.m_EnemyRanking.SetPosition(new Vector2(812f, 564f));
             this.m_EnemyRanking.SetSize(0.9f);
         }
         else
         {
-            string text2 = UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString();
-            this.m_EnemyRanking.SetText(text2);
+            this.m_EnemyRanking.SetText(UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString());
             this.m_EnemyRanking.SetAnchor(TextAnchor.MiddleRight);
         }
         this.m_EnemyRanking.SetVisible(true);
@@ -1207,8 +1200,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private void phaseOnlineMatchStart()
     {
-        string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_SEARCH_OPPONENT);
-        MonoSingleton<GameDialog>.instance.OpenDialog(text, false, GameDialog.eType.STOP, null);
+        MonoSingleton<GameDialog>.instance.OpenDialog(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_SEARCH_OPPONENT), false, GameDialog.eType.STOP, null);
         MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, -80f);
         bool isTag = false;
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
@@ -1283,8 +1275,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // uses.
         if (!MonoSingleton<NetworkUtility>.instance.GetConnectStatus())
         {
-            string text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_CUT_COMMUNICATION);
-            MonoSingleton<GameDialog>.instance.OpenDialog(text2, false, GameDialog.eType.OK, null);
+            MonoSingleton<GameDialog>.instance.OpenDialog(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_CUT_COMMUNICATION), false, GameDialog.eType.OK, null);
             this.m_Phase = VsMenu.ePhase.ONLINE_MATCH_TIMEOUT_WAIT;
             return;
         }
@@ -1384,8 +1375,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             if (MonoSingleton<NetworkUtility>.instance.IsSuccess())
             {
-                string text = MonoSingleton<NetworkUtility>.instance.GetData();
-                LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(text);
+                LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(MonoSingleton<NetworkUtility>.instance.GetData());
                 // The reply must contain an integer "total_battle_super_star_point". The explicit
                 // LitJson cast throws if the key is missing or the value is not an int.
                 this.m_TotalGetStar = (int)jsonData["total_battle_super_star_point"];
@@ -1462,8 +1452,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             if (MonoSingleton<NetworkUtility>.instance.IsSuccess())
             {
-                string data = MonoSingleton<NetworkUtility>.instance.GetData();
-                UserData.instance.SetOppositionNetTagBody(data);
+                UserData.instance.SetOppositionNetTagBody(MonoSingleton<NetworkUtility>.instance.GetData());
                 MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5002, new string[0]);
                 this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_EDIT_WAIT;
             }
@@ -1481,7 +1470,6 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         if (this.m_flg_ComBattle)
         {
-            string fileName = string.Empty;
             // The computer opponent is built one step per frame. Step 0 picks the files and starts
             // reading the character data. Step 1 waits and installs its "User" object as the
             // opponent body. Step 2 starts reading the costume data. Step 3 waits and hands the
@@ -1491,8 +1479,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
             {
                 case 0:
                     this.Load_WrestlerEditData();
-                    fileName = this.select_wrestler_chardata;
-                    this.Load_Server_WrestlerEditData(fileName, 0);
+                    this.Load_Server_WrestlerEditData(this.select_wrestler_chardata, 0);
                     this.editdata_load_seq++;
                     break;
                 case 1:
@@ -1501,14 +1488,12 @@ public class VsMenu : UnityEngine.MonoBehaviour
                         LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(this.char_data);
                         // The character file must be a JSON object with a "User" member. Only that
                         // member is kept as the opposition body.
-                        string json = jsonData["User"].ToJson();
-                        UserData.instance.SetOppositionNetBody(json);
+                        UserData.instance.SetOppositionNetBody(jsonData["User"].ToJson());
                         this.editdata_load_seq++;
                     }
                     break;
                 case 2:
-                    fileName = this.select_wrestler_costume;
-                    this.Load_Server_WrestlerEditData(fileName, 1);
+                    this.Load_Server_WrestlerEditData(this.select_wrestler_costume, 1);
                     this.editdata_load_seq++;
                     break;
                 case 3:
@@ -1532,9 +1517,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     this.m_WindowMessage.SetSize(360f, 180f);
                     this.m_Button[(int)VsMenu.eButton.OK].SetVisible(true);
                     this.m_Button[(int)VsMenu.eButton.OK].SetPosition(this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.x, this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.y + 30f);
-                    string text = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
+                    string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
                     this.m_MessageText.SetVisible(true);
-                    this.m_MessageText.SetText(text);
+                    this.m_MessageText.SetText(message);
                     this.m_MessageText.SetPosition(new Vector2(480f, 190f));
                     this.m_WindowMessage.Open(string.Empty, true);
                     this.m_Phase = VsMenu.ePhase.ONLINE_SELECT_WAIT;
@@ -1557,9 +1542,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 this.m_WindowMessage.SetSize(360f, 180f);
                 this.m_Button[(int)VsMenu.eButton.OK].SetVisible(true);
                 this.m_Button[(int)VsMenu.eButton.OK].SetPosition(this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.x, this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.y);
-                string text2 = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
+                string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
                 this.m_MessageText.SetVisible(true);
-                this.m_MessageText.SetText(text2);
+                this.m_MessageText.SetText(message);
                 this.m_MessageText.SetPosition(new Vector2(480f, 160f));
                 this.m_WindowMessage.Open(string.Empty, true);
                 // The star window is only shown when a series event is active, using the total
@@ -2090,14 +2075,11 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private string Load_Local_TextFile(string fname)
     {
-        string text2;
-        string text = string.Empty;
-        text2 = "Data/ComWrestler/" + fname;
+        string path = "Data/ComWrestler/" + fname;
         // The file is loaded from Resources under Data/ComWrestler. A missing asset gives null, so
         // reading its text throws.
-        TextAsset textAsset = Resources.Load(text2) as TextAsset;
-        text = textAsset.text;
-        return text;
+        TextAsset textAsset = Resources.Load(path) as TextAsset;
+        return textAsset.text;
     }
 
     private void Load_WrestlerEditData()
@@ -2194,8 +2176,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         for (int i = 0; i < 3; i++)
         {
-            int skillId = wrestlerController.GetSkillId(i);
-            SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(skillId);
+            SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(wrestlerController.GetSkillId(i));
             int damage = (int)wrestlerController.GetDamage(i);
             int[] digits = new int[(int)VsMenu.eDigit.MAX];
             // The digits are stored highest place first, matching the sprite order _10000 to _1. A
