@@ -1,38 +1,38 @@
 using UnityEngine;
 
-public class VsMenu : UnityEngine.MonoBehaviour
+public class VsMenu : MonoBehaviour
 {
     private const int DISABLE_ENEMY_ID = 0;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.GameObject m_Gui;
+    [SerializeField]
+    private GameObject m_Gui;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.GameObject m_Btn;
+    [SerializeField]
+    private GameObject m_Btn;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.GameObject m_Font;
+    [SerializeField]
+    private GameObject m_Font;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.TextAsset m_GuiSpriteLayout;
+    [SerializeField]
+    private TextAsset m_GuiSpriteLayout;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.TextAsset m_BtnSpriteLayout;
+    [SerializeField]
+    private TextAsset m_BtnSpriteLayout;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.TextAsset m_SkillInit;
+    [SerializeField]
+    private TextAsset m_SkillInit;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.GameObject m_DirLight;
+    [SerializeField]
+    private GameObject m_DirLight;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.GameObject m_EnemyWrestler;
+    [SerializeField]
+    private GameObject m_EnemyWrestler;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.AnimationClip[] m_StartButtonAnim;
+    [SerializeField]
+    private AnimationClip[] m_StartButtonAnim;
 
-    [UnityEngine.SerializeField]
-    private UnityEngine.GameObject m_WindowCommonPrefab;
+    [SerializeField]
+    private GameObject m_WindowCommonPrefab;
 
     private GameSpriteMan.SpriteInit[] m_SkillSpriteInit;
 
@@ -52,9 +52,9 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private Battle m_Battle;
 
-    private VsMenu.ePhase m_Phase;
+    private ePhase m_Phase;
 
-    private VsMenu.ePhase m_NextPhase;
+    private ePhase m_NextPhase;
 
     private float m_StarStartTime;
 
@@ -88,7 +88,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private bool m_DefAnimFlag;
 
-    private VsMenu.UiAnimData m_UiAnimData;
+    private UiAnimData m_UiAnimData;
 
     private GameButton m_BackButton;
 
@@ -142,12 +142,12 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     public struct UiAnimData {
         public int StartFrame;
-        public VsMenu.eUiAnimDataType Type;
-        public VsMenu.eSprite SpriteNumber;
+        public eUiAnimDataType Type;
+        public eSprite SpriteNumber;
         public float FractionTime;
         public int DistanceFrame;
-        public UnityEngine.Vector3 StartData;
-        public UnityEngine.Vector3 EndData;
+        public Vector3 StartData;
+        public Vector3 EndData;
     }
 
     private enum eBtnSprite
@@ -338,177 +338,177 @@ public class VsMenu : UnityEngine.MonoBehaviour
     private void Awake()
     {
         base.gameObject.AddComponent<GlobalScriptManLoader>();
-        CsvToArray skillCsv = new CsvToArray(this.m_SkillInit);
+        CsvToArray skillCsv = new CsvToArray(m_SkillInit);
         int skillLineCount = skillCsv.GetLineCount();
-        this.m_SkillSpriteInit = new GameSpriteMan.SpriteInit[skillLineCount];
+        m_SkillSpriteInit = new GameSpriteMan.SpriteInit[skillLineCount];
         for (int i = 0; i < skillLineCount; i++)
         {
-            this.m_SkillSpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(skillCsv.GetArray(i));
+            m_SkillSpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(skillCsv.GetArray(i));
         }
-        CsvToArray guiCsv = new CsvToArray(this.m_GuiSpriteLayout);
+        CsvToArray guiCsv = new CsvToArray(m_GuiSpriteLayout);
         int guiLineCount = guiCsv.GetLineCount();
-        this.m_SpriteInit = new GameSpriteMan.SpriteInit[guiLineCount];
+        m_SpriteInit = new GameSpriteMan.SpriteInit[guiLineCount];
         // The GUI layout CSV must provide at least eSprite.MAX (82) rows, in eSprite order.
         // The first 5 (up to BG_MAX) go on the back layer and the rest on the front.
-        this.m_Sprite = new GameSprite2D[(int)VsMenu.eSprite.MAX];
-        for (int i = 0; i < (int)VsMenu.eSprite.MAX; i++)
+        m_Sprite = new GameSprite2D[(int)eSprite.MAX];
+        for (int i = 0; i < (int)eSprite.MAX; i++)
         {
-            this.m_SpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(guiCsv.GetArray(i));
-            this.m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(this.m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, this.m_Gui.transform);
-            if (i < (int)VsMenu.eSprite.BG_MAX)
+            m_SpriteInit[i] = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInit(guiCsv.GetArray(i));
+            m_Sprite[i] = MonoSingleton<GameSpriteMan>.instance.Create(m_SpriteInit[i], GameSpriteMan.eOriginMode.CENTER, m_Gui.transform);
+            if (i < (int)eSprite.BG_MAX)
             {
-                this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.BACK);
+                m_Sprite[i].SetLayer(GameSpriteMan.eLayer.BACK);
             }
             else
             {
-                this.m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
+                m_Sprite[i].SetLayer(GameSpriteMan.eLayer.FRONT);
             }
         }
-        this.m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(this.m_BtnSpriteLayout, -1);
-        this.m_Button = new GameButton[(int)VsMenu.eButton.MAX];
-        for (int index = 0; index < (int)VsMenu.eButton.MAX; index++)
+        m_BtnSpriteInit = MonoSingleton<GameSpriteMan>.instance.CreateSpriteInitArray(m_BtnSpriteLayout, -1);
+        m_Button = new GameButton[(int)eButton.MAX];
+        for (int index = 0; index < (int)eButton.MAX; index++)
         {
             // Each button takes two consecutive layout rows, the off sprite and then the on
             // sprite.
             int spriteIndex = index * 2;
-            this.m_Button[index] = MonoSingleton<GameButtonMan>.instance.Create(this.m_BtnSpriteInit[spriteIndex], this.m_BtnSpriteInit[spriteIndex + 1], this.m_Btn.transform, null);
-            this.m_Button[index].SetLayer(GameSpriteMan.eLayer.WINDOW_1);
-            this.m_Button[index].SetVisible(false);
+            m_Button[index] = MonoSingleton<GameButtonMan>.instance.Create(m_BtnSpriteInit[spriteIndex], m_BtnSpriteInit[spriteIndex + 1], m_Btn.transform, null);
+            m_Button[index].SetLayer(GameSpriteMan.eLayer.WINDOW_1);
+            m_Button[index].SetVisible(false);
         }
-        this.m_Btn_Select_SpecialSkill = new GameButton[3];
+        m_Btn_Select_SpecialSkill = new GameButton[3];
         for (int slot = 0; slot < 3; slot++)
         {
             // Skill slot buttons reuse the PLAYER_TEC layout row for both states, so they share
             // position and size with the skill icons drawn beneath them.
-            this.m_Btn_Select_SpecialSkill[slot] = MonoSingleton<GameButtonMan>.instance.Create(this.m_SpriteInit[(int)VsMenu.eSprite.PLAYER_TEC_1 + slot], this.m_SpriteInit[(int)VsMenu.eSprite.PLAYER_TEC_1 + slot], this.m_Btn.transform, null);
-            this.m_Btn_Select_SpecialSkill[slot].SetLayer(GameSpriteMan.eLayer.FRONT);
-            this.m_Btn_Select_SpecialSkill[slot].SetVisible(false);
+            m_Btn_Select_SpecialSkill[slot] = MonoSingleton<GameButtonMan>.instance.Create(m_SpriteInit[(int)eSprite.PLAYER_TEC_1 + slot], m_SpriteInit[(int)eSprite.PLAYER_TEC_1 + slot], m_Btn.transform, null);
+            m_Btn_Select_SpecialSkill[slot].SetLayer(GameSpriteMan.eLayer.FRONT);
+            m_Btn_Select_SpecialSkill[slot].SetVisible(false);
         }
-        this.m_Sprite[(int)VsMenu.eSprite.SCROLL_BG].SetMaterial(GameSpriteMan.eMaterial.UV_SCROLL);
-        this.m_Sprite[(int)VsMenu.eSprite.SCROLL_BG].SetShaderUvScroll(1f, 0f, -1f);
+        m_Sprite[(int)eSprite.SCROLL_BG].SetMaterial(GameSpriteMan.eMaterial.UV_SCROLL);
+        m_Sprite[(int)eSprite.SCROLL_BG].SetShaderUvScroll(1f, 0f, -1f);
         // Sprites 1-4 are the four background stars. They start hidden and transparent, and
         // starStart turns them on in sequence.
-        for (int i = (int)VsMenu.eSprite.STAR_R_1; i <= (int)VsMenu.eSprite.STAR_B_2; i++)
+        for (int i = (int)eSprite.STAR_R_1; i <= (int)eSprite.STAR_B_2; i++)
         {
-            this.m_Sprite[i].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
-            this.m_Sprite[i].SetBlink(1f, 0f, 2f, true);
-            this.m_Sprite[i].SetAlpha(0f);
-            this.m_Sprite[i].SetVisible(false);
+            m_Sprite[i].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
+            m_Sprite[i].SetBlink(1f, 0f, 2f, true);
+            m_Sprite[i].SetAlpha(0f);
+            m_Sprite[i].SetVisible(false);
         }
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TYPE_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POINT_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_PT_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_RANKING_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TECHNIQUE_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_STRONG].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_SHOOT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_LUCHA].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_POWER].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_STRONG].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_SHOOT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_LUCHA].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POWER].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_1].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_2].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_3].SetVisible(false);
-        for (int i = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000; i <= (int)VsMenu.eSprite.ENEMY_TEC_NUM_3_1; i++)
+        m_Sprite[(int)eSprite.ENEMY_TYPE_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_POINT_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_PT_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_RANKING_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_TECHNIQUE_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.PLAYER_STRONG].SetVisible(false);
+        m_Sprite[(int)eSprite.PLAYER_SHOOT].SetVisible(false);
+        m_Sprite[(int)eSprite.PLAYER_LUCHA].SetVisible(false);
+        m_Sprite[(int)eSprite.PLAYER_POWER].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_STRONG].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_SHOOT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_LUCHA].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_POWER].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_TEC_1].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_TEC_2].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_TEC_3].SetVisible(false);
+        for (int i = (int)eSprite.ENEMY_TEC_NUM_1_10000; i <= (int)eSprite.ENEMY_TEC_NUM_3_1; i++)
         {
-            this.m_Sprite[i].SetVisible(false);
+            m_Sprite[i].SetVisible(false);
         }
-        for (int i = (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS; i <= (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH; i++)
+        for (int i = (int)eSprite.LOGO_CHALLENGE_BONUS; i <= (int)eSprite.LOGO_CHALLENGE_BONUS_FLASH; i++)
         {
-            this.m_Sprite[i].SetRender(false);
+            m_Sprite[i].SetRender(false);
         }
-        this.m_Sprite[(int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
-        this.m_Sprite[(int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH].AnimPlay(0);
-        for (int i = (int)VsMenu.eSprite.WINDOW_STAR; i <= (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT; i++)
+        m_Sprite[(int)eSprite.LOGO_CHALLENGE_BONUS_FLASH].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
+        m_Sprite[(int)eSprite.LOGO_CHALLENGE_BONUS_FLASH].AnimPlay(0);
+        for (int i = (int)eSprite.WINDOW_STAR; i <= (int)eSprite.PLATE_ENEMY_BURST_EFFECT; i++)
         {
-            this.m_Sprite[i].SetVisible(false);
+            m_Sprite[i].SetVisible(false);
         }
-        this.m_Sprite[(int)VsMenu.eSprite.LOGO_DAILY_CHAMPION_SHIP].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].AddAnimation(0, this.m_StartButtonAnim[0], "START_MOJI_ANIM");
-        this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].AddAnimation(0, this.m_StartButtonAnim[1], "START_FLASH_ANIM");
-        this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
-        this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetAlpha(0f);
+        m_Sprite[(int)eSprite.LOGO_DAILY_CHAMPION_SHIP].SetVisible(false);
+        m_Sprite[(int)eSprite.START_MOJI].AddAnimation(0, m_StartButtonAnim[0], "START_MOJI_ANIM");
+        m_Sprite[(int)eSprite.START_MOJI_FLASH].AddAnimation(0, m_StartButtonAnim[1], "START_FLASH_ANIM");
+        m_Sprite[(int)eSprite.START_MOJI_FLASH].SetMaterial(GameSpriteMan.eMaterial.ALPHA_ADD);
+        m_Sprite[(int)eSprite.START_MOJI_FLASH].SetAlpha(0f);
         // Tag mode moves both burst plates 24 px to sit under the taller name block.
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT].SetPosOffset(0f, -24f);
-            this.m_Sprite[(int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT].SetPosOffset(0f, -24f);
+            m_Sprite[(int)eSprite.PLATE_PLAYER_BURST_EFFECT].SetPosOffset(0f, -24f);
+            m_Sprite[(int)eSprite.PLATE_ENEMY_BURST_EFFECT].SetPosOffset(0f, -24f);
         }
-        this.m_PlayerName = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 188f, 448f, string.Empty, this.m_Font.transform);
-        this.m_PlayerName.SetAnchor(TextAnchor.LowerCenter);
-        this.m_PlayerName.SetSize(1.02f);
-        this.m_PlayerName.SetVisible(true);
-        this.m_PlayerName.transform.name = "FONT_PLAYER_NAME";
-        this.m_PlayerPoint = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 330f, 533.5f, UserData.instance.WrestlerPointTotal.ToString(), this.m_Font.transform);
-        this.m_PlayerPoint.SetAnchor(TextAnchor.LowerRight);
-        this.m_PlayerPoint.SetSize(0.75f);
-        this.m_PlayerPoint.SetVisible(true);
-        this.m_PlayerPoint.transform.name = "FONT_PLAYER_POINT";
-        this.m_PlayerRanking = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 330f, 570.5f, "0000", this.m_Font.transform);
-        this.m_PlayerRanking.SetAnchor(TextAnchor.MiddleRight);
-        this.m_PlayerRanking.SetSize(0.8f);
-        this.m_PlayerRanking.SetVisible(true);
-        this.m_PlayerRanking.transform.name = "FONT_PLAYER_RANKING";
-        this.m_PlayerJob = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 188f, 528.5f, "0000", this.m_Font.transform);
-        this.m_PlayerJob.SetAnchor(TextAnchor.LowerCenter);
-        this.m_PlayerJob.SetSize(0.9f);
-        this.m_PlayerJob.SetVisible(false);
-        this.m_PlayerJob.transform.name = "FONT_PLAYER_JOB";
-        this.m_PlayerTeam = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 12f, 415f, "TEAM", this.m_Font.transform);
-        this.m_PlayerTeam.SetAnchor(TextAnchor.MiddleLeft);
-        this.m_PlayerTeam.SetSize(0.4f);
-        this.m_PlayerTeam.SetVisible(false);
-        this.m_PlayerTeam.transform.name = "FONT_PLAYER_TEAM";
-        this.m_EnemyName = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 770f, 448f, string.Empty, this.m_Font.transform);
-        this.m_EnemyName.SetAnchor(TextAnchor.LowerCenter);
-        this.m_EnemyName.SetSize(1.02f);
-        this.m_EnemyName.SetVisible(true);
-        this.m_EnemyName.transform.name = "FONT_ENEMY_NAME";
-        this.m_EnemyPoint = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 912f, 533.5f, UserData.instance.WrestlerPointTotal.ToString(), this.m_Font.transform);
-        this.m_EnemyPoint.SetAnchor(TextAnchor.MiddleRight);
-        this.m_EnemyPoint.SetSize(0.8f);
-        this.m_EnemyPoint.SetVisible(false);
-        this.m_EnemyPoint.transform.name = "FONT_ENEMY_POINT";
-        this.m_EnemyRanking = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 912f, 570.5f, "0000", this.m_Font.transform);
-        this.m_EnemyRanking.SetAnchor(TextAnchor.MiddleRight);
-        this.m_EnemyRanking.SetSize(0.8f);
-        this.m_EnemyRanking.SetVisible(false);
-        this.m_EnemyRanking.transform.name = "FONT_ENEMY_RANKING";
-        this.m_EnemyJob = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 770f, 528.5f, "0000", this.m_Font.transform);
-        this.m_EnemyJob.SetAnchor(TextAnchor.LowerCenter);
-        this.m_EnemyJob.SetSize(0.9f);
-        this.m_EnemyJob.SetVisible(false);
-        this.m_EnemyJob.transform.name = "FONT_ENEMY_JOB";
-        this.m_EnemyTeam = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 584f, 415f, "TEAM", this.m_Font.transform);
-        this.m_EnemyTeam.SetAnchor(TextAnchor.MiddleLeft);
-        this.m_EnemyTeam.SetSize(0.4f);
-        this.m_EnemyTeam.SetVisible(false);
-        this.m_EnemyTeam.transform.name = "FONT_PLAYER_TEAM";
-        this.m_MessageText = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 480f, 320f, string.Empty, this.m_Font.transform);
-        this.m_MessageText.SetAnchor(TextAnchor.LowerCenter);
-        this.m_MessageText.SetSize(1f);
-        this.m_MessageText.SetVisible(false);
+        m_PlayerName = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 188f, 448f, string.Empty, m_Font.transform);
+        m_PlayerName.SetAnchor(TextAnchor.LowerCenter);
+        m_PlayerName.SetSize(1.02f);
+        m_PlayerName.SetVisible(true);
+        m_PlayerName.transform.name = "FONT_PLAYER_NAME";
+        m_PlayerPoint = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 330f, 533.5f, UserData.instance.WrestlerPointTotal.ToString(), m_Font.transform);
+        m_PlayerPoint.SetAnchor(TextAnchor.LowerRight);
+        m_PlayerPoint.SetSize(0.75f);
+        m_PlayerPoint.SetVisible(true);
+        m_PlayerPoint.transform.name = "FONT_PLAYER_POINT";
+        m_PlayerRanking = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 330f, 570.5f, "0000", m_Font.transform);
+        m_PlayerRanking.SetAnchor(TextAnchor.MiddleRight);
+        m_PlayerRanking.SetSize(0.8f);
+        m_PlayerRanking.SetVisible(true);
+        m_PlayerRanking.transform.name = "FONT_PLAYER_RANKING";
+        m_PlayerJob = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 188f, 528.5f, "0000", m_Font.transform);
+        m_PlayerJob.SetAnchor(TextAnchor.LowerCenter);
+        m_PlayerJob.SetSize(0.9f);
+        m_PlayerJob.SetVisible(false);
+        m_PlayerJob.transform.name = "FONT_PLAYER_JOB";
+        m_PlayerTeam = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 12f, 415f, "TEAM", m_Font.transform);
+        m_PlayerTeam.SetAnchor(TextAnchor.MiddleLeft);
+        m_PlayerTeam.SetSize(0.4f);
+        m_PlayerTeam.SetVisible(false);
+        m_PlayerTeam.transform.name = "FONT_PLAYER_TEAM";
+        m_EnemyName = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 770f, 448f, string.Empty, m_Font.transform);
+        m_EnemyName.SetAnchor(TextAnchor.LowerCenter);
+        m_EnemyName.SetSize(1.02f);
+        m_EnemyName.SetVisible(true);
+        m_EnemyName.transform.name = "FONT_ENEMY_NAME";
+        m_EnemyPoint = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 912f, 533.5f, UserData.instance.WrestlerPointTotal.ToString(), m_Font.transform);
+        m_EnemyPoint.SetAnchor(TextAnchor.MiddleRight);
+        m_EnemyPoint.SetSize(0.8f);
+        m_EnemyPoint.SetVisible(false);
+        m_EnemyPoint.transform.name = "FONT_ENEMY_POINT";
+        m_EnemyRanking = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 912f, 570.5f, "0000", m_Font.transform);
+        m_EnemyRanking.SetAnchor(TextAnchor.MiddleRight);
+        m_EnemyRanking.SetSize(0.8f);
+        m_EnemyRanking.SetVisible(false);
+        m_EnemyRanking.transform.name = "FONT_ENEMY_RANKING";
+        m_EnemyJob = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 770f, 528.5f, "0000", m_Font.transform);
+        m_EnemyJob.SetAnchor(TextAnchor.LowerCenter);
+        m_EnemyJob.SetSize(0.9f);
+        m_EnemyJob.SetVisible(false);
+        m_EnemyJob.transform.name = "FONT_ENEMY_JOB";
+        m_EnemyTeam = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 584f, 415f, "TEAM", m_Font.transform);
+        m_EnemyTeam.SetAnchor(TextAnchor.MiddleLeft);
+        m_EnemyTeam.SetSize(0.4f);
+        m_EnemyTeam.SetVisible(false);
+        m_EnemyTeam.transform.name = "FONT_PLAYER_TEAM";
+        m_MessageText = GameFontMan.instance.Create(GameFontMan.eFontType.JAPANESE, 480f, 320f, string.Empty, m_Font.transform);
+        m_MessageText.SetAnchor(TextAnchor.LowerCenter);
+        m_MessageText.SetSize(1f);
+        m_MessageText.SetVisible(false);
         // The message text is put on layer 25 and reparented under the message window further
         // down, so it moves and hides with that window.
-        this.m_MessageText.gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_1;
-        this.m_MessageText.SetAnchor(TextAnchor.LowerCenter);
-        this.m_MessageText.SetSize(0.6f);
-        this.m_MessageText.SetLineSpacing(0.63f);
-        this.m_MessageText.transform.name = "FONT_MESSAGE";
-        this.m_StartButton = GameButtonMan.instance.Create(this.m_SpriteInit[(int)VsMenu.eSprite.START], this.m_SpriteInit[(int)VsMenu.eSprite.START], this.m_Btn.transform, null);
-        this.m_StartButton.SetVisible(false);
-        this.m_VsMenuEnd = false;
-        this.m_BackButton = GameButtonMan.instance.Create(this.m_SpriteInit[(int)VsMenu.eSprite.BACK_BUTTON_OFF], this.m_SpriteInit[(int)VsMenu.eSprite.BACK_BUTTON_ON], this.m_Btn.transform, null);
-        this.m_Sprite[(int)VsMenu.eSprite.BACK_BUTTON_OFF].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.BACK_BUTTON_ON].SetVisible(false);
-        this.m_BackButton.SetLayer(GameSpriteMan.eLayer.FRONT);
-        this.m_BackButton.SetVisible(true);
-        this.m_flg_ReturnMenu = false;
+        m_MessageText.gameObject.layer = (int)GameSpriteMan.eLayer.WINDOW_1;
+        m_MessageText.SetAnchor(TextAnchor.LowerCenter);
+        m_MessageText.SetSize(0.6f);
+        m_MessageText.SetLineSpacing(0.63f);
+        m_MessageText.transform.name = "FONT_MESSAGE";
+        m_StartButton = GameButtonMan.instance.Create(m_SpriteInit[(int)eSprite.START], m_SpriteInit[(int)eSprite.START], m_Btn.transform, null);
+        m_StartButton.SetVisible(false);
+        m_VsMenuEnd = false;
+        m_BackButton = GameButtonMan.instance.Create(m_SpriteInit[(int)eSprite.BACK_BUTTON_OFF], m_SpriteInit[(int)eSprite.BACK_BUTTON_ON], m_Btn.transform, null);
+        m_Sprite[(int)eSprite.BACK_BUTTON_OFF].SetVisible(false);
+        m_Sprite[(int)eSprite.BACK_BUTTON_ON].SetVisible(false);
+        m_BackButton.SetLayer(GameSpriteMan.eLayer.FRONT);
+        m_BackButton.SetVisible(true);
+        m_flg_ReturnMenu = false;
         if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE)
         {
-            this.m_BackButton.SetVisible(false);
+            m_BackButton.SetVisible(false);
         }
         // BattleConst.m_Display_BackButton alone decides the final back button visibility. It
         // overrides the online hide just above it.
@@ -517,86 +517,86 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             visible = true;
         }
-        this.m_BackButton.SetVisible(visible);
+        m_BackButton.SetVisible(visible);
         AnimationClip inClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_in");
         AnimationClip outClip = GameDataMan.instance.LoadAnimationClip("Ui/Animations/Equip/SkillText_out");
-        this.m_WindowMessage = UnityEngine.Object.Instantiate<GameObject>(this.m_WindowCommonPrefab).GetComponent<WindowCommon>();
-        this.m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_1, false, inClip, outClip, 8f);
-        Transform rootTransform = this.m_WindowMessage.GetRootTransform();
+        m_WindowMessage = UnityEngine.Object.Instantiate<GameObject>(m_WindowCommonPrefab).GetComponent<WindowCommon>();
+        m_WindowMessage.Init(GameSpriteMan.eLayer.WINDOW_1, false, inClip, outClip, 8f);
+        Transform rootTransform = m_WindowMessage.GetRootTransform();
         // The OK button and message text are parented to the window root, so opening and closing
         // the window moves them with it.
-        this.m_Button[(int)VsMenu.eButton.OK].transform.parent = rootTransform;
-        this.m_MessageText.transform.parent = rootTransform;
-        this.m_Battle = base.gameObject.GetComponent<Battle>();
-        this.m_Phase = VsMenu.ePhase.STANDBY;
-        this.m_NextPhase = VsMenu.ePhase.START;
-        this.m_StarStartTime = 0f;
-        this.m_OnlineCancel = false;
-        this.m_DefAnimFlag = false;
-        this.m_UiAnimData.SpriteNumber = VsMenu.eSprite.STAR_R_1;
-        this.m_TimeOut = 0f;
-        this.m_OldTime = 0f;
-        this.m_BattleMoveTimer = 0f;
-        this.m_LastDispTimer = 0;
-        this.m_DailyChampionLogoIndex = 0;
-        this.m_DailyChampionLogoTimer = 0f;
-        this.m_ChangeWrestler = Battle.eWrestler.NULL;
-        this.m_SelectPlayerIndex = 0;
-        this.m_SelectEnemyIndex = 0;
-        this.m_flg_ComBattle = false;
-        this.m_count_CheckComBattle = 0;
+        m_Button[(int)eButton.OK].transform.parent = rootTransform;
+        m_MessageText.transform.parent = rootTransform;
+        m_Battle = base.gameObject.GetComponent<Battle>();
+        m_Phase = ePhase.STANDBY;
+        m_NextPhase = ePhase.START;
+        m_StarStartTime = 0f;
+        m_OnlineCancel = false;
+        m_DefAnimFlag = false;
+        m_UiAnimData.SpriteNumber = eSprite.STAR_R_1;
+        m_TimeOut = 0f;
+        m_OldTime = 0f;
+        m_BattleMoveTimer = 0f;
+        m_LastDispTimer = 0;
+        m_DailyChampionLogoIndex = 0;
+        m_DailyChampionLogoTimer = 0f;
+        m_ChangeWrestler = Battle.eWrestler.NULL;
+        m_SelectPlayerIndex = 0;
+        m_SelectEnemyIndex = 0;
+        m_flg_ComBattle = false;
+        m_count_CheckComBattle = 0;
         // The last chosen special slot is restored from UserData, so the cursor starts on it.
-        this.m_Select_SpecialSkill_Slot = UserData.instance.SpecialSkill_Slot;
+        m_Select_SpecialSkill_Slot = UserData.instance.SpecialSkill_Slot;
     }
 
     private void playerInfoInit()
     {
-        WrestlerController wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, 0);
-        this.m_PlayerName.SetText(UserData.instance.NickName);
+        WrestlerController wrestlerController = m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, 0);
+        m_PlayerName.SetText(UserData.instance.NickName);
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
-            this.m_PlayerName.SetText(UserData.instance.TagNickName);
-            this.m_PlayerTeam.SetVisible(true);
+            m_PlayerName.SetText(UserData.instance.TagNickName);
+            m_PlayerTeam.SetVisible(true);
         }
-        this.m_PlayerPoint.SetText(UserData.instance.WrestlerPointTotal.ToString());
+        m_PlayerPoint.SetText(UserData.instance.WrestlerPointTotal.ToString());
         // A ranking of -1 means it is still being counted. A text label is shown in place of the
         // number, moved and re-anchored.
         if (UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL) == -1)
         {
-            this.m_PlayerRanking.SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE));
-            this.m_PlayerRanking.SetAnchor(TextAnchor.LowerCenter);
-            this.m_PlayerRanking.SetPosition(new Vector2(230f, 564f));
-            this.m_PlayerRanking.SetSize(0.9f);
+            m_PlayerRanking.SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE));
+            m_PlayerRanking.SetAnchor(TextAnchor.LowerCenter);
+            m_PlayerRanking.SetPosition(new Vector2(230f, 564f));
+            m_PlayerRanking.SetSize(0.9f);
         }
         else
         {
-            this.m_PlayerRanking.SetText(UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString());
-            this.m_PlayerRanking.SetAnchor(TextAnchor.MiddleRight);
+            m_PlayerRanking.SetText(UserData.instance.GetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString());
+            m_PlayerRanking.SetAnchor(TextAnchor.MiddleRight);
         }
         // The player side is filled before the online branch in init, so the player's own skills
         // show while matchmaking runs.
-        this.SetWrestlerData(BattleConst.eCharaType.PLAYER, this.m_SelectPlayerIndex, true);
+        SetWrestlerData(BattleConst.eCharaType.PLAYER, m_SelectPlayerIndex, true);
         int i = 0;
         while (i < 3)
         {
             SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(wrestlerController.GetSkillId(i));
             // Skill buttons take the attack attribute's icon row (30 + attribute) for both states.
-            int iconRow = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
-            this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
-            this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
-            this.m_Btn_Select_SpecialSkill[i].SetVisible(true);
+            int iconRow = (int)eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
+            m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(m_SkillSpriteInit[iconRow].m_TexUv, m_SkillSpriteInit[iconRow].m_Rot);
+            m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(m_SkillSpriteInit[iconRow].m_TexUv, m_SkillSpriteInit[iconRow].m_Rot);
+            m_Btn_Select_SpecialSkill[i].SetVisible(true);
             i++;
         }
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_00].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
+        m_Sprite[(int)eSprite.SELECT_SKILL_CURSOR].SetVisible(false);
+        m_Sprite[(int)eSprite.SELECT_MESSAGE].SetVisible(false);
+        m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_00].SetVisible(false);
+        m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
         // The burst star is only set up in tutorial battles.
         if (!UserData.instance.TutorialBattle)
         {
             return;
         }
-        this.SetVisiblePlayerBurstStar(true);
+        SetVisiblePlayerBurstStar(true);
     }
 
     private void enemyInfoInit()
@@ -620,54 +620,54 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             wrestlerInfoData = MonoSingleton<WrestlerInfo>.instance.GetData(UserData.instance.EnemyWrestlerId);
         }
-        this.m_EnemyName.SetText(wrestlerInfoData.Name);
+        m_EnemyName.SetText(wrestlerInfoData.Name);
         // In tag mode the team name replaces the single wrestler name.
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
-            this.m_EnemyName.SetText(UserData.instance.EnemyTagTeamData.m_TeamName);
-            this.m_EnemyTeam.SetVisible(true);
+            m_EnemyName.SetText(UserData.instance.EnemyTagTeamData.m_TeamName);
+            m_EnemyTeam.SetVisible(true);
         }
-        this.SetWrestlerData(BattleConst.eCharaType.ENEMY, this.m_SelectEnemyIndex, true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TYPE_FONT].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TECHNIQUE_FONT].SetVisible(true);
+        SetWrestlerData(BattleConst.eCharaType.ENEMY, m_SelectEnemyIndex, true);
+        m_Sprite[(int)eSprite.ENEMY_TYPE_FONT].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_TECHNIQUE_FONT].SetVisible(true);
     }
 
     private void onlinePlayerInit()
     {
-        WrestlerController wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, 0);
-        this.m_EnemyName.SetText(UserData.instance.OppositionNickname);
+        WrestlerController wrestlerController = m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, 0);
+        m_EnemyName.SetText(UserData.instance.OppositionNickname);
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
         {
-            this.m_EnemyName.SetText(UserData.instance.OppositionTagNickName);
-            this.m_EnemyTeam.SetVisible(true);
+            m_EnemyName.SetText(UserData.instance.OppositionTagNickName);
+            m_EnemyTeam.SetVisible(true);
         }
-        this.m_EnemyPoint.SetText(UserData.instance.OppositionWrestlerPointTotal.ToString());
-        this.m_EnemyPoint.SetVisible(true);
+        m_EnemyPoint.SetText(UserData.instance.OppositionWrestlerPointTotal.ToString());
+        m_EnemyPoint.SetVisible(true);
         if (UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL) == -1)
         {
-            this.m_EnemyRanking.SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE));
-            this.m_EnemyRanking.SetAnchor(TextAnchor.LowerCenter);
-            this.m_EnemyRanking.SetPosition(new Vector2(812f, 564f));
-            this.m_EnemyRanking.SetSize(0.9f);
+            m_EnemyRanking.SetText(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_AGGREGATE));
+            m_EnemyRanking.SetAnchor(TextAnchor.LowerCenter);
+            m_EnemyRanking.SetPosition(new Vector2(812f, 564f));
+            m_EnemyRanking.SetSize(0.9f);
         }
         else
         {
-            this.m_EnemyRanking.SetText(UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString());
-            this.m_EnemyRanking.SetAnchor(TextAnchor.MiddleRight);
+            m_EnemyRanking.SetText(UserData.instance.OppositionGetRanking((int)MenuServerDataMan.eRanking.CATEGORY_TOTAL).ToString());
+            m_EnemyRanking.SetAnchor(TextAnchor.MiddleRight);
         }
-        this.m_EnemyRanking.SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_1].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_2].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TEC_3].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TYPE_FONT].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POINT_FONT].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_PT_FONT].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_RANKING_FONT].SetVisible(true);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TECHNIQUE_FONT].SetVisible(true);
+        m_EnemyRanking.SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_TEC_1].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_TEC_2].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_TEC_3].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_TYPE_FONT].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_POINT_FONT].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_PT_FONT].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_RANKING_FONT].SetVisible(true);
+        m_Sprite[(int)eSprite.ENEMY_TECHNIQUE_FONT].SetVisible(true);
         // Special additions are switched off only while the enemy panel is filled from online
         // data, then switched back on.
         wrestlerController.SetDisableSpecialAdd(true);
-        this.SetWrestlerData(BattleConst.eCharaType.ENEMY, this.m_SelectEnemyIndex, true);
+        SetWrestlerData(BattleConst.eCharaType.ENEMY, m_SelectEnemyIndex, true);
         wrestlerController.SetDisableSpecialAdd(false);
     }
 
@@ -677,39 +677,39 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             return;
         }
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_POINT_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_PT_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_RANKING_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POINT_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_PT_FONT].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_RANKING_FONT].SetVisible(false);
-        this.m_PlayerPoint.SetVisible(false);
-        this.m_PlayerRanking.SetVisible(false);
-        this.m_EnemyPoint.SetVisible(false);
-        this.m_EnemyRanking.SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.LOGO_DAILY_CHAMPION_SHIP].SetVisible(true);
+        m_Sprite[(int)eSprite.PLAYER_POINT_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.PLAYER_PT_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.PLAYER_RANKING_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_POINT_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_PT_FONT].SetVisible(false);
+        m_Sprite[(int)eSprite.ENEMY_RANKING_FONT].SetVisible(false);
+        m_PlayerPoint.SetVisible(false);
+        m_PlayerRanking.SetVisible(false);
+        m_EnemyPoint.SetVisible(false);
+        m_EnemyRanking.SetVisible(false);
+        m_Sprite[(int)eSprite.LOGO_DAILY_CHAMPION_SHIP].SetVisible(true);
         // Daily champion matches hide points and rankings and shift the whole info block 30 px to
         // make room for the title logo.
         float offset = 30f;
-        this.m_Sprite[(int)VsMenu.eSprite.INFO_BASE_L].SetPosOffset(0f, offset);
-        this.m_Sprite[(int)VsMenu.eSprite.INFO_BASE_R].SetPosOffset(0f, offset);
-        this.m_Sprite[(int)VsMenu.eSprite.INFO_BASE_C].SetPosOffset(0f, offset);
-        this.m_Sprite[(int)VsMenu.eSprite.INFO_BASE_CC].SetPosOffset(0f, offset);
-        this.m_Sprite[(int)VsMenu.eSprite.VS_MARK].SetPosOffset(0f, offset);
-        this.m_Sprite[(int)VsMenu.eSprite.PLAYER_TYPE_FONT].SetPosOffset(0f, offset);
-        this.m_Sprite[(int)VsMenu.eSprite.ENEMY_TYPE_FONT].SetPosOffset(0f, offset);
-        for (int i = (int)VsMenu.eSprite.PLAYER_STRONG; i <= (int)VsMenu.eSprite.ENEMY_POWER; i++)
+        m_Sprite[(int)eSprite.INFO_BASE_L].SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.INFO_BASE_R].SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.INFO_BASE_C].SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.INFO_BASE_CC].SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.VS_MARK].SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.PLAYER_TYPE_FONT].SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.ENEMY_TYPE_FONT].SetPosOffset(0f, offset);
+        for (int i = (int)eSprite.PLAYER_STRONG; i <= (int)eSprite.ENEMY_POWER; i++)
         {
-            this.m_Sprite[i].SetPosOffset(0f, offset);
+            m_Sprite[i].SetPosOffset(0f, offset);
         }
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE].SetPosOffset(0f, offset);
-        this.m_PlayerName.SetPosOffset(0f, offset);
-        this.m_PlayerJob.SetPosOffset(0f, offset);
-        this.m_EnemyName.SetPosOffset(0f, offset);
-        this.m_EnemyJob.SetPosOffset(0f, offset);
+        m_Sprite[(int)eSprite.SELECT_MESSAGE].SetPosOffset(0f, offset);
+        m_PlayerName.SetPosOffset(0f, offset);
+        m_PlayerJob.SetPosOffset(0f, offset);
+        m_EnemyName.SetPosOffset(0f, offset);
+        m_EnemyJob.SetPosOffset(0f, offset);
         string challengerText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHALLENGER);
-        this.m_PlayerJob.SetVisible(true);
-        this.m_PlayerJob.SetText(challengerText);
+        m_PlayerJob.SetVisible(true);
+        m_PlayerJob.SetText(challengerText);
         int dailyChampionNumber = UserData.instance.DailyChampionNumber;
         string championText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_NUMBER, dailyChampionNumber);
         // Champion number 1 shows a founder label and any number of 0 or less shows an interim
@@ -722,13 +722,13 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             championText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_TEXT_CHAMPION_INTERIM);
         }
-        this.m_EnemyJob.SetVisible(true);
-        this.m_EnemyJob.SetText(championText);
+        m_EnemyJob.SetVisible(true);
+        m_EnemyJob.SetText(championText);
     }
 
     private void init()
     {
-        this.playerInfoInit();
+        playerInfoInit();
         // Online mode starts the connection here and fills the enemy side only after matchmaking.
         // Every other mode fills it straight away.
         if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE)
@@ -738,16 +738,16 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         else
         {
-            this.enemyInfoInit();
-            this.dailyChampionInfoInit();
+            enemyInfoInit();
+            dailyChampionInfoInit();
         }
-        this.m_Sprite[(int)VsMenu.eSprite.START].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].SetVisible(false);
-        this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetVisible(false);
+        m_Sprite[(int)eSprite.START].SetVisible(false);
+        m_Sprite[(int)eSprite.START_MOJI].SetVisible(false);
+        m_Sprite[(int)eSprite.START_MOJI_FLASH].SetVisible(false);
         MonoSingleton<GameBgmMan>.instance.Play(GameBgmMan.eBgmNum.VS_BGM);
         MonoSingleton<GameBgmMan>.instance.SetLoop(true);
-        this.m_TimeOut = 0f;
-        this.m_OldTime = 0f;
+        m_TimeOut = 0f;
+        m_OldTime = 0f;
     }
 
     private void Update()
@@ -758,64 +758,64 @@ public class VsMenu : UnityEngine.MonoBehaviour
         defaultCamera.gameObject.transform.position = new Vector3(0f, 0f, -4.05f);
         defaultCamera.gameObject.transform.rotation = Quaternion.Euler(Vector3.zero);
         defaultCamera.fieldOfView = 12f;
-        switch (this.m_Phase)
+        switch (m_Phase)
         {
-            case VsMenu.ePhase.STANDBY:
+            case ePhase.STANDBY:
                 break;
-            case VsMenu.ePhase.START:
-                this.phaseStart();
+            case ePhase.START:
+                phaseStart();
                 break;
-            case VsMenu.ePhase.ONLINE_MATCH_START:
-                this.phaseOnlineMatchStart();
+            case ePhase.ONLINE_MATCH_START:
+                phaseOnlineMatchStart();
                 break;
-            case VsMenu.ePhase.ONLINE_MATCH_WAIT:
-                this.phaseOnlineMatchWait();
+            case ePhase.ONLINE_MATCH_WAIT:
+                phaseOnlineMatchWait();
                 break;
-            case VsMenu.ePhase.ONLINE_MATCH_TIMEOUT_WAIT:
-                this.phaseOnlineMatchTimeOutWait();
+            case ePhase.ONLINE_MATCH_TIMEOUT_WAIT:
+                phaseOnlineMatchTimeOutWait();
                 break;
-            case VsMenu.ePhase.ONLINE_USER_DATA_WAIT:
-                this.phaseOnlineUserDataWait();
+            case ePhase.ONLINE_USER_DATA_WAIT:
+                phaseOnlineUserDataWait();
                 break;
-            case VsMenu.ePhase.ONLINE_SERIES_EVENT_STAR_WAIT:
-                this.phaseOnlineSeriesEventStarWait();
+            case ePhase.ONLINE_SERIES_EVENT_STAR_WAIT:
+                phaseOnlineSeriesEventStarWait();
                 break;
-            case VsMenu.ePhase.ONLINE_WRESTLER_BATTLE_START_WAIT:
-                this.phaseOnlineWrestlerBattleStartWait();
+            case ePhase.ONLINE_WRESTLER_BATTLE_START_WAIT:
+                phaseOnlineWrestlerBattleStartWait();
                 break;
-            case VsMenu.ePhase.ONLINE_WRESTLER_EDIT_PARAM_WAIT:
-                this.phaseOnlineWrestlerEditParamWait();
+            case ePhase.ONLINE_WRESTLER_EDIT_PARAM_WAIT:
+                phaseOnlineWrestlerEditParamWait();
                 break;
-            case VsMenu.ePhase.ONLINE_TAG_PARAM_WAIT:
-                this.phaseOnlineTagParamWait();
+            case ePhase.ONLINE_TAG_PARAM_WAIT:
+                phaseOnlineTagParamWait();
                 break;
-            case VsMenu.ePhase.ONLINE_WRESTLER_EDIT_WAIT:
-                this.phaseOnlineWrestlerEditWait();
+            case ePhase.ONLINE_WRESTLER_EDIT_WAIT:
+                phaseOnlineWrestlerEditWait();
                 break;
-            case VsMenu.ePhase.ONLINE_SELECT_WAIT:
-                this.phaseOnlineSelectWait();
+            case ePhase.ONLINE_SELECT_WAIT:
+                phaseOnlineSelectWait();
                 break;
-            case VsMenu.ePhase.ONLINE_DECIDED_WAIT:
-                this.phaseOnlineDecidedWait();
+            case ePhase.ONLINE_DECIDED_WAIT:
+                phaseOnlineDecidedWait();
                 break;
-            case VsMenu.ePhase.ONLINE_DISCONNECT_WAIT:
-                this.phaseOnlineDisconnectWait();
+            case ePhase.ONLINE_DISCONNECT_WAIT:
+                phaseOnlineDisconnectWait();
                 break;
-            case VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL:
-                this.phaseOnlineCancelNextLevel();
+            case ePhase.ONLINE_CANCEL_NEXT_LEVEL:
+                phaseOnlineCancelNextLevel();
                 break;
-            case VsMenu.ePhase.FADE_IN:
-                this.phaseFadeIn();
+            case ePhase.FADE_IN:
+                phaseFadeIn();
                 break;
-            case VsMenu.ePhase.FADE_OUT:
-                this.phaseFadeOut();
+            case ePhase.FADE_OUT:
+                phaseFadeOut();
                 break;
-            case VsMenu.ePhase.RETURN_MENU:
-                this.phaseReturnMenu();
+            case ePhase.RETURN_MENU:
+                phaseReturnMenu();
                 break;
         }
         // The stars keep running in every phase, including STANDBY.
-        this.starStart();
+        starStart();
     }
 
     private void OnDestroy()
@@ -824,35 +824,35 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     public void StartVsMenu()
     {
-        this.m_DirLight.transform.localRotation = Quaternion.Euler(50f, 50f, 0f);
-        this.m_DirLight.GetComponent<Light>().color = new Color(0.784f, 0.784f, 0.784f, 1f);
-        this.init();
+        m_DirLight.transform.localRotation = Quaternion.Euler(50f, 50f, 0f);
+        m_DirLight.GetComponent<Light>().color = new Color(0.784f, 0.784f, 0.784f, 1f);
+        init();
         // Offline modes show the start button at once. Online modes never show it and move to
         // matchmaking from START.
         if (UserData.instance.FightMode != BattleConst.eFightMode.ONLINE)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.START].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI].AnimPlay(0);
-            this.m_Sprite[(int)VsMenu.eSprite.START_MOJI_FLASH].AnimPlay(0);
-            this.m_StartButton.SetVisible(true);
+            m_Sprite[(int)eSprite.START].SetVisible(true);
+            m_Sprite[(int)eSprite.START_MOJI].SetVisible(true);
+            m_Sprite[(int)eSprite.START_MOJI_FLASH].SetVisible(true);
+            m_Sprite[(int)eSprite.START_MOJI].AnimPlay(0);
+            m_Sprite[(int)eSprite.START_MOJI_FLASH].AnimPlay(0);
+            m_StartButton.SetVisible(true);
         }
         // The screen always fades in first, and START follows once the fade completes.
-        this.m_Phase = VsMenu.ePhase.FADE_IN;
-        this.m_NextPhase = VsMenu.ePhase.START;
+        m_Phase = ePhase.FADE_IN;
+        m_NextPhase = ePhase.START;
     }
 
     public bool GetVsMenuPhase()
     {
-        return this.m_VsMenuEnd;
+        return m_VsMenuEnd;
     }
 
     public void SetVisibleChallengeBonus(bool visible, float bonus, int textureID)
     {
-        for (int i = (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS; i <= (int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_FLASH; i++)
+        for (int i = (int)eSprite.LOGO_CHALLENGE_BONUS; i <= (int)eSprite.LOGO_CHALLENGE_BONUS_FLASH; i++)
         {
-            this.m_Sprite[i].SetRender(visible);
+            m_Sprite[i].SetRender(visible);
         }
         // The bonus rate texture is swapped only for bonuses above 1, so it shows
         // "ChallengeBose_<id>.png". Otherwise the previous texture is kept.
@@ -860,7 +860,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             string p_pathName = "Ui/Textures/Battle/vs_menu";
             string p_sprite = "ChallengeBose_" + textureID + ".png";
-            this.m_Sprite[(int)VsMenu.eSprite.LOGO_CHALLENGE_BONUS_RATE].ChangeSpriteTexture(p_pathName, p_sprite, false);
+            m_Sprite[(int)eSprite.LOGO_CHALLENGE_BONUS_RATE].ChangeSpriteTexture(p_pathName, p_sprite, false);
         }
     }
 
@@ -871,7 +871,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // includes the star window and the star number sprites.
         if (visible)
         {
-            int spriteIndex = (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT;
+            int spriteIndex = (int)eSprite.PLATE_ENEMY_BURST_EFFECT;
             if (UserData.instance.OppositionEventBurstType != 0)
             {
                 int oppositionEventBurstType = UserData.instance.OppositionEventBurstType;
@@ -905,20 +905,20 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     indexInBand.ToString("00"),
                     ".png"
                 });
-                this.m_Sprite[spriteIndex].SetRender(true);
-                this.m_Sprite[spriteIndex].ChangeSpriteTexture(p_pathName, p_sprite, true);
-                this.m_Sprite[spriteIndex].SetVisible(visible);
+                m_Sprite[spriteIndex].SetRender(true);
+                m_Sprite[spriteIndex].ChangeSpriteTexture(p_pathName, p_sprite, true);
+                m_Sprite[spriteIndex].SetVisible(visible);
             }
             else
             {
-                this.m_Sprite[spriteIndex].SetVisible(false);
+                m_Sprite[spriteIndex].SetVisible(false);
             }
         }
         else
         {
-            for (int i = (int)VsMenu.eSprite.WINDOW_STAR; i <= (int)VsMenu.eSprite.PLATE_ENEMY_BURST_EFFECT; i++)
+            for (int i = (int)eSprite.WINDOW_STAR; i <= (int)eSprite.PLATE_ENEMY_BURST_EFFECT; i++)
             {
-                this.m_Sprite[i].SetVisible(visible);
+                m_Sprite[i].SetVisible(visible);
             }
         }
     }
@@ -929,10 +929,10 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // is 6 and EventBurstType is non-zero. In every other case sprite 73 is hidden.
         if (!visible || UserData.instance.NetworkBattle_Mode != 2 || UserData.instance.NetworkRegulation_Mode != (int)BattleConst.eNetworkRegulationMode.STAR || UserData.instance.EventBurstType == 0)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT].SetVisible(false);
+            m_Sprite[(int)eSprite.PLATE_PLAYER_BURST_EFFECT].SetVisible(false);
             return;
         }
-        int spriteIndex = (int)VsMenu.eSprite.PLATE_PLAYER_BURST_EFFECT;
+        int spriteIndex = (int)eSprite.PLATE_PLAYER_BURST_EFFECT;
         int burstType = UserData.instance.EventBurstType;
         int band;
         int indexInBand;
@@ -963,24 +963,24 @@ public class VsMenu : UnityEngine.MonoBehaviour
             indexInBand.ToString("00"),
             ".png"
         });
-        this.m_Sprite[spriteIndex].SetRender(true);
-        this.m_Sprite[spriteIndex].ChangeSpriteTexture(pathName, p_sprite, true);
-        this.m_Sprite[spriteIndex].SetVisible(visible);
+        m_Sprite[spriteIndex].SetRender(true);
+        m_Sprite[spriteIndex].ChangeSpriteTexture(pathName, p_sprite, true);
+        m_Sprite[spriteIndex].SetVisible(visible);
     }
 
     public Battle.eWrestler GetChangeWrestlerIndex()
     {
-        return this.m_ChangeWrestler;
+        return m_ChangeWrestler;
     }
 
     public int GetSelectPlayerIndex()
     {
-        return this.m_SelectPlayerIndex;
+        return m_SelectPlayerIndex;
     }
 
     public int GetSelectEnemyIndex()
     {
-        return this.m_SelectEnemyIndex;
+        return m_SelectEnemyIndex;
     }
 
     private void Select_SpecialSkill_Slot()
@@ -989,38 +989,38 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // every cursor and message sprite is forced hidden on each call.
         if (!UserData.instance.TutorialBattle)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_00].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
+            m_Sprite[(int)eSprite.SELECT_SKILL_CURSOR].SetVisible(false);
+            m_Sprite[(int)eSprite.SELECT_MESSAGE].SetVisible(false);
+            m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_00].SetVisible(false);
+            m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
             return;
         }
-        float scale = this.Select_SpecialSkill_Slot_scale;
+        float scale = Select_SpecialSkill_Slot_scale;
         // A press on any skill slot stores that slot immediately through Set_SpecialSkill_Slot and
         // stops the loop. Slots after the pressed one keep whatever scale they had.
         for (int slot = 0; slot < 3; slot++)
         {
-            if (this.m_Btn_Select_SpecialSkill[slot].IsButton())
+            if (m_Btn_Select_SpecialSkill[slot].IsButton())
             {
-                this.m_Select_SpecialSkill_Slot = slot;
+                m_Select_SpecialSkill_Slot = slot;
                 Debug.Log("PRESS BUTTON " + slot);
-                this.Set_SpecialSkill_Slot();
+                Set_SpecialSkill_Slot();
                 break;
             }
-            this.m_Btn_Select_SpecialSkill[slot].GetInActiveSprite().SetScale(1f, 1f);
-            this.m_Btn_Select_SpecialSkill[slot].GetActiveSprite().SetScale(1f, 1f);
+            m_Btn_Select_SpecialSkill[slot].GetInActiveSprite().SetScale(1f, 1f);
+            m_Btn_Select_SpecialSkill[slot].GetActiveSprite().SetScale(1f, 1f);
         }
-        Vector3 position = this.m_Btn_Select_SpecialSkill[this.m_Select_SpecialSkill_Slot].GetInActiveSprite().GetPosition();
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetPosition(position.x, position.y, 18f);
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetScale(scale, scale);
-        this.m_Sprite[(int)VsMenu.eSprite.SELECT_SKILL_CURSOR].SetVisible(true);
+        Vector3 position = m_Btn_Select_SpecialSkill[m_Select_SpecialSkill_Slot].GetInActiveSprite().GetPosition();
+        m_Sprite[(int)eSprite.SELECT_SKILL_CURSOR].SetPosition(position.x, position.y, 18f);
+        m_Sprite[(int)eSprite.SELECT_SKILL_CURSOR].SetScale(scale, scale);
+        m_Sprite[(int)eSprite.SELECT_SKILL_CURSOR].SetVisible(true);
         // The cursor shrinks by 3% every frame and jumps back to 1.1 once it drops below 0.75,
         // which makes a pulse. The scale step is per frame, not per second, so the speed of the
         // pulse depends on the frame rate.
-        this.Select_SpecialSkill_Slot_scale *= 0.97f;
-        if (this.Select_SpecialSkill_Slot_scale < 0.75f)
+        Select_SpecialSkill_Slot_scale *= 0.97f;
+        if (Select_SpecialSkill_Slot_scale < 0.75f)
         {
-            this.Select_SpecialSkill_Slot_scale = 1.1f;
+            Select_SpecialSkill_Slot_scale = 1.1f;
         }
         float showTime = 0.3f;
         if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
@@ -1028,47 +1028,47 @@ public class VsMenu : UnityEngine.MonoBehaviour
             // The tag hint cycles every 4 s. For the first 0.3 s of each cycle both tag messages
             // are hidden. On the frame that crosses 0.3 s, the message type is toggled and one of
             // TAG_00 or TAG_01 is shown, so the two messages alternate from one cycle to the next.
-            float oldFrame = this.Select_SpecialSkill_Slot_Message_frame;
-            this.Select_SpecialSkill_Slot_Message_frame += Time.deltaTime;
-            if (this.Select_SpecialSkill_Slot_Message_frame > 4f)
+            float oldFrame = Select_SpecialSkill_Slot_Message_frame;
+            Select_SpecialSkill_Slot_Message_frame += Time.deltaTime;
+            if (Select_SpecialSkill_Slot_Message_frame > 4f)
             {
-                this.Select_SpecialSkill_Slot_Message_frame = 0f;
+                Select_SpecialSkill_Slot_Message_frame = 0f;
             }
-            if (this.Select_SpecialSkill_Slot_Message_frame < showTime)
+            if (Select_SpecialSkill_Slot_Message_frame < showTime)
             {
-                this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_00].SetVisible(false);
-                this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
+                m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_00].SetVisible(false);
+                m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_01].SetVisible(false);
             }
-            else if (oldFrame < showTime && showTime <= this.Select_SpecialSkill_Slot_Message_frame)
+            else if (oldFrame < showTime && showTime <= Select_SpecialSkill_Slot_Message_frame)
             {
-                this.Select_SpecialSkill_MessageType = (this.Select_SpecialSkill_MessageType + 1) % 2;
-                this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE_TAG_00 + this.Select_SpecialSkill_MessageType].SetVisible(true);
+                Select_SpecialSkill_MessageType = (Select_SpecialSkill_MessageType + 1) % 2;
+                m_Sprite[(int)eSprite.SELECT_MESSAGE_TAG_00 + Select_SpecialSkill_MessageType].SetVisible(true);
             }
         }
         else
         {
             // The single-player hint uses a 2 s cycle. It is hidden for the first 0.3 s and then
             // shown once on the crossing frame.
-            float oldFrame = this.Select_SpecialSkill_Slot_Message_frame;
-            this.Select_SpecialSkill_Slot_Message_frame += Time.deltaTime;
-            if (this.Select_SpecialSkill_Slot_Message_frame > 2f)
+            float oldFrame = Select_SpecialSkill_Slot_Message_frame;
+            Select_SpecialSkill_Slot_Message_frame += Time.deltaTime;
+            if (Select_SpecialSkill_Slot_Message_frame > 2f)
             {
-                this.Select_SpecialSkill_Slot_Message_frame = 0f;
+                Select_SpecialSkill_Slot_Message_frame = 0f;
             }
-            if (this.Select_SpecialSkill_Slot_Message_frame < showTime)
+            if (Select_SpecialSkill_Slot_Message_frame < showTime)
             {
-                this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE].SetVisible(false);
+                m_Sprite[(int)eSprite.SELECT_MESSAGE].SetVisible(false);
             }
-            else if (oldFrame < showTime && showTime <= this.Select_SpecialSkill_Slot_Message_frame)
+            else if (oldFrame < showTime && showTime <= Select_SpecialSkill_Slot_Message_frame)
             {
-                this.m_Sprite[(int)VsMenu.eSprite.SELECT_MESSAGE].SetVisible(true);
+                m_Sprite[(int)eSprite.SELECT_MESSAGE].SetVisible(true);
             }
         }
     }
 
     private void Set_SpecialSkill_Slot()
     {
-        UserData.instance.SpecialSkill_Slot = this.m_Select_SpecialSkill_Slot;
+        UserData.instance.SpecialSkill_Slot = m_Select_SpecialSkill_Slot;
     }
 
     private void updateDailyChampionInfo()
@@ -1077,7 +1077,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             return;
         }
-        this.m_DailyChampionLogoTimer += Time.deltaTime;
+        m_DailyChampionLogoTimer += Time.deltaTime;
         float[] frameDurations = new float[]
 		{
 			0.7f,
@@ -1094,15 +1094,15 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // frames of 0.1 s each, in a loop of eight. Subtracting the duration instead of resetting
         // it carries over any remainder, so long frames do not drift the timing. The texture names
         // run from "01.png" to "08.png" because the index is shifted by one.
-        if (this.m_DailyChampionLogoTimer >= frameDurations[this.m_DailyChampionLogoIndex])
+        if (m_DailyChampionLogoTimer >= frameDurations[m_DailyChampionLogoIndex])
         {
-            this.m_DailyChampionLogoTimer -= frameDurations[this.m_DailyChampionLogoIndex];
-            this.m_DailyChampionLogoIndex++;
-            this.m_DailyChampionLogoIndex %= frameCount;
-            int p_index = this.m_DailyChampionLogoIndex + 1;
+            m_DailyChampionLogoTimer -= frameDurations[m_DailyChampionLogoIndex];
+            m_DailyChampionLogoIndex++;
+            m_DailyChampionLogoIndex %= frameCount;
+            int p_index = m_DailyChampionLogoIndex + 1;
             string p_path = "Ui/Textures/Battle/title_match_logo";
             string p_sprite = p_index.ToString("00") + ".png";
-            this.m_Sprite[(int)VsMenu.eSprite.LOGO_DAILY_CHAMPION_SHIP].ChangeSpriteTexture(p_path, p_sprite, false);
+            m_Sprite[(int)eSprite.LOGO_DAILY_CHAMPION_SHIP].ChangeSpriteTexture(p_path, p_sprite, false);
         }
     }
 
@@ -1135,66 +1135,66 @@ public class VsMenu : UnityEngine.MonoBehaviour
         }
         if (touchPosition.x < (float)Screen.width * 0.5f)
         {
-            this.m_SelectPlayerIndex++;
-            this.m_SelectPlayerIndex %= teamSize;
-            if (this.m_SelectPlayerIndex == 0)
+            m_SelectPlayerIndex++;
+            m_SelectPlayerIndex %= teamSize;
+            if (m_SelectPlayerIndex == 0)
             {
-                this.m_ChangeWrestler = Battle.eWrestler.PLAYER;
+                m_ChangeWrestler = Battle.eWrestler.PLAYER;
             }
-            else if (this.m_SelectPlayerIndex == 1)
+            else if (m_SelectPlayerIndex == 1)
             {
-                this.m_ChangeWrestler = Battle.eWrestler.PLAYER_TAG;
+                m_ChangeWrestler = Battle.eWrestler.PLAYER_TAG;
             }
-            this.SetWrestlerData(BattleConst.eCharaType.PLAYER, this.m_SelectPlayerIndex, true);
+            SetWrestlerData(BattleConst.eCharaType.PLAYER, m_SelectPlayerIndex, true);
         }
         else if (enableEnemy)
         {
-            this.m_SelectEnemyIndex++;
-            this.m_SelectEnemyIndex %= teamSize;
-            if (this.m_SelectEnemyIndex == 0)
+            m_SelectEnemyIndex++;
+            m_SelectEnemyIndex %= teamSize;
+            if (m_SelectEnemyIndex == 0)
             {
-                this.m_ChangeWrestler = Battle.eWrestler.ENEMY;
+                m_ChangeWrestler = Battle.eWrestler.ENEMY;
             }
-            else if (this.m_SelectEnemyIndex == 1)
+            else if (m_SelectEnemyIndex == 1)
             {
-                this.m_ChangeWrestler = Battle.eWrestler.ENEMY_TAG;
+                m_ChangeWrestler = Battle.eWrestler.ENEMY_TAG;
             }
-            this.SetWrestlerData(BattleConst.eCharaType.ENEMY, this.m_SelectEnemyIndex, true);
+            SetWrestlerData(BattleConst.eCharaType.ENEMY, m_SelectEnemyIndex, true);
         }
     }
 
     private void phaseStart()
     {
-        this.m_ChangeWrestler = Battle.eWrestler.NULL;
+        m_ChangeWrestler = Battle.eWrestler.NULL;
         // The back button is checked before start. While either button is held, all other input is
         // ignored that frame.
-        if (this.m_BackButton.IsButton())
+        if (m_BackButton.IsButton())
         {
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_flg_ReturnMenu = true;
+            m_Phase = ePhase.FADE_OUT;
+            m_flg_ReturnMenu = true;
             return;
         }
-        if (this.m_BackButton.IsDown())
-        {
-            return;
-        }
-        if (this.m_StartButton.IsButton())
-        {
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.STANDBY;
-            return;
-        }
-        if (this.m_StartButton.IsDown())
+        if (m_BackButton.IsDown())
         {
             return;
         }
-        this.Select_SpecialSkill_Slot();
-        this.updateDailyChampionInfo();
-        this.updateChangeWrestlerOrder(true);
+        if (m_StartButton.IsButton())
+        {
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.STANDBY;
+            return;
+        }
+        if (m_StartButton.IsDown())
+        {
+            return;
+        }
+        Select_SpecialSkill_Slot();
+        updateDailyChampionInfo();
+        updateChangeWrestlerOrder(true);
         // Online mode stays in START for a single frame before searching for an opponent.
         if (UserData.instance.FightMode == BattleConst.eFightMode.ONLINE)
         {
-            this.m_Phase = VsMenu.ePhase.ONLINE_MATCH_START;
+            m_Phase = ePhase.ONLINE_MATCH_START;
         }
     }
 
@@ -1217,38 +1217,38 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             MonoSingleton<NetworkUtility>.instance.MatchRequest(UserData.instance.NowStageNumber, UserData.instance.NetworkBattle_Mode, isTag);
         }
-        this.Select_SpecialSkill_Slot();
-        this.updateChangeWrestlerOrder(false);
-        this.m_Phase = VsMenu.ePhase.ONLINE_MATCH_WAIT;
+        Select_SpecialSkill_Slot();
+        updateChangeWrestlerOrder(false);
+        m_Phase = ePhase.ONLINE_MATCH_WAIT;
     }
 
     private void phaseOnlineMatchWait()
     {
-        this.m_OldTime = this.m_TimeOut;
-        this.m_TimeOut += Time.deltaTime;
+        m_OldTime = m_TimeOut;
+        m_TimeOut += Time.deltaTime;
         // Matchmaking is capped at 150 s. The match request is dropped and an OK dialog is shown
         // before moving to the wait that handles the dismissal.
-        if (this.m_TimeOut >= 150f)
+        if (m_TimeOut >= 150f)
         {
             string notFoundText = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_NOT_FIND_OPPONENT);
             MonoSingleton<GameDialog>.instance.CloseDialog();
             MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, 0f);
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
             MonoSingleton<GameDialog>.instance.OpenDialog(notFoundText, false, GameDialog.eType.OK, null);
-            this.m_Phase = VsMenu.ePhase.ONLINE_MATCH_TIMEOUT_WAIT;
+            m_Phase = ePhase.ONLINE_MATCH_TIMEOUT_WAIT;
             return;
         }
         // The computer-opponent fallback is only considered once per screen, only when
         // NetworkBattle_Mode is 0, and only on stages flagged in m_OnlineBattle_UseComStage.
         // NowStageNumber indexes three BattleConst arrays here, so it must be within their bounds.
-        if (!this.m_flg_ComBattle && UserData.instance.NetworkBattle_Mode == 0 && BattleConst.m_OnlineBattle_UseComStage[UserData.instance.NowStageNumber])
+        if (!m_flg_ComBattle && UserData.instance.NetworkBattle_Mode == 0 && BattleConst.m_OnlineBattle_UseComStage[UserData.instance.NowStageNumber])
         {
             // Both timers are reduced modulo the stage's minimum wait. When the old remainder is
             // larger than the new one, the timer has just crossed a multiple of the wait, so the
             // computer-opponent roll happens once per interval. For example, with a 10 s wait, an
             // old time of 9.98 and a new time of 10.01 give 9.98 > 0.01, so the roll happens.
-            float time = this.m_TimeOut % BattleConst.m_OnlineBattle_WaitMinSec[UserData.instance.NowStageNumber];
-            float oldTime = this.m_OldTime % BattleConst.m_OnlineBattle_WaitMinSec[UserData.instance.NowStageNumber];
+            float time = m_TimeOut % BattleConst.m_OnlineBattle_WaitMinSec[UserData.instance.NowStageNumber];
+            float oldTime = m_OldTime % BattleConst.m_OnlineBattle_WaitMinSec[UserData.instance.NowStageNumber];
             if (oldTime > time)
             {
                 int roll = UnityEngine.Random.Range(0, 100);
@@ -1256,27 +1256,27 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 // Each failed roll raises the chance by one percentage point. With a base
                 // probability of 20, the checks succeed on a roll below 20, then 21, then 22, and
                 // so on, until matchmaking succeeds or the 150 s limit is reached.
-                int threshold = appearProb + this.m_count_CheckComBattle;
+                int threshold = appearProb + m_count_CheckComBattle;
                 if (roll < threshold)
                 {
                     MonoSingleton<GameDialog>.instance.CloseDialog();
                     MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, 0f);
-                    this.m_flg_ComBattle = true;
-                    Debug.Log("phaseOnlineMatchWait : com battle[" + this.m_flg_ComBattle + "]");
-                    this.m_Phase = VsMenu.ePhase.ONLINE_USER_DATA_WAIT;
+                    m_flg_ComBattle = true;
+                    Debug.Log("phaseOnlineMatchWait : com battle[" + m_flg_ComBattle + "]");
+                    m_Phase = ePhase.ONLINE_USER_DATA_WAIT;
                     return;
                 }
-                this.m_count_CheckComBattle++;
+                m_count_CheckComBattle++;
             }
         }
-        this.Select_SpecialSkill_Slot();
-        this.updateChangeWrestlerOrder(false);
+        Select_SpecialSkill_Slot();
+        updateChangeWrestlerOrder(false);
         // A lost connection is reported through the same OK-then-cancel wait that the timeout
         // uses.
         if (!MonoSingleton<NetworkUtility>.instance.GetConnectStatus())
         {
             MonoSingleton<GameDialog>.instance.OpenDialog(MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_CUT_COMMUNICATION), false, GameDialog.eType.OK, null);
-            this.m_Phase = VsMenu.ePhase.ONLINE_MATCH_TIMEOUT_WAIT;
+            m_Phase = ePhase.ONLINE_MATCH_TIMEOUT_WAIT;
             return;
         }
         if (MonoSingleton<NetworkUtility>.instance.GetMatchResult())
@@ -1286,19 +1286,19 @@ public class VsMenu : UnityEngine.MonoBehaviour
             MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5001, new string[0]);
             MonoSingleton<GameDialog>.instance.CloseDialog();
             MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, 0f);
-            this.m_Phase = VsMenu.ePhase.ONLINE_USER_DATA_WAIT;
+            m_Phase = ePhase.ONLINE_USER_DATA_WAIT;
             return;
         }
         // Stopping the search sets m_OnlineCancel, which keeps m_VsMenuEnd false in phaseFadeOut,
         // so the battle is not started.
         if (MonoSingleton<GameDialog>.instance.IsButton(GameDialog.eButton.STOP))
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<GameDialog>.instance.CloseDialog();
             MonoSingleton<GameDialog>.instance.SetOffsetPos(0f, 0f);
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
         }
     }
 
@@ -1306,30 +1306,30 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         if (MonoSingleton<GameDialog>.instance.IsButton(GameDialog.eButton.OK))
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
         }
     }
 
     private void phaseOnlineUserDataWait()
     {
-        if (this.m_flg_ComBattle)
+        if (m_flg_ComBattle)
         {
             Debug.Log("phaseOnlineUserDataWait ");
-            this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_EDIT_WAIT;
-            this.editdata_load_seq = 0;
+            m_Phase = ePhase.ONLINE_WRESTLER_EDIT_WAIT;
+            editdata_load_seq = 0;
             return;
         }
         // A decided-cancel result of 2 means the match was called off. This check runs before the
         // reply is read, so a cancel wins over a late reply.
         if (MonoSingleton<NetworkUtility>.instance.GetDecidedCancelResult() == 2)
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             return;
         }
         if (MonoSingleton<NetworkUtility>.instance.IsEnd())
@@ -1345,18 +1345,18 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     {
                         UserData.instance.NetworkSeriesEvent_ID.ToString()
                     });
-                    this.m_Phase = VsMenu.ePhase.ONLINE_SERIES_EVENT_STAR_WAIT;
+                    m_Phase = ePhase.ONLINE_SERIES_EVENT_STAR_WAIT;
                     return;
                 }
                 MonoSingleton<NetworkUtility>.instance.DecidedRequest();
-                this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_BATTLE_START_WAIT;
+                m_Phase = ePhase.ONLINE_WRESTLER_BATTLE_START_WAIT;
             }
             else if (MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null))
             {
-                this.m_OnlineCancel = true;
-                this.m_DefAnimFlag = true;
-                this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                m_OnlineCancel = true;
+                m_DefAnimFlag = true;
+                m_Phase = ePhase.FADE_OUT;
+                m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             }
         }
     }
@@ -1365,10 +1365,10 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         if (MonoSingleton<NetworkUtility>.instance.GetDecidedCancelResult() == 2)
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             return;
         }
         if (MonoSingleton<NetworkUtility>.instance.IsEnd())
@@ -1378,41 +1378,41 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(MonoSingleton<NetworkUtility>.instance.GetData());
                 // The reply must contain an integer "total_battle_super_star_point". The explicit
                 // LitJson cast throws if the key is missing or the value is not an int.
-                this.m_TotalGetStar = (int)jsonData["total_battle_super_star_point"];
-                UserData.instance.NetworkSeriesEvent_TotalGetStar = this.m_TotalGetStar;
+                m_TotalGetStar = (int)jsonData["total_battle_super_star_point"];
+                UserData.instance.NetworkSeriesEvent_TotalGetStar = m_TotalGetStar;
                 MonoSingleton<NetworkUtility>.instance.DecidedRequest();
-                this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_BATTLE_START_WAIT;
+                m_Phase = ePhase.ONLINE_WRESTLER_BATTLE_START_WAIT;
             }
             else if (MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null))
             {
-                this.m_OnlineCancel = true;
-                this.m_DefAnimFlag = true;
-                this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                m_OnlineCancel = true;
+                m_DefAnimFlag = true;
+                m_Phase = ePhase.FADE_OUT;
+                m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             }
         }
     }
 
     private void phaseOnlineWrestlerBattleStartWait()
     {
-        if (this.m_flg_ComBattle)
+        if (m_flg_ComBattle)
         {
             Debug.Log("phaseOnlineUserDataWait ");
-            this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_EDIT_WAIT;
-            this.editdata_load_seq = 0;
+            m_Phase = ePhase.ONLINE_WRESTLER_EDIT_WAIT;
+            editdata_load_seq = 0;
         }
         else if (MonoSingleton<NetworkUtility>.instance.GetBattleStartResult() == 1)
         {
             Debug.Log("対戦相手決定");
             MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5003, new string[0]);
-            this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_EDIT_PARAM_WAIT;
+            m_Phase = ePhase.ONLINE_WRESTLER_EDIT_PARAM_WAIT;
         }
         else if (MonoSingleton<NetworkUtility>.instance.GetDecidedCancelResult() == 2)
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
         }
     }
 
@@ -1428,20 +1428,20 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
                 {
                     MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5005, new string[0]);
-                    this.m_Phase = VsMenu.ePhase.ONLINE_TAG_PARAM_WAIT;
+                    m_Phase = ePhase.ONLINE_TAG_PARAM_WAIT;
                 }
                 else
                 {
                     MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5002, new string[0]);
-                    this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_EDIT_WAIT;
+                    m_Phase = ePhase.ONLINE_WRESTLER_EDIT_WAIT;
                 }
             }
             else if (MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null))
             {
-                this.m_OnlineCancel = true;
-                this.m_DefAnimFlag = true;
-                this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                m_OnlineCancel = true;
+                m_DefAnimFlag = true;
+                m_Phase = ePhase.FADE_OUT;
+                m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             }
         }
     }
@@ -1454,76 +1454,76 @@ public class VsMenu : UnityEngine.MonoBehaviour
             {
                 UserData.instance.SetOppositionNetTagBody(MonoSingleton<NetworkUtility>.instance.GetData());
                 MonoSingleton<NetworkUtility>.instance.WwwRequest(NetworkUtility.eStub.ID5002, new string[0]);
-                this.m_Phase = VsMenu.ePhase.ONLINE_WRESTLER_EDIT_WAIT;
+                m_Phase = ePhase.ONLINE_WRESTLER_EDIT_WAIT;
             }
             else if (MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null))
             {
-                this.m_OnlineCancel = true;
-                this.m_DefAnimFlag = true;
-                this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                m_OnlineCancel = true;
+                m_DefAnimFlag = true;
+                m_Phase = ePhase.FADE_OUT;
+                m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             }
         }
     }
 
     private void phaseOnlineWrestlerEditWait()
     {
-        if (this.m_flg_ComBattle)
+        if (m_flg_ComBattle)
         {
             // The computer opponent is built one step per frame. Step 0 picks the files and starts
             // reading the character data. Step 1 waits and installs its "User" object as the
             // opponent body. Step 2 starts reading the costume data. Step 3 waits and hands the
             // costume data to Battle. Step 4 shows the found-opponent window. A failed read keeps
             // returning false, so the sequence stays on its current step.
-            switch (this.editdata_load_seq)
+            switch (editdata_load_seq)
             {
                 case 0:
-                    this.Load_WrestlerEditData();
-                    this.Load_Server_WrestlerEditData(this.select_wrestler_chardata, 0);
-                    this.editdata_load_seq++;
+                    Load_WrestlerEditData();
+                    Load_Server_WrestlerEditData(select_wrestler_chardata, 0);
+                    editdata_load_seq++;
                     break;
                 case 1:
-                    if (this.Load_Server_WrestlerEditDataWait())
+                    if (Load_Server_WrestlerEditDataWait())
                     {
-                        LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(this.char_data);
+                        LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(char_data);
                         // The character file must be a JSON object with a "User" member. Only that
                         // member is kept as the opposition body.
                         UserData.instance.SetOppositionNetBody(jsonData["User"].ToJson());
-                        this.editdata_load_seq++;
+                        editdata_load_seq++;
                     }
                     break;
                 case 2:
-                    this.Load_Server_WrestlerEditData(this.select_wrestler_costume, 1);
-                    this.editdata_load_seq++;
+                    Load_Server_WrestlerEditData(select_wrestler_costume, 1);
+                    editdata_load_seq++;
                     break;
                 case 3:
-                    if (this.Load_Server_WrestlerEditDataWait())
+                    if (Load_Server_WrestlerEditDataWait())
                     {
-                        base.gameObject.GetComponent<Battle>().SetOnlineWrestler(this.edit_data);
-                        this.editdata_load_seq++;
+                        base.gameObject.GetComponent<Battle>().SetOnlineWrestler(edit_data);
+                        editdata_load_seq++;
                     }
                     break;
                 case 4:
-                    this.onlinePlayerInit();
+                    onlinePlayerInit();
                     MonoSingleton<GameDialog>.instance.CloseDialog();
                     // The countdown starts at 5 s, or 8 s in tag mode. The extra 0.9 s keeps the
                     // truncated value at the full number for almost a second before the first
                     // drop; for example, 5.9 shows as 5.
-                    this.m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO) ? 5 : 8;
-                    this.m_BattleMoveTimer = (float)this.m_LastDispTimer + 0.9f;
+                    m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO) ? 5 : 8;
+                    m_BattleMoveTimer = (float)m_LastDispTimer + 0.9f;
                     // The window and text sit 30 px lower than in the network path, and the OK
                     // button is moved down by the same amount.
-                    this.m_WindowMessage.SetPosition(480f, 220f, -1f);
-                    this.m_WindowMessage.SetSize(360f, 180f);
-                    this.m_Button[(int)VsMenu.eButton.OK].SetVisible(true);
-                    this.m_Button[(int)VsMenu.eButton.OK].SetPosition(this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.x, this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.y + 30f);
+                    m_WindowMessage.SetPosition(480f, 220f, -1f);
+                    m_WindowMessage.SetSize(360f, 180f);
+                    m_Button[(int)eButton.OK].SetVisible(true);
+                    m_Button[(int)eButton.OK].SetPosition(m_BtnSpriteInit[(int)eBtnSprite.OK_OFF].m_Rect.x, m_BtnSpriteInit[(int)eBtnSprite.OK_OFF].m_Rect.y + 30f);
                     string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
-                    this.m_MessageText.SetVisible(true);
-                    this.m_MessageText.SetText(message);
-                    this.m_MessageText.SetPosition(new Vector2(480f, 190f));
-                    this.m_WindowMessage.Open(string.Empty, true);
-                    this.m_Phase = VsMenu.ePhase.ONLINE_SELECT_WAIT;
-                    this.editdata_load_seq = 0;
+                    m_MessageText.SetVisible(true);
+                    m_MessageText.SetText(message);
+                    m_MessageText.SetPosition(new Vector2(480f, 190f));
+                    m_WindowMessage.Open(string.Empty, true);
+                    m_Phase = ePhase.ONLINE_SELECT_WAIT;
+                    editdata_load_seq = 0;
                     break;
             }
             return;
@@ -1535,54 +1535,54 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 // A null edit payload is passed on the network path; the costume data comes from
                 // the server request instead.
                 base.gameObject.GetComponent<Battle>().SetOnlineWrestler(null);
-                this.onlinePlayerInit();
-                this.m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO) ? 5 : 8;
-                this.m_BattleMoveTimer = (float)this.m_LastDispTimer + 0.9f;
-                this.m_WindowMessage.SetPosition(480f, 190f, -1f);
-                this.m_WindowMessage.SetSize(360f, 180f);
-                this.m_Button[(int)VsMenu.eButton.OK].SetVisible(true);
-                this.m_Button[(int)VsMenu.eButton.OK].SetPosition(this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.x, this.m_BtnSpriteInit[(int)VsMenu.eBtnSprite.OK_OFF].m_Rect.y);
+                onlinePlayerInit();
+                m_LastDispTimer = (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.SOLO) ? 5 : 8;
+                m_BattleMoveTimer = (float)m_LastDispTimer + 0.9f;
+                m_WindowMessage.SetPosition(480f, 190f, -1f);
+                m_WindowMessage.SetSize(360f, 180f);
+                m_Button[(int)eButton.OK].SetVisible(true);
+                m_Button[(int)eButton.OK].SetPosition(m_BtnSpriteInit[(int)eBtnSprite.OK_OFF].m_Rect.x, m_BtnSpriteInit[(int)eBtnSprite.OK_OFF].m_Rect.y);
                 string message = MonoSingleton<ProgramTextMan>.instance.GetText(ProgramTextMan.eTarget.VM_MESSAGE_FIND_OPPONENT);
-                this.m_MessageText.SetVisible(true);
-                this.m_MessageText.SetText(message);
-                this.m_MessageText.SetPosition(new Vector2(480f, 160f));
-                this.m_WindowMessage.Open(string.Empty, true);
+                m_MessageText.SetVisible(true);
+                m_MessageText.SetText(message);
+                m_MessageText.SetPosition(new Vector2(480f, 160f));
+                m_WindowMessage.Open(string.Empty, true);
                 // The star window is only shown when a series event is active, using the total
                 // stored in ONLINE_SERIES_EVENT_STAR_WAIT.
                 if (UserData.instance.NetworkSeriesEvent_ID > 0)
                 {
-                    this.SetVisibleGetStar(true, UserData.instance.NetworkSeriesEvent_TotalGetStar);
+                    SetVisibleGetStar(true, UserData.instance.NetworkSeriesEvent_TotalGetStar);
                 }
-                this.m_Phase = VsMenu.ePhase.ONLINE_SELECT_WAIT;
+                m_Phase = ePhase.ONLINE_SELECT_WAIT;
             }
             else if (MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null))
             {
-                this.m_OnlineCancel = true;
-                this.m_DefAnimFlag = true;
-                this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                m_OnlineCancel = true;
+                m_DefAnimFlag = true;
+                m_Phase = ePhase.FADE_OUT;
+                m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
             }
         }
     }
 
     private void phaseOnlineSelectWait()
     {
-        this.m_BattleMoveTimer -= Time.deltaTime;
+        m_BattleMoveTimer -= Time.deltaTime;
         // m_LastDispTimer only ever moves down. It follows the integer part of the remaining time.
-        if (this.m_LastDispTimer > (int)this.m_BattleMoveTimer)
+        if (m_LastDispTimer > (int)m_BattleMoveTimer)
         {
-            this.m_LastDispTimer = (int)this.m_BattleMoveTimer;
+            m_LastDispTimer = (int)m_BattleMoveTimer;
         }
         // Against the computer there is no server exchange. The timer or the OK button alone ends
         // selection, and the tag order is picked at random, with 2 candidates in tag mode and 1
         // otherwise.
-        if (this.m_flg_ComBattle)
+        if (m_flg_ComBattle)
         {
-            if (this.m_BattleMoveTimer <= 0f || this.m_Button[(int)VsMenu.eButton.OK].IsButton())
+            if (m_BattleMoveTimer <= 0f || m_Button[(int)eButton.OK].IsButton())
             {
-                this.m_Button[(int)VsMenu.eButton.OK].SetVisible(false);
-                this.m_MessageText.SetVisible(false);
-                this.m_WindowMessage.Close(true);
+                m_Button[(int)eButton.OK].SetVisible(false);
+                m_MessageText.SetVisible(false);
+                m_WindowMessage.Close(true);
                 if (UserData.instance.NetworkMatch_Mode == (int)BattleConst.eNetworkMatchMode.PAIR_MIX)
                 {
                     MonoSingleton<NetworkUtility>.instance.SetRandomSelectTagOrder(2);
@@ -1591,81 +1591,81 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 {
                     MonoSingleton<NetworkUtility>.instance.SetRandomSelectTagOrder(1);
                 }
-                this.m_TimeOut = 0f;
-                this.m_Phase = VsMenu.ePhase.ONLINE_DECIDED_WAIT;
+                m_TimeOut = 0f;
+                m_Phase = ePhase.ONLINE_DECIDED_WAIT;
             }
             return;
         }
         // When the countdown runs out, the current player index is sent exactly as if OK had been
         // pressed. The exchange cannot stall here waiting for input.
-        if (this.m_BattleMoveTimer <= 0f)
+        if (m_BattleMoveTimer <= 0f)
         {
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Button[(int)VsMenu.eButton.OK].SetVisible(false);
-            this.m_MessageText.SetVisible(false);
-            this.m_WindowMessage.Close(true);
-            this.m_TimeOut = 0f;
-            MonoSingleton<NetworkUtility>.instance.SelectTagOrderRequest(this.m_SelectPlayerIndex);
-            this.m_Phase = VsMenu.ePhase.ONLINE_DECIDED_WAIT;
+            m_Button[(int)eButton.OK].SetVisible(false);
+            m_MessageText.SetVisible(false);
+            m_WindowMessage.Close(true);
+            m_TimeOut = 0f;
+            MonoSingleton<NetworkUtility>.instance.SelectTagOrderRequest(m_SelectPlayerIndex);
+            m_Phase = ePhase.ONLINE_DECIDED_WAIT;
             return;
         }
-        if (this.m_Button[(int)VsMenu.eButton.OK].IsButton())
+        if (m_Button[(int)eButton.OK].IsButton())
         {
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Button[(int)VsMenu.eButton.OK].SetVisible(false);
-            this.m_MessageText.SetVisible(false);
-            this.m_WindowMessage.Close(true);
+            m_Button[(int)eButton.OK].SetVisible(false);
+            m_MessageText.SetVisible(false);
+            m_WindowMessage.Close(true);
             MonoSingleton<GameSeMan>.instance.MenuPlay(GameSeMan.eMenuSeNum.SE_M_002);
-            this.m_TimeOut = 0f;
-            MonoSingleton<NetworkUtility>.instance.SelectTagOrderRequest(this.m_SelectPlayerIndex);
-            this.m_Phase = VsMenu.ePhase.ONLINE_DECIDED_WAIT;
+            m_TimeOut = 0f;
+            MonoSingleton<NetworkUtility>.instance.SelectTagOrderRequest(m_SelectPlayerIndex);
+            m_Phase = ePhase.ONLINE_DECIDED_WAIT;
             return;
         }
         // While OK is held, slot and order changes are ignored, so a release does not also count
         // as a screen tap.
-        if (this.m_Button[(int)VsMenu.eButton.OK].IsDown())
+        if (m_Button[(int)eButton.OK].IsDown())
         {
             return;
         }
-        this.Select_SpecialSkill_Slot();
-        this.updateChangeWrestlerOrder(true);
+        Select_SpecialSkill_Slot();
+        updateChangeWrestlerOrder(true);
         if (MonoSingleton<NetworkUtility>.instance.GetDecidedCancelResult() == 2)
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<GameDialog>.instance.CloseDialog();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
         }
     }
 
     private void phaseOnlineDecidedWait()
     {
-        this.m_TimeOut += Time.deltaTime;
+        m_TimeOut += Time.deltaTime;
         float decideDelay = 1f;
         // After a 1 s pause, a computer match clears the enemy id to DISABLE_ENEMY_ID, drops the
         // network request and marks the battle as a computer battle. It then fades out to STANDBY.
-        if (this.m_flg_ComBattle && this.m_TimeOut >= decideDelay)
+        if (m_flg_ComBattle && m_TimeOut >= decideDelay)
         {
-            UserData.instance.EnemyWrestlerId = VsMenu.DISABLE_ENEMY_ID;
+            UserData.instance.EnemyWrestlerId = DISABLE_ENEMY_ID;
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.STANDBY;
-            this.m_Battle.Set_Network_ComBattle();
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.STANDBY;
+            m_Battle.Set_Network_ComBattle();
             Debug.Log("ONLINEでなくCPU戦になるようフラグをセット");
             return;
         }
         // If the server does not decide within 18 s, the screen switches to the disconnect flow
         // and does not fade out directly.
-        if (this.m_TimeOut >= 18f)
+        if (m_TimeOut >= 18f)
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
-            this.m_Phase = VsMenu.ePhase.ONLINE_DISCONNECT_WAIT;
-            this.m_delay_network_error = 0f;
+            m_Phase = ePhase.ONLINE_DISCONNECT_WAIT;
+            m_delay_network_error = 0f;
             return;
         }
         // The opponent's order is only read after the same 1 s pause used for computer battles.
-        if (this.m_TimeOut < decideDelay)
+        if (m_TimeOut < decideDelay)
         {
             return;
         }
@@ -1678,16 +1678,16 @@ public class VsMenu : UnityEngine.MonoBehaviour
         if (MonoSingleton<NetworkUtility>.instance.GetDecidedCancelResult() == 1)
         {
             // The opponent's chosen tag order becomes the enemy index used by the battle.
-            this.m_SelectEnemyIndex = selectTagOrder;
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.STANDBY;
+            m_SelectEnemyIndex = selectTagOrder;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.STANDBY;
         }
         else if (MonoSingleton<NetworkUtility>.instance.GetDecidedCancelResult() == 2)
         {
-            this.m_OnlineCancel = true;
+            m_OnlineCancel = true;
             MonoSingleton<NetworkUtility>.instance.BreakRequest();
-            this.m_Phase = VsMenu.ePhase.FADE_OUT;
-            this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+            m_Phase = ePhase.FADE_OUT;
+            m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
         }
     }
 
@@ -1697,11 +1697,11 @@ public class VsMenu : UnityEngine.MonoBehaviour
         // is cleared when action points are already full. Step 1 waits up to 15 s for the reply.
         // Both success and timeout leave through the cancel path. An acknowledged error goes back
         // to step 0, which waits another 3 s before resending.
-        switch (this.m_phase_network_error)
+        switch (m_phase_network_error)
         {
             case 0:
-                this.m_delay_network_error += Time.deltaTime;
-                if (this.m_delay_network_error < 3f)
+                m_delay_network_error += Time.deltaTime;
+                if (m_delay_network_error < 3f)
                 {
                     break;
                 }
@@ -1714,7 +1714,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
                     "] match[",
                     (UserData.eOnlineMatch)UserData.instance.NetworkBattle_Mode,
                     "] cpu online[",
-                    this.m_flg_ComBattle,
+                    m_flg_ComBattle,
                     "]"
                 }));
                 if (UserData.instance.ActionPoint >= UserData.instance.MaxActionPoint)
@@ -1725,27 +1725,27 @@ public class VsMenu : UnityEngine.MonoBehaviour
                 {
                     UserData.instance.GetNetBodyJson()
                 });
-                this.m_phase_network_error = 1;
-                this.m_delay_network_error = 0f;
+                m_phase_network_error = 1;
+                m_delay_network_error = 0f;
                 break;
             case 1:
-                this.m_delay_network_error += Time.deltaTime;
-                if (this.m_delay_network_error > 15f)
+                m_delay_network_error += Time.deltaTime;
+                if (m_delay_network_error > 15f)
                 {
-                    this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                    this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                    m_Phase = ePhase.FADE_OUT;
+                    m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
                 }
                 else if (MonoSingleton<NetworkUtility>.instance.IsEnd())
                 {
                     if (MonoSingleton<NetworkUtility>.instance.IsSuccess())
                     {
-                        this.m_Phase = VsMenu.ePhase.FADE_OUT;
-                        this.m_NextPhase = VsMenu.ePhase.ONLINE_CANCEL_NEXT_LEVEL;
+                        m_Phase = ePhase.FADE_OUT;
+                        m_NextPhase = ePhase.ONLINE_CANCEL_NEXT_LEVEL;
                     }
                 }
                 else if (MonoSingleton<NetworkUtility>.instance.ErrorWait(GameConstants.eMenuID.NULL, null))
                 {
-                    this.m_phase_network_error = 0;
+                    m_phase_network_error = 0;
                 }
                 break;
         }
@@ -1757,7 +1757,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         MonoSingleton<GameBgmMan>.instance.Stop();
         // m_DefAnimFlag is set on server error paths and is passed on to choose how the player
         // animation is removed.
-        this.m_Battle.OnlineRemovePlayerAnimation(this.m_DefAnimFlag);
+        m_Battle.OnlineRemovePlayerAnimation(m_DefAnimFlag);
         MonoSingleton<NetworkUtility>.instance.WebSocketClose();
         MonoSingleton<GameDataMan>.instance.CacheClear();
         MonoSingleton<GlobalScriptMan>.instance.SetDisableEscape(false);
@@ -1880,7 +1880,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
     {
         if (MonoSingleton<FadeScreen>.instance.FadeIn())
         {
-            this.m_Phase = this.m_NextPhase;
+            m_Phase = m_NextPhase;
         }
     }
 
@@ -1890,36 +1890,36 @@ public class VsMenu : UnityEngine.MonoBehaviour
         {
             return;
         }
-        for (int i = 0; i < (int)VsMenu.eSprite.MAX; i++)
+        for (int i = 0; i < (int)eSprite.MAX; i++)
         {
-            this.m_Sprite[i].SetVisible(false);
+            m_Sprite[i].SetVisible(false);
         }
-        this.m_PlayerName.SetVisible(false);
-        this.m_PlayerPoint.SetVisible(false);
-        this.m_PlayerRanking.SetVisible(false);
-        this.m_PlayerJob.SetVisible(false);
-        this.m_PlayerTeam.SetVisible(false);
-        this.m_EnemyName.SetVisible(false);
-        this.m_EnemyPoint.SetVisible(false);
-        this.m_EnemyRanking.SetVisible(false);
-        this.m_EnemyJob.SetVisible(false);
-        this.m_EnemyTeam.SetVisible(false);
-        this.m_BackButton.SetVisible(false);
+        m_PlayerName.SetVisible(false);
+        m_PlayerPoint.SetVisible(false);
+        m_PlayerRanking.SetVisible(false);
+        m_PlayerJob.SetVisible(false);
+        m_PlayerTeam.SetVisible(false);
+        m_EnemyName.SetVisible(false);
+        m_EnemyPoint.SetVisible(false);
+        m_EnemyRanking.SetVisible(false);
+        m_EnemyJob.SetVisible(false);
+        m_EnemyTeam.SetVisible(false);
+        m_BackButton.SetVisible(false);
         for (int j = 0; j < 3; j++)
         {
-            this.m_Btn_Select_SpecialSkill[j].SetVisible(false);
+            m_Btn_Select_SpecialSkill[j].SetVisible(false);
         }
         MonoSingleton<GameBgmMan>.instance.Stop();
         // m_VsMenuEnd, read through GetVsMenuPhase, is set only when the fade ends without a
         // cancel. Cancelled paths leave it false and move to ONLINE_CANCEL_NEXT_LEVEL.
-        if (!this.m_OnlineCancel)
+        if (!m_OnlineCancel)
         {
-            this.m_VsMenuEnd = true;
+            m_VsMenuEnd = true;
         }
-        this.m_Phase = this.m_NextPhase;
+        m_Phase = m_NextPhase;
         // The scene is loaded here only when the back button ended the screen. Otherwise the next
         // phase decides what happens.
-        if (!this.m_flg_ReturnMenu)
+        if (!m_flg_ReturnMenu)
         {
             return;
         }
@@ -2044,32 +2044,32 @@ public class VsMenu : UnityEngine.MonoBehaviour
 
     private void starStart()
     {
-        this.m_StarStartTime += Time.deltaTime;
+        m_StarStartTime += Time.deltaTime;
         // Elapsed time is turned into a frame count at 30 frames per second (0.0333 s is 1/30).
         // Taking frame % 60 gives a 2-second cycle, and one star starts blinking at frames 0, 15, 30
         // and 45, so a new star starts every 0.5 s. The index stays on the same value for several
         // Update calls when the frame rate is above 30, so the same star may be re-enabled more
         // than once inside its frame.
-        int frame = (int)(this.m_StarStartTime / 0.033333335f);
+        int frame = (int)(m_StarStartTime / 0.033333335f);
         if (frame % 60 == 0)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_1].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_1].BlinkEnable(true, true);
+            m_Sprite[(int)eSprite.STAR_R_1].SetVisible(true);
+            m_Sprite[(int)eSprite.STAR_R_1].BlinkEnable(true, true);
         }
         else if (frame % 60 == 15)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_2].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_2].BlinkEnable(true, true);
+            m_Sprite[(int)eSprite.STAR_B_2].SetVisible(true);
+            m_Sprite[(int)eSprite.STAR_B_2].BlinkEnable(true, true);
         }
         else if (frame % 60 == 30)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_1].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_B_1].BlinkEnable(true, true);
+            m_Sprite[(int)eSprite.STAR_B_1].SetVisible(true);
+            m_Sprite[(int)eSprite.STAR_B_1].BlinkEnable(true, true);
         }
         else if (frame % 60 == 45)
         {
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_2].SetVisible(true);
-            this.m_Sprite[(int)VsMenu.eSprite.STAR_R_2].BlinkEnable(true, true);
+            m_Sprite[(int)eSprite.STAR_R_2].SetVisible(true);
+            m_Sprite[(int)eSprite.STAR_R_2].BlinkEnable(true, true);
         }
     }
 
@@ -2085,8 +2085,8 @@ public class VsMenu : UnityEngine.MonoBehaviour
     private void Load_WrestlerEditData()
     {
         string fileSuffix = "1_1";
-        this.select_wrestler_chardata = "wrestler_data";
-        this.select_wrestler_costume = "wrestler_cos_data";
+        select_wrestler_chardata = "wrestler_data";
+        select_wrestler_costume = "wrestler_cos_data";
         // Only NetworkBattle_Mode 0 picks a random file. Every other mode keeps the "1_1" suffix.
         if (UserData.instance.NetworkBattle_Mode == 0)
         {
@@ -2113,8 +2113,8 @@ public class VsMenu : UnityEngine.MonoBehaviour
             }));
             fileSuffix = stage + "_" + wrestler + ".txt";
         }
-        this.select_wrestler_chardata += fileSuffix;
-        this.select_wrestler_costume += fileSuffix;
+        select_wrestler_chardata += fileSuffix;
+        select_wrestler_costume += fileSuffix;
     }
 
     private void Load_Server_WrestlerEditData(string file_name, int mode)
@@ -2126,7 +2126,7 @@ public class VsMenu : UnityEngine.MonoBehaviour
         MonoSingleton<NetworkUtility>.instance.FileRead(p_filePath);
         // Only one file read is tracked at a time. The mode set here decides which field the next
         // completed read fills.
-        this.server_load_data_type = mode;
+        server_load_data_type = mode;
     }
 
     private bool Load_Server_WrestlerEditDataWait()
@@ -2137,13 +2137,13 @@ public class VsMenu : UnityEngine.MonoBehaviour
             if (MonoSingleton<NetworkUtility>.instance.IsSuccess())
             {
                 // Mode 0 fills char_data and any other mode fills edit_data.
-                if (this.server_load_data_type == 0)
+                if (server_load_data_type == 0)
                 {
-                    this.char_data = MonoSingleton<NetworkUtility>.instance.GetReadFileText();
+                    char_data = MonoSingleton<NetworkUtility>.instance.GetReadFileText();
                 }
                 else
                 {
-                    this.edit_data = MonoSingleton<NetworkUtility>.instance.GetReadFileText();
+                    edit_data = MonoSingleton<NetworkUtility>.instance.GetReadFileText();
                 }
                 result = true;
             }
@@ -2164,66 +2164,66 @@ public class VsMenu : UnityEngine.MonoBehaviour
         int firstDigitSprite;
         if (type == BattleConst.eCharaType.PLAYER)
         {
-            wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, index);
-            firstIconSprite = (int)VsMenu.eSprite.PLAYER_TEC_1;
-            firstDigitSprite = (int)VsMenu.eSprite.PLAYER_TEC_NUM_1_10000;
+            wrestlerController = m_Battle.GetWrestlerController(BattleConst.eCharaType.PLAYER, index);
+            firstIconSprite = (int)eSprite.PLAYER_TEC_1;
+            firstDigitSprite = (int)eSprite.PLAYER_TEC_NUM_1_10000;
         }
         else
         {
-            wrestlerController = this.m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, index);
-            firstIconSprite = (int)VsMenu.eSprite.ENEMY_TEC_1;
-            firstDigitSprite = (int)VsMenu.eSprite.ENEMY_TEC_NUM_1_10000;
+            wrestlerController = m_Battle.GetWrestlerController(BattleConst.eCharaType.ENEMY, index);
+            firstIconSprite = (int)eSprite.ENEMY_TEC_1;
+            firstDigitSprite = (int)eSprite.ENEMY_TEC_NUM_1_10000;
         }
         for (int i = 0; i < 3; i++)
         {
             SkillInfoData data = MonoSingleton<SkillInfo>.instance.GetData(wrestlerController.GetSkillId(i));
             int damage = (int)wrestlerController.GetDamage(i);
-            int[] digits = new int[(int)VsMenu.eDigit.MAX];
+            int[] digits = new int[(int)eDigit.MAX];
             // The digits are stored highest place first, matching the sprite order _10000 to _1. A
             // damage of 100000 or more would lose its highest digit, since only five places exist.
-            digits[(int)VsMenu.eDigit.PLACE_1] = MenuCommon.DigitNumber(damage, 1);
-            digits[(int)VsMenu.eDigit.PLACE_10] = MenuCommon.DigitNumber(damage, 10);
-            digits[(int)VsMenu.eDigit.PLACE_100] = MenuCommon.DigitNumber(damage, 100);
-            digits[(int)VsMenu.eDigit.PLACE_1000] = MenuCommon.DigitNumber(damage, 1000);
-            digits[(int)VsMenu.eDigit.PLACE_10000] = MenuCommon.DigitNumber(damage, 10000);
-            this.m_Sprite[firstIconSprite + i].SetVisible(visible);
+            digits[(int)eDigit.PLACE_1] = MenuCommon.DigitNumber(damage, 1);
+            digits[(int)eDigit.PLACE_10] = MenuCommon.DigitNumber(damage, 10);
+            digits[(int)eDigit.PLACE_100] = MenuCommon.DigitNumber(damage, 100);
+            digits[(int)eDigit.PLACE_1000] = MenuCommon.DigitNumber(damage, 1000);
+            digits[(int)eDigit.PLACE_10000] = MenuCommon.DigitNumber(damage, 10000);
+            m_Sprite[firstIconSprite + i].SetVisible(visible);
             // The icon rows follow the 30 numeral rows, so 30 + attribute picks STRIKE_ICON,
             // CHOKE_ICON or FLIP_ICON.
-            int iconRow = (int)VsMenu.eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
-            this.m_Sprite[firstIconSprite + i].SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
+            int iconRow = (int)eSpriteInit.STRIKE_ICON + (int)data.AttackAttribute;
+            m_Sprite[firstIconSprite + i].SetUv(m_SkillSpriteInit[iconRow].m_TexUv, m_SkillSpriteInit[iconRow].m_Rot);
             if (type == BattleConst.eCharaType.PLAYER)
             {
-                this.m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
-                this.m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(this.m_SkillSpriteInit[iconRow].m_TexUv, this.m_SkillSpriteInit[iconRow].m_Rot);
-                this.m_Btn_Select_SpecialSkill[i].SetVisible(visible);
+                m_Btn_Select_SpecialSkill[i].GetInActiveSprite().SetUv(m_SkillSpriteInit[iconRow].m_TexUv, m_SkillSpriteInit[iconRow].m_Rot);
+                m_Btn_Select_SpecialSkill[i].GetActiveSprite().SetUv(m_SkillSpriteInit[iconRow].m_TexUv, m_SkillSpriteInit[iconRow].m_Rot);
+                m_Btn_Select_SpecialSkill[i].SetVisible(visible);
             }
             // Each skill owns five consecutive digit sprites, starting at the side's base. For the
             // player's third skill this is 37 + 2 * 5 = 47, which covers PLAYER_TEC_NUM_3_10000
             // through PLAYER_TEC_NUM_3_1.
-            int digitSprite = firstDigitSprite + i * (int)VsMenu.eDigit.MAX;
-            for (int j = 0; j < (int)VsMenu.eDigit.MAX; j++)
+            int digitSprite = firstDigitSprite + i * (int)eDigit.MAX;
+            for (int j = 0; j < (int)eDigit.MAX; j++)
             {
-                this.m_Sprite[digitSprite + j].SetVisible(visible);
+                m_Sprite[digitSprite + j].SetVisible(visible);
             }
             // Leading zero digits are hidden, checking only the four highest places, so the ones
             // digit is always shown and a damage of 0 displays as "0". For example, 345 splits
             // into [0,0,3,4,5], and only the 10000 and 1000 sprites are hidden.
-            for (int k = 0; k <= (int)VsMenu.eDigit.PLACE_10; k++)
+            for (int k = 0; k <= (int)eDigit.PLACE_10; k++)
             {
                 if (digits[k] > 0)
                 {
                     break;
                 }
-                this.m_Sprite[digitSprite + k].SetVisible(false);
+                m_Sprite[digitSprite + k].SetVisible(false);
             }
-            for (int m = 0; m < (int)VsMenu.eDigit.MAX; m++)
+            for (int m = 0; m < (int)eDigit.MAX; m++)
             {
                 // Skill sprite rows are laid out as attribute * 10 + digit for the numerals.
                 // Attribute 0 uses rows 0-9, attribute 1 uses rows 10-19 and attribute 2 uses rows
                 // 20-29, in the STRIKE, CHOKE, FLIP order of eSpriteInit. An attribute value above
                 // 2 would read the icon rows or go past the table.
                 int numeralRow = (int)data.AttackAttribute * 10 + digits[m];
-                this.m_Sprite[digitSprite + m].SetUv(this.m_SkillSpriteInit[numeralRow].m_TexUv, this.m_SkillSpriteInit[numeralRow].m_Rot);
+                m_Sprite[digitSprite + m].SetUv(m_SkillSpriteInit[numeralRow].m_TexUv, m_SkillSpriteInit[numeralRow].m_Rot);
             }
         }
         // The player's style icon is only updated in tutorial battles. The enemy's is updated
@@ -2234,47 +2234,47 @@ public class VsMenu : UnityEngine.MonoBehaviour
             {
                 return;
             }
-            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_STRONG].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_SHOOT].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_LUCHA].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.PLAYER_POWER].SetVisible(false);
+            m_Sprite[(int)eSprite.PLAYER_STRONG].SetVisible(false);
+            m_Sprite[(int)eSprite.PLAYER_SHOOT].SetVisible(false);
+            m_Sprite[(int)eSprite.PLAYER_LUCHA].SetVisible(false);
+            m_Sprite[(int)eSprite.PLAYER_POWER].SetVisible(false);
             // Exactly one style icon stays visible. A type that is not one of the four leaves all
             // of them hidden.
             switch (wrestlerController.GetWrestlerType())
             {
                 case BattleConst.eWrestlerType.STRONG:
-                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_STRONG].SetVisible(true);
+                    m_Sprite[(int)eSprite.PLAYER_STRONG].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.SUBMISSION:
-                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_SHOOT].SetVisible(true);
+                    m_Sprite[(int)eSprite.PLAYER_SHOOT].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.STRIKE:
-                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_LUCHA].SetVisible(true);
+                    m_Sprite[(int)eSprite.PLAYER_LUCHA].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.POWER:
-                    this.m_Sprite[(int)VsMenu.eSprite.PLAYER_POWER].SetVisible(true);
+                    m_Sprite[(int)eSprite.PLAYER_POWER].SetVisible(true);
                     break;
             }
         }
         else
         {
-            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_STRONG].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_SHOOT].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_LUCHA].SetVisible(false);
-            this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POWER].SetVisible(false);
+            m_Sprite[(int)eSprite.ENEMY_STRONG].SetVisible(false);
+            m_Sprite[(int)eSprite.ENEMY_SHOOT].SetVisible(false);
+            m_Sprite[(int)eSprite.ENEMY_LUCHA].SetVisible(false);
+            m_Sprite[(int)eSprite.ENEMY_POWER].SetVisible(false);
             switch (wrestlerController.GetWrestlerType())
             {
                 case BattleConst.eWrestlerType.STRONG:
-                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_STRONG].SetVisible(true);
+                    m_Sprite[(int)eSprite.ENEMY_STRONG].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.SUBMISSION:
-                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_SHOOT].SetVisible(true);
+                    m_Sprite[(int)eSprite.ENEMY_SHOOT].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.STRIKE:
-                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_LUCHA].SetVisible(true);
+                    m_Sprite[(int)eSprite.ENEMY_LUCHA].SetVisible(true);
                     break;
                 case BattleConst.eWrestlerType.POWER:
-                    this.m_Sprite[(int)VsMenu.eSprite.ENEMY_POWER].SetVisible(true);
+                    m_Sprite[(int)eSprite.ENEMY_POWER].SetVisible(true);
                     break;
             }
         }
