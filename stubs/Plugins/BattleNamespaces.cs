@@ -1,4 +1,4 @@
-// Stands in for the namespaces that WrestlerController.7.cs, Battle.12.cs and Battle.9.cs name in
+// Stands in for the namespaces that WrestlerController.FaceHandAndParts.cs, Battle.EnumsAndAnimPlay.cs and Battle.ResultParam.cs name in
 // `using` lines (outside battle/master-data libraries, RaidData); nothing from them is called, so
 // they are empty.
 namespace BattleParameter { }

@@ -1,3 +1,3 @@
-// Stands in for the Xft effect library (XffectKit / X-WeaponTrail) that WrestlerController.7.cs
+// Stands in for the Xft effect library (XffectKit / X-WeaponTrail) that WrestlerController.FaceHandAndParts.cs
 // names in a `using`; the battle code calls nothing from it, so the namespace is empty.
 namespace Xft { }

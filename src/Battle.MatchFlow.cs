@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// バトル: 試合の準備からゴング、技選択、タッグの入れ替え、決着、コンティニューまでのフェーズ.
-/// (Battle.2.cs の Update が呼ぶフェーズのうち、他の piece に無いもの)
+/// (Battle.Update.cs の Update が呼ぶフェーズのうち、他の piece に無いもの)
 /// </summary>
 public partial class Battle : MonoBehaviour
 {
