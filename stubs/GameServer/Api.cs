@@ -167,11 +167,10 @@ namespace GameServer
 			m_User["ellalio_stage_achievements/load"] = c => J.Obj("EllaLioStageAchievement", J.Arr());
 			m_User["user_ellalio_stage_vs_bosses/load"] = c => J.Obj("UserEllaLioStageVsBoss", J.Arr());
 			m_User["user_ellalio_stage_achievements/get"] = c => J.Arr();
-			RegisterBoot(); RegisterBattle(); RegisterTraining(); RegisterGacha(); RegisterWrestlerMaking(); RegisterBossSelect(); RegisterItemStatusShop(); RegisterRankingTriviaMail();
+			RegisterBattle(); RegisterTraining(); RegisterGacha(); RegisterWrestlerMaking(); RegisterBossSelect(); RegisterItemStatusShop(); RegisterRankingTriviaMail();
 		}
 
 		// Each part of the game may add or replace the answers to its own paths in a file of its own (Api.<Part>.cs).
-		partial void RegisterBoot();
 		partial void RegisterBattle();
 		partial void RegisterTraining();
 		partial void RegisterGacha();
