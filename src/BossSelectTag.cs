@@ -1146,7 +1146,7 @@ private enum ePhase{
 			}
 			else {
 				MapMenu.s_SourceScene = MapMenu.eNextScene.BATTLE;
-				Application.LoadLevel( "MapMenuTag" );
+				Application.LoadLevel( "MapMenu" );
 			}
 		}else
 		if( m_NextScene == eNextScene.PURCHASE ) {
