@@ -125,8 +125,7 @@ public class GameCameraMan : MonoSingleton<GameCameraMan>
 		
 		// 表示領域サイズを決定
 		m_Camera[(int)eCamera.WINDOW_1].rect		= new Rect( x, y, w, h );
-		// No 0.01 factor here, unlike SetWindowSizeEx, so this size is in pixel units.
-		m_Camera[(int)eCamera.WINDOW_1].orthographicSize	= r.height * 0.5f;
+		m_Camera[(int)eCamera.WINDOW_1].orthographicSize	= r.height * 0.5f * 0.01f;
 	}
 
 	//--------------------------------------------------------------
@@ -143,7 +142,7 @@ public class GameCameraMan : MonoSingleton<GameCameraMan>
 		
 		// 表示領域サイズを決定
 		m_Camera[(int)eCamera.WINDOW_2].rect		= new Rect( x, y, w, h );
-		m_Camera[(int)eCamera.WINDOW_2].orthographicSize	= r.height * 0.5f;
+		m_Camera[(int)eCamera.WINDOW_2].orthographicSize	= r.height * 0.5f * 0.01f;
 	}
 
 	public void SetWindowSizeEx( Rect rect, eCamera cam = eCamera.WINDOW_1, bool full = false ) {
