@@ -822,8 +822,8 @@ public class WindowSellSkill : MonoBehaviour
 				m_Connect.m_SkillNum = m_SkillSellNum;
 				Close();
 			}
-			// Set to SELECT even after Close() set CLOSE, so on Yes the state reads SELECT and
-			// UpdateClose never runs for this close.
+			// Close() does nothing from MESSAGE. Back in SELECT, the owner's Close, as its view
+			// leaves the sale, plays the close.
 			m_Process = eProcess.SELECT;
 		}
 	}
